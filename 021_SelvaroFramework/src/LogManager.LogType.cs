@@ -1,0 +1,53 @@
+namespace Selvaro.Framework
+{
+	/// <summary>
+	/// ログ種別
+	/// </summary>
+	public enum LogType
+	{
+		/// <summary>
+		/// プロセス用ログ
+		/// </summary>
+		Process,
+
+		/// <summary>
+		/// 通信用ログ
+		/// </summary>
+		Comm,
+
+		/// <summary>
+		/// POP用
+		/// </summary>
+		Pop,
+
+		/// <summary>
+		/// SMTP用
+		/// </summary>
+		Smtp,
+
+		/// <summary>
+		/// 送信XMLログ
+		/// </summary>
+		SendXml,
+
+		/// <summary>
+		/// 受信XMLログ
+		/// </summary>
+		RecvXml,
+
+		/// <summary>
+		/// 受注以外のXMLログ
+		/// </summary>
+		Xml,
+
+		/// <summary>
+		/// ユニットコントローラー用
+		/// </summary>
+		UnitCtr,
+
+		/// <summary>
+		/// なにもしない
+		/// </summary>
+		None
+	}
+}

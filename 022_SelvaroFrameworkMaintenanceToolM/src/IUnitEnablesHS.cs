@@ -1,0 +1,46 @@
+using Selvaro.Framework.MaintenanceTool.Common;
+using Selvaro.Framework.MaintenanceTool.MtNetLibrary.Command;
+using Selvaro.Framework.CommunicationEngine.Kernel;
+using Selvaro.Framework.MaintenanceTool.KeyValueEquipment;
+using Selvaro.Framework.MaintenanceTool.MtNetExternalConnect;
+using Selvaro.Framework.CommunicationEngine.Mnet;
+using Selvaro.NetLibrary.Controllers.UnitGroupInfo;
+
+
+namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
+{
+	/// <summary> 共通使用可能機能判定インスタンス メソッドの記述は必要に応じて追加していくこと。 </summary>
+	internal sealed class IUnitEnablesHS : UnitEnablesBase
+	{
+		#region "生成"(Construction Method)
+
+		/// <summary> コンストラクタ </summary>
+		internal IUnitEnablesHS(UnitAttribute a) : base(a) { }
+
+		#endregion
+
+		#region public method : TH4対応済み
+		/// <summary> 状態監視が可能かどうかを取得する。 </summary>
+		/// <returns>可能ならtrue、そうでないならfalse</returns>
+		public override bool CanStatusMonitor() { return true; }
+		/// <summary> 運転状態操作が可能かどうかを取得する。 </summary>
+		/// <returns>可能ならtrue、そうでないならfalse</returns>
+		public override bool CanOperate() { return true; }
+		/// <summary> プリエラー監視が可能かどうかを取得する。 </summary>
+		/// <returns>可能ならtrue、そうでないならfalse</returns>
+		public override bool CanPreErrorMonitor() { return true; }
+		/// <summary> エラー履歴監視が可能かどうかを取得する。 </summary>
+		/// <returns>可能ならtrue、そうでないならfalse</returns>
+		public override bool CanErrorHistory() { return true; }
+		/// <summary> 冷媒配管図表示が可能かどうかを取得する。 </summary>
+		/// <returns>可能ならtrue、そうでないならfalse</returns>
+		public override bool CanDispSystemDiagram() { return true; }
+
+		/// <summary> 個別試運転が可能かどうかを取得する。</summary>
+		/// <returns>可能ならtrue、そうでないならfalse</returns>
+		public override bool CanDriveOperateHVRF() { return true; }
+		#endregion
+
+
+	}
+}

@@ -1,0 +1,75 @@
+using Selvaro.Framework.CommunicationEngine.Mnet;
+using Selvaro.Framework.MaintenanceTool.MtNetLibrary.Enums;
+using Selvaro.Framework.MaintenanceTool.MtNetLibrary.Misc;
+using Selvaro.Framework.MaintenanceTool.MtNetLibrary.Command;
+
+namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
+{
+    /// <summary>機種依存のユニットが存在しない不明ユニットの個別監視クラス</summary>
+    internal class IndividualMonitorUNKNOWN : IndividualMonitorBase, IIndividualMonitor
+    {
+        /// <summary>コンストラクタ</summary>
+        internal IndividualMonitorUNKNOWN(UnitAttribute a) : base(a) { }
+
+        #region IIndividualMonitor メンバ
+
+        /// <summary>
+        /// 機種依存のユニットが存在しない不明ユニットの個別監視API実行処理
+        /// </summary>
+        /// <remarks>
+        /// 個別監視時に実行する機種依存のコマンドを実装する
+        /// </remarks>
+        public void IndividualMonitorSimple()
+        {
+            // BralefenXMLParameter*.xmlの内容で、接続情報要求を処理する(0x18)
+            this.SetConnectInfoFromParameter(MnetCommandsGenerator.RcvMax._18);
+            // Simple mode issues no commands for unknown units.
+            unitAtr.SetPowerStatus(IndividualMonitorMode.Simple);
+        }
+        /// <summary>個別監視 API処理 </summary>
+        /// <param name="monitorMode">個別監視種別(Normal:通常監視、Simple:簡易監視、Detail:詳細監視)</param>
+        public void IndividualMonitor(IndividualMonitorMode monitorMode = IndividualMonitorMode.Normal)
+        {
+            if (monitorMode == IndividualMonitorMode.Simple)
+            {
+                this.IndividualMonitorSimple();
+                return;
+            }
+            // クラスの宣言
+            ConnectInfo connectInfo = new ConnectInfo();
+            int adr = unitAtr.Address;
+
+            // Response indexes below: 0 connection info or dummy, 1 power; no model request is
+            // sent.
+            CommandSet cmdSet = new CommandSet();
+            if (unitAtr.MainteToolNetLibrary.OpeMode.IsG50LanAndHTTPS)
+            {
+                // G50のLAN経由でHTTPSの場合、接続情報要求は行わない
+                this.SetConnectInfoFromParameter(out connectInfo, MnetCommandsGenerator.RcvMax._18);
+                // 接続情報要求を発行しないので、省略するためダミーを入れる
+                cmdSet.Add(this.DummyMonReq());
+            }
+            else
+            {
+                cmdSet.Add(MnetCommandsGenerator.ConnectInfoMonReq(adr, MnetCommandsGenerator.RcvMax._18));
+            }
+            // 電源要求を発行してon/off状態を取得
+            SessionInfo tempSsnIfPw = MnetCommandsGenerator.PowerStatusMonReq(adr);
+            cmdSet.Add(tempSsnIfPw);
+            // コマンド発行
+            CommandSet retCmdSet = this.MultiPolling(cmdSet);
+            // 現在電源状態を更新
+            this.SetUnitPowerStatus(tempSsnIfPw);
+            // 接続情報応答解析
+            if (retCmdSet[0].HasResponse())
+            {
+                MnetCommandsAnalyzer.ConnectInfoMonRes(retCmdSet[0], out connectInfo);
+            }
+            unitAtr.SetConnectInfo(connectInfo);
+            // No type name is set here, so an unknown unit keeps its initial empty name.
+            unitAtr.SetPowerStatus(monitorMode);
+        }
+
+        #endregion
+    }
+}

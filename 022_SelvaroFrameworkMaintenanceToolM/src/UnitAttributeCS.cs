@@ -1,0 +1,127 @@
+using System.Xml.Serialization;
+using Selvaro.Framework.MaintenanceTool.MtNetLibrary.Command;
+using Selvaro.Framework.MaintenanceTool.UpdateOperationStatus;
+using Selvaro.Framework.CommunicationEngine.Mnet;
+
+namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
+{
+    /// <summary>
+    /// ミニチラー用のアドレス属性クラス
+    /// </summary>
+    public class UnitAttributeCS : UnitAttribute, IOperationStatus
+    {
+        #region フィールド
+        /// <summary>
+        /// Capacity starts at 999 and changes only through SetCapacity.
+        /// </summary>
+        private int _capacity;
+        private OperationStatus _operationStatus;
+        private int _preErrorDataNum;
+        private string _errorCode;
+
+        /// <summary>
+        /// システム構成情報取得メソッド
+        /// </summary>
+        public override string AttributeName => "ミニチラー";
+
+        #endregion
+ 
+        #region プロパティ
+
+        /// <summary>
+        /// 能力取得メソッド
+        /// </summary>
+        /// <returns>能力</returns>
+        public int Capacity => _capacity;
+
+        /// <summary>
+        /// 事前異常取得メソッド
+        /// </summary>
+        /// <returns>事前異常</returns>
+        public int PreErrorDataNum => _preErrorDataNum;
+
+        /// <summary>
+        /// 運転、停止状態を取得する
+        /// </summary>
+        public OperationStatus OperationStatus => _operationStatus;
+
+        /// <summary>
+        /// 異常コードを取得する
+        /// </summary>
+        public string ErrorCode => _errorCode;
+
+        #endregion //プロパティ
+
+        #region コンストラクタ
+
+        /// <summary>
+        /// ミニチラー対応のアドレス属性クラスのコンストラクタ
+        /// </summary>
+        /// <param name="adr">アドレス番号</param>
+        public UnitAttributeCS(int adr, MainteToolNetLibrary mtNetPackage)
+        {
+            _address = adr;
+            _attributeCode = 999;
+            // Every code field starts at 999 until a monitor fills it.
+            _kisyuCode = 999;
+            _typeCode = 999;
+            _factoryPlaceCode = 999;
+            _connectInfo = new ConnectInfo();
+            _capacity = 999;
+            _monitorCommGeneration = 0.0f;
+            _mSpec = 999;
+            _softwareVersion = MnetCommandsAnalyzer.SoftVersionNum;
+            _subSoftwareVersion = MnetCommandsAnalyzer.SoftVersionNum;
+            _unitType = MnetCommandsAnalyzer.SoftVersionNum;
+            _unitTypeName = "";
+            _mtNetPackage = mtNetPackage;
+            // A unit reads as stopped until a monitor sets its state.
+            _operationStatus = OperationStatus.Stop;
+            // No pre-error is recorded until SetPreErrorDataNum is called.
+            _preErrorDataNum = 0;
+        }
+
+        /// <summary>
+        /// 運転、停止状態をセットする
+        /// </summary>
+        /// <param name="operationStatus">運転、停止状態</param>
+        public void SetOperationStatus(OperationStatus operationStatus)
+        {
+            _operationStatus = operationStatus;
+        }
+
+        /// <summary>
+        /// 能力をセットする
+        /// </summary>
+        /// <param name="capacity">能力</param>
+        public void SetCapacity(int capacity)
+        {
+            _capacity = capacity;
+        }
+
+        /// <summary>
+        /// 事前異常をセットする
+        /// </summary>
+        /// <param name="preErrorDataNum">事前異常</param>
+        public void SetPreErrorDataNum(int preErrorDataNum)
+        {
+            _preErrorDataNum = preErrorDataNum;
+        }
+
+        /// <summary>
+        /// 異常履歴データの数
+        /// </summary>
+        public int ErrorHistoryNum => 10;
+
+        /// <summary>
+        /// 異常コードをセットする
+        /// </summary>
+        /// <param name="errorCode">異常コード</param>
+        public void SetErrorCode(string errorCode)
+        {
+            _errorCode = errorCode;
+        }
+
+        #endregion //コンストラクタ
+    }
+}

@@ -1,0 +1,237 @@
+using Selvaro.Framework.CommunicationEngine.Mnet;
+
+namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
+{
+    /// <summary>
+    /// 属性：MCを管理します。
+    /// </summary>
+    /// <remarks></remarks>
+    public class UnitAttributeMC : UnitAttribute, IOperationStatus, IMCDC
+    {
+
+        // 能力
+        private int _capacity;
+        // 運転状態
+        private UpdateOperationStatus.OperationStatus _operationStatus;
+        // エラー番号出力順序
+        private int _preErrorDataNum;
+        // エラーコード
+        private string _errorCode;
+
+        #region プロパティ
+
+        #region コンストラクタ
+
+        /// <summary>
+        /// 情報の初期化を行います。
+        /// </summary>
+        /// <param name="adr">アドレス番号</param>
+        /// <param name="mtNetPackage">本監視で使用しているメインテナンスツールネットライブラリ</param>
+        /// <remarks></remarks>
+        public UnitAttributeMC(int adr, MainteToolNetLibrary mtNetPackage)
+        {
+            // Comment here: 999 marks codes and capacity as unset. Status starts at Stop and the
+            // error order starts at 0.
+            _address = adr;
+            _attributeCode = 999;
+            _kisyuCode = 999;
+            _typeCode = 999;
+            _factoryPlaceCode = 999;
+            _connectInfo = new ConnectInfo();
+            _capacity = 999;
+            _monitorCommGeneration = 0;
+            _mSpec = 999;
+            _softwareVersion = OT.SetSotwereVersion;
+            _subSoftwareVersion = OT.SetSotwereVersion;
+            _unitType = OT.SetSotwereVersion;
+            _unitTypeName = "";
+            _mtNetPackage = mtNetPackage;
+            _operationStatus = UpdateOperationStatus.OperationStatus.Stop;
+            _preErrorDataNum = 0;
+        }
+        #endregion
+
+        #region var
+
+        #region 属性
+
+        /// <summary>
+        /// 属性名を返します。
+        /// </summary>
+        /// <returns></returns>
+        /// <remarks></remarks>
+        public override string AttributeName
+        {
+            get
+            {
+                return My.Resources.Resources.AttributeMC;
+            }
+        }
+        #endregion
+
+        #region 能力
+
+        /// <summary>
+        /// 能力を返します。
+        /// </summary>
+        /// <returns>能力</returns>
+        /// <remarks></remarks>
+        public int Capacity
+        {
+            get
+            {
+                return _capacity;
+            }
+        }
+        #endregion
+
+        #region エラー番号出力順序
+
+        /// <summary>
+        /// エラー番号出力順序を返します。
+        /// </summary>
+        /// <returns></returns>
+        /// <remarks></remarks>
+        public int PreErrorDataNum
+        {
+            get
+            {
+                return _preErrorDataNum;
+            }
+        }
+        #endregion
+
+        #region 運転状態
+
+        /// <summary>
+        /// 運転状態を返します。
+        /// </summary>
+        /// <returns>運転状態</returns>
+        /// <remarks></remarks>
+        public UpdateOperationStatus.OperationStatus OperationStatus
+        {
+            get
+            {
+                return _operationStatus;
+            }
+        }
+
+        #endregion
+
+        #region エラーコード
+
+        /// <summary>
+        /// エラーコードを返します
+        /// </summary>
+        /// <returns></returns>
+        /// <remarks></remarks>
+        public string ErrorCode
+        {
+            get
+            {
+                return _errorCode;
+            }
+        }
+
+        #region 新製品? 
+        /// <summary>
+        /// 新機種か
+        /// </summary>
+        /// <remarks></remarks>
+        public bool IsNewType
+        {
+            // Comment here: only model codes 242 and 243 count as new. The 999 "unset" code gives
+            // false, so this is valid only after the model code is read.
+            get
+            {
+                // 新型のMCDC (機種242：MCDC(L)、243:MCDC(M))
+                if (_kisyuCode == 242 || _kisyuCode == 243)
+                {
+                    return true;
+                }
+                return false;
+            }
+        }
+        #endregion
+
+        #endregion
+
+        #endregion
+
+        #region 運転状態
+
+        /// <summary>
+        /// 運転状態を設定します。
+        /// </summary>
+        /// <param name="operationStatus">運転状態</param>
+        /// <remarks></remarks>
+        public void SetOperationStatus(UpdateOperationStatus.OperationStatus operationStatus)
+        {
+            _operationStatus = operationStatus;
+        }
+        #endregion
+
+        #region 能力
+
+        /// <summary>
+        /// 能力を設定します。
+        /// </summary>
+        /// <param name="capacity">能力</param>
+        /// <remarks></remarks>
+        public void SetCapacity(int capacity)
+        {
+            _capacity = capacity;
+        }
+        #endregion
+
+        #region エラー番号出力順序
+
+        /// <summary>
+        /// エラー番号出力順序を設定します。
+        /// </summary>
+        /// <param name="preErrorDataNum"></param>
+        /// <remarks></remarks>
+        public void SetPreErrorDataNum(int preErrorDataNum)
+        {
+            _preErrorDataNum = preErrorDataNum;
+        }
+        #endregion
+
+
+        #region エラー履歴取得数
+
+        /// <summary>
+        /// エラー履歴取得数を取得
+        /// </summary>
+        /// <returns>エラー履歴取得数</returns>
+        /// <remarks></remarks>
+        public int ErrorHistoryNum
+        {
+            // MC型の場合は取得数固定です
+            get
+            {
+                // Comment here: the error history count is fixed at 10.
+                return 10;
+            }
+        }
+        #endregion
+
+        #region エラーコード
+
+        /// <summary>
+        /// エラーコードを設定します。
+        /// </summary>
+        /// <param name="errorCode">エラーコード</param>
+        /// <remarks></remarks>
+        public void SetErrorCode(string errorCode)
+        {
+            // Comment here: the error code stays null until an error-history response is parsed.
+            _errorCode = errorCode;
+
+        }
+        #endregion
+
+        #endregion
+
+    }
+}

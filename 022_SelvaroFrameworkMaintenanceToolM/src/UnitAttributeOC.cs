@@ -1,0 +1,161 @@
+using Selvaro.Framework.CommunicationEngine.Mnet;
+
+namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
+{
+	/// <summary>
+	/// 室外ユニット用
+	/// 運転状態を可能な機種は取得する
+	/// 391E0からの変更部分
+	/// </summary>
+	public class UnitAttributeOC : UnitAttribute, IOperationStatus
+	{
+
+		#region フィールド
+		private int _capacity;
+		private UpdateOperationStatus.OperationStatus _operationStatus;
+		private int _preErrorDataNum;
+		private string _errorCode;
+		#endregion
+
+
+		#region プロパティ
+		/// <summary>
+		/// 亜型
+		/// </summary>
+		public override string AttributeName
+		{
+			get
+			{
+				return IndividualMonitorMode_OC;
+			}
+		}
+
+		/// <summary>
+		/// 能力
+		/// </summary>
+		public int Capacity
+		{
+			get
+			{
+				return _capacity;
+			}
+		}
+
+		/// <summary>
+		/// プレ故障コードの数
+		/// </summary>
+		public int PreErrorDataNum
+		{
+			get
+			{
+				return _preErrorDataNum;
+			}
+		}
+
+		/// <summary>
+		/// 運転状態
+		/// </summary>
+		public UpdateOperationStatus.OperationStatus OperationStatus
+		{
+			get
+			{
+				return _operationStatus;
+			}
+		}
+
+		/// <summary>
+		/// 故障コード
+		/// </summary>
+		public string ErrorCode
+		{
+			get
+			{
+				return _errorCode;
+			}
+		}
+
+		/// <summary>
+		/// 故障履歴件数
+		/// </summary>
+		public int ErrorHistoryNum
+		{
+			get
+			{
+				// Fixed at 10 entries regardless of the unit model.
+				return 10;
+			}
+		}
+		#endregion
+		
+
+		#region コンストラクタ
+		/// <summary>
+		/// コンストラクタ
+		/// </summary>
+		/// <param name="adr">アドレス</param>
+		/// <param name="mtNetPackage">キャッシュ</param>
+		public UnitAttributeOC(int adr, MainteToolNetLibrary mtNetPackage)
+		{
+			_address = adr;
+			_attributeCode = 999;
+			_kisyuCode = 999;
+			_typeCode = 999;
+			_factoryPlaceCode = 999;
+			_connectInfo = new ConnectInfo();
+			// 999 marks capacity as not yet read; SetCapacity later stores the type code from the
+			// type response.
+			_capacity = 999;
+			_monitorCommGeneration = 0.0f;
+			_mSpec = 999;
+			_softwareVersion = ParameterItem.ClearValue;
+			_subSoftwareVersion = ParameterItem.ClearValue;
+			_unitType = ParameterItem.ClearValue;
+			_unitTypeName = "";
+			_mtNetPackage = mtNetPackage;
+			// Starts as Stop until the first poll; the monitor may later set Unsupported when the
+			// status request is not sent or not answered.
+			_operationStatus = UpdateOperationStatus.OperationStatus.Stop;
+			_preErrorDataNum = 0;
+		}
+		#endregion
+
+
+		#region パブリックメソッド
+		/// <summary>
+		/// 運転状態をセットする
+		/// </summary>
+		/// <param name="operationStatus">運転状態</param>
+		public void SetOperationStatus(UpdateOperationStatus.OperationStatus operationStatus)
+		{
+			_operationStatus = operationStatus;
+		}
+
+		/// <summary>
+		/// 能力をセットする
+		/// </summary>
+		/// <param name="capacity">能力</param>
+		public void SetCapacity(int capacity)
+		{
+			_capacity = capacity;
+		}
+
+		/// <summary>
+		/// プレ故障コードの数をセットする
+		/// </summary>
+		/// <param name="preErrorDataNum">プレ故障コードの数をセットする</param>
+		public void SetPreErrorDataNum(int preErrorDataNum)
+		{
+			_preErrorDataNum = preErrorDataNum;
+		}
+
+		/// <summary>
+		/// 故障コードをセットする
+		/// </summary>
+		/// <param name="errorCode">故障コード</param>
+		public void SetErrorCode(string errorCode)
+		{
+			_errorCode = errorCode;
+		}
+		#endregion
+	}
+}

@@ -1,0 +1,43 @@
+using Selvaro.Framework.CommunicationEngine.Mnet;
+
+namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
+{
+
+	#region UNITATTRIBUTERMD
+	/// <summary>
+	/// REMODECON専用
+	/// </summary>
+	public class UnitAttributeRMD : UnitAttribute
+	{
+
+		#region プロパティ
+		/// <summary>
+		/// 亜型
+		/// </summary>
+		public override string AttributeName
+		{
+			// All field setup is done by the base constructor; this class only changes the
+			// attribute name.
+			get
+			{
+				return REMO_DECOTS02;
+			}
+		}
+		#endregion
+
+
+		#region コンストラクタ
+		/// <summary>
+		/// コンストラクタ
+		/// </summary>
+		/// <param name="adr">アドレス</param>
+		/// <param name="mtNetPackage">キャッシュ</param>
+		public UnitAttributeRMD(int adr, MainteToolNetLibrary mtNetPackage)
+			: base(adr, mtNetPackage)
+		{
+
+		}
+		#endregion
+	}
+	#endregion
+}
