@@ -23,98 +23,98 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Network.Protocol.Http {
         /// <summary>
         /// Offsets and lengths count UTF-16 bytes, so each is even. This one returns 33 characters.
         /// </summary>
-        internal static object GetTextAt558Len66() {
+        internal static string GetTextAt558Len66() {
             return textEncoding.GetString(encodedText, 558, 66);
         }
 
-        internal static object GetTextAt310Len62() {
+        internal static string GetTextAt310Len62() {
             return textEncoding.GetString(encodedText, 310, 62);
         }
 
-        internal static object GetTextAt782Len8() {
+        internal static string GetTextAt782Len8() {
             return textEncoding.GetString(encodedText, 782, 8);
         }
 
-        internal static object GetTextAt382Len38() {
+        internal static string GetTextAt382Len38() {
             return textEncoding.GetString(encodedText, 382, 38);
         }
 
-        internal static object GetTextAt92Len40() {
+        internal static string GetTextAt92Len40() {
             return textEncoding.GetString(encodedText, 92, 40);
         }
 
-        internal static object GetTextAt442Len62() {
+        internal static string GetTextAt442Len62() {
             return textEncoding.GetString(encodedText, 442, 62);
         }
 
-        internal static object GetTextAt90Len2() {
+        internal static string GetTextAt90Len2() {
             return textEncoding.GetString(encodedText, 90, 2);
         }
 
-        internal static object GetTextAt14Len50() {
+        internal static string GetTextAt14Len50() {
             return textEncoding.GetString(encodedText, 14, 50);
         }
 
         /// <summary>
         /// Shares its start with the 18-byte text at 64, so both begin with the same 6 characters.
         /// </summary>
-        internal static object GetTextAt64Len12() {
+        internal static string GetTextAt64Len12() {
             return textEncoding.GetString(encodedText, 64, 12);
         }
 
-        internal static object GetTextAt64Len18() {
+        internal static string GetTextAt64Len18() {
             return textEncoding.GetString(encodedText, 64, 18);
         }
 
-        internal static object GetTextAt372Len10() {
+        internal static string GetTextAt372Len10() {
             return textEncoding.GetString(encodedText, 372, 10);
         }
 
-        internal static object GetTextAt82Len8() {
+        internal static string GetTextAt82Len8() {
             return textEncoding.GetString(encodedText, 82, 8);
         }
 
-        internal static object GetTextAt650Len26() {
+        internal static string GetTextAt650Len26() {
             return textEncoding.GetString(encodedText, 650, 26);
         }
 
-        internal static object GetTextAt624Len26() {
+        internal static string GetTextAt624Len26() {
             return textEncoding.GetString(encodedText, 624, 26);
         }
 
-        internal static object GetTextAt0Len14() {
+        internal static string GetTextAt0Len14() {
             return textEncoding.GetString(encodedText, 0, 14);
         }
 
-        internal static object GetTextAt288Len22() {
+        internal static string GetTextAt288Len22() {
             return textEncoding.GetString(encodedText, 288, 22);
         }
 
-        internal static object GetTextAt790Len30() {
+        internal static string GetTextAt790Len30() {
             return textEncoding.GetString(encodedText, 790, 30);
         }
 
-        internal static object GetTextAt280Len8() {
+        internal static string GetTextAt280Len8() {
             return textEncoding.GetString(encodedText, 280, 8);
         }
 
-        internal static object GetTextAt264Len16() {
+        internal static string GetTextAt264Len16() {
             return textEncoding.GetString(encodedText, 264, 16);
         }
 
-        internal static object GetTextAt420Len22() {
+        internal static string GetTextAt420Len22() {
             return textEncoding.GetString(encodedText, 420, 22);
         }
 
-        internal static object GetTextAt504Len54() {
+        internal static string GetTextAt504Len54() {
             return textEncoding.GetString(encodedText, 504, 54);
         }
 
-        internal static object GetTextAt676Len106() {
+        internal static string GetTextAt676Len106() {
             return textEncoding.GetString(encodedText, 676, 106);
         }
 
-        internal static object GetTextAt132Len132() {
+        internal static string GetTextAt132Len132() {
             return textEncoding.GetString(encodedText, 132, 132);
         }
 

@@ -6,9 +6,6 @@ using System.Net.Sockets;
 using System.IO;
 using System.Reflection;
 using System.Text.RegularExpressions;
-using Selvaro.Framework.CommunicationEngine.Kernel.Interface;
-using MultiLogger;
-using Selvaro.Framework.CommunicationEngine.Kernel.Util;
 
 
 
