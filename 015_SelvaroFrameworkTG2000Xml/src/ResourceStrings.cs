@@ -12,6 +12,9 @@ namespace Selvaro.Framework.TG_2000.Xml
     {
 		private static readonly object data;
 		private static readonly object encoding;
+		// Called by XmlAreaList and XmlDriveList but not in this table: declared, text left out.
+		internal static object з() { return null; }
+		internal static string GetCommandString() { return null; }
 		/// <summary>
 		/// Offsets and lengths are byte counts in UTF-16, so they stay even: 24 bytes is 12
 		/// characters.

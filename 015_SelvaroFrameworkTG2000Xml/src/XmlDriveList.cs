@@ -19,12 +19,12 @@ namespace Selvaro.Framework.TG_2000.Xml
         /// <summary>
         /// このインスタンスが対象とするタグ
         /// </summary>
-        private static readonly string targetTagName = ResourceStrings.GetString552();
+        private static readonly string targetTagName = (string)ResourceStrings.GetString552();
 
         /// <summary>
         /// Ｓｅｔコマンドタグ
         /// </summary>
-        private static readonly string binomialTagName = ResourceStrings.GetString128();
+        private static readonly string binomialTagName = (string)ResourceStrings.GetString128();
 
         // 属性データリスト
         private List<XmlData> attrDataList;
@@ -1567,18 +1567,18 @@ namespace Selvaro.Framework.TG_2000.Xml
             }
             catch (ArgumentNullException ex)
             {
-                new G50XmlException(ResourceStrings.GetString1420(), ex);
+                new G50XmlException((string)ResourceStrings.GetString1420(), ex);
                 // The bare throw rethrows the original exception with its stack.
                 throw;
             }
             catch (XmlException ex)
             {
-                new G50XmlException(ResourceStrings.GetString882(), ex);
+                new G50XmlException((string)ResourceStrings.GetString882(), ex);
                 throw;
             }
             catch (Exception ex)
             {
-                new G50XmlException(ResourceStrings.GetString570(), ex);
+                new G50XmlException((string)ResourceStrings.GetString570(), ex);
                 throw;
             }
         }
@@ -1618,7 +1618,7 @@ namespace Selvaro.Framework.TG_2000.Xml
             // A Set request needs at least one row. With none, it throws before anything is built.
             if (this.driveListData.Count == 0)
             {
-                throw new G50XmlException(ResourceStrings.GetString64(), new InvalidOperationException());
+                throw new G50XmlException((string)ResourceStrings.GetString64(), new InvalidOperationException());
             }
 
             XmlElement cmd = doc.CreateElement(commondTagName);

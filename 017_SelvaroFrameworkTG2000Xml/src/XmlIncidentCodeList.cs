@@ -358,16 +358,16 @@ namespace Selvaro.Framework.TG_2000.Xml
             }
             catch (ArgumentNullException ae)
             {
-                G50XmlException exp = new G50XmlException(TextResources.GetNullArgumentMessage(), ae);
+                G50XmlException exp = new G50XmlException((string)TextResources.GetNullArgumentMessage(), ae);
             }
             catch (XmlException xe)
             {
                 // XMLフォーマットにエラーがある
-                G50XmlException exp = new G50XmlException(TextResources.GetXmlErrorMessage(), xe);
+                G50XmlException exp = new G50XmlException((string)TextResources.GetXmlErrorMessage(), xe);
             }
             catch (Exception e)
             {
-                G50XmlException exp = new G50XmlException(TextResources.GetGeneralErrorMessage(), e);
+                G50XmlException exp = new G50XmlException((string)TextResources.GetGeneralErrorMessage(), e);
             }
         }
 

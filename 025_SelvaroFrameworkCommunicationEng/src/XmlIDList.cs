@@ -9,6 +9,12 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family {
         private static readonly string topTag;
         private static readonly string commandTag;
         private static readonly string rcdTag;
+        // Messages of this class: not in the checkout, text left out.
+        private static readonly string RCD_NO_EXIST_MSG;
+        private static readonly string RCD_NO_EXIST_DETAIL_MSG;
+        private static readonly string XML_LOAD_ERROR;
+        private static readonly string XML_LOAD_XML_ERROR;
+        private static readonly string XML_LOAD_OTHER_ERROR;
         List<IDRecord> mIDRecords;
         XmlElement mIDSearchElement;
         ///<summary>

@@ -94,14 +94,14 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
             savedData = this[MnetMonitorAttr.RequestID];
             if (savedData != null && savedData.useAttribute)
             {
-                // The stored value is copied first, so its valType goes with it. CheckValue can
+                // The stored value is copied first, so its valType goes with it. IsAttributeValueEnabled can
                 // then inspect or change the copy, and the stored value changes only if the check
                 // passes.
                 checkValue = savedData.value;
                 checkValue.stringVal = value.RequestID;
-                if (CheckValue(MnetMonitorAttr.RequestID, ref checkValue))
+                if (IsAttributeValueEnabled(MnetMonitorAttr.RequestID, ref checkValue))
                 {
-                    // The checked copy is stored, not the raw input, so any change CheckValue made
+                    // The checked copy is stored, not the raw input, so any change IsAttributeValueEnabled made
                     // to the string is kept. A value that fails the check leaves the previous
                     // value in place.
                     savedData.value.stringVal = checkValue.stringVal;
@@ -115,7 +115,7 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
                 // Command is stored as its EnumString text. SET_NORMAL, SET_MONITOR and both
                 // remote-monitor modes all become "SET".
                 checkValue.stringVal = EnumStringAttribute.GetString(value.Command);
-                if (CheckValue(MnetMonitorAttr.Command, ref checkValue))
+                if (IsAttributeValueEnabled(MnetMonitorAttr.Command, ref checkValue))
                 {
                     savedData.value.stringVal = checkValue.stringVal;
                 }
@@ -126,7 +126,7 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
             {
                 checkValue = savedData.value;
                 checkValue.stringVal = value.LocalAddress;
-                if (CheckValue(MnetMonitorAttr.LocalAddress, ref checkValue))
+                if (IsAttributeValueEnabled(MnetMonitorAttr.LocalAddress, ref checkValue))
                 {
                     savedData.value.stringVal = checkValue.stringVal;
                 }
@@ -137,7 +137,7 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
             {
                 checkValue = savedData.value;
                 checkValue.stringVal = value.SmtpServer;
-                if (CheckValue(MnetMonitorAttr.SmtpServer, ref checkValue))
+                if (IsAttributeValueEnabled(MnetMonitorAttr.SmtpServer, ref checkValue))
                 {
                     savedData.value.stringVal = checkValue.stringVal;
                 }
@@ -148,7 +148,7 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
             {
                 checkValue = savedData.value;
                 checkValue.stringVal = value.Subject;
-                if (CheckValue(MnetMonitorAttr.Subject, ref checkValue))
+                if (IsAttributeValueEnabled(MnetMonitorAttr.Subject, ref checkValue))
                 {
                     savedData.value.stringVal = checkValue.stringVal;
                 }
@@ -159,7 +159,7 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
             {
                 checkValue = savedData.value;
                 checkValue.stringVal = value.SendAddress1;
-                if (CheckValue(MnetMonitorAttr.SendAddress1, ref checkValue))
+                if (IsAttributeValueEnabled(MnetMonitorAttr.SendAddress1, ref checkValue))
                 {
                     savedData.value.stringVal = checkValue.stringVal;
                 }
@@ -170,7 +170,7 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
             {
                 checkValue = savedData.value;
                 checkValue.stringVal = value.SendAddress2;
-                if (CheckValue(MnetMonitorAttr.SendAddress2, ref checkValue))
+                if (IsAttributeValueEnabled(MnetMonitorAttr.SendAddress2, ref checkValue))
                 {
                     savedData.value.stringVal = checkValue.stringVal;
                 }
@@ -181,7 +181,7 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
             {
                 checkValue = savedData.value;
                 checkValue.stringVal = value.SendAddress3;
-                if (CheckValue(MnetMonitorAttr.SendAddress3, ref checkValue))
+                if (IsAttributeValueEnabled(MnetMonitorAttr.SendAddress3, ref checkValue))
                 {
                     savedData.value.stringVal = checkValue.stringVal;
                 }
@@ -192,7 +192,7 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
             {
                 checkValue = savedData.value;
                 checkValue.stringVal = value.SendAddress4;
-                if (CheckValue(MnetMonitorAttr.SendAddress4, ref checkValue))
+                if (IsAttributeValueEnabled(MnetMonitorAttr.SendAddress4, ref checkValue))
                 {
                     savedData.value.stringVal = checkValue.stringVal;
                 }
@@ -203,7 +203,7 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
             {
                 checkValue = savedData.value;
                 checkValue.stringVal = value.SendAddress5;
-                if (CheckValue(MnetMonitorAttr.SendAddress5, ref checkValue))
+                if (IsAttributeValueEnabled(MnetMonitorAttr.SendAddress5, ref checkValue))
                 {
                     savedData.value.stringVal = checkValue.stringVal;
                 }
@@ -216,7 +216,7 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
                 // Integer attributes go through int32Val. The field used must match the valType
                 // from the table, because CreateSetCommand reads the field chosen by valType.
                 checkValue.int32Val = value.CommandInterval;
-                if (CheckValue(MnetMonitorAttr.CommandInterval, ref checkValue))
+                if (IsAttributeValueEnabled(MnetMonitorAttr.CommandInterval, ref checkValue))
                 {
                     savedData.value.int32Val = checkValue.int32Val;
                 }
@@ -227,7 +227,7 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
             {
                 checkValue = savedData.value;
                 checkValue.int32Val = value.LifeSpan;
-                if (CheckValue(MnetMonitorAttr.LifeSpan, ref checkValue))
+                if (IsAttributeValueEnabled(MnetMonitorAttr.LifeSpan, ref checkValue))
                 {
                     savedData.value.int32Val = checkValue.int32Val;
                 }
@@ -238,7 +238,7 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
             {
                 checkValue = savedData.value;
                 checkValue.stringVal = value.LifeDate;
-                if (CheckValue(MnetMonitorAttr.LifeDate, ref checkValue))
+                if (IsAttributeValueEnabled(MnetMonitorAttr.LifeDate, ref checkValue))
                 {
                     savedData.value.stringVal = checkValue.stringVal;
                 }
@@ -249,7 +249,7 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
             {
                 checkValue = savedData.value;
                 checkValue.int32Val = value.NotifyInterval;
-                if (CheckValue(MnetMonitorAttr.NotifyInterval, ref checkValue))
+                if (IsAttributeValueEnabled(MnetMonitorAttr.NotifyInterval, ref checkValue))
                 {
                     savedData.value.int32Val = checkValue.int32Val;
                 }
@@ -260,7 +260,7 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
             {
                 checkValue = savedData.value;
                 checkValue.int32Val = value.NotifyCount;
-                if (CheckValue(MnetMonitorAttr.NotifyCount, ref checkValue))
+                if (IsAttributeValueEnabled(MnetMonitorAttr.NotifyCount, ref checkValue))
                 {
                     savedData.value.int32Val = checkValue.int32Val;
                 }
@@ -271,7 +271,7 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
             {
                 checkValue = savedData.value;
                 checkValue.int32Val = value.SendInterval;
-                if (CheckValue(MnetMonitorAttr.SendInterval, ref checkValue))
+                if (IsAttributeValueEnabled(MnetMonitorAttr.SendInterval, ref checkValue))
                 {
                     savedData.value.int32Val = checkValue.int32Val;
                 }
@@ -307,7 +307,7 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
                 if (savedData != null)
                 {
                     // The check value starts from default and only its type and the parsed value
-                    // are set. CheckValue sees none of the stored state.
+                    // are set. IsAttributeValueEnabled sees none of the stored state.
                     checkValue = default(XmlValue);
                     if (savedData.value.valType == typeof(int))
                     {
@@ -317,7 +317,7 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
                         {
                             checkValue.valType = typeof(int);
                             checkValue.int32Val = intVal;
-                            if (CheckValue(key, ref checkValue))
+                            if (IsAttributeValueEnabled(key, ref checkValue))
                             {
                                 savedData.value.int32Val = intVal;
                             }
@@ -329,7 +329,7 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
                         {
                             checkValue.valType = typeof(double);
                             checkValue.doubleVal = doubleVal;
-                            if (CheckValue(key, ref checkValue))
+                            if (IsAttributeValueEnabled(key, ref checkValue))
                             {
                                 savedData.value.doubleVal = doubleVal;
                             }
@@ -341,7 +341,7 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
                         {
                             checkValue.valType = typeof(bool);
                             checkValue.boolVal = boolVal;
-                            if (CheckValue(key, ref checkValue))
+                            if (IsAttributeValueEnabled(key, ref checkValue))
                             {
                                 savedData.value.boolVal = boolVal;
                             }
@@ -353,7 +353,7 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
                         // once the check passes.
                         checkValue.valType = typeof(string);
                         checkValue.stringVal = values[key];
-                        if (CheckValue(key, ref checkValue))
+                        if (IsAttributeValueEnabled(key, ref checkValue))
                         {
                             savedData.value.stringVal = checkValue.stringVal;
                         }
@@ -381,7 +381,7 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
                 // DA and Data are always enabled in the record table, so savedData is never null
                 // here. The null test only guards against changes to that table.
                 checkValue.int32Val = value.DA;
-                if (CheckValue(MnetMonitorAttr.DA, ref checkValue))
+                if (IsAttributeValueEnabled(MnetMonitorAttr.DA, ref checkValue))
                 {
                     savedData.value.int32Val = checkValue.int32Val;
                     // The record's DA property is kept equal to the DA attribute because
@@ -395,7 +395,7 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
             {
                 checkValue = savedData.value;
                 checkValue.stringVal = value.Data;
-                if (CheckValue(MnetMonitorAttr.Data, ref checkValue))
+                if (IsAttributeValueEnabled(MnetMonitorAttr.Data, ref checkValue))
                 {
                     savedData.value.stringVal = checkValue.stringVal;
                 }
@@ -437,7 +437,7 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
                     {
                         checkValue.valType = typeof(int);
                         checkValue.int32Val = intValue;
-                        if (CheckValue(attr, ref checkValue))
+                        if (IsAttributeValueEnabled(attr, ref checkValue))
                         {
                             data.value.int32Val = intValue;
 
@@ -457,7 +457,7 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
                     {
                         checkValue.valType = typeof(double);
                         checkValue.doubleVal = doubleValue;
-                        if (CheckValue(attr, ref checkValue))
+                        if (IsAttributeValueEnabled(attr, ref checkValue))
                         {
                             data.value.doubleVal = doubleValue;
                         }
@@ -470,7 +470,7 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
                     {
                         checkValue.valType = typeof(bool);
                         checkValue.boolVal = boolValue;
-                        if (CheckValue(attr, ref checkValue))
+                        if (IsAttributeValueEnabled(attr, ref checkValue))
                         {
                             data.value.boolVal = boolValue;
                         }
@@ -480,7 +480,7 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
                 {
                     checkValue.valType = typeof(string);
                     checkValue.stringVal = value;
-                    if (CheckValue(attr, ref checkValue))
+                    if (IsAttributeValueEnabled(attr, ref checkValue))
                     {
                         data.value.stringVal = value;
                     }
@@ -518,7 +518,7 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
                     record = null;
                     if (reader.NodeType == XmlNodeType.Element)
                     {
-                        // Values read from the monitor element are stored without CheckValue. Only
+                        // Values read from the monitor element are stored without IsAttributeValueEnabled. Only
                         // attributes present in the XML change, and the rest keep their current
                         // values.
                         if (reader.Name == xmlMonitorTab)

@@ -172,7 +172,7 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
                 xmlValue.valType = typeof(int);
                 xmlValue.int32Val = values.DA;
                 // If the range check fails, the field stays unset and the list is still added.
-                if (VerifyMinMax(MnetRouterAttr.DA, ref xmlValue))
+                if (IsAttributeValueEnabled(MnetRouterAttr.DA, ref xmlValue))
                 {
                     commandList.daData = new XmlData();
                     commandList.daData.atttibuteType = MnetRouterAttr.DA;
@@ -185,7 +185,7 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
                 xmlValue = new XmlValue();
                 xmlValue.valType = typeof(int);
                 xmlValue.int32Val = values.CommandInterval;
-                if (VerifyMinMax(MnetRouterAttr.CommandInterval, ref xmlValue))
+                if (IsAttributeValueEnabled(MnetRouterAttr.CommandInterval, ref xmlValue))
                 {
                     commandList.commandIntervalData = new XmlData();
                     commandList.commandIntervalData.atttibuteType = MnetRouterAttr.CommandInterval;
@@ -200,7 +200,7 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
                 xmlValue = new XmlValue();
                 xmlValue.valType = typeof(int);
                 xmlValue.int32Val = (int)values.TimeOut;
-                if (VerifyMinMax(MnetRouterAttr.TimeOut, ref xmlValue))
+                if (IsAttributeValueEnabled(MnetRouterAttr.TimeOut, ref xmlValue))
                 {
                     commandList.timeoutData = new XmlData();
                     commandList.timeoutData.atttibuteType = MnetRouterAttr.TimeOut;
@@ -546,7 +546,7 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
                 // Otherwise the stored string keeps its initial value.
                 xmlValue = data.value;
                 xmlValue.stringVal = records.Data;
-                if (VerifyMinMax(MnetRouterAttr.Data, ref xmlValue))
+                if (IsAttributeValueEnabled(MnetRouterAttr.Data, ref xmlValue))
                 {
                     data.value.stringVal = xmlValue.stringVal;
                 }
@@ -557,7 +557,7 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
             {
                 xmlValue = data.value;
                 xmlValue.stringVal = records.RcvData;
-                if (VerifyMinMax(MnetRouterAttr.RcvData, ref xmlValue))
+                if (IsAttributeValueEnabled(MnetRouterAttr.RcvData, ref xmlValue))
                 {
                     data.value.stringVal = xmlValue.stringVal;
                 }

@@ -75,9 +75,9 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
                 xmlValue.valType = typeof(string);
                 xmlValue.stringVal = requestID;
 
-                if (OnSetValues(UnitInfoListAttr.RequestID, ref xmlValue))
+                if (IsAttributeValueEnabled(UnitInfoListAttr.RequestID, ref xmlValue))
                 {
-                    // The stored RequestID changes only when OnSetValues accepts it, and it keeps
+                    // The stored RequestID changes only when IsAttributeValueEnabled accepts it, and it keeps
                     // whatever value that handler may have rewritten.
                     m_requestID.value.stringVal = xmlValue.stringVal;
                 }
@@ -329,7 +329,7 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
                 xmlValue.int32Val = value.Adrs;
                 // If this step is rejected, the record is still added but cannot be found under
                 // the requested address.
-                if (OnSetValues(UnitInfoListAttr.Adrs, ref xmlValue))
+                if (IsAttributeValueEnabled(UnitInfoListAttr.Adrs, ref xmlValue))
                 {
                     attrData.value.int32Val = xmlValue.int32Val;
                     record.Adrs = xmlValue.int32Val;
@@ -341,7 +341,7 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
             {
                 xmlValue = attrData.value;
                 xmlValue.stringVal = value.Attr;
-                if (OnSetValues(UnitInfoListAttr.Attr, ref xmlValue))
+                if (IsAttributeValueEnabled(UnitInfoListAttr.Attr, ref xmlValue))
                 {
                     attrData.value.stringVal = xmlValue.stringVal;
                 }
@@ -352,7 +352,7 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
             {
                 xmlValue = attrData.value;
                 xmlValue.stringVal = value.ModelCd;
-                if (OnSetValues(UnitInfoListAttr.ModelCd, ref xmlValue))
+                if (IsAttributeValueEnabled(UnitInfoListAttr.ModelCd, ref xmlValue))
                 {
                     attrData.value.stringVal = xmlValue.stringVal;
                 }
@@ -363,7 +363,7 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
             {
                 xmlValue = attrData.value;
                 xmlValue.stringVal = value.TypeCd;
-                if (OnSetValues(UnitInfoListAttr.TypeCd, ref xmlValue))
+                if (IsAttributeValueEnabled(UnitInfoListAttr.TypeCd, ref xmlValue))
                 {
                     attrData.value.stringVal = xmlValue.stringVal;
                 }
@@ -374,7 +374,7 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
             {
                 xmlValue = attrData.value;
                 xmlValue.stringVal = value.Location;
-                if (OnSetValues(UnitInfoListAttr.Location, ref xmlValue))
+                if (IsAttributeValueEnabled(UnitInfoListAttr.Location, ref xmlValue))
                 {
                     attrData.value.stringVal = xmlValue.stringVal;
                 }
@@ -385,7 +385,7 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
             {
                 xmlValue = attrData.value;
                 xmlValue.stringVal = value.Capa;
-                if (OnSetValues(UnitInfoListAttr.Capa, ref xmlValue))
+                if (IsAttributeValueEnabled(UnitInfoListAttr.Capa, ref xmlValue))
                 {
                     attrData.value.stringVal = xmlValue.stringVal;
                 }
@@ -396,7 +396,7 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
             {
                 xmlValue = attrData.value;
                 xmlValue.stringVal = value.Romver1;
-                if (OnSetValues(UnitInfoListAttr.Romver1, ref xmlValue))
+                if (IsAttributeValueEnabled(UnitInfoListAttr.Romver1, ref xmlValue))
                 {
                     attrData.value.stringVal = xmlValue.stringVal;
                 }
@@ -407,7 +407,7 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
             {
                 xmlValue = attrData.value;
                 xmlValue.stringVal = value.Romver2;
-                if (OnSetValues(UnitInfoListAttr.Romver2, ref xmlValue))
+                if (IsAttributeValueEnabled(UnitInfoListAttr.Romver2, ref xmlValue))
                 {
                     attrData.value.stringVal = xmlValue.stringVal;
                 }
@@ -418,7 +418,7 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
             {
                 xmlValue = attrData.value;
                 xmlValue.stringVal = value.SubNo;
-                if (OnSetValues(UnitInfoListAttr.SubNo, ref xmlValue))
+                if (IsAttributeValueEnabled(UnitInfoListAttr.SubNo, ref xmlValue))
                 {
                     attrData.value.stringVal = xmlValue.stringVal;
                 }
@@ -429,7 +429,7 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
             {
                 xmlValue = attrData.value;
                 xmlValue.stringVal = value.Mver;
-                if (OnSetValues(UnitInfoListAttr.Mver, ref xmlValue))
+                if (IsAttributeValueEnabled(UnitInfoListAttr.Mver, ref xmlValue))
                 {
                     attrData.value.stringVal = xmlValue.stringVal;
                 }
@@ -440,7 +440,7 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
             {
                 xmlValue = attrData.value;
                 xmlValue.stringVal = value.UnitType;
-                if (OnSetValues(UnitInfoListAttr.UnitType, ref xmlValue))
+                if (IsAttributeValueEnabled(UnitInfoListAttr.UnitType, ref xmlValue))
                 {
                     attrData.value.stringVal = xmlValue.stringVal;
                 }
@@ -451,7 +451,7 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
             {
                 xmlValue = attrData.value;
                 xmlValue.stringVal = value.ConnectInfo;
-                if (OnSetValues(UnitInfoListAttr.ConnectInfo, ref xmlValue))
+                if (IsAttributeValueEnabled(UnitInfoListAttr.ConnectInfo, ref xmlValue))
                 {
                     attrData.value.stringVal = xmlValue.stringVal;
                 }
@@ -462,7 +462,7 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
             {
                 xmlValue = attrData.value;
                 xmlValue.int32Val = value.GroupNo;
-                if (OnSetValues(UnitInfoListAttr.GroupNo, ref xmlValue))
+                if (IsAttributeValueEnabled(UnitInfoListAttr.GroupNo, ref xmlValue))
                 {
                     attrData.value.int32Val = xmlValue.int32Val;
                 }
@@ -473,7 +473,7 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
             {
                 xmlValue = attrData.value;
                 xmlValue.int32Val = value.BunkiNo;
-                if (OnSetValues(UnitInfoListAttr.BunkiNo, ref xmlValue))
+                if (IsAttributeValueEnabled(UnitInfoListAttr.BunkiNo, ref xmlValue))
                 {
                     attrData.value.int32Val = xmlValue.int32Val;
                 }
@@ -484,7 +484,7 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
             {
                 xmlValue = attrData.value;
                 xmlValue.stringVal = value.UnitTypeName;
-                if (OnSetValues(UnitInfoListAttr.UnitTypeName, ref xmlValue))
+                if (IsAttributeValueEnabled(UnitInfoListAttr.UnitTypeName, ref xmlValue))
                 {
                     attrData.value.stringVal = xmlValue.stringVal;
                 }
@@ -497,7 +497,7 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
                 // The flags are stored as enum names, so Enabled.False is written as "False",
                 // which is the text GetRecordAllValues parses back.
                 xmlValue.stringVal = value.LumpMonitorEnabled.ToString();
-                if (OnSetValues(UnitInfoListAttr.LumpMonitorEnabled, ref xmlValue))
+                if (IsAttributeValueEnabled(UnitInfoListAttr.LumpMonitorEnabled, ref xmlValue))
                 {
                     attrData.value.stringVal = xmlValue.stringVal;
                 }
@@ -508,7 +508,7 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
             {
                 xmlValue = attrData.value;
                 xmlValue.stringVal = value.TrendDispEnabled.ToString();
-                if (OnSetValues(UnitInfoListAttr.TrendDispEnabled, ref xmlValue))
+                if (IsAttributeValueEnabled(UnitInfoListAttr.TrendDispEnabled, ref xmlValue))
                 {
                     attrData.value.stringVal = xmlValue.stringVal;
                 }
@@ -519,7 +519,7 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
             {
                 xmlValue = attrData.value;
                 xmlValue.stringVal = value.OldDispEnabled.ToString();
-                if (OnSetValues(UnitInfoListAttr.OldDispEnabled, ref xmlValue))
+                if (IsAttributeValueEnabled(UnitInfoListAttr.OldDispEnabled, ref xmlValue))
                 {
                     attrData.value.stringVal = xmlValue.stringVal;
                 }
@@ -530,7 +530,7 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
             {
                 xmlValue = attrData.value;
                 xmlValue.int32Val = value.PreErrorDataNum;
-                if (OnSetValues(UnitInfoListAttr.PreErrorDataNum, ref xmlValue))
+                if (IsAttributeValueEnabled(UnitInfoListAttr.PreErrorDataNum, ref xmlValue))
                 {
                     attrData.value.int32Val = xmlValue.int32Val;
                 }
@@ -541,7 +541,7 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
             {
                 xmlValue = attrData.value;
                 xmlValue.int32Val = value.MonCommGene;
-                if (OnSetValues(UnitInfoListAttr.MonCommGene, ref xmlValue))
+                if (IsAttributeValueEnabled(UnitInfoListAttr.MonCommGene, ref xmlValue))
                 {
                     attrData.value.int32Val = xmlValue.int32Val;
                 }
@@ -555,7 +555,7 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
                 // back into the same two items. A name that itself contains a comma would come
                 // back as two names.
                 xmlValue.stringVal = string.Join(",", value.ResponseCommands);
-                if (OnSetValues(UnitInfoListAttr.ResponseCommands, ref xmlValue))
+                if (IsAttributeValueEnabled(UnitInfoListAttr.ResponseCommands, ref xmlValue))
                 {
                     attrData.value.stringVal = xmlValue.stringVal;
                 }
@@ -566,7 +566,7 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
             {
                 xmlValue = attrData.value;
                 xmlValue.stringVal = value.Comment;
-                if (OnSetValues(UnitInfoListAttr.Comment, ref xmlValue))
+                if (IsAttributeValueEnabled(UnitInfoListAttr.Comment, ref xmlValue))
                 {
                     attrData.value.stringVal = xmlValue.stringVal;
                 }
@@ -687,9 +687,9 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
                     {
                         val.valType = typeof(int);
                         val.int32Val = intVal;
-                        if (OnSetValues(attr, ref val))
+                        if (IsAttributeValueEnabled(attr, ref val))
                         {
-                            // The stored value is the parsed input, not any value OnSetValues may
+                            // The stored value is the parsed input, not any value IsAttributeValueEnabled may
                             // have written back into val.
                             data.value.int32Val = intVal;
 
@@ -710,7 +710,7 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
                     {
                         val.valType = typeof(double);
                         val.doubleVal = doubleVal;
-                        if (OnSetValues(attr, ref val))
+                        if (IsAttributeValueEnabled(attr, ref val))
                         {
                             data.value.doubleVal = doubleVal;
                         }
@@ -723,7 +723,7 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
                     {
                         val.valType = typeof(bool);
                         val.boolVal = boolVal;
-                        if (OnSetValues(attr, ref val))
+                        if (IsAttributeValueEnabled(attr, ref val))
                         {
                             data.value.boolVal = boolVal;
                         }
@@ -733,7 +733,7 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
                 {
                     val.valType = typeof(string);
                     val.stringVal = value;
-                    if (OnSetValues(attr, ref val))
+                    if (IsAttributeValueEnabled(attr, ref val))
                     {
                         data.value.stringVal = value;
                     }
