@@ -181,7 +181,7 @@ namespace RefrigerantCircuitDiagramLibrary
                 ret.Add(0xFF);
                 ret.Add(0x0B);
                 // 以下はアニメーションgifの指定っぽい
-                ret.AddRange(MtNetLibrary.ek.agm().ToCharArray().Select(x => (byte)x));
+                ret.AddRange(Selvaro.Framework.MaintenanceTool.MtNetLibrary.ek.agm().ToCharArray().Select(x => (byte)x));
 
                 ret.Add(0x03);
                 ret.Add(0x01);

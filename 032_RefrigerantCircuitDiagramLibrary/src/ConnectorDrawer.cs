@@ -5,7 +5,6 @@ using System.Windows;
 using System.Windows.Controls;
 using RefrigerantCircuitDiagramLibrary.Resources;
 using RefrigerantCircuitDiagramLibrary.Components;
-using RefrigerantCircuitDiagramLibrary.Extensions;
 
 namespace RefrigerantCircuitDiagramLibrary
 {

@@ -173,13 +173,13 @@ namespace RefrigerantCircuitDiagramLibrary
         {
             // The upstream end is the first point for forward flow and the last point otherwise,
             // so chains follow the flow and not the drawing order.
-            var ownerPt = pipeBase.Direction == eDirection.forward ? dict[pipeBase].First() : dict[pipeBase].Last();
+            var ownerPt = pipeBase.Direction == eDirection.Forward ? dict[pipeBase].First() : dict[pipeBase].Last();
             return this.getBackwardPipe(dict, pipeBase, ownerPt);
         }
 
         private acPipeBase getForwardPipe(Dictionary<acPipeBase, IEnumerable<Point>> dict, acPipeBase pipeBase)
         {
-            var ownerPt = pipeBase.Direction == eDirection.forward ? dict[pipeBase].Last() : dict[pipeBase].First();
+            var ownerPt = pipeBase.Direction == eDirection.Forward ? dict[pipeBase].Last() : dict[pipeBase].First();
             // Uses the same point-matching search as the backward step; only the end point chosen
             // differs.
             return this.getBackwardPipe(dict, pipeBase, ownerPt);

@@ -67,7 +67,7 @@ namespace RefrigerantCircuitDiagramLibrary
         /// <summary>
         /// 数値が正常かを判定する.
         /// </summary>
-        public static bool IsNum(double d)
+        public static bool IsNum(this double d)
         {
             return !Double.IsNaN(d) && !Double.IsInfinity(d);
         }

@@ -2,7 +2,6 @@ using Selvaro.Framework.MaintenanceTool.MtNetLibrary;
 using RefrigerantCircuitDiagramLibrary.Components;
 using RefrigerantCircuitDiagramLibrary.i18n;
 using RefrigerantCircuitDiagramLibrary.Resources;
-using RefrigerantCircuitDiagramLibrary.UndoRedo;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -13,7 +12,6 @@ using System.Windows.Documents;
 using System.Windows.Input;
 using System.Windows.Markup;
 using System.Windows.Media;
-using ToolboxComponents;
 
 namespace RefrigerantCircuitDiagramLibrary
 {

@@ -5,7 +5,6 @@ using System.ComponentModel;
 using System.Windows;
 using System.Windows.Media;
 using System.Windows.Media.Effects;
-using ToolboxComponents;
 
 namespace RefrigerantCircuitDiagramLibrary
 {

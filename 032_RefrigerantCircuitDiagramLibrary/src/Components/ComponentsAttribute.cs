@@ -90,6 +90,12 @@ namespace RefrigerantCircuitDiagramLibrary.Components
         {
         }
 
+        /// <summary>コンストラクタ。選択可能な値を指定する。</summary>
+        public PipeStatePropertyEnumAttribute(params ePipeState[] items) : base(typeof(ePipeState))
+        {
+            m_enumItemFiltered = items.ToList();
+        }
+
         /// <summary>文字列を属性の型にパース</summary>
         public override object Parse(string input)
         {
@@ -149,6 +155,13 @@ namespace RefrigerantCircuitDiagramLibrary.Components
         {
             Min = min;
             Max = max;
+        }
+
+        /// <summary>コンストラクタ。最小最大値の範囲で入力可能。</summary>
+        /// <param name="min">最小値</param>
+        /// <param name="max">最大値</param>
+        public EditablePropertyNumberAttribute(double min, double max) : this(min, max, true)
+        {
         }
 
         /// <summary>文字列を属性の型にパース</summary>

@@ -22,15 +22,15 @@ namespace RefrigerantCircuitDiagramLibrary.Components
         /// Same states as acIcon_HEX but with the small images; any state other than Cooling or
         /// Heating shows the "_03" image.
         /// </summary>
-        protected override void updateImage(acIcon_HEX.eState_HEX st)
+        protected override void updateImage(eState_HEX st)
         {
             switch (st)
             {
-                case acIcon_HEX.eState_HEX.Cooling:
+                case eState_HEX.Cooling:
                     //冷却状態
                     base.InitializeFromXaml(@"_HEX_small_01");
                     break;
-                case acIcon_HEX.eState_HEX.Heating:
+                case eState_HEX.Heating:
                     //加熱状態
                     base.InitializeFromXaml(@"_HEX_small_02");
                     break;

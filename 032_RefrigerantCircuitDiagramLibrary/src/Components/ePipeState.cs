@@ -1,7 +1,7 @@
 namespace RefrigerantCircuitDiagramLibrary.Components
 {
     /// <summary>
-    /// Members are implicit values 0 to 4, with Stop last at 4.
+    /// Members are implicit values 0 to 9, with Stop at 4.
     /// </summary>
     public enum ePipeState
     {
@@ -13,6 +13,16 @@ namespace RefrigerantCircuitDiagramLibrary.Components
                 
         Low,
 
-        Stop
+        Stop,
+
+        HPD,
+
+        LPD,
+
+        LPS,
+
+        P0,
+
+        P3
     }
 }

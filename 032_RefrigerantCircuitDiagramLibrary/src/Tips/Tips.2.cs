@@ -4,7 +4,6 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Xml.Linq;
 using RefrigerantCircuitDiagramLibrary.Resources;
-using Selvaro.Framework.MaintenanceTool.MtUtility;
 using Selvaro.Framework.MaintenanceTool.MtNetLibrary;
 
 namespace RefrigerantCircuitDiagramLibrary.Tips
