@@ -2055,5 +2055,587 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Properties {
                 return ResourceManager.GetString("Ventilation", resourceCulture);
             }
         }
+
+        internal static string ALPHABET_FROM_A_TO_G {
+            get {
+                return ResourceManager.GetString("ALPHABET_FROM_A_TO_G", resourceCulture);
+            }
+        }
+
+        internal static string ALPHABET_FROM_H_TO_N {
+            get {
+                return ResourceManager.GetString("ALPHABET_FROM_H_TO_N", resourceCulture);
+            }
+        }
+
+        internal static string ALPHABET_FROM_O_TO_Z {
+            get {
+                return ResourceManager.GetString("ALPHABET_FROM_O_TO_Z", resourceCulture);
+            }
+        }
+
+        internal static string BralefenAnalyzer_Attribute {
+            get {
+                return ResourceManager.GetString("BralefenAnalyzer_Attribute", resourceCulture);
+            }
+        }
+
+        internal static string BralefenAnalyzer_Attribute1 {
+            get {
+                return ResourceManager.GetString("BralefenAnalyzer_Attribute1", resourceCulture);
+            }
+        }
+
+        internal static string BralefenAnalyzer_DBNo {
+            get {
+                return ResourceManager.GetString("BralefenAnalyzer_DBNo", resourceCulture);
+            }
+        }
+
+        internal static string BralefenAnalyzer_IpAdress {
+            get {
+                return ResourceManager.GetString("BralefenAnalyzer_IpAdress", resourceCulture);
+            }
+        }
+
+        internal static string BralefenAnalyzer_IpAdress1 {
+            get {
+                return ResourceManager.GetString("BralefenAnalyzer_IpAdress1", resourceCulture);
+            }
+        }
+
+        internal static string BralefenAnalyzer_SWVersion {
+            get {
+                return ResourceManager.GetString("BralefenAnalyzer_SWVersion", resourceCulture);
+            }
+        }
+
+        internal static string BralefenAnalyzer_SWVersion1 {
+            get {
+                return ResourceManager.GetString("BralefenAnalyzer_SWVersion1", resourceCulture);
+            }
+        }
+
+        internal static string BralefenCmdAnalyzer10 {
+            get {
+                return ResourceManager.GetString("BralefenCmdAnalyzer10", resourceCulture);
+            }
+        }
+
+        internal static string BralefenCmdAnalyzer11 {
+            get {
+                return ResourceManager.GetString("BralefenCmdAnalyzer11", resourceCulture);
+            }
+        }
+
+        internal static string BralefenCmdAnalyzer12 {
+            get {
+                return ResourceManager.GetString("BralefenCmdAnalyzer12", resourceCulture);
+            }
+        }
+
+        internal static string BralefenCmdAnalyzerSelect1 {
+            get {
+                return ResourceManager.GetString("BralefenCmdAnalyzerSelect1", resourceCulture);
+            }
+        }
+
+        internal static string BralefenCmdAnalyzerSelect2 {
+            get {
+                return ResourceManager.GetString("BralefenCmdAnalyzerSelect2", resourceCulture);
+            }
+        }
+
+        internal static string BralefenCmdAnalyzerSelect3 {
+            get {
+                return ResourceManager.GetString("BralefenCmdAnalyzerSelect3", resourceCulture);
+            }
+        }
+
+        internal static string BralefenCmdAnalyzerSelect4 {
+            get {
+                return ResourceManager.GetString("BralefenCmdAnalyzerSelect4", resourceCulture);
+            }
+        }
+
+        internal static string CM_CstList_CreateQuery {
+            get {
+                return ResourceManager.GetString("CM_CstList_CreateQuery", resourceCulture);
+            }
+        }
+
+        internal static string CM_CstList_DeleteQuery {
+            get {
+                return ResourceManager.GetString("CM_CstList_DeleteQuery", resourceCulture);
+            }
+        }
+
+        internal static string CM_CstList_SelectAllQuery {
+            get {
+                return ResourceManager.GetString("CM_CstList_SelectAllQuery", resourceCulture);
+            }
+        }
+
+        internal static string CM_CstList_SelectOneQuery {
+            get {
+                return ResourceManager.GetString("CM_CstList_SelectOneQuery", resourceCulture);
+            }
+        }
+
+        internal static string CM_CstList_UpdateQuery {
+            get {
+                return ResourceManager.GetString("CM_CstList_UpdateQuery", resourceCulture);
+            }
+        }
+
+        internal static string COMMA {
+            get {
+                return ResourceManager.GetString("COMMA", resourceCulture);
+            }
+        }
+
+        internal static string Caption_BranchNo {
+            get {
+                return ResourceManager.GetString("Caption_BranchNo", resourceCulture);
+            }
+        }
+
+        internal static string Caption_GroupNo {
+            get {
+                return ResourceManager.GetString("Caption_GroupNo", resourceCulture);
+            }
+        }
+
+        internal static string Caption_Monitor_Rated {
+            get {
+                return ResourceManager.GetString("Caption_Monitor_Rated", resourceCulture);
+            }
+        }
+
+        internal static string CommandIntervalName {
+            get {
+                return ResourceManager.GetString("CommandIntervalName", resourceCulture);
+            }
+        }
+
+        internal static string CopyDataBaseFileErrorMessage {
+            get {
+                return ResourceManager.GetString("CopyDataBaseFileErrorMessage", resourceCulture);
+            }
+        }
+
+        internal static string CsvCaption_FormalFormatCaptionParenthesesLeft {
+            get {
+                return ResourceManager.GetString("CsvCaption_FormalFormatCaptionParenthesesLeft", resourceCulture);
+            }
+        }
+
+        internal static string CsvCaption_FormalFormatCaptionParenthesesRightAndCsv {
+            get {
+                return ResourceManager.GetString("CsvCaption_FormalFormatCaptionParenthesesRightAndCsv", resourceCulture);
+            }
+        }
+
+        internal static string CsvDefValue_DefaultEncodingName {
+            get {
+                return ResourceManager.GetString("CsvDefValue_DefaultEncodingName", resourceCulture);
+            }
+        }
+
+        internal static string CsvValue_Comma {
+            get {
+                return ResourceManager.GetString("CsvValue_Comma", resourceCulture);
+            }
+        }
+
+        internal static string CurreantCallDateName {
+            get {
+                return ResourceManager.GetString("CurreantCallDateName", resourceCulture);
+            }
+        }
+
+        internal static string CurrentFilterDateName {
+            get {
+                return ResourceManager.GetString("CurrentFilterDateName", resourceCulture);
+            }
+        }
+
+        internal static string CurrentTimeDateName {
+            get {
+                return ResourceManager.GetString("CurrentTimeDateName", resourceCulture);
+            }
+        }
+
+        internal static string DataBaseQueryDelete {
+            get {
+                return ResourceManager.GetString("DataBaseQueryDelete", resourceCulture);
+            }
+        }
+
+        internal static string DataBaseQuerySelectAllTable {
+            get {
+                return ResourceManager.GetString("DataBaseQuerySelectAllTable", resourceCulture);
+            }
+        }
+
+        internal static string DataBaseQuerySelectGuid {
+            get {
+                return ResourceManager.GetString("DataBaseQuerySelectGuid", resourceCulture);
+            }
+        }
+
+        internal static string DataGuidColumnName {
+            get {
+                return ResourceManager.GetString("DataGuidColumnName", resourceCulture);
+            }
+        }
+
+        internal static string DatabaseBusyWarning_message_CopyTimeOut {
+            get {
+                return ResourceManager.GetString("DatabaseBusyWarning_message_CopyTimeOut", resourceCulture);
+            }
+        }
+
+        internal static string DatabaseFileName {
+            get {
+                return ResourceManager.GetString("DatabaseFileName", resourceCulture);
+            }
+        }
+
+        internal static string DatabaseSALT {
+            get {
+                return ResourceManager.GetString("DatabaseSALT", resourceCulture);
+            }
+        }
+
+        internal static string DateFormat {
+            get {
+                return ResourceManager.GetString("DateFormat", resourceCulture);
+            }
+        }
+
+        internal static string DateFormatHHmm {
+            get {
+                return ResourceManager.GetString("DateFormatHHmm", resourceCulture);
+            }
+        }
+
+        internal static string DateSeparator {
+            get {
+                return ResourceManager.GetString("DateSeparator", resourceCulture);
+            }
+        }
+
+        internal static string DefVal_ProtEndDate_Yyyy {
+            get {
+                return ResourceManager.GetString("DefVal_ProtEndDate_Yyyy", resourceCulture);
+            }
+        }
+
+        internal static string DefValue_PreErrorMontiorFilePath {
+            get {
+                return ResourceManager.GetString("DefValue_PreErrorMontiorFilePath", resourceCulture);
+            }
+        }
+
+        internal static string EDataType_PreErrors {
+            get {
+                return ResourceManager.GetString("EDataType_PreErrors", resourceCulture);
+            }
+        }
+
+        internal static string EnvMcFunctionBackup_BinaryStr {
+            get {
+                return ResourceManager.GetString("EnvMcFunctionBackup_BinaryStr", resourceCulture);
+            }
+        }
+
+        internal static string ErrorReportHistory_Monitor_Other {
+            get {
+                return ResourceManager.GetString("ErrorReportHistory_Monitor_Other", resourceCulture);
+            }
+        }
+
+        internal static string ErrorReportHistory_Monitor_Vrf {
+            get {
+                return ResourceManager.GetString("ErrorReportHistory_Monitor_Vrf", resourceCulture);
+            }
+        }
+
+        internal static string G50ToDB_DateOnly {
+            get {
+                return ResourceManager.GetString("G50ToDB_DateOnly", resourceCulture);
+            }
+        }
+
+        internal static string G50_MailFromName {
+            get {
+                return ResourceManager.GetString("G50_MailFromName", resourceCulture);
+            }
+        }
+
+        internal static string G50_MailTo1Name {
+            get {
+                return ResourceManager.GetString("G50_MailTo1Name", resourceCulture);
+            }
+        }
+
+        internal static string G50_MailTo2Name {
+            get {
+                return ResourceManager.GetString("G50_MailTo2Name", resourceCulture);
+            }
+        }
+
+        internal static string G50_MailTo3Name {
+            get {
+                return ResourceManager.GetString("G50_MailTo3Name", resourceCulture);
+            }
+        }
+
+        internal static string G50_MailTo4Name {
+            get {
+                return ResourceManager.GetString("G50_MailTo4Name", resourceCulture);
+            }
+        }
+
+        internal static string G50_MailTo5Name {
+            get {
+                return ResourceManager.GetString("G50_MailTo5Name", resourceCulture);
+            }
+        }
+
+        internal static string HYPHEN {
+            get {
+                return ResourceManager.GetString("HYPHEN", resourceCulture);
+            }
+        }
+
+        internal static string INPUT {
+            get {
+                return ResourceManager.GetString("INPUT", resourceCulture);
+            }
+        }
+
+        internal static string IndoorInfoCN {
+            get {
+                return ResourceManager.GetString("IndoorInfoCN", resourceCulture);
+            }
+        }
+
+        internal static string IndoorInfoCP {
+            get {
+                return ResourceManager.GetString("IndoorInfoCP", resourceCulture);
+            }
+        }
+
+        internal static string IndoorInfoCU {
+            get {
+                return ResourceManager.GetString("IndoorInfoCU", resourceCulture);
+            }
+        }
+
+        internal static string IndoorInfoFM {
+            get {
+                return ResourceManager.GetString("IndoorInfoFM", resourceCulture);
+            }
+        }
+
+        internal static string IndoorInfoIM {
+            get {
+                return ResourceManager.GetString("IndoorInfoIM", resourceCulture);
+            }
+        }
+
+        internal static string KATAKANA_NO_KUNSHOU_NO_KUN {
+            get {
+                return ResourceManager.GetString("KATAKANA_NO_KUNSHOU_NO_KUN", resourceCulture);
+            }
+        }
+
+        internal static string MaxTimeString {
+            get {
+                return ResourceManager.GetString("MaxTimeString", resourceCulture);
+            }
+        }
+
+        internal static string MinTimeString {
+            get {
+                return ResourceManager.GetString("MinTimeString", resourceCulture);
+            }
+        }
+
+        internal static string MinTimeValue {
+            get {
+                return ResourceManager.GetString("MinTimeValue", resourceCulture);
+            }
+        }
+
+        internal static string MnReceiveDataPattern {
+            get {
+                return ResourceManager.GetString("MnReceiveDataPattern", resourceCulture);
+            }
+        }
+
+        internal static string MnReceiveHdcmopGroup {
+            get {
+                return ResourceManager.GetString("MnReceiveHdcmopGroup", resourceCulture);
+            }
+        }
+
+        internal static string MnReceiveNameGroup {
+            get {
+                return ResourceManager.GetString("MnReceiveNameGroup", resourceCulture);
+            }
+        }
+
+        internal static string MnReceiveSettingPattern {
+            get {
+                return ResourceManager.GetString("MnReceiveSettingPattern", resourceCulture);
+            }
+        }
+
+        internal static string MnReceiveTimeGroup {
+            get {
+                return ResourceManager.GetString("MnReceiveTimeGroup", resourceCulture);
+            }
+        }
+
+        internal static string MnReceiveUnitAddressGroup {
+            get {
+                return ResourceManager.GetString("MnReceiveUnitAddressGroup", resourceCulture);
+            }
+        }
+
+        internal static string MnReceiveValueGroup {
+            get {
+                return ResourceManager.GetString("MnReceiveValueGroup", resourceCulture);
+            }
+        }
+
+        internal static string MoniType_Polling {
+            get {
+                return ResourceManager.GetString("MoniType_Polling", resourceCulture);
+            }
+        }
+
+        internal static string MonitorRequestIDName {
+            get {
+                return ResourceManager.GetString("MonitorRequestIDName", resourceCulture);
+            }
+        }
+
+        internal static string NotifyIntervalName {
+            get {
+                return ResourceManager.GetString("NotifyIntervalName", resourceCulture);
+            }
+        }
+
+        internal static string OUTPUT {
+            get {
+                return ResourceManager.GetString("OUTPUT", resourceCulture);
+            }
+        }
+
+        internal static string PublicKey {
+            get {
+                return ResourceManager.GetString("PublicKey", resourceCulture);
+            }
+        }
+
+        internal static string SEARCH_REGEX_AT_THE_START_OF_THE_ITEM_NAME_AND_NUMBERS {
+            get {
+                return ResourceManager.GetString("SEARCH_REGEX_AT_THE_START_OF_THE_ITEM_NAME_AND_NUMBERS", resourceCulture);
+            }
+        }
+
+        internal static string SEARCH_REGEX_IN_THE_REST_OF_THE_ITEM_NAME {
+            get {
+                return ResourceManager.GetString("SEARCH_REGEX_IN_THE_REST_OF_THE_ITEM_NAME", resourceCulture);
+            }
+        }
+
+        internal static string SMTP_IpAddressName {
+            get {
+                return ResourceManager.GetString("SMTP_IpAddressName", resourceCulture);
+            }
+        }
+
+        internal static string SendIntervalName {
+            get {
+                return ResourceManager.GetString("SendIntervalName", resourceCulture);
+            }
+        }
+
+        internal static string TimeSeparator {
+            get {
+                return ResourceManager.GetString("TimeSeparator", resourceCulture);
+            }
+        }
+
+        internal static string UPPERCASE_ALPHABETS {
+            get {
+                return ResourceManager.GetString("UPPERCASE_ALPHABETS", resourceCulture);
+            }
+        }
+
+        internal static string UPPERCASE_ALPHABET_FROM_O_TO_Z {
+            get {
+                return ResourceManager.GetString("UPPERCASE_ALPHABET_FROM_O_TO_Z", resourceCulture);
+            }
+        }
+
+        internal static string UnitAttributeAH_AttributeName {
+            get {
+                return ResourceManager.GetString("UnitAttributeAH_AttributeName", resourceCulture);
+            }
+        }
+
+        internal static string UnitAttributeAIC_AttributeName {
+            get {
+                return ResourceManager.GetString("UnitAttributeAIC_AttributeName", resourceCulture);
+            }
+        }
+
+        internal static string UpdateServerError_message_Query {
+            get {
+                return ResourceManager.GetString("UpdateServerError_message_Query", resourceCulture);
+            }
+        }
+
+        internal static string WHERE {
+            get {
+                return ResourceManager.GetString("WHERE", resourceCulture);
+            }
+        }
+
+        internal static string param_h_Comment {
+            get {
+                return ResourceManager.GetString("param_h_Comment", resourceCulture);
+            }
+        }
+
+        internal static string param_h_CustomerName {
+            get {
+                return ResourceManager.GetString("param_h_CustomerName", resourceCulture);
+            }
+        }
+
+        internal static string param_h_Updated {
+            get {
+                return ResourceManager.GetString("param_h_Updated", resourceCulture);
+            }
+        }
+
+        internal static string param_i_AreaNo {
+            get {
+                return ResourceManager.GetString("param_i_AreaNo", resourceCulture);
+            }
+        }
+
+        internal static string param_i_CustomerNo {
+            get {
+                return ResourceManager.GetString("param_i_CustomerNo", resourceCulture);
+            }
+        }
     }
 }

@@ -4,6 +4,12 @@ namespace Selvaro.Framework.CommunicationEngine.Mnet
 {
 	internal sealed partial class tv
 	{
+		// The byte table and its Encoding are not in the checkout: the table is declared empty, so
+		// every accessor throws ArgumentOutOfRangeException instead of returning text.
+		private static readonly object cnh = new byte[0];
+
+		private static readonly object cni = Encoding.UTF8;
+
 		/// <summary>
 		/// Every accessor here decodes the bytes from offset to offset plus count minus one of cnh
 		/// using the Encoding in cni. It returns a freshly decoded string on each call, and nothing
