@@ -245,7 +245,7 @@ public class MainteFtpClient
 			Credential = null;
 			Port = 21;
 
-			logOutput = LogManager.GetLogOutputInstance(LogType.LOGGER);
+			logOutput = LogManager.GetLogOutputInstance(LogType.Comm);
 		}
 
 		/// <summary>

@@ -139,7 +139,7 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Network.Protocol.Http
 			// for an interim reply. This is a process-wide ServicePointManager setting, so it
 			// affects every HttpWebRequest in the application, not only this client.
 			System.Net.ServicePointManager.Expect100Continue = false;
-            this.XmlLog = LogManager.GetLogOutputInstance(LogType.Communication);
+            this.XmlLog = LogManager.GetLogOutputInstance(LogType.Comm);
 
             OnReceivedXml = null;
 
@@ -147,7 +147,7 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Network.Protocol.Http
 			// token header, so any other port, including a TLS port other than 443, is treated as
 			// plain.
 			this.Port = 80;
-            this.Logger = LogManager.GetLogOutputInstance();
+            this.Logger = LogManager.GetLogOutputInstance(LogType.Process);
         }
 		#endregion
 

@@ -325,7 +325,7 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Network.Protocol.Pop
 		/// </summary>
 		public PopDriver() {
 			state = State.None;
-			LogDirector = LogManager.GetLogOutputInstance(LogType.SYSTEM);
+			LogDirector = LogManager.GetLogOutputInstance(LogType.Pop);
 
 			// チェック用
 			Console.WriteLine("------------------------------------------");
