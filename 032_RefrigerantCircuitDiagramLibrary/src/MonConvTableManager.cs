@@ -10,7 +10,7 @@ namespace RefrigerantCircuitDiagramLibrary
     /// </summary>
     public class MonConvTableManager
     {
-        static string CONV_TABLE_FOLDER = @"\conv_tables";
+        static string CONV_TABLE_FOLDER = @"conv_tables";
         /// <summary>
         /// モニタ変換テーブルパスを取得する
         /// </summary>
