@@ -7,6 +7,7 @@ using System.ComponentModel;
 using DataAnalysisSupport.Forms;
 using DataAnalysisSupport.Managers;
 
+using DataAnalysisSupport.Properties;
 namespace DataAnalysisSupport.Controls
 {
     /// <summary>

@@ -8,6 +8,7 @@ using DataAnalysisSupport.Databases.ReadTables;
 using DataAnalysisSupport.Forms;
 using DataAnalysisSupport.Managers;
 
+using DataAnalysisSupport.Properties;
 namespace DataAnalysisSupport.Databases
 {
     /// <summary>

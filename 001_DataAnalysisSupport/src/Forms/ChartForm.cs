@@ -7,10 +7,11 @@ using System.IO;
 using System.Text;
 using System.Windows.Forms;
 using DataAnalysisSupport.Controls;
-using DataAnalysisSupport.Controls.FlexGrids.ChartFlexGrid;
-using DataAnalysisSupport.Controls.FlexGrids.AlarmFlexGrid;
-using DataAnalysisSupport.Databases.ReadTables.MonitorUnitInfo;
-using DataAnalysisSupport.Controls.FlexGrids.UnitFlexGrid;
+using DataAnalysisSupport.Controls.FlexGrids;
+using static DataAnalysisSupport.Controls.FlexGrids.ChartFlexGrid;
+using static DataAnalysisSupport.Controls.FlexGrids.AlarmFlexGrid;
+using static DataAnalysisSupport.Databases.ReadTables.MonitorUnitInfo;
+using static DataAnalysisSupport.Controls.FlexGrids.UnitFlexGrid;
 using DataAnalysisSupport.Managers;
 using DataAnalysisSupport.Databases;
 using System.ComponentModel;
@@ -18,9 +19,9 @@ using C1.Win.C1Chart;
 using System.Globalization;
 using DataAnalysisSupport.Properties;
 using System.Text.RegularExpressions;
-using DataAnalysisSupport.Databases.ReadTables.MonitorData;
-using DataAnalysisSupport.Databases.ReadTables.MonitorDataInfo;
-using DataAnalysisSupport.Databases.ReadTables.MonitorDataNameInfo;
+using static DataAnalysisSupport.Databases.ReadTables.MonitorData;
+using static DataAnalysisSupport.Databases.ReadTables.MonitorDataInfo;
+using static DataAnalysisSupport.Databases.ReadTables.MonitorDataNameInfo;
 using System.Data.SqlServerCe;
 
 namespace DataAnalysisSupport.Forms

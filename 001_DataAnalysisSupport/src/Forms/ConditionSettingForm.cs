@@ -7,8 +7,9 @@ using System.Linq;
 using System.Windows.Forms;
 using DataAnalysisSupport.Controls;
 using DataAnalysisSupport.Controls.Conditions;
-using DataAnalysisSupport.Controls.FlexGrids.AlarmFlexGrid;
-using DataAnalysisSupport.Controls.FlexGrids.UnitFlexGrid;
+using DataAnalysisSupport.Controls.FlexGrids;
+using static DataAnalysisSupport.Controls.FlexGrids.AlarmFlexGrid;
+using static DataAnalysisSupport.Controls.FlexGrids.UnitFlexGrid;
 using DataAnalysisSupport.Managers;
 
 namespace DataAnalysisSupport.Forms

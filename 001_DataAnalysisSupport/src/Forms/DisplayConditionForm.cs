@@ -166,13 +166,13 @@ namespace DataAnalysisSupport.Forms
         // Every column except Name is summed, together with the vertical scroll bar width. Name
         // then takes whatever width is left. For example, a grid 400 wide with a 17-pixel scroll
         // bar and other columns of 60 and 80 gives Name 400 - 157 = 243.
-        if (col.Index != (int)UnitFlexGrid.UnitColIndex.Name)
+        if (col.Index != (int)ConditionFlexGrid.ColumnIndex.Condition)
         {
           scrollBarWidth += col.Width;
         }
       }
       // グリッド項目名称の最大幅 = 画面幅 - スクロールバー幅
-      this.ConditionFlexGrid.Cols[(int)UnitFlexGrid.UnitColIndex.Name].Width =
+      this.ConditionFlexGrid.Cols[(int)ConditionFlexGrid.ColumnIndex.Condition].Width =
         this.ConditionFlexGrid.Width - scrollBarWidth;
     }
 
@@ -258,8 +258,8 @@ namespace DataAnalysisSupport.Forms
       // The row's Name cell must be non-null and its 是非 cell must hold a bool. Otherwise ToString
       // or the unboxing cast throws.
       this.EditChartForm.SetAlarmVisible(
-        this.ConditionFlexGrid.GetData(e.Row, (int)ConditionFlexGrid.ConditionColIndex.Name).ToString(),
-        (bool)this.ConditionFlexGrid.Rows[e.Row][(int)(ConditionFlexGrid.ConditionColIndex.是非)]);
+        this.ConditionFlexGrid.GetData(e.Row, (int)ConditionFlexGrid.ColumnIndex.No).ToString(),
+        (bool)this.ConditionFlexGrid.Rows[e.Row][(int)(ConditionFlexGrid.ColumnIndex.Visible)]);
       // After the one alarm row changes, the spreadsheet colours are rebuilt from every checked
       // number in the grid.
       this.EditChartForm.SetSpreadSheetColorVisible(this.ConditionFlexGrid.GetCheckedNoList());

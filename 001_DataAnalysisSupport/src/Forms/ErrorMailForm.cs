@@ -5,7 +5,6 @@ using System.Windows.Forms;
 
 using DataAnalysisSupport.Controls;
 using DataAnalysisSupport.Databases;
-using DataAnalysisSupport.Databases.Tables;
 using DataAnalysisSupport.Managers;
 
 namespace DataAnalysisSupport.Forms

@@ -7,9 +7,9 @@ using System.Text.RegularExpressions;
 using C1.Win.C1FlexGrid;
 
 using DataAnalysisSupport.Controls.FlexGrids;
-using DataAnalysisSupport.Controls.FlexGrids.AlarmFlexGrid;
+using static DataAnalysisSupport.Controls.FlexGrids.AlarmFlexGrid;
 using DataAnalysisSupport.Databases.ReadTables;
-using DataAnalysisSupport.Databases.ReadTables.MonitorData;
+using static DataAnalysisSupport.Databases.ReadTables.MonitorData;
 using DataAnalysisSupport.Managers;
 using DataAnalysisSupport.Properties;
 
@@ -203,7 +203,7 @@ namespace DataAnalysisSupport.Forms
                 LogManager.Error(ex.Message);
 
                 // F00501：メモリオーバー
-                MessageForm.Show(messageCode: MessageForm.MessageCode.E501);
+                MessageForm.Show(code: MessageForm.MessageCode.E501);
             }
         }
 

@@ -1,6 +1,7 @@
 using System.Windows.Forms;
 using System.Threading;
 using System.Globalization;
+using DataAnalysisSupport.Forms;
 
 namespace DataAnalysisSupport.Managers
 {

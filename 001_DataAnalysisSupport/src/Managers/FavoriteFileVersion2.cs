@@ -3,7 +3,7 @@ using System.Drawing;
 using System.Reflection;
 using DataAnalysisSupport.Controls.FlexGrids;
 using DataAnalysisSupport.Databases;
-using DataAnalysisSupport.Databases.ReadTables.MonitorUnitInfo;
+using static DataAnalysisSupport.Databases.ReadTables.MonitorUnitInfo;
 using DataAnalysisSupport.Exceptions;
 using DataAnalysisSupport.Forms;
 
@@ -38,10 +38,10 @@ namespace DataAnalysisSupport.Managers
             var number = int.Parse(strDatas[0]);
             var auto = (ChartFlexGrid.Auto)Enum.Parse(typeof(ChartFlexGrid.Auto), strDatas[1]);
 
-            // Only PERMANENT and OFF rows are kept; any other Auto value is read and then dropped.
-            // PERMANENT rows carry no limits, so they are stored as zeros and any further fields
+            // Only ON and OFF rows are kept; any other Auto value is read and then dropped.
+            // ON rows carry no limits, so they are stored as zeros and any further fields
             // are ignored.
-            if (auto == ChartFlexGrid.Auto.PERMANENT)
+            if (auto == ChartFlexGrid.Auto.ON)
                 ChartSettingList.Add(new ChartFlexGrid.Record(number, auto, 0, 0, 0, 0));
             else if (auto == ChartFlexGrid.Auto.OFF)
                 ChartSettingList.Add(new ChartFlexGrid.Record(number, auto, double.Parse(strDatas[2]), double.Parse(strDatas[3]),

@@ -1,6 +1,7 @@
-using DataAnalysisSupport.Controls.FlexGrids.AlarmFlexGrid;
-using DataAnalysisSupport.Controls.FlexGrids.ChartFlexGrid;
-using DataAnalysisSupport.Controls.FlexGrids.UnitFlexGrid;
+using DataAnalysisSupport.Controls.FlexGrids;
+using static DataAnalysisSupport.Controls.FlexGrids.AlarmFlexGrid;
+using static DataAnalysisSupport.Controls.FlexGrids.ChartFlexGrid;
+using static DataAnalysisSupport.Controls.FlexGrids.UnitFlexGrid;
 using DataAnalysisSupport.Databases;
 using DataAnalysisSupport.Databases.ReadTables;
 using System;
@@ -11,6 +12,7 @@ using System.Linq;
 using System.Reflection;
 using System.Text.RegularExpressions;
 
+using DataAnalysisSupport.Properties;
 namespace DataAnalysisSupport.Managers
 {
     /// <summary>

@@ -1,3 +1,4 @@
+using DataAnalysisSupport.Forms;
 namespace DataAnalysisSupport.Properties {
     
     
@@ -11,7 +12,7 @@ namespace DataAnalysisSupport.Properties {
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "4.0.0.0")]
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
     [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
-    internal class Resources {
+    internal partial class Resources {
         
         private static global::System.Resources.ResourceManager resourceMan;
         

@@ -41,7 +41,7 @@ namespace DataAnalysisSupport.Controls.Conditions
         {
             this.conditionComboBox = new System.Windows.Forms.ComboBox();
             this.valueTextBox = new DataAnalysisSupport.Controls.NumericTextBox();
-            this.unitItemControl = new DataAnalysisSupport.Controls.UnitItemControl();
+            this.unitItemControl = new DataAnalysisSupport.Controls.Conditions.UnitItemControl();
             this.SuspendLayout();
             // 
             // comparisonComboBox

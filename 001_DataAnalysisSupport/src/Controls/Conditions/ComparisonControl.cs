@@ -4,7 +4,7 @@ using DataAnalysisSupport.Forms;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using DataAnalysisSupport.Controls.FlexGrids.UnitFlexGrid;
+using static DataAnalysisSupport.Controls.FlexGrids.UnitFlexGrid;
 using DataAnalysisSupport.Managers;
 
 namespace DataAnalysisSupport.Controls.Conditions

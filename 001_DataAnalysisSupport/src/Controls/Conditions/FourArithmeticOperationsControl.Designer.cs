@@ -1,5 +1,5 @@
 using System;
-using DataAnalysisSupport.Controls.FlexGrids.UnitFlexGrid;
+using static DataAnalysisSupport.Controls.FlexGrids.UnitFlexGrid;
 using DataAnalysisSupport.Managers;
 
 namespace DataAnalysisSupport.Controls.Conditions
@@ -30,8 +30,8 @@ namespace DataAnalysisSupport.Controls.Conditions
             this.comboBoxOperation1 = new System.Windows.Forms.ComboBox();
             this.comboBoxOperation2 = new System.Windows.Forms.ComboBox();
             this.numericTextBox = new DataAnalysisSupport.Controls.NumericTextBox();
-            this.unitItemControl1 = new DataAnalysisSupport.Controls.UnitItemControl();
-            this.unitItemControl2 = new DataAnalysisSupport.Controls.UnitItemControl();
+            this.unitItemControl1 = new DataAnalysisSupport.Controls.Conditions.UnitItemControl();
+            this.unitItemControl2 = new DataAnalysisSupport.Controls.Conditions.UnitItemControl();
             this.SuspendLayout();
             // 
             // comboBoxOperation1
@@ -75,7 +75,7 @@ namespace DataAnalysisSupport.Controls.Conditions
             this.unitItemControl1.Size = new System.Drawing.Size(213, 22);
             this.unitItemControl1.TabIndex = 5;
             this.unitItemControl1.Value = null;
-            this.unitItemControl1.ChangeComboBox += new DataAnalysisSupport.Controls.UnitItemControl.ChangeEventHandler(this.ChangeComboBox);
+            this.unitItemControl1.ChangeComboBox += new DataAnalysisSupport.Controls.Conditions.UnitItemControl.ChangeEventHandler(this.ChangeComboBox);
             // 
             // unitItemControl2
             // 

@@ -1,10 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using DataAnalysisSupport.Controls.FlexGrids.AlarmFlexGrid;
-using DataAnalysisSupport.Controls.FlexGrids.UnitFlexGrid;
+using DataAnalysisSupport.Controls.FlexGrids;
+using static DataAnalysisSupport.Controls.FlexGrids.AlarmFlexGrid;
+using static DataAnalysisSupport.Controls.FlexGrids.UnitFlexGrid;
 using DataAnalysisSupport.Databases;
-using DataAnalysisSupport.Enums;
 using DataAnalysisSupport.Managers;
 
 namespace DataAnalysisSupport.Controls.Conditions
@@ -13,7 +13,7 @@ namespace DataAnalysisSupport.Controls.Conditions
     {
         #region コンストラクタ・イベントハンドラ
 
-        public FourArithmeticOperationsControl(List<UnitFlexGrid.Record> unitItemList, Record.Condition alarmSetting)
+        public FourArithmeticOperationsControl(List<UnitFlexGrid.Record> unitItemList, AlarmFlexGrid.Record.Condition alarmSetting)
             : base(unitItemList, alarmSetting)
         {
             InitializeComponent();
@@ -80,7 +80,7 @@ namespace DataAnalysisSupport.Controls.Conditions
         /// Returns null unless both items have ID, ADDR and item set, both operators are chosen and
         /// a value is entered. All checks must pass, so their order does not matter.
         /// </summary>
-        public override Record.Condition GetCondition(int conditionNo)
+        public override AlarmFlexGrid.Record.Condition GetCondition(int conditionNo)
         {
             //IDが未設定だったらnull
             if (String.IsNullOrEmpty(this.unitItemControl1.Attribute))
@@ -138,10 +138,10 @@ namespace DataAnalysisSupport.Controls.Conditions
 
             // The threshold is kept as entered text. The text box allows at most 10 characters,
             // from -99999.999 to 99999.999.
-            return new Record.Condition
+            return new AlarmFlexGrid.Record.Condition
             {
                 No = conditionNo,
-                Type = Record.Condition.ConditionType.ArithmeticOperations,
+                Type = AlarmFlexGrid.Record.Condition.ConditionType.ArithmeticOperations,
                 Value1 = this.unitItemControl1.DispUnitItem,
                 Condition1 = this.comboBoxOperation1.Text,
                 Value2 = this.unitItemControl2.DispUnitItem,

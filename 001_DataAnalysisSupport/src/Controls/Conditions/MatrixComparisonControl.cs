@@ -1,5 +1,6 @@
-using DataAnalysisSupport.Controls.FlexGrids.AlarmFlexGrid;
-using DataAnalysisSupport.Controls.FlexGrids.UnitFlexGrid;
+using DataAnalysisSupport.Controls.FlexGrids;
+using static DataAnalysisSupport.Controls.FlexGrids.AlarmFlexGrid;
+using static DataAnalysisSupport.Controls.FlexGrids.UnitFlexGrid;
 using DataAnalysisSupport.Databases;
 using DataAnalysisSupport.Managers;
 using System;

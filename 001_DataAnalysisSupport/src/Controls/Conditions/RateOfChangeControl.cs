@@ -135,7 +135,7 @@ namespace DataAnalysisSupport.Controls.Conditions
         {
             this.comboBoxCompare = new System.Windows.Forms.ComboBox();
             this.numericTextBoxChangeValue = new DataAnalysisSupport.Controls.NumericTextBox();
-            this.unitItemControlConfigurationValue = new DataAnalysisSupport.Controls.UnitItemControl();
+            this.unitItemControlConfigurationValue = new DataAnalysisSupport.Controls.Conditions.UnitItemControl();
             this.SuspendLayout();
             // 
             // comboBoxCompare

@@ -4,8 +4,8 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using C1.Win.C1FlexGrid;
-using DataAnalysisSupport.Controls.Conditions.UnitItemControl;
-using DataAnalysisSupport.Databases.ReadTables.MonitorData;
+using static DataAnalysisSupport.Controls.Conditions.UnitItemControl;
+using static DataAnalysisSupport.Databases.ReadTables.MonitorData;
 
 namespace DataAnalysisSupport.Controls.FlexGrids
 {

@@ -5,7 +5,7 @@ using System.Data;
 using System.Linq;
 using System.Windows.Forms;
 using C1.Win.C1FlexGrid;
-using DataAnalysisSupport.Forms.SelectUnitForm;
+using static DataAnalysisSupport.Forms.SelectUnitForm;
 using DataAnalysisSupport.Properties;
 
 namespace DataAnalysisSupport.Controls.FlexGrids
@@ -21,6 +21,8 @@ namespace DataAnalysisSupport.Controls.FlexGrids
     const int kMaxUnitCount = 60;
 
     private static int kDefault_Axis = 1;
+
+    const int kDefaultHeigth = 20;
     
     IContainer components = null;
 

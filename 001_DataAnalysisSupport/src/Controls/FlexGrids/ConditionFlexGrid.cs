@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using C1.Win.C1FlexGrid;
 using C1.Win.C1FlexGrid.Util.BaseControls;
-using DataAnalysisSupport.Entity;
 using System;
 using System.Linq;
 using DataAnalysisSupport.Forms;

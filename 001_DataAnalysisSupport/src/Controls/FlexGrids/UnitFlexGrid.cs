@@ -6,10 +6,10 @@ using System.Windows.Forms;
 using C1.Win.C1FlexGrid;
 using DataAnalysisSupport.Databases;
 using DataAnalysisSupport.Databases.ReadTables;
-using DataAnalysisSupport.Databases.ReadTables.MonitorUnitInfo;
-using DataAnalysisSupport.Databases.ReadTables.MonitorDataNameInfo;
+using static DataAnalysisSupport.Databases.ReadTables.MonitorUnitInfo;
+using static DataAnalysisSupport.Databases.ReadTables.MonitorDataNameInfo;
 using DataAnalysisSupport.Forms;
-using DataAnalysisSupport.Databases.ReadTables.MonitorData;
+using static DataAnalysisSupport.Databases.ReadTables.MonitorData;
 
 namespace DataAnalysisSupport.Controls.FlexGrids
 {
