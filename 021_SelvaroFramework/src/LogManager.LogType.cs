@@ -48,6 +48,13 @@ namespace Selvaro.Framework
 		/// <summary>
 		/// なにもしない
 		/// </summary>
-		None
+		None,
+		// Names the M-NET drivers (003, 023) log under: their communication log.
+		File = Comm,
+		FILE = Comm,
+		PROBLEM = Comm,
+		Single = Comm,
+		TransactionSignal = Comm,
+		MCL = Comm
 	}
 }

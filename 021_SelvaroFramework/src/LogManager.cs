@@ -16,47 +16,47 @@ namespace Selvaro.Framework
 		/// <summary>
 		/// プロセス用ログ
 		/// </summary>
-		private static readonly string _PROCESSLOG = (string)StringTable.GetProcessLogFileName();
+		private static readonly string _PROCESSLOG = (string)LogStringTable.GetProcessLogFileName();
 
 		/// <summary>
 		/// 通信用ログ
 		/// </summary>
-		private static readonly string _COMMLOG = (string)StringTable.GetCommLogFileName();
+		private static readonly string _COMMLOG = (string)LogStringTable.GetCommLogFileName();
 
 		/// <summary>
 		/// POP用
 		/// </summary>
-		private static readonly string _POPLOG = (string)StringTable.GetPopLogFileName();
+		private static readonly string _POPLOG = (string)LogStringTable.GetPopLogFileName();
 
 		/// <summary>
 		/// SMTP用
 		/// </summary>
-		private static readonly string _SMTPLOG = (string)StringTable.GetSmtpLogFileName();
+		private static readonly string _SMTPLOG = (string)LogStringTable.GetSmtpLogFileName();
 
 		/// <summary>
 		/// 受信XMLログ
 		/// </summary>
-		private static readonly string _RECVXMLLOG = (string)StringTable.GetRecvXmlLogFileName();
+		private static readonly string _RECVXMLLOG = (string)LogStringTable.GetRecvXmlLogFileName();
 
 		/// <summary>
 		/// 送信XMLログ
 		/// </summary>
-		private static readonly string _SENDXMLLOG = (string)StringTable.GetSendXmlLogFileName();
+		private static readonly string _SENDXMLLOG = (string)LogStringTable.GetSendXmlLogFileName();
 
 		/// <summary>
 		/// 受注以外のXMLログ
 		/// </summary>
-		private static readonly string _XMLLOG = (string)StringTable.GetXmlLogFileName();
+		private static readonly string _XMLLOG = (string)LogStringTable.GetXmlLogFileName();
 
 		/// <summary>
 		/// ユニットコントローラー用
 		/// </summary>
-		private static readonly string _UNITCTRLOG = (string)StringTable.GetUnitCtrLogFileName();
+		private static readonly string _UNITCTRLOG = (string)LogStringTable.GetUnitCtrLogFileName();
 
 		/// <summary>
 		/// ログファイルを出力するディレクトリ
 		/// </summary>
-		private static readonly string _logBaseDirectory = String.Format((string)StringTable.GetLogDirectoryFormat(), Path.GetDirectoryName(
+		private static readonly string _logBaseDirectory = String.Format((string)LogStringTable.GetLogDirectoryFormat(), Path.GetDirectoryName(
 			Assembly.GetExecutingAssembly().Location));
 
 		#region 公開プロパティ

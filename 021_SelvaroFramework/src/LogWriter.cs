@@ -68,7 +68,7 @@ namespace Selvaro.Framework
 			{
 				// The timestamp is taken at enqueue time, not at write time, so lines keep the
 				// caller's order and time even when writing lags behind.
-				_logsQueue.Enqueue(String.Format((string)StringTable.GetEntryFormat(), DateTime.Now.ToString((string)StringTable.GetTimestampFormat()), logText));
+				_logsQueue.Enqueue(String.Format((string)LogStringTable.GetEntryFormat(), DateTime.Now.ToString((string)LogStringTable.GetTimestampFormat()), logText));
 			}
 		}
 
@@ -182,9 +182,9 @@ namespace Selvaro.Framework
 			string strDirectory = Path.GetDirectoryName(path);
 			// Path.GetDirectoryName can return a value without a trailing separator, and names are
 			// built by concatenation.
-			if (strDirectory.Substring(strDirectory.Length - 1, 1) != (string)StringTable.GetPathSeparator())
+			if (strDirectory.Substring(strDirectory.Length - 1, 1) != (string)LogStringTable.GetPathSeparator())
 			{
-				strDirectory += (string)StringTable.GetPathSeparator();
+				strDirectory += (string)LogStringTable.GetPathSeparator();
 			}
 			for (int i = _ROTATEMAX; i > 0; i--)
 			{

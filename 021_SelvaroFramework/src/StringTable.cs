@@ -8,7 +8,7 @@ namespace Selvaro.Framework
 	/// Holds the fixed strings used by the logger. They are rebuilt once in the static constructor
 	/// from a packed byte array.
 	/// </summary>
-	internal sealed class StringTable
+	internal sealed class LogStringTable
 	{
 		private static readonly object data3;
 		private static readonly object encoding;
@@ -75,7 +75,7 @@ namespace Selvaro.Framework
 			return ((Encoding)encoding).GetString((byte[])data3, 48, 2);
 		}
 
-		static StringTable()
+		static LogStringTable()
 		{
 			data3 = Decrypt((new byte[]{
 				115,20,101,16,32,74,114,75,103,18,110,18,109,93,111,1,216,72,128,0,0,2,101,62,32,100,

@@ -9,7 +9,7 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet
     /// Holds one 774-byte UTF-16 text table that is unpacked and unmasked once, in the static
     /// constructor. Each TextN method returns a fixed byte slice of that table.
     /// </summary>
-    internal sealed class ResourceStrings
+    internal sealed class MnetResourceStrings
     {
         private static readonly object data;
 
@@ -135,7 +135,7 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet
             return ((Encoding)encoding).GetString((byte[])data, 116, 10);
         }
 
-        static ResourceStrings()
+        static MnetResourceStrings()
         {
             // Runs once, before the first TextN call. The whole table is decoded here, so any
             // failure in Decode or Unpack surfaces as a TypeInitializationException on first use.
@@ -452,7 +452,13 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet
     public enum CommDirection
     {
         Tx,
-        Rx
+        Rx,
+        // Names the M-NET drivers (023, 003) use: a request goes out as Tx, a reply as Rx.
+        Request = Tx,
+        Send = Tx,
+        Down = Tx,
+        To = Tx,
+        Reply = Rx
     }
     public enum ConnectMode
     {
@@ -469,14 +475,25 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet
         ErrorModem,
         ErrorPhone,
         ErrorServer,
-        Timeout
+        Timeout,
+        // Names the FT converter driver (023) uses.
+        NoResults,
+        MonitoringHasnotFinished,
+        AllUnitCommunicationFailed,
+        SomeUnitCommunicationFailed,
+        Successful = Success,
+        Unknown = None
     }
     public enum ErrorReportTarget
     {
         None = -1,
         All,
         Ac,
-        ErrorCode
+        ErrorCode,
+        // Names the FT converter driver (023) uses: Select reads the listed error codes.
+        Dummy,
+        Invalid = None,
+        Select = ErrorCode
     }
     public enum G50ConnectMode
     {
@@ -632,34 +649,65 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet
     public enum MNConverterConnect
     {
         RS232C,
-        modem
+        modem,
+        // Names the factory and drivers (023) use.
+        COM = RS232C,
+        Direct = RS232C,
+        CONVERTOR = RS232C,
+        MNConverterConnect_Modem = modem,
+        Modem = modem,
+        MODEM = modem
     }
     public enum MNConverterModel
     {
         CMS_MNF,
         CMS_MNF_B,
         CMS_MNG_E,
-        PAC_USCMS_MN_1
+        PAC_USCMS_MN_1,
+        // Models the factory (023) tells apart.
+        MNConvert,
+        ExMNConvert,
+        FT_MNConvert,
+        ExMNConvert_485,
+        PAC_M_313AD
     }
     public enum MNConverterModemTone
     {
         PB,
         DP,
         None,
-        Else
+        Else,
+        // Names the modem drivers (023) use.
+        TwentyPps,
+        ToneAuto,
+        Tone = PB,
+        ThreePointFiveKHzPB = PB,
+        Pulse = DP,
+        TenPps = DP,
+        DialNothing = None
     }
     public delegate void MNConverterRequestHandler(object sender, MNConverterRequestArgs e);
     public enum MNModeType
     {
         None,
         Maintenance,
-        ErrorReport
+        ErrorReport,
+        // Names the converter drivers (023) use: Mp the maintenance mode, Monitor the error-report mode.
+        CS3F,
+        Unknown = None,
+        Mp = Maintenance,
+        Monitor = ErrorReport
     }
     public enum MNModel
     {
         UnKnown,
         CMS_MNG_E,
-        PAC_USCMS_MN_1
+        PAC_USCMS_MN_1,
+        // Names the FT converter drivers (023) use.
+        MNDevice,
+        MNOtherDevice,
+        CommonDevice,
+        FT_MNConvert
     }
     /// <summary>
     /// Each value equals its bits per second, so casting to int gives the numeric rate directly.
@@ -676,7 +724,19 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet
         Bps_14400 = 14400,
         Bps_19200 = 19200,
         Bps_38400 = 38400,
-        Bps_57600 = 57600
+        Bps_57600 = 57600,
+        // Names the FT converter driver (023) uses.
+        Bps150 = Bps_150,
+        Bps300 = Bps_300,
+        Bps600 = Bps_600,
+        Bps1200 = Bps_1200,
+        Bps2400 = Bps_2400,
+        Bps4800 = Bps_4800,
+        Bps9600 = Bps_9600,
+        Bps14400 = Bps_14400,
+        Bps19200 = Bps_19200,
+        Bps38400 = Bps_38400,
+        Bps57600 = Bps_57600
     }
     /// <summary>
     /// Values equal the bit count, so casting to int gives 7 or 8.
@@ -684,7 +744,10 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet
     public enum SerialDataLength
     {
         Bit_7 = 7,
-        Bit_8
+        Bit_8,
+        // Names the FT converter driver (023) uses.
+        Bits7 = Bit_7,
+        Bits8 = Bit_8
     }
     public enum ServerOrTool
     {

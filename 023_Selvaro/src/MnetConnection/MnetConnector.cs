@@ -710,7 +710,7 @@ namespace MnetConnection
                             {
                                 text2 = text2.Substring(2);
                             }
-                            if (MnetCommon.IsMultiFrameCommandComplate(text2, list3, ref num5))
+                            if (MnetCommon.IsMultiFrameCommandComplate(text2, list3, out num5))
                             {
                                 break;
                             }

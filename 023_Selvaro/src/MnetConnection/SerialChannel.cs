@@ -16,7 +16,7 @@ namespace MnetConnection
     /// Wait_DataReceived collects lines until a terminator line arrives. The list overload of
     /// SendATCommand swaps between the two for the length of one command.
     /// </summary>
-    internal class SerialChannel : ISerial, IDisposable
+    internal class ModemConverterPort : ISerial, IDisposable
     {
 
         #region "Event"
@@ -58,7 +58,7 @@ namespace MnetConnection
         /// <param name="parity">パリティチェック有無　Presence / absence of parity check</param>
         /// <param name="dataBits">データービット:7or8 Data bits:7or8</param>
         /// <param name="stopBits">ストップビット　1:normal stopbit　The stop bit  1:normal stop bit</param>
-        public SerialChannel(int comPortNo, int baudRate, Parity parity, int dataBits, StopBits stopBits, string delimiter, string telNo, MNConverterModemTone tone)
+        public ModemConverterPort(int comPortNo, int baudRate, Parity parity, int dataBits, StopBits stopBits, string delimiter, string telNo, MNConverterModemTone tone)
         {
 
             // Initialize variable
@@ -595,7 +595,7 @@ namespace MnetConnection
             GC.SuppressFinalize(this);
         }
 
-        ~SerialChannel()
+        ~ModemConverterPort()
         {
             Dispose(false);
         }

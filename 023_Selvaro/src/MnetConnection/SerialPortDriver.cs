@@ -6,7 +6,7 @@ using Selvaro.Framework.CommunicationEngine.Kernel.Mnet.MNDriver;
 
 namespace MnetConnection
 {
-    internal class SerialPortDriver : ISerial, IDisposable
+    internal class DirectSerialPort : ISerial, IDisposable
     {
         private int portWaitTime => 1000;
         private int pollInterval => 50;
@@ -31,7 +31,7 @@ namespace MnetConnection
 
         private bool disposed = false;
 
-        public SerialPortDriver(int comPortNo, int baudRate, System.IO.Ports.Parity parity, int dataBits, System.IO.Ports.StopBits stopBits, string delimiter)
+        public DirectSerialPort(int comPortNo, int baudRate, System.IO.Ports.Parity parity, int dataBits, System.IO.Ports.StopBits stopBits, string delimiter)
         {
             ResetDisposed();
             this.logOutput = LogManager.GetLogOutputInstance(LogType.FILE);
@@ -327,7 +327,7 @@ namespace MnetConnection
             GC.SuppressFinalize(this);
         }
 
-        ~SerialPortDriver()
+        ~DirectSerialPort()
         {
             Dispose(false);
         }

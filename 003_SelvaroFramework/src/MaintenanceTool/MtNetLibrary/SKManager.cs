@@ -72,5 +72,26 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 
             return ret;
         }
+
+        // The same check under the names the callers in 010, 022, 002 and 028 use (each of those
+        // folders had its own copy of this class; this one stands for them all).
+
+        /// <summary>検査する(G50Factory)</summary>
+        internal bool Validate(SKType skType, string skInput) => ValidateKey(skType, skInput);
+
+        /// <summary>検査する</summary>
+        internal bool ChkSecretKey(SKType skType, string skInput) => ValidateKey(skType, skInput);
+
+        /// <summary>検査する(MainteToolNetLibrary)</summary>
+        internal bool AuthorizeSignature(SKType skType, string skInput) => ValidateKey(skType, skInput);
+
+        /// <summary>検査する(OperationMonitorLibrary)</summary>
+        internal bool ValidateSK(SKType skType, string skInput) => ValidateKey(skType, skInput);
+
+        /// <summary>検査する(DatabaseManager)</summary>
+        internal bool CheckSecretKey(SKType skType, string skInput) => ValidateKey(skType, skInput);
+
+        /// <summary>検査する(OpenDatabaseManager)</summary>
+        internal bool IsSecretKey(SKType skType, string skInput) => ValidateKey(skType, skInput);
     }
 }

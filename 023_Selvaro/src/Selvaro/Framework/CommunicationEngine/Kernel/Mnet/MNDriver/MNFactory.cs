@@ -27,7 +27,7 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.MNDriver
         public IMnet CreateMnet(ref MnetTypeParam mnetParam, string secretKey)
         {
             // 秘密鍵の検証を行う。
-            if (new d.KeyChecker().ak(SKType.MnConverterConnect, secretKey) == false)
+            if (new SKManager().ValidateKey(SKType.MnConverterConnect, secretKey) == false)
             {
                 // The key is checked before the parameter type, so an invalid key is reported even
                 // when the parameter is also wrong.
