@@ -14,7 +14,6 @@ namespace RefrigerantCircuitDiagramLibrary.Components
 		}
 
 		/// <summary>表示するテキストの文字列</summary>
-		[EditablePropertyString(true)]
 		public string Text
 		{
 			get { return (string)GetValue(TextProperty); }
