@@ -701,13 +701,17 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
         Comment
     }
 
+    /// <summary>
+    /// XmlFactory finds each class by the name "Xml" + member name, so the members carry the
+    /// class names without that prefix.
+    /// </summary>
     public enum XmlType
     {
-        XmlMnetMonitor,
-        XmlIDList,
-        XmlUnitInfoList,
-        XmlMnetRouter,
-        XmlSystemData,
+        MnetMonitor,
+        IDList,
+        UnitInfoList,
+        MnetRouter,
+        SystemData,
         XmlNone
     }
 

@@ -2,7 +2,6 @@ namespace Selvaro.Framework.CommunicationEngine.G50Xml
 {
 	#region using 區域
 	using System;
-	using Selvaro.Framework.TG_2000.Log;
 	using Selvaro.Framework.TG_2000.Xml;
 	using System.Text;
 	using System.Collections.Generic;

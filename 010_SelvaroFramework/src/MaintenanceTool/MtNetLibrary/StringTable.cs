@@ -22,6 +22,9 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 		/// </summary>
 		private static readonly object TextEncoding;
 
+		// Called by G50FamilyDriver but not in this table: declared, text left out.
+		internal static object з() { return null; }
+
 		/// <summary>
 		/// Each reader decodes one fixed slice of Data. A slice's offset and length must match the
 		/// packed blob exactly, because moving one byte shifts every later slice.

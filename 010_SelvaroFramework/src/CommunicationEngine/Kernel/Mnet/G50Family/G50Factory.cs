@@ -8,6 +8,9 @@ using Selvaro.Framework.CommunicationEngine;
 
 namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
 {
+    // The table of this assembly part, not Selvaro.Framework.StringTable of the parent namespace.
+    using StringTable = Selvaro.Framework.MaintenanceTool.MtNetLibrary.StringTable;
+
     /// <summary>
     /// G50Factory クラスです。
     /// </summary>
@@ -51,9 +54,9 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
             XmlCommTypeParam commParam;
             // Mail mode carries XML over SMTP/POP; XML mode and any other value go over HTTP to
             // the controller address.
-            if(_param.G50Connect == G50ConnectMode.MailMode)
+            if(_param.G50Connect == G50ConnectMode.XmlByMail)
             {
-                xmlType = CommunicationEngine.Kernel.Mnet.XmlCommType.Mail;
+                xmlType = CommunicationEngine.Kernel.Mnet.XmlCommType.XmlMailFactory;
                 commParam = new CommunicationEngine.Kernel.G50Mail.MailDataParam()
                 {
                     SmtpServer = this._param.SmtpServer
@@ -67,9 +70,9 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
                     , IntervalSec = this._param.IntervalSec
                 };
             }
-            else if(_param.G50Connect == G50ConnectMode.XmlMode)
+            else if(_param.G50Connect == G50ConnectMode.LAN)
             {
-                xmlType = CommunicationEngine.Kernel.Mnet.XmlCommType.Http;
+                xmlType = CommunicationEngine.Kernel.Mnet.XmlCommType.XmlHttpFactory;
                 commParam = new CommunicationEngine.Kernel.G50Xml.HttpDataParam()
                 {
                     HostIPAddress = _param.G50IPAddress
@@ -79,7 +82,7 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
             }
             else
             {
-                xmlType = CommunicationEngine.Kernel.Mnet.XmlCommType.Http;
+                xmlType = CommunicationEngine.Kernel.Mnet.XmlCommType.XmlHttpFactory;
                 commParam = new CommunicationEngine.Kernel.G50Xml.HttpDataParam()
                 {
                     HostIPAddress = _param.G50IPAddress
@@ -151,7 +154,7 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
 
             // For HTTP a separate mail receiver is created and started only when requested,
             // otherwise it stays null.
-            if (type == XmlCommType.Http)
+            if (type == XmlCommType.XmlHttpFactory)
             {
                 if (((HttpDataParam)param).IsCreateSMTPServer)
                 {
@@ -210,14 +213,14 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
                 // differ only in the inner exception.
                 switch (type)
                 {
-                    case XmlCommType.Http:
+                    case XmlCommType.XmlHttpFactory:
                         {
                             AssemblyName name = new AssemblyName() { Name = CreateResourceManager.Sentence006 };
                             t = Assembly.Load(name.FullName).
                                      GetType(CreateResourceManager.Sentence007);
                             break;
                         }
-                    case XmlCommType.Mail:
+                    case XmlCommType.XmlMailFactory:
                         {
                             AssemblyName name = new AssemblyName() { Name = CreateResourceManager.Sentence008 };
                             t = Assembly.Load(name.FullName)

@@ -16,6 +16,9 @@ using Selvaro.Framework.MaintenanceTool.MtNetLibrary;
 
 namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
 {
+    // The table of this assembly part, not Selvaro.Framework.StringTable of the parent namespace.
+    using StringTable = Selvaro.Framework.MaintenanceTool.MtNetLibrary.StringTable;
+
     /// <summary>
     /// G50،v،s،G50MnetG50MneteBάXv
     /// </summary>
@@ -239,7 +242,7 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
 
             // Mail replies come back far more slowly than direct XML replies, so the mail mode
             // waits six times as long.
-            if (_g50ConnectMode != G50ConnectMode.Mail)
+            if (_g50ConnectMode != G50ConnectMode.XmlByMail)
             {
                 this._ackTimeout = TIMEOUT_TIME_DEFAULT;
             }
@@ -1135,12 +1138,12 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
 
             //M
             XmlMnetMonitor.MnetMonitorValue setting = new XmlMnetMonitor.MnetMonitorValue();
-            setting.Command = XmlMnetMonitor.Command.MonitorSetting;
+            setting.Command = XmlMnetMonitor.Command.SET_NORMAL;
             setting.RequestID = requestID;
             setting.CommandInterval = 400;
             // The lifespan grows by 20 per command plus 20 spare: 3 commands give 80.
             setting.LifeSpan = (txCommands.Length * 20) + 20; // G50pΎVf^20b͊ĊoH
-            if (_g50ConnectMode == G50ConnectMode.Mail)
+            if (_g50ConnectMode == G50ConnectMode.XmlByMail)
             {
                 setting.SmtpServer = this._g50FamilyParam.SmtpServer;
                 setting.Subject = (string)StringTable.ReadStringAt394Len24() + requestID;
@@ -1154,7 +1157,7 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
                 setting.LocalAddress = (string)StringTable.ReadStringAt0Len22();
                 setting.SendAddress1 = (string)StringTable.ReadStringAt2700Len38();
             }
-            xmlM.SetMode((XmlMnetMonitor.Command)XmlMnetMonitor.Command.MonitorSetting);
+            xmlM.SetMode((XmlMnetMonitor.Command)XmlMnetMonitor.Command.SET_NORMAL);
             xmlM.SetAllValues(ref setting);
 
 
@@ -1220,10 +1223,10 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
             G50XmlCommandSet sendCommandSet;
             XmlMnetMonitor xmlM = (XmlMnetMonitor)XmlFactory.CreateXml(XmlType.MnetMonitor, new IsAttributeEnabled(XmlMnetMonitor.IsAttributeValueEnabledMnetMonitorForSetMonitor), null);
 
-            xmlM.SetMode(XmlMnetMonitor.Command.Monitor);
+            xmlM.SetMode(XmlMnetMonitor.Command.SET_MONITOR);
 
             XmlMnetMonitor.MnetMonitorValue commandCard = new XmlMnetMonitor.MnetMonitorValue();
-            commandCard.Command = XmlMnetMonitor.Command.Monitor;
+            commandCard.Command = XmlMnetMonitor.Command.SET_MONITOR;
             commandCard.RequestID = requestID;
             commandCard.CommandInterval = 300;
             commandCard.SendInterval = monitorInterval;
@@ -1232,7 +1235,7 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
             // 61 gives 30.
             commandCard.NotifyInterval = monitorInterval / 2;
 
-            if (_g50ConnectMode == G50ConnectMode.Mail)
+            if (_g50ConnectMode == G50ConnectMode.XmlByMail)
             {
                 commandCard.SmtpServer = this._g50FamilyParam.SmtpServer;
                 commandCard.Subject = (string)StringTable.ReadStringAt394Len24() + requestID;
@@ -1280,11 +1283,11 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
         {
             XmlMnetMonitor xmlM = (XmlMnetMonitor)XmlFactory.CreateXml(XmlType.MnetMonitor, new IsAttributeEnabled(XmlMnetMonitor.IsAttributeValueEnabledMnetMonitorForRefresh), null);
 
-            xmlM.SetMode(XmlMnetMonitor.Command.Refresh);
+            xmlM.SetMode(XmlMnetMonitor.Command.REFRESH);
 
             G50XmlCommandSet sendCommandSet;
             XmlMnetMonitor.MnetMonitorValue commandCard = new XmlMnetMonitor.MnetMonitorValue();
-            commandCard.Command = XmlMnetMonitor.Command.Refresh;
+            commandCard.Command = XmlMnetMonitor.Command.REFRESH;
             commandCard.RequestID = requestID;
             xmlM.SetAllValues(ref commandCard);
 
@@ -1307,11 +1310,11 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
         {
             XmlMnetMonitor xmlM = (XmlMnetMonitor)XmlFactory.CreateXml(XmlType.MnetMonitor, new IsAttributeEnabled(XmlMnetMonitor.IsAttributeValueEnabledMnetMonitorForDelete), null);
 
-            xmlM.SetMode(XmlMnetMonitor.Command.Delete);
+            xmlM.SetMode(XmlMnetMonitor.Command.DELETE);
 
             G50XmlCommandSet sendCommandSet;
             XmlMnetMonitor.MnetMonitorValue commandCard = new XmlMnetMonitor.MnetMonitorValue();
-            commandCard.Command = XmlMnetMonitor.Command.Delete;
+            commandCard.Command = XmlMnetMonitor.Command.DELETE;
             commandCard.RequestID = requestID;
             xmlM.SetAllValues(ref commandCard);
 
@@ -1342,11 +1345,11 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
                 //lN
                 XmlSystemData xmlM = (XmlSystemData)XmlFactory.CreateXml(XmlType.SystemData, new IsAttributeEnabled(XmlSystemData.IsAttributeValueEnabledSystemDataForSMTPAuth), null);
 
-                xmlM.SetMode(XmlSystemData.SystemDataMode.EnvironmentBySMTPAuth);
+                xmlM.SetMode(XmlSystemData.SystemDataMode.SMTPAuth);
 
 
                 XmlSystemData.SystemDataValue commandCard = new XmlSystemData.SystemDataValue();
-                commandCard.SmtpAuth = (g50MonMailSet.UseSmtpAuth) ? XmlSystemData.SMTPAuth.Use : XmlSystemData.SMTPAuth.NotUse;
+                commandCard.SmtpAuth = (g50MonMailSet.UseSmtpAuth) ? XmlSystemData.SMTPAuth.ENABLE : XmlSystemData.SMTPAuth.DISABLE;
                 commandCard.PortNo = g50MonMailSet.SmtpPortNo;
                 xmlM.SetAllValues(ref commandCard);
 
@@ -1385,10 +1388,10 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
                 XmlMnetMonitor xmlM = (XmlMnetMonitor)XmlFactory.CreateXml(XmlType.MnetMonitor,
                                                                             (g50MonMailSet.UseSmtpAuth) ? new IsAttributeEnabled(XmlMnetMonitor.IsAttributeValueEnabledMnetMonitorForRemoteMonitorMailForSMTPAuth) : new IsAttributeEnabled(XmlMnetMonitor.IsAttributeValueEnabledMnetMonitorForRemoteMonitorMail), null);
 
-                xmlM.SetMode((g50MonMailSet.UseSmtpAuth) ? XmlMnetMonitor.Command.RemoteMonitorMailForSMTPAuth : XmlMnetMonitor.Command.RemoteMonitorMail);
+                xmlM.SetMode((g50MonMailSet.UseSmtpAuth) ? XmlMnetMonitor.Command.SET_REMOTE_MONITOR_MAIL_FOR_SMTP_AUTH : XmlMnetMonitor.Command.SET_REMOTE_MONITOR_MAIL);
 
                 XmlMnetMonitor.MnetMonitorValue commandCard = new XmlMnetMonitor.MnetMonitorValue();
-                commandCard.Command = XmlMnetMonitor.Command.RemoteMonitorMail;
+                commandCard.Command = XmlMnetMonitor.Command.SET_REMOTE_MONITOR_MAIL;
                 commandCard.RequestID = g50MonMailSet.RequestID;
                 commandCard.CommandInterval = g50MonMailSet.CommandInterval;
 
@@ -1399,7 +1402,7 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
 
                 commandCard.NotifyInterval= g50MonMailSet.MailNotifyInterval;
 
-                if (_g50ConnectMode == G50ConnectMode.Mail)
+                if (_g50ConnectMode == G50ConnectMode.XmlByMail)
                 {
                     commandCard.SmtpServer = this._g50FamilyParam.SmtpServer;
                     commandCard.LocalAddress = this._g50FamilyParam.SmtpFromAddress;
@@ -1501,29 +1504,29 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
                     record.UnitTypeName = item.UnitTypeName;
                     if (item.LumpMonitorEnabled)
                     {
-                        record.LumpMonitorEnabled = XmlUnitInfoList.Enabled.Yes;	//ԍpNB
+                        record.LumpMonitorEnabled = XmlUnitInfoList.Enabled.True;	//ԍpNB
                     }
                     else
                     {
-                        record.LumpMonitorEnabled = XmlUnitInfoList.Enabled.No;
+                        record.LumpMonitorEnabled = XmlUnitInfoList.Enabled.False;
                     }
 
                     if (item.TrendDispEnabled)
                     {
-                        record.TrendDispEnabled = XmlUnitInfoList.Enabled.Yes;		//ԍpNB
+                        record.TrendDispEnabled = XmlUnitInfoList.Enabled.True;		//ԍpNB
                     }
                     else
                     {
-                        record.TrendDispEnabled = XmlUnitInfoList.Enabled.No;
+                        record.TrendDispEnabled = XmlUnitInfoList.Enabled.False;
                     }
 
                     if (item.OldDispEnabled)
                     {
-                        record.OldDispEnabled = XmlUnitInfoList.Enabled.Yes;		//ԍpNB
+                        record.OldDispEnabled = XmlUnitInfoList.Enabled.True;		//ԍpNB
                     }
                     else
                     {
-                        record.OldDispEnabled = XmlUnitInfoList.Enabled.No;
+                        record.OldDispEnabled = XmlUnitInfoList.Enabled.False;
                     }
                     record.PreErrorDataNum = item.PreErrorDataNum;
                     record.MonCommGene = (int)item.MonCommGene;
@@ -1832,8 +1835,8 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
             // 99999 until InnerReceive times them out.
             foreach (int errAddress in errorStatusAddress)
             {
-                this._mnetCommDictionary[cacheNo][errAddress].AckState = (int)CommunicationError.CommSuccessfull;
-                this._mnetCommDictionary[cacheNo][errAddress].AnsState = (int)AnsState.AnsOk;
+                this._mnetCommDictionary[cacheNo][errAddress].AckState = (int)AckState.Ack_Rcv;
+                this._mnetCommDictionary[cacheNo][errAddress].AnsState = (int)AnsState.Ans_Rcv;
             }
 
             //Mpp MRE
@@ -1944,8 +1947,8 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
 
                 foreach (int errorValue in errorAdd)
                 {
-                    this._mnetCommDictionary[cacheNo][errorValue].AckState = (int)CommunicationError.CommSuccessfull;
-                    this._mnetCommDictionary[cacheNo][errorValue].AnsState = (int)AnsState.AnsOk;
+                    this._mnetCommDictionary[cacheNo][errorValue].AckState = (int)AckState.Ack_Rcv;
+                    this._mnetCommDictionary[cacheNo][errorValue].AnsState = (int)AnsState.Ans_Rcv;
                 }
 
                 // The monitor callback takes priority over waking a pending Transmit or Poll, so a
