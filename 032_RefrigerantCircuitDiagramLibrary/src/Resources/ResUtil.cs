@@ -83,7 +83,7 @@ namespace RefrigerantCircuitDiagramLibrary.Resources
             // For example "balloon" gives
             // "/RefrigerantCircuitDiagramLibrary;component/Resources/balloon.xaml".
             string tSource = "/RefrigerantCircuitDiagramLibrary;component/Resources/" + resFileName + ".xaml";
-            tGeneric.Source = new System.Uri(tSource, System.UriKind.Absolute);
+            tGeneric.Source = new System.Uri(tSource, System.UriKind.Relative);
             return tGeneric;
         }
         /// <summary>
@@ -99,7 +99,7 @@ namespace RefrigerantCircuitDiagramLibrary.Resources
         public static System.Windows.ResourceDictionary MakeGenericResourceDictionary() {
             System.Windows.ResourceDictionary tGeneric = new System.Windows.ResourceDictionary();
             string tSource = @"/RefrigerantCircuitDiagramLibrary;component/Generic.xaml";
-            tGeneric.Source = new System.Uri(tSource, System.UriKind.Absolute);
+            tGeneric.Source = new System.Uri(tSource, System.UriKind.Relative);
             return tGeneric;
         }
     }
