@@ -182,8 +182,8 @@ namespace DataAnalysisSupport.Forms
             // entry. If args has fewer values than the placeholders in the text, string.Format
             // throws a FormatException.
             string msg = string.Format(Resource.GetString(strCode), args);
-            // Only confirmation codes get Yes/No. Question codes still get a single OK button.
-            MessageBoxButtons btn = division == CONFIRM ? MessageBoxButtons.YesNo : MessageBoxButtons.OK;
+            // Confirmation and question codes get Yes/No; their callers go on only on Yes.
+            MessageBoxButtons btn = division == CONFIRM || division == QUESTION ? MessageBoxButtons.YesNo : MessageBoxButtons.OK;
             MessageBoxIcon icon = MessageBoxIcon.None;
             switch (division)
             {
