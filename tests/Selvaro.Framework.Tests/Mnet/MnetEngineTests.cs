@@ -1,6 +1,7 @@
 using System;
 using MnetConnection;
 using Selvaro.Framework.CommunicationEngine.Kernel.Mnet;
+using Selvaro.Framework.CommunicationEngine.Kernel.Mnet.DataStorageDriver;
 using Selvaro.Framework.CommunicationEngine.Kernel.Mnet.MNDriver;
 using Xunit;
 
@@ -54,6 +55,17 @@ namespace Selvaro.Framework.Tests.Mnet
 
             AssertStoppedAtTable(driver, "ResourceStrings");
             AssertStoppedAtTable(frame, "ResourceStrings");
+        }
+
+        [Fact]
+        public void DataStorage_BehindTheGate_ConnectsThenStopsAtItsStrings()
+        {
+            // What DataStorageMNFactory returns once the key passes; Connect makes 004's MNetCommunication.
+            DataStorageMNDriver driver = new DataStorageMNDriver();
+            driver.Connect();
+
+            Assert.True(driver.IsConnect());
+            AssertStoppedAtTable(Record.Exception(() => driver.Poll(1, "0102", "1")), "TextResources");
         }
     }
 }
