@@ -1,0 +1,82 @@
+using System;
+using System.IO;
+using System.Threading;
+using FtpServer;
+using Selvaro.Framework.CommunicationEngine.Kernel.Network.Protocol.Ftp;
+using Xunit;
+
+namespace Selvaro.Framework.Tests.FileTransfer
+{
+    /// <summary>MainteFtpClient (026) against the FTP stand-in: file list, download, close.</summary>
+    public class FtpTests : IDisposable
+    {
+        private readonly string remote = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "fwx-ftp-" + Guid.NewGuid().ToString("N"))).FullName;
+        private readonly string local = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "fwx-ftpl-" + Guid.NewGuid().ToString("N"))).FullName;
+        private readonly FtpStandIn server;
+
+        public FtpTests()
+        {
+            Directory.CreateDirectory(Path.Combine(remote, "log"));
+            File.WriteAllBytes(Path.Combine(remote, "log", "a.csv"), new byte[] { 1, 2, 0, 255 });
+            File.WriteAllText(Path.Combine(remote, "log", "b.csv"), "b");
+            server = new FtpStandIn(remote, "mainte", "pw", 0);
+        }
+
+        public void Dispose()
+        {
+            server.Dispose();
+            Directory.Delete(remote, true);
+            Directory.Delete(local, true);
+        }
+
+        private MainteFtpClient Client(string password = "pw")
+        {
+            return new MainteFtpClient { IPAddress = "127.0.0.1", Port = server.Port, UserName = "mainte", Password = password, LocalDirectory = local };
+        }
+
+        private static T Wait<T>(Action<Action<T>> start) where T : class
+        {
+            T result = null;
+            var done = new ManualResetEventSlim();
+            start(e => { result = e; done.Set(); });
+            Assert.True(done.Wait(10000), "no event");
+            return result;
+        }
+
+        [Fact]
+        public void ListsAndDownloadsFiles()
+        {
+            MainteFtpClient client = Client();
+            ReceiveFtpFileListEventArgs list = Wait<ReceiveFtpFileListEventArgs>(h => { client.OnReceiveFileList += (s, e) => h(e); client.GetFileList("log"); });
+            Assert.True(list.Result);
+            Assert.Equal("a.csv\r\nb.csv\r\n", list.FileList);
+
+            ReceiveFtpFileEventArgs file = Wait<ReceiveFtpFileEventArgs>(h => { client.OnReceiveFile += (s, e) => h(e); client.GetFile("log", "a.csv"); });
+            Assert.True(file.Result);
+            Assert.Equal(Path.Combine(local, "a.csv"), file.FilePath);
+            Assert.Equal(new byte[] { 1, 2, 0, 255 }, File.ReadAllBytes(file.FilePath));
+        }
+
+        [Fact]
+        public void FailuresComeAsEventsWithResultFalse()
+        {
+            MainteFtpClient client = Client();
+            ReceiveFtpFileEventArgs missing = Wait<ReceiveFtpFileEventArgs>(h => { client.OnReceiveFile += (s, e) => h(e); client.GetFile("log", "none.csv"); });
+            Assert.False(missing.Result);
+
+            MainteFtpClient refused = Client("bad");
+            ReceiveFtpFileListEventArgs list = Wait<ReceiveFtpFileListEventArgs>(h => { refused.OnReceiveFileList += (s, e) => h(e); refused.GetFileList("log"); });
+            Assert.False(list.Result);
+            Assert.Null(list.FileList);
+        }
+
+        [Fact]
+        public void RefusesToSaveOutsideLocalDirectory()
+        {
+            MainteFtpClient client = Client();
+            ReceiveFtpFileEventArgs file = Wait<ReceiveFtpFileEventArgs>(h => { client.OnReceiveFile += (s, e) => h(e); client.GetFile("log", "../b.csv"); });
+            Assert.False(file.Result);
+            Assert.False(File.Exists(Path.Combine(Path.GetDirectoryName(local), "b.csv")));
+        }
+    }
+}
