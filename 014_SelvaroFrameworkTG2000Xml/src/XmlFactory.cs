@@ -63,15 +63,11 @@ namespace Selvaro.Framework.TG_2000.Xml
 		/// <param name="isValueEnabled">属性の値が有効かどうかのデリゲートのポインタ</param>
 		public static XmlBase CreateXml(Type targetType, IsAttributeEnabled isEnabled, IsAttributeValueEnabled isValueEnabled)
 		{
-			XmlBase xmlBase = (XmlBase)targetType.GetConstructor(BindingFlags.NonPublic | BindingFlags.Instance, null, Type.EmptyTypes, null).Invoke(new object[0]);
-			if (isEnabled != null)
-			{
-				xmlBase.IsEnabled = isEnabled;
-			}
-			if (isValueEnabled != null)
-			{
-				xmlBase.IsValueEnabled = isValueEnabled;
-			}
+			// The messages take the delegates in their constructor, as some read them while they
+			// set themselves up; null leaves the message's own default, which allows everything.
+			Type[] argTypes = new Type[] { typeof(IsAttributeEnabled), typeof(IsAttributeValueEnabled) };
+			XmlBase xmlBase = (XmlBase)targetType.GetConstructor(BindingFlags.NonPublic | BindingFlags.Instance, null, argTypes, null)
+				.Invoke(new object[] { isEnabled, isValueEnabled });
 			xmlBase.CreateKernelCommand();
 			return xmlBase;
 		}
