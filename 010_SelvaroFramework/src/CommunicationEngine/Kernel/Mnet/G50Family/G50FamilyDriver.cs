@@ -209,9 +209,9 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
         /// <param name="g50FamilyParam">G50p[^</param>
         public G50FamilyDriver(G50ConnectMode g50ConnectMode, ref G50FamilyParam g50FamilyParam)
         {
-            this._logOutputControl = LogManager.GetLogOutputInstance(LogType.Control);
-            this._logOutputRequest = LogManager.GetLogOutputInstance(LogType.Sio);
-            this._logOutputSetting = LogManager.GetLogOutputInstance(LogType.Sio);
+            this._logOutputControl = LogManager.GetLogOutputInstance(LogType.UnitCtr);
+            this._logOutputRequest = LogManager.GetLogOutputInstance(LogType.Comm);
+            this._logOutputSetting = LogManager.GetLogOutputInstance(LogType.Comm);
             this._logOutputMail = LogManager.GetLogOutputInstance(LogType.File);
 
             this._g50ConnectMode = g50ConnectMode;
