@@ -438,7 +438,7 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.G50Mail
 				for (int i = recvCnt - 1; i >= 0; i--)
 				{
 					lastMsg = i + 1;
-					if (driver.GetMessage(i, out message))
+					if (driver.GetMessage(lastMsg, out message))
 					{
 						if (new PopMailHeader(message, true)[(string)ResourceStrings.HeaderKey()][0].Contains(OfflineTag))
 						{
