@@ -1,4 +1,3 @@
-using LogManager;
 using System;
 using System.Collections.Generic;
 using System.Data.Common;
@@ -60,7 +59,8 @@ namespace Selvaro.Framework.MaintenanceTool.Database
             _sourceDirectory = sourceDirectory;
             _copyDirectory = copyDirectory;
 
-            LogOutput = LogManager.LogManager.GetLogOutputInstance(LogType.QueryExport);
+            // LogManager has no writer for a query log, so it hands out the discarding writer it gives None.
+            LogOutput = LogManager.GetLogOutputInstance(LogType.None);
         }
 
 
@@ -76,7 +76,13 @@ namespace Selvaro.Framework.MaintenanceTool.Database
             SQLiteConnectionStringBuilder scsb = new SQLiteConnectionStringBuilder();
             scsb.DataSource = dbPath;
             scsb.Version = 3; //SQLite3を使う
-            scsb.Password = SALT;
+            // Even an empty Password makes the provider call sqlite3_key, which an SQLite library
+            // without encryption (Debian's, under Mono) lacks; the salt is not in the checkout, so
+            // the file is opened without a key then.
+            if (!string.IsNullOrEmpty(SALT))
+            {
+                scsb.Password = SALT;
+            }
 
             // Both modes turn off synchronous writes; Off also drops the rollback journal, so a
             // crash mid-write can leave the file inconsistent.

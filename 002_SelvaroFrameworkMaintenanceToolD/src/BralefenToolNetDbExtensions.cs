@@ -1,0 +1,39 @@
+using System;
+using System.Globalization;
+
+namespace Selvaro.Framework.MaintenanceTool.Database
+{
+    /// <summary>
+    /// SQLite has no date type: the database layer keeps dates as text in one fixed form, written
+    /// and read back through these methods. The form is not in the checkout; this one sorts as
+    /// text in time order and reads back to the second.
+    /// </summary>
+    internal static class BralefenToolNetDbExtensions
+    {
+        private const string DbDateTimeFormat = "yyyy/MM/dd HH:mm:ss";
+
+        internal static string ToBralefenToolDateTimeString(this DateTime dateTime)
+        {
+            return dateTime.ToString(DbDateTimeFormat, CultureInfo.InvariantCulture);
+        }
+
+        internal static bool TryParseBralefenToolDateTime(this string text, out DateTime dateTime)
+        {
+            return DateTime.TryParseExact(text, DbDateTimeFormat, CultureInfo.InvariantCulture, DateTimeStyles.None, out dateTime);
+        }
+
+        internal static DateTime ParseDbDateTime(this string text)
+        {
+            return DateTime.ParseExact(text, DbDateTimeFormat, CultureInfo.InvariantCulture);
+        }
+    }
+
+    /// <summary>
+    /// Journal mode a connection is opened with (see dbAccessManager.createConnectionString).
+    /// </summary>
+    internal enum JournalMode
+    {
+        Memory,
+        Off,
+    }
+}
