@@ -5,7 +5,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
     /// <summary>
     ///  機器動作状態取得クラス
     /// </summary>
-    public class UpdateOperationStatus
+    public partial class UpdateOperationStatus
     {
         private MainteToolNetLibrary _mtNetPackage;
 
