@@ -148,7 +148,7 @@ namespace C1.Win.C1FlexGrid
         protected override Column Create() => new Column(Grid);
     }
 
-    public class C1FlexGrid : Control
+    public class C1FlexGrid : Control, System.ComponentModel.ISupportInitialize
     {
         readonly Dictionary<(Row, Column), object> data = new Dictionary<(Row, Column), object>();
         readonly Dictionary<(Row, Column), CellStyle> cellStyles = new Dictionary<(Row, Column), CellStyle>();
@@ -300,6 +300,10 @@ namespace C1.Win.C1FlexGrid
         }
 
         public void BeginUpdate() => updating++;
+
+        public void BeginInit() => BeginUpdate();
+
+        public void EndInit() => EndUpdate();
 
         public void EndUpdate()
         {

@@ -24,6 +24,10 @@ namespace DataAnalysisSupport.Tests
         public static string Token(DateTime time) =>
             BitConverter.ToString(SHA1.Create().ComputeHash(Encoding.ASCII.GetBytes(time.ToString("yyMMddHHmm")))).Replace("-", "");
 
+        /// <summary>Sets Program.ApplicationPath as Main does first (the folder of the exe, here the tests' folder).</summary>
+        public static void SetApplicationPath() =>
+            typeof(Program).GetProperty("ApplicationPath").SetValue(null, AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/', '\\'));
+
         /// <summary>A fresh SQLite maintenance database made from testdb.sql.</summary>
         public static string MakeDatabase()
         {
@@ -103,7 +107,7 @@ namespace DataAnalysisSupport.Tests
         }
 
         /// <summary>Clicks the button with this text on a message box or form.</summary>
-        public static bool ClickButton(Form form, string text)
+        public static bool ClickButton(Control form, string text)
         {
             var button = All(form).OfType<Button>().FirstOrDefault(b => b.Text.Replace("&", "") == text);
             if (button == null) return false;

@@ -83,7 +83,7 @@ namespace DataAnalysisSupport.Controls {
             this.ArrowRightButton.Name = "ArrowRightButton";
             this.ArrowRightButton.Size = new System.Drawing.Size(40, 28);
             this.ArrowRightButton.TabIndex = 22;
-            this.ArrowRightButton.Text = ">";
+            this.ArrowRightButton.Text = ">|";
             this.ArrowRightButton.UseVisualStyleBackColor = true;
             this.ArrowRightButton.Click += new System.EventHandler(this.ArrowEnd_Click);
             // 
@@ -105,7 +105,7 @@ namespace DataAnalysisSupport.Controls {
             this.ArrowLeftButton.Name = "ArrowLeftButton";
             this.ArrowLeftButton.Size = new System.Drawing.Size(40, 28);
             this.ArrowLeftButton.TabIndex = 21;
-            this.ArrowLeftButton.Text = ">|";
+            this.ArrowLeftButton.Text = ">";
             this.ArrowLeftButton.UseVisualStyleBackColor = true;
             this.ArrowLeftButton.Click += new System.EventHandler(this.ArrowRight_Click);
             // 

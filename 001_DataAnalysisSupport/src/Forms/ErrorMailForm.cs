@@ -75,9 +75,9 @@ namespace DataAnalysisSupport.Forms
             DataTable dataTable = new DataTable(Properties.Resources.TABLE_ERROR_MAIL);
             foreach (DataGridViewColumn column in dataGridViewErrorMail.Columns)
             {
-                // Each column binds to a member with the same name as the column, so renaming a
-                // column breaks its binding.
-                column.DataPropertyName = column.Name;
+                // Each column binds to the record property named by its ColumnIndex member, so the
+                // column order must follow ColumnIndex.
+                column.DataPropertyName = ((ColumnIndex)column.Index).ToString();
                 dataTable.Columns.Add(column.Name);
             }
 

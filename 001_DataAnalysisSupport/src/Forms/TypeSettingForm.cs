@@ -73,7 +73,7 @@ namespace DataAnalysisSupport.Forms
             this.fahrenheitRadioButton.Size = new System.Drawing.Size(123, 16);
             this.fahrenheitRadioButton.TabIndex = 1;
             this.fahrenheitRadioButton.TabStop = true;
-            this.fahrenheitRadioButton.Text = "摂氏度[°F]";
+            this.fahrenheitRadioButton.Text = "華氏度[°F]";
             this.fahrenheitRadioButton.UseVisualStyleBackColor = true;
             // 
             // celsiusRadioButton
@@ -120,7 +120,7 @@ namespace DataAnalysisSupport.Forms
             this.kilogramPerCm2RadioButton.Size = new System.Drawing.Size(62, 16);
             this.kilogramPerCm2RadioButton.TabIndex = 0;
             this.kilogramPerCm2RadioButton.TabStop = true;
-            this.kilogramPerCm2RadioButton.Text = "MPa";
+            this.kilogramPerCm2RadioButton.Text = "kgf/cm²";
             this.kilogramPerCm2RadioButton.UseVisualStyleBackColor = true;
             // 
             // buttonOK
