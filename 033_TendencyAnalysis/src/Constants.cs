@@ -134,7 +134,7 @@ namespace TendencyAnalysis
         /// MeasureOfTemperature and MeasureOfPressure share the same order as the unit combo boxes,
         /// where 0 is the metric unit and 1 the imperial one; NotDefined has no combo entry.
         /// </summary>
-        public enum MeasureOfPressure { KG=0, Pound = 1, NotDefined=2}
+        public enum MeasureOfPressure { KG=0, kg=KG, Pound = 1, NotDefined=2}
         //グルーピング機能
         public enum GroupingType {	Unit,RefrigerantSystem,Group,Block,TypeName,SwVersion,SwSubVersion,Capacity,Location,//CHANGE 個別改修31代 追加2
 	                        TermYear,TermMonth,TermDate,TermWeekday,Term	}
@@ -157,7 +157,9 @@ namespace TendencyAnalysis
         //ロジック・Y演算式の結果値種別
         public enum FormulaResultKind{NotValue,Value}
 
-        public enum PresetType{ FactoryPreset,UserPreset}
+        public enum PresetType{ FactoryPreset,UserPreset,MakerPreset=FactoryPreset}
+        //軸の指定
+        public static class AXIS { public const AxisType AXIS_X = AxisType.AxisX; }
 
         //ログ出力種別
         public enum LogLevel{   Trace=0,Debug=1,Info=2,Error=3,NoLog=4,Prohibit=5}

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using TendencyAnalysis.Properties;
-using Controller;
+using static TendencyAnalysis.Controller;
 using System.Globalization;
 
 namespace TendencyAnalysis

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.IO.Compression;
 using System.Xml.Serialization;
-using Controller;
+using static TendencyAnalysis.Controller;
 
 namespace TendencyAnalysis
 {

@@ -4,8 +4,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Linq;
-using C1.Win.C1Chart;
-using ControllerSettings;
+using static TendencyAnalysis.ControllerSettings;
 
 namespace TendencyAnalysis
 {

@@ -130,8 +130,7 @@ namespace TendencyAnalysis
     /// </summary>
     private void buttonOK_Click(object sender, EventArgs e)
     {
-      // OK closes with the flag false, and Cancel sets it to true.
-      this.result_flag = false;
+      this.result_flag = true;
       this.Close();
     }
 
@@ -140,7 +139,7 @@ namespace TendencyAnalysis
     /// </summary>
     private void buttonCancel_Click(object sender, EventArgs e)
     {
-      this.result_flag = true;
+      this.result_flag = false;
       this.Close();
     }
 

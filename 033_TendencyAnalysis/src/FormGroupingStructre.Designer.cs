@@ -1,10 +1,8 @@
 using System;
 using System.Windows.Forms;
-using TendencyAnalysis.Utilities.PictureBoardTool;
 using C1.Win.C1Chart;
 using System.Drawing;
 
-using TendencyAnalysis.Utilities;
 using TendencyAnalysis.Properties;
 
 namespace TendencyAnalysis

@@ -4,8 +4,6 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 
-using TendencyAnalysis.Utilities;
-using TendencyAnalysis.Utilities.PictureBoardTool;
 
 namespace TendencyAnalysis
 {

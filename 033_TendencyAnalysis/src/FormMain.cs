@@ -7,10 +7,10 @@ using System.Threading;
 using System.Globalization;
 using System.Drawing;
 using System.Text;
-using Constants;
+using static TendencyAnalysis.Constants;
 
 using System.Security.Cryptography;
-using DataManager;
+using static TendencyAnalysis.DataManager;
 
 namespace TendencyAnalysis
 {
@@ -992,7 +992,7 @@ namespace TendencyAnalysis
                                 sw.WriteLine(line);
                             }
                         }
-                        sw.WriteLine("@SetPressure_" + ePressure);
+                        sw.WriteLine("@SetPressure_" + (ePressure == MeasureOfPressure.Pound ? "PSI" : "KGcm"));
                         sw.WriteLine("@SetTemperature_" + eTemperature);
                     }
                 }
@@ -1620,27 +1620,27 @@ namespace TendencyAnalysis
                         return;
                     }
 
-                    switch ((DayOfWeek)weekday)
+                    switch ((System.DayOfWeek)weekday)
                     {
-                        case DayOfWeek.Monday:
+                        case System.DayOfWeek.Monday:
                             units[i].name = Properties.Resource_FormMain.FormWeekDay1;
                             break;
-                        case DayOfWeek.Tuesday:
+                        case System.DayOfWeek.Tuesday:
                             units[i].name = Properties.Resource_FormMain.FormWeekDay2;
                             break;
-                        case DayOfWeek.Wednesday:
+                        case System.DayOfWeek.Wednesday:
                             units[i].name = Properties.Resource_FormMain.FormWeekDay3;
                             break;
-                        case DayOfWeek.Thursday:
+                        case System.DayOfWeek.Thursday:
                             units[i].name = Properties.Resource_FormMain.FormWeekDay4;
                             break;
-                        case DayOfWeek.Friday:
+                        case System.DayOfWeek.Friday:
                             units[i].name = Properties.Resource_FormMain.FormWeekDay5;
                             break;
-                        case DayOfWeek.Saturday:
+                        case System.DayOfWeek.Saturday:
                             units[i].name = Properties.Resource_FormMain.FormWeekDay6;
                             break;
-                        case DayOfWeek.Sunday:
+                        case System.DayOfWeek.Sunday:
                             units[i].name = Properties.Resource_FormMain.FormWeekDay0;
                             break;
                     }

@@ -1,4 +1,4 @@
-using Controller;
+using static TendencyAnalysis.Controller;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;

@@ -8,7 +8,7 @@ namespace TendencyAnalysis.Properties {
     // ResGen を実行し直すか、または VS プロジェクトをビルドし直します。
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "4.0.0.0")]
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-    internal class Resource_FormFormulaDetail {
+    internal partial class Resource_FormFormulaDetail {
         
         private static global::System.Resources.ResourceManager resourceMan;
         

@@ -9,7 +9,7 @@ namespace TendencyAnalysis.Properties {
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "4.0.0.0")]
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
     [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
-    internal class Resource_PresetXmlReader {
+    internal partial class Resource_PresetXmlReader {
         
         private static global::System.Resources.ResourceManager resourceMan;
         

@@ -13,7 +13,7 @@ namespace TendencyAnalysis.Properties
 		/// Encoding.GetString throws ArgumentOutOfRangeException. If xi is not an Encoding, the
 		/// cast throws InvalidCastException.
 		/// </summary>
-		internal static object asd()
+		internal static string asd()
 		{
 			// The offset and the byte count are tied to where this text sits inside xh. If bytes
 			// are inserted or removed anywhere before offset 10368, this range and every later
@@ -22,47 +22,47 @@ namespace TendencyAnalysis.Properties
 			return ((Encoding)xi).GetString((byte[])xh, 10368, 32);
 		}
 
-		internal static object ase()
+		internal static string ase()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 27696, 32);
 		}
 
-		internal static object asf()
+		internal static string asf()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 7096, 34);
 		}
 
-		internal static object asg()
+		internal static string asg()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 26486, 32);
 		}
 
-		internal static object ash()
+		internal static string ash()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 25718, 40);
 		}
 
-		internal static object asi()
+		internal static string asi()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 24782, 32);
 		}
 
-		internal static object asj()
+		internal static string asj()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 8826, 44);
 		}
 
-		internal static object ask()
+		internal static string ask()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 7402, 32);
 		}
 
-		internal static object asl()
+		internal static string asl()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 22248, 26);
 		}
 
-		internal static object asm()
+		internal static string asm()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 21714, 32);
 		}
@@ -71,17 +71,17 @@ namespace TendencyAnalysis.Properties
 		/// This range starts at the same offset as asq (3748) but reads 28 bytes instead of 36. It
 		/// is a prefix of asq's text, so changing those shared bytes changes both results.
 		/// </summary>
-		internal static object asn()
+		internal static string asn()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 3748, 28);
 		}
 
-		internal static object aso()
+		internal static string aso()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 4724, 38);
 		}
 
-		internal static object asp()
+		internal static string asp()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 19812, 34);
 		}
@@ -90,52 +90,52 @@ namespace TendencyAnalysis.Properties
 		/// This range reads the same start as asn and goes 8 bytes further (3748 + 36 = 3784
 		/// against 3748 + 28 = 3776).
 		/// </summary>
-		internal static object asq()
+		internal static string asq()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 3748, 36);
 		}
 
-		internal static object asr()
+		internal static string asr()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 18480, 36);
 		}
 
-		internal static object ass()
+		internal static string ass()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 17670, 28);
 		}
 
-		internal static object ast()
+		internal static string ast()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 16038, 54);
 		}
 
-		internal static object asu()
+		internal static string asu()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 40488, 38);
 		}
 
-		internal static object asv()
+		internal static string asv()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 14024, 18);
 		}
 
-		internal static object asw()
+		internal static string asw()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 6660, 16);
 		}
 
-		internal static object asx()
+		internal static string asx()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 6078, 24);
 		}
 
-		internal static object asy()
+		internal static string asy()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 35436, 30);
 		}
 
-		internal static object asz()
+		internal static string asz()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 26054, 34);
 		}
@@ -144,112 +144,112 @@ namespace TendencyAnalysis.Properties
 		/// The 2 bytes here are the first half of atc's range at 1138, so ata's text is always a
 		/// prefix of atc's.
 		/// </summary>
-		internal static object ata()
+		internal static string ata()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 1138, 2);
 		}
 
-		internal static object atb()
+		internal static string atb()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 1326, 2);
 		}
 
-		internal static object atc()
+		internal static string atc()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 1138, 4);
 		}
 
-		internal static object atd()
+		internal static string atd()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 30468, 4);
 		}
 
-		internal static object ate()
+		internal static string ate()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 34642, 4);
 		}
 
-		internal static object atf()
+		internal static string atf()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 33788, 4);
 		}
 
-		internal static object atg()
+		internal static string atg()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 11866, 2);
 		}
 
-		internal static object ath()
+		internal static string ath()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 27694, 2);
 		}
 
-		internal static object ati()
+		internal static string ati()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 10838, 2);
 		}
 
-		internal static object atj()
+		internal static string atj()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 2348, 6);
 		}
 
-		internal static object atk()
+		internal static string atk()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 78, 4);
 		}
 
-		internal static object atl()
+		internal static string atl()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 7664, 6);
 		}
 
-		internal static object atm()
+		internal static string atm()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 8534, 6);
 		}
 
-		internal static object atn()
+		internal static string atn()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 8180, 6);
 		}
 
-		internal static object ato()
+		internal static string ato()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 23772, 6);
 		}
 
-		internal static object atp()
+		internal static string atp()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 6182, 6);
 		}
 
-		internal static object atq()
+		internal static string atq()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 110, 10);
 		}
 
-		internal static object atr()
+		internal static string atr()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 10860, 14);
 		}
 
-		internal static object ats()
+		internal static string ats()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 932, 26);
 		}
 
-		internal static object att()
+		internal static string att()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 15884, 28);
 		}
 
-		internal static object atu()
+		internal static string atu()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 9254, 18);
 		}
 
-		internal static object atv()
+		internal static string atv()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 35602, 6);
 		}
@@ -258,22 +258,22 @@ namespace TendencyAnalysis.Properties
 		/// This range extends atv's range at 35602 from 6 to 8 bytes. The two accessors share their
 		/// first 6 bytes.
 		/// </summary>
-		internal static object atw()
+		internal static string atw()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 35602, 8);
 		}
 
-		internal static object atx()
+		internal static string atx()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 41084, 4);
 		}
 
-		internal static object aty()
+		internal static string aty()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 38116, 36);
 		}
 
-		internal static object atz()
+		internal static string atz()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 36508, 38);
 		}
@@ -282,27 +282,27 @@ namespace TendencyAnalysis.Properties
 		/// This range covers bytes 39098 to 39152. aub starts only 2 bytes later, at 39100, so
 		/// aub's 26 bytes lie inside this range. Editing that region of xh changes both results.
 		/// </summary>
-		internal static object aua()
+		internal static string aua()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 39098, 54);
 		}
 
-		internal static object aub()
+		internal static string aub()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 39100, 26);
 		}
 
-		internal static object auc()
+		internal static string auc()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 26170, 26);
 		}
 
-		internal static object aud()
+		internal static string aud()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 688, 20);
 		}
 
-		internal static object aue()
+		internal static string aue()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 19526, 32);
 		}
@@ -312,17 +312,17 @@ namespace TendencyAnalysis.Properties
 		/// result is a prefix of the longer ones, so the region from 17040 to 17102 has to be kept
 		/// intact for all three.
 		/// </summary>
-		internal static object auf()
+		internal static string auf()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 17040, 60);
 		}
 
-		internal static object aug()
+		internal static string aug()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 17040, 62);
 		}
 
-		internal static object auh()
+		internal static string auh()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 28722, 62);
 		}
@@ -331,117 +331,117 @@ namespace TendencyAnalysis.Properties
 		/// Several accessors here read 62-byte ranges at different offsets, so the same count does
 		/// not mean the same text.
 		/// </summary>
-		internal static object aui()
+		internal static string aui()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 27616, 62);
 		}
 
-		internal static object auj()
+		internal static string auj()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 26518, 62);
 		}
 
-		internal static object auk()
+		internal static string auk()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 25110, 62);
 		}
 
-		internal static object aul()
+		internal static string aul()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 36748, 62);
 		}
 
-		internal static object aum()
+		internal static string aum()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 22186, 62);
 		}
 
-		internal static object aun()
+		internal static string aun()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 20986, 62);
 		}
 
-		internal static object auo()
+		internal static string auo()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 17040, 48);
 		}
 
-		internal static object aup()
+		internal static string aup()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 19050, 40);
 		}
 
-		internal static object auq()
+		internal static string auq()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 18060, 42);
 		}
 
-		internal static object aur()
+		internal static string aur()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 1750, 40);
 		}
 
-		internal static object aus()
+		internal static string aus()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 2662, 32);
 		}
 
-		internal static object aut()
+		internal static string aut()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 14742, 36);
 		}
 
-		internal static object auu()
+		internal static string auu()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 4874, 40);
 		}
 
-		internal static object auv()
+		internal static string auv()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 12588, 24);
 		}
 
-		internal static object auw()
+		internal static string auw()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 12026, 28);
 		}
 
-		internal static object aux()
+		internal static string aux()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 35486, 12);
 		}
 
-		internal static object auy()
+		internal static string auy()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 11592, 24);
 		}
 
-		internal static object auz()
+		internal static string auz()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 6534, 34);
 		}
 
-		internal static object ava()
+		internal static string ava()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 10146, 38);
 		}
 
-		internal static object avb()
+		internal static string avb()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 3598, 38);
 		}
 
-		internal static object avc()
+		internal static string avc()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 8468, 28);
 		}
 
-		internal static object avd()
+		internal static string avd()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 7478, 28);
 		}
 
-		internal static object ave()
+		internal static string ave()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 6922, 28);
 		}
@@ -450,33 +450,33 @@ namespace TendencyAnalysis.Properties
 		/// avf and avi both start at 2104, and avi reads 2 more bytes (58 against 56). avf's result
 		/// is therefore avi's without its last 2 bytes.
 		/// </summary>
-		internal static object avf()
+		internal static string avf()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 2104, 56);
 		}
 
-		internal static object avg()
+		internal static string avg()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 4992, 58);
 		}
 
-		internal static object avh()
+		internal static string avh()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 3638, 58);
 		}
 
-		internal static object avi()
+		internal static string avi()
 		{
 			// This range overlaps avf's exactly over its first 56 bytes.
 			return ((Encoding)xi).GetString((byte[])xh, 2104, 58);
 		}
 
-		internal static object avj()
+		internal static string avj()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 644, 44);
 		}
 
-		internal static object avk()
+		internal static string avk()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 7580, 28);
 		}
@@ -485,67 +485,67 @@ namespace TendencyAnalysis.Properties
 		/// avl starts at 6532 and spans 64 bytes, up to 6596. That range also contains auz's range
 		/// (6534, 34 bytes), so the two share decoded content.
 		/// </summary>
-		internal static object avl()
+		internal static string avl()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 6532, 64);
 		}
 
-		internal static object avm()
+		internal static string avm()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 21872, 68);
 		}
 
-		internal static object avn()
+		internal static string avn()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 35794, 52);
 		}
 
-		internal static object avo()
+		internal static string avo()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 37434, 48);
 		}
 
-		internal static object avp()
+		internal static string avp()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 38780, 38);
 		}
 
-		internal static object avq()
+		internal static string avq()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 13030, 38);
 		}
 
-		internal static object avr()
+		internal static string avr()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 40242, 54);
 		}
 
-		internal static object avs()
+		internal static string avs()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 0, 60);
 		}
 
-		internal static object avt()
+		internal static string avt()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 29844, 54);
 		}
 
-		internal static object avu()
+		internal static string avu()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 2660, 46);
 		}
 
-		internal static object avv()
+		internal static string avv()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 3596, 42);
 		}
 
-		internal static object avw()
+		internal static string avw()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 4872, 54);
 		}
 
-		internal static object avx()
+		internal static string avx()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 6038, 40);
 		}
@@ -554,42 +554,42 @@ namespace TendencyAnalysis.Properties
 		/// avy reads 36 bytes from 7056, and bbr reads 34 bytes from the same offset. bbr's text is
 		/// avy's minus the last 2 bytes.
 		/// </summary>
-		internal static object avy()
+		internal static string avy()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 7056, 36);
 		}
 
-		internal static object avz()
+		internal static string avz()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 8232, 36);
 		}
 
-		internal static object awa()
+		internal static string awa()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 9060, 36);
 		}
 
-		internal static object awb()
+		internal static string awb()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 9830, 36);
 		}
 
-		internal static object awc()
+		internal static string awc()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 10630, 36);
 		}
 
-		internal static object awd()
+		internal static string awd()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 11426, 36);
 		}
 
-		internal static object awe()
+		internal static string awe()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 12108, 36);
 		}
 
-		internal static object awf()
+		internal static string awf()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 40854, 36);
 		}
@@ -597,259 +597,259 @@ namespace TendencyAnalysis.Properties
 		/// <summary>
 		/// awg and awj share offset 13986 and read 38 and 36 bytes. awj is the shorter prefix.
 		/// </summary>
-		internal static object awg()
+		internal static string awg()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 13986, 38);
 		}
 
-		internal static object awh()
+		internal static string awh()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 30168, 38);
 		}
 
-		internal static object awi()
+		internal static string awi()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 15454, 38);
 		}
 
-		internal static object awj()
+		internal static string awj()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 13986, 36);
 		}
 
-		internal static object awk()
+		internal static string awk()
 		{
 			// This range is long (108 bytes), and it also contains bbl's range at 19352 to 19394
 			// next to it. Changing bytes near 19394 affects neighbouring accessors.
 			return ((Encoding)xi).GetString((byte[])xh, 19394, 108);
 		}
 
-		internal static object awl()
+		internal static string awl()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 20770, 26);
 		}
 
-		internal static object awm()
+		internal static string awm()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 6780, 40);
 		}
 
-		internal static object awn()
+		internal static string awn()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 37114, 42);
 		}
 
-		internal static object awo()
+		internal static string awo()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 22012, 30);
 		}
 
-		internal static object awp()
+		internal static string awp()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 24096, 80);
 		}
 
-		internal static object awq()
+		internal static string awq()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 25220, 58);
 		}
 
-		internal static object awr()
+		internal static string awr()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 25886, 24);
 		}
 
-		internal static object aws()
+		internal static string aws()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 26296, 22);
 		}
 
-		internal static object awt()
+		internal static string awt()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 26998, 36);
 		}
 
-		internal static object awu()
+		internal static string awu()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 15156, 32);
 		}
 
-		internal static object awv()
+		internal static string awv()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 30336, 42);
 		}
 
-		internal static object aww()
+		internal static string aww()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 18964, 10);
 		}
 
-		internal static object awx()
+		internal static string awx()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 19346, 6);
 		}
 
-		internal static object awy()
+		internal static string awy()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 29646, 14);
 		}
 
-		internal static object awz()
+		internal static string awz()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 17720, 22);
 		}
 
-		internal static object axa()
+		internal static string axa()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 7974, 4);
 		}
 
-		internal static object axb()
+		internal static string axb()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 28380, 20);
 		}
 
-		internal static object axc()
+		internal static string axc()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 5822, 2);
 		}
 
-		internal static object axd()
+		internal static string axd()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 27974, 18);
 		}
 
-		internal static object axe()
+		internal static string axe()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 31278, 44);
 		}
 
-		internal static object axf()
+		internal static string axf()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 32118, 44);
 		}
 
-		internal static object axg()
+		internal static string axg()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 33378, 34);
 		}
 
-		internal static object axh()
+		internal static string axh()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 34338, 42);
 		}
 
-		internal static object axi()
+		internal static string axi()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 34834, 36);
 		}
 
-		internal static object axj()
+		internal static string axj()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 35752, 42);
 		}
 
-		internal static object axk()
+		internal static string axk()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 13116, 48);
 		}
 
-		internal static object axl()
+		internal static string axl()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 26622, 42);
 		}
 
-		internal static object axm()
+		internal static string axm()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 15322, 48);
 		}
 
-		internal static object axn()
+		internal static string axn()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 28190, 24);
 		}
 
-		internal static object axo()
+		internal static string axo()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 322, 2);
 		}
 
-		internal static object axp()
+		internal static string axp()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 39254, 6);
 		}
 
-		internal static object axq()
+		internal static string axq()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 40928, 70);
 		}
 
-		internal static object axr()
+		internal static string axr()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 94, 4);
 		}
 
-		internal static object axs()
+		internal static string axs()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 890, 4);
 		}
 
-		internal static object axt()
+		internal static string axt()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 440, 4);
 		}
 
-		internal static object axu()
+		internal static string axu()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 996, 44);
 		}
 
-		internal static object axv()
+		internal static string axv()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 2060, 44);
 		}
 
-		internal static object axw()
+		internal static string axw()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 32500, 44);
 		}
 
-		internal static object axx()
+		internal static string axx()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 4404, 42);
 		}
 
-		internal static object axy()
+		internal static string axy()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 11730, 42);
 		}
 
-		internal static object axz()
+		internal static string axz()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 13096, 2);
 		}
 
-		internal static object aya()
+		internal static string aya()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 5580, 6);
 		}
 
-		internal static object ayb()
+		internal static string ayb()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 5500, 6);
 		}
 
-		internal static object ayc()
+		internal static string ayc()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 35898, 44);
 		}
 
-		internal static object ayd()
+		internal static string ayd()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 7608, 44);
 		}
 
-		internal static object aye()
+		internal static string aye()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 14892, 62);
 		}
@@ -857,232 +857,232 @@ namespace TendencyAnalysis.Properties
 		/// <summary>
 		/// ayf and ayi both start at 13068, with 24 and 26 bytes. ayi extends ayf by 2 bytes.
 		/// </summary>
-		internal static object ayf()
+		internal static string ayf()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 13068, 24);
 		}
 
-		internal static object ayg()
+		internal static string ayg()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 4590, 18);
 		}
 
-		internal static object ayh()
+		internal static string ayh()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 13832, 26);
 		}
 
-		internal static object ayi()
+		internal static string ayi()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 13068, 26);
 		}
 
-		internal static object ayj()
+		internal static string ayj()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 12438, 22);
 		}
 
-		internal static object ayk()
+		internal static string ayk()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 19318, 28);
 		}
 
-		internal static object ayl()
+		internal static string ayl()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 11366, 28);
 		}
 
-		internal static object aym()
+		internal static string aym()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 10706, 28);
 		}
 
-		internal static object ayn()
+		internal static string ayn()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 28050, 26);
 		}
 
-		internal static object ayo()
+		internal static string ayo()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 9464, 28);
 		}
 
-		internal static object ayp()
+		internal static string ayp()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 33838, 24);
 		}
 
-		internal static object ayq()
+		internal static string ayq()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 4762, 4);
 		}
 
-		internal static object ayr()
+		internal static string ayr()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 16092, 4);
 		}
 
-		internal static object ays()
+		internal static string ays()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 16034, 4);
 		}
 
-		internal static object ayt()
+		internal static string ayt()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 8186, 2);
 		}
 
-		internal static object ayu()
+		internal static string ayu()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 466, 2);
 		}
 
-		internal static object ayv()
+		internal static string ayv()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 15814, 10);
 		}
 
-		internal static object ayw()
+		internal static string ayw()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 998, 30);
 		}
 
-		internal static object ayx()
+		internal static string ayx()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 26736, 26);
 		}
 
-		internal static object ayy()
+		internal static string ayy()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 26100, 16);
 		}
 
-		internal static object ayz()
+		internal static string ayz()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 25810, 38);
 		}
 
-		internal static object aza()
+		internal static string aza()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 24838, 38);
 		}
 
-		internal static object azb()
+		internal static string azb()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 34974, 38);
 		}
 
-		internal static object azc()
+		internal static string azc()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 2706, 32);
 		}
 
-		internal static object azd()
+		internal static string azd()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 12208, 30);
 		}
 
-		internal static object aze()
+		internal static string aze()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 21746, 34);
 		}
 
-		internal static object azf()
+		internal static string azf()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 22274, 40);
 		}
 
-		internal static object azg()
+		internal static string azg()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 20448, 34);
 		}
 
-		internal static object azh()
+		internal static string azh()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 11732, 28);
 		}
 
-		internal static object azi()
+		internal static string azi()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 8452, 16);
 		}
 
-		internal static object azj()
+		internal static string azj()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 18884, 38);
 		}
 
-		internal static object azk()
+		internal static string azk()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 17782, 38);
 		}
 
-		internal static object azl()
+		internal static string azl()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 5832, 38);
 		}
 
-		internal static object azm()
+		internal static string azm()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 15388, 32);
 		}
 
-		internal static object azn()
+		internal static string azn()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 2062, 30);
 		}
 
-		internal static object azo()
+		internal static string azo()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 3490, 34);
 		}
 
-		internal static object azp()
+		internal static string azp()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 34018, 34);
 		}
 
-		internal static object azq()
+		internal static string azq()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 1610, 34);
 		}
 
-		internal static object azr()
+		internal static string azr()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 4406, 28);
 		}
 
-		internal static object azs()
+		internal static string azs()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 11258, 28);
 		}
 
-		internal static object azt()
+		internal static string azt()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 10564, 30);
 		}
 
-		internal static object azu()
+		internal static string azu()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 9866, 22);
 		}
 
-		internal static object azv()
+		internal static string azv()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 9314, 30);
 		}
 
-		internal static object azw()
+		internal static string azw()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 8716, 22);
 		}
 
-		internal static object azx()
+		internal static string azx()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 8164, 30);
 		}
 
-		internal static object azy()
+		internal static string azy()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 38284, 22);
 		}
@@ -1092,62 +1092,62 @@ namespace TendencyAnalysis.Properties
 		/// the next. axx (4404) and azr (4406) start just past bab's end at 4404, so this region is
 		/// densely shared.
 		/// </summary>
-		internal static object azz()
+		internal static string azz()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 4352, 38);
 		}
 
-		internal static object baa()
+		internal static string baa()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 4352, 50);
 		}
 
-		internal static object bab()
+		internal static string bab()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 4352, 52);
 		}
 
-		internal static object bac()
+		internal static string bac()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 3066, 30);
 		}
 
-		internal static object bad()
+		internal static string bad()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 23420, 30);
 		}
 
-		internal static object bae()
+		internal static string bae()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 31960, 40);
 		}
 
-		internal static object baf()
+		internal static string baf()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 254, 40);
 		}
 
-		internal static object bag()
+		internal static string bag()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 20796, 44);
 		}
 
-		internal static object bah()
+		internal static string bah()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 26624, 28);
 		}
 
-		internal static object bai()
+		internal static string bai()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 15324, 34);
 		}
 
-		internal static object baj()
+		internal static string baj()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 38988, 22);
 		}
 
-		internal static object bak()
+		internal static string bak()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 38764, 16);
 		}
@@ -1156,72 +1156,72 @@ namespace TendencyAnalysis.Properties
 		/// bal, bam and ban repeat the prefix pattern of azz, baa and bab at offset 25758, with 38,
 		/// 50 and 52 bytes. The 52-byte range ends at 25810, which is exactly where ayz begins.
 		/// </summary>
-		internal static object bal()
+		internal static string bal()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 25758, 38);
 		}
 
-		internal static object bam()
+		internal static string bam()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 25758, 50);
 		}
 
-		internal static object ban()
+		internal static string ban()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 25758, 52);
 		}
 
-		internal static object bao()
+		internal static string bao()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 34700, 30);
 		}
 
-		internal static object bap()
+		internal static string bap()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 34278, 30);
 		}
 
-		internal static object baq()
+		internal static string baq()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 294, 40);
 		}
 
-		internal static object bar()
+		internal static string bar()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 32078, 40);
 		}
 
-		internal static object bas()
+		internal static string bas()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 31346, 44);
 		}
 
-		internal static object bat()
+		internal static string bat()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 30588, 28);
 		}
 
-		internal static object bau()
+		internal static string bau()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 13118, 34);
 		}
 
-		internal static object bav()
+		internal static string bav()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 29406, 32);
 		}
 
-		internal static object baw()
+		internal static string baw()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 18654, 20);
 		}
 
-		internal static object bax()
+		internal static string bax()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 17962, 34);
 		}
 
-		internal static object bay()
+		internal static string bay()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 27678, 16);
 		}
@@ -1230,182 +1230,182 @@ namespace TendencyAnalysis.Properties
 		/// baz reads 16 bytes from 26940, and bba reads 32 bytes from the same place. baz is bba's
 		/// first half.
 		/// </summary>
-		internal static object baz()
+		internal static string baz()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 26940, 16);
 		}
 
-		internal static object bba()
+		internal static string bba()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 26940, 32);
 		}
 
-		internal static object bbb()
+		internal static string bbb()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 26318, 28);
 		}
 
-		internal static object bbc()
+		internal static string bbc()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 15158, 18);
 		}
 
-		internal static object bbd()
+		internal static string bbd()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 25278, 22);
 		}
 
-		internal static object bbe()
+		internal static string bbe()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 24768, 14);
 		}
 
-		internal static object bbf()
+		internal static string bbf()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 24504, 18);
 		}
 
-		internal static object bbg()
+		internal static string bbg()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 24176, 20);
 		}
 
-		internal static object bbh()
+		internal static string bbh()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 11982, 44);
 		}
 
-		internal static object bbi()
+		internal static string bbi()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 40674, 44);
 		}
 
-		internal static object bbj()
+		internal static string bbj()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 21608, 48);
 		}
 
-		internal static object bbk()
+		internal static string bbk()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 20702, 68);
 		}
 
-		internal static object bbl()
+		internal static string bbl()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 19352, 42);
 		}
 
-		internal static object bbm()
+		internal static string bbm()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 18610, 44);
 		}
 
-		internal static object bbn()
+		internal static string bbn()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 2264, 16);
 		}
 
-		internal static object bbo()
+		internal static string bbo()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 19090, 40);
 		}
 
-		internal static object bbp()
+		internal static string bbp()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 11100, 106);
 		}
 
-		internal static object bbq()
+		internal static string bbq()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 22534, 32);
 		}
 
-		internal static object bbr()
+		internal static string bbr()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 7056, 34);
 		}
 
-		internal static object bbs()
+		internal static string bbs()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 8926, 16);
 		}
 
-		internal static object bbt()
+		internal static string bbt()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 17730, 12);
 		}
 
-		internal static object bbu()
+		internal static string bbu()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 28088, 12);
 		}
 
-		internal static object bbv()
+		internal static string bbv()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 22654, 26);
 		}
 
-		internal static object bbw()
+		internal static string bbw()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 9104, 20);
 		}
 
-		internal static object bbx()
+		internal static string bbx()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 37072, 42);
 		}
 
-		internal static object bby()
+		internal static string bby()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 27192, 60);
 		}
 
-		internal static object bbz()
+		internal static string bbz()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 5586, 22);
 		}
 
-		internal static object bca()
+		internal static string bca()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 24490, 14);
 		}
 
-		internal static object bcb()
+		internal static string bcb()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 26828, 22);
 		}
 
-		internal static object bcc()
+		internal static string bcc()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 38920, 28);
 		}
 
-		internal static object bcd()
+		internal static string bcd()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 9096, 4);
 		}
 
-		internal static object bce()
+		internal static string bce()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 10836, 6);
 		}
 
-		internal static object bcf()
+		internal static string bcf()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 30330, 6);
 		}
 
-		internal static object bcg()
+		internal static string bcg()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 11864, 12);
 		}
 
-		internal static object bch()
+		internal static string bch()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 39478, 58);
 		}
 
-		internal static object bci()
+		internal static string bci()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 14376, 34);
 		}
@@ -1414,7 +1414,7 @@ namespace TendencyAnalysis.Properties
 		/// This is the largest range in the table: 514 bytes from 13228 to 13742. Any edit to xh
 		/// inside that span changes this result.
 		/// </summary>
-		internal static object bcj()
+		internal static string bcj()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 13228, 514);
 		}
@@ -1423,12 +1423,12 @@ namespace TendencyAnalysis.Properties
 		/// This range covers 94 bytes, from 1830 to 1924. It has to stay within the bounds of xh,
 		/// or GetString throws.
 		/// </summary>
-		internal static object bck()
+		internal static string bck()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 1830, 94);
 		}
 
-		internal static object bcl()
+		internal static string bcl()
 		{
 			return ((Encoding)xi).GetString((byte[])xh, 7828, 20);
 		}

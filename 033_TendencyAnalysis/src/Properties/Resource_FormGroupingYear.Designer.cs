@@ -1,0 +1,39 @@
+namespace TendencyAnalysis.Properties {
+    // Resource class the code calls but the checkout lacks; written like the designer's other
+    // Resource_* classes, over Resource_FormGroupingYear.resx (shipped in 033_TendencyAnalysis/res).
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+    [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
+    internal class Resource_FormGroupingYear {
+
+        private static global::System.Resources.ResourceManager resourceMan;
+
+        private static global::System.Globalization.CultureInfo resourceCulture;
+
+        internal Resource_FormGroupingYear() {
+        }
+
+        internal static global::System.Resources.ResourceManager ResourceManager {
+            get {
+                if (object.ReferenceEquals(resourceMan, null)) {
+                    resourceMan = new global::System.Resources.ResourceManager("TendencyAnalysis.Properties.Resource_FormGroupingYear", typeof(Resource_FormGroupingYear).Assembly);
+                }
+                return resourceMan;
+            }
+        }
+
+        internal static global::System.Globalization.CultureInfo Culture {
+            get {
+                return resourceCulture;
+            }
+            set {
+                resourceCulture = value;
+            }
+        }
+
+        internal static string FormGroupingYearText {
+            get {
+                return ResourceManager.GetString("FormGroupingYearText", resourceCulture);
+            }
+        }
+    }
+}
