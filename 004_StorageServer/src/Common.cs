@@ -241,28 +241,28 @@ namespace StorageServer
             StreamReader reader = null;
             try
             {
-                System.Net.HttpWebRequest HttpWebReq = (System.Net.HttpWebRequest)System.Net.WebRequest.Create(strUrl);
-                System.Text.Encoding sjisEnc = System.Text.Encoding.GetEncoding(SJIS);
-                // The command text is turned into Shift_JIS bytes so the body matches the declared
-                // encoding of SJISStringWriter output. ContentLength must be set from these
-                // converted bytes, not from the string length.
-                byte[] bufPost = System.Text.Encoding.UTF8.GetBytes(strTxt);
-                bufPost = System.Text.Encoding.Convert(System.Text.Encoding.UTF8, sjisEnc, bufPost);
-                int iRet = 0;
-                HttpWebReq.Method = WEBCLT_POST;
-                HttpWebReq.ContentType = WEBCLT_APPLI;
-                // No proxy is used, so requests go straight to the logger on the local network.
-                // KeepAlive is off, so each POST uses a fresh connection.
-                HttpWebReq.Proxy = null;
-                HttpWebReq.KeepAlive = false;
-                HttpWebReq.ContentLength = bufPost.Length;
-                resStream = HttpWebReq.GetRequestStream();
-                resStream.Write(bufPost, 0, bufPost.Length);
-                resStream.Close();
-                webRes = HttpWebReq.GetResponse();
-                Stream stream = webRes.GetResponseStream();
                 while (true)
                 {
+                    System.Net.HttpWebRequest HttpWebReq = (System.Net.HttpWebRequest)System.Net.WebRequest.Create(strUrl);
+                    System.Text.Encoding sjisEnc = System.Text.Encoding.GetEncoding(SJIS);
+                    // The command text is turned into Shift_JIS bytes so the body matches the declared
+                    // encoding of SJISStringWriter output. ContentLength must be set from these
+                    // converted bytes, not from the string length.
+                    byte[] bufPost = System.Text.Encoding.UTF8.GetBytes(strTxt);
+                    bufPost = System.Text.Encoding.Convert(System.Text.Encoding.UTF8, sjisEnc, bufPost);
+                    int iRet = 0;
+                    HttpWebReq.Method = WEBCLT_POST;
+                    HttpWebReq.ContentType = WEBCLT_APPLI;
+                    // No proxy is used, so requests go straight to the logger on the local network.
+                    // KeepAlive is off, so each POST uses a fresh connection.
+                    HttpWebReq.Proxy = null;
+                    HttpWebReq.KeepAlive = false;
+                    HttpWebReq.ContentLength = bufPost.Length;
+                    resStream = HttpWebReq.GetRequestStream();
+                    resStream.Write(bufPost, 0, bufPost.Length);
+                    resStream.Close();
+                    webRes = HttpWebReq.GetResponse();
+                    Stream stream = webRes.GetResponseStream();
                     reader = new StreamReader(stream, sjisEnc);
                     strRes = reader.ReadToEnd();
                     // An empty body counts as no reply yet: the method waits 500 ms and tries
@@ -306,6 +306,9 @@ namespace StorageServer
                     webRes.Close();
                     reader.Close();
                 }
+                // Closed so its connection goes back to the pool (Mono keeps it otherwise, and the
+                // third POST then waits forever on the default limit of two connections).
+                webRes.Close();
             }
             catch (Exception ex)
             {
@@ -727,7 +730,9 @@ namespace StorageServer
         public static void SetMethodRequiresCWD()
         {
             Type t = typeof(FtpWebRequest).GetField("m_MethodInfo",
-                System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).FieldType;
+                System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)?.FieldType;
+            // Mono's FtpWebRequest has no such method table to patch.
+            if (t == null) return;
             Array arr = (Array)t.GetField("KnownMethodInfo",
                 System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).GetValue(null);
             System.Reflection.FieldInfo fi = t.GetField("Flags",

@@ -59,10 +59,10 @@ namespace StorageServer
 					}
 					else if (frmInputIpAddr.DialogResult == DialogResult.OK)
 					{
-						// The address is stored on this instance only; the requests below build
-						// their URL from Common.cmn_strHttpIpAddr and cmn_strHttpPort, not from
-						// this field.
+						// The requests below build their URL from Common.cmn_strHttpIpAddr and
+						// cmn_strHttpPort, so the address typed in the dialog goes there too.
 						m_strIpAddr = frmInputIpAddr.m_strIpAddr;
+						Common.cmn_strHttpIpAddr = m_strIpAddr;
 						if (!CheckVersion(ref strVersion))
 						{
 							result = -1;
