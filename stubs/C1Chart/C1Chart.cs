@@ -381,6 +381,8 @@ namespace C1.Win.C1Chart
             min = double.MaxValue; max = double.MinValue;
             foreach (double v in values) { min = Math.Min(min, v); max = Math.Max(max, v); }
             if (min == double.MaxValue) { min = 0; max = 1; }
+            double pad = (max - min) * 0.05;
+            min -= pad; max += pad;
             if (!axis.AutoMin) min = axis.Min;
             if (!axis.AutoMax) max = axis.Max;
             if (max <= min) max = min + 1;
