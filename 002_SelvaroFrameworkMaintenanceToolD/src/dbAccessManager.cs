@@ -571,5 +571,20 @@ namespace Selvaro.Framework.MaintenanceTool.Database
             return obj == null ? (int?)null : Convert.ToInt32(obj);
         }
         #endregion
+
+        #region 呼び出し側が使う別名
+        // The table classes call the members above under these names.
+
+        internal DbConnection GetDbConnection(JournalMode useMode = JournalMode.Memory) => CreateConnection(useMode);
+
+        internal int InsertUpdateDelete(string query, DbParameter[] dbParameters, DbConnection conn) => ExecuteNonQuery(query, dbParameters, conn);
+
+        internal DbDataReader Select(string query, DbParameter[] dbParameters, DbConnection conn) => ReadData(query, dbParameters, conn);
+
+        internal void CheckNull(object[] values) => FitToBralefenToolDbValues(values);
+
+        internal void WriteError(Exception e) => CatchError(e);
+
+        #endregion
     }
 }

@@ -19,6 +19,9 @@ namespace Selvaro.Framework.Tests.MtNet
             Directory.CreateDirectory(_dir);
             _da = new dbAccessManager(_dir);
             Exec("CREATE TABLE CM_CstList (CustomerNo INTEGER PRIMARY KEY, CustomerName TEXT, AreaNo INTEGER, Comment TEXT, Updated TEXT)");
+            Exec("CREATE TABLE AreaList (AreaNo INTEGER PRIMARY KEY, AreaName TEXT, Comment TEXT, Updated TEXT)");
+            Exec("CREATE TABLE AcSystemList (CustomerNo INTEGER, AcSystemNo INTEGER, AcSystemName TEXT, ConnectType INTEGER, G50MailAdrs TEXT, DialupNetName TEXT, DialupNetUser TEXT, DialupNetPassword TEXT, DialupNetG50IpAdrs TEXT, LanG50IpAdrs TEXT, G50_ProductNo TEXT, ModemConnectName TEXT, Comment TEXT, Updated TEXT, MNConverterType TEXT, AnotherInfo1 TEXT, AnotherInfo2 TEXT, AnotherInfo3 TEXT, AnotherInfo4 TEXT, AnotherInfo5 TEXT, PRIMARY KEY (CustomerNo, AcSystemNo))");
+            Exec("CREATE TABLE AutoRemoteMonInfo (CustomerNo INTEGER, AreaNo INTEGER, AcSystemNo INTEGER, No INTEGER, SettingName TEXT, MonitorInterval INTEGER, EndDateTime TEXT, OutPutCSV INTEGER, EncryptCSV INTEGER, DeleteAfterOutput INTEGER, BaseRequestID TEXT, PRIMARY KEY (CustomerNo, AreaNo, AcSystemNo, No))");
         }
 
         private void Exec(string sql)
@@ -68,6 +71,54 @@ namespace Selvaro.Framework.Tests.MtNet
 
             Assert.Equal(-1, list.Create(new CustomerListModel { CustomerNo = 7, CustomerName = "Y", Updated = DateTime.Now }));
             Assert.Equal("X", list.Get(7).CustomerName);
+        }
+
+        [Fact]
+        public void AreaListWritesUpdatesReadsAndDeletesRows()
+        {
+            var areas = new AreaList(_da);
+
+            Assert.Equal(1, areas.Create(new AreaListModel { AreaNo = 2, AreaName = "north", Updated = new DateTime(2023, 1, 2) }));
+            Assert.Equal(1, areas.Set(new AreaListModel { AreaNo = 2, AreaName = "south", Comment = "c", Updated = new DateTime(2023, 1, 3) }));
+            var all = areas.GetAll();
+            Assert.Equal("south", Assert.Single(all).AreaName);
+            Assert.Equal(new DateTime(2023, 1, 3), all[0].Updated);
+            Assert.Equal(1, areas.Delete(2));
+            Assert.Empty(areas.GetAll());
+        }
+
+        [Fact]
+        public void AcSystemListKeepsSystemsPerCustomer()
+        {
+            var systems = new AcSystemList(_da);
+            systems.Create(new AcSystemListModel { CustomerNo = 1, AcSystemNo = 1, AcSystemName = "a", ConnectType = 2, LanG50IpAdrs = "127.0.0.1", Updated = DateTime.Now });
+            systems.Create(new AcSystemListModel { CustomerNo = 1, AcSystemNo = 2, AcSystemName = "b", Updated = DateTime.Now });
+            systems.Create(new AcSystemListModel { CustomerNo = 2, AcSystemNo = 1, AcSystemName = "c", Updated = DateTime.Now });
+
+            Assert.Equal(new[] { "a", "b" }, systems.GetByCustomer(1).ConvertAll(s => s.AcSystemName));
+            var one = systems.Get(1, 1);
+            Assert.Equal(2, one.ConnectType);
+            Assert.Equal("127.0.0.1", one.LanG50IpAdrs);
+            Assert.Equal(1, systems.Delete(1, 2));
+            Assert.Equal(2, systems.GetAll().Count);
+        }
+
+        [Fact]
+        public void AutoRemoteMonInfoRoundTripsItsSettings()
+        {
+            var infos = new AutoRemoteMonInfo(_da);
+            var end = new DateTime(2025, 12, 31, 23, 0, 0);
+            infos.Create(new AutoRemoteMonInfoModel { CustomerNo = 1, AreaNo = 2, AcSystemNo = 3, No = 4, SettingName = "s", MonitorInterval = 60, EndDateTime = end, OutPutCSV = 1, BaseRequestID = "R1" });
+            infos.Set(new AutoRemoteMonInfoModel { CustomerNo = 1, AreaNo = 2, AcSystemNo = 3, No = 4, SettingName = "t", MonitorInterval = 30, EndDateTime = end, EncryptCSV = 1, BaseRequestID = "R1" });
+
+            var got = infos.Get(1, 2, 3, 4);
+            Assert.Equal("t", got.SettingName);
+            Assert.Equal(30, got.MonitorInterval);
+            Assert.Equal(end, got.EndDateTime);
+            Assert.Equal(0, got.OutPutCSV);
+            Assert.Equal(1, got.EncryptCSV);
+            Assert.Equal(1, infos.Delete(1, 2, 3, 4));
+            Assert.Empty(infos.GetAll());
         }
 
         [Fact]
