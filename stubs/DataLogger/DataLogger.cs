@@ -48,6 +48,8 @@ namespace DataLoggerStub
         public List<string[]> Sequence = new List<string[]>();
         public int SequenceInterval = 60;
         public string Running;
+        /// <summary>How many of the next commands find the logger still busy (answered "busy", not carried out).</summary>
+        public int BusyReplies;
         private DateTime nextCycle;
 
         public DataLogger(string root, int httpPort = 0, int ftpPort = 0)
@@ -157,6 +159,11 @@ namespace DataLoggerStub
             }
             lock (sync)
             {
+                if (BusyReplies > 0)
+                {
+                    BusyReplies--;
+                    return Failure("busy");
+                }
                 switch ((string)command.Attribute("mode"))
                 {
                     case "comp_info": return CompInfo(command.Element("comp_info")?.Elements().FirstOrDefault());

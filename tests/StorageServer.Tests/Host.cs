@@ -20,6 +20,8 @@ namespace StorageServer.Tests
         public readonly DataLogger Logger;
         public static string Dir => Application.StartupPath;
         public static string Ini => Path.Combine(Dir, "StorageServer.ini");
+        /// <summary>Every message box's text; Messages holds those no step expected.</summary>
+        public readonly List<string> Boxes = new List<string>();
         public readonly List<string> Messages = new List<string>();
 
         public Host(string iniAddress = "127.0.0.1")
@@ -72,14 +74,20 @@ namespace StorageServer.Tests
                     {
                         bool box = f.GetType().Name.Contains("MessageBox");
                         string name = box ? "MessageBox" : f.Name;
+                        string text = box ? f.Text + ": " + f.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)?.GetValue(f) : null;
                         if (todo.Count > 0 && todo.Peek().form == name)
                         {
-                            if (todo.Peek().act(f)) todo.Dequeue();
+                            if (todo.Peek().act(f))
+                            {
+                                todo.Dequeue();
+                                if (box) Boxes.Add(text);
+                            }
                             return;
                         }
                         if (box)
                         {
-                            Messages.Add(f.Text + ": " + f.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)?.GetValue(f));
+                            Boxes.Add(text);
+                            Messages.Add(text);
                             f.Close();
                             return;
                         }
