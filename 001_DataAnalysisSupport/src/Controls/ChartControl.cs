@@ -6,8 +6,8 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using DataAnalysisSupport.Forms;
 using DataAnalysisSupport.Managers;
-
 using DataAnalysisSupport.Properties;
+
 namespace DataAnalysisSupport.Controls
 {
     /// <summary>

@@ -7,8 +7,8 @@ using System.Text;
 using DataAnalysisSupport.Databases.ReadTables;
 using DataAnalysisSupport.Forms;
 using DataAnalysisSupport.Managers;
-
 using DataAnalysisSupport.Properties;
+
 namespace DataAnalysisSupport.Databases
 {
     /// <summary>

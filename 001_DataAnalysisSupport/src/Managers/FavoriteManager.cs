@@ -11,8 +11,8 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Text.RegularExpressions;
-
 using DataAnalysisSupport.Properties;
+
 namespace DataAnalysisSupport.Managers
 {
     /// <summary>
