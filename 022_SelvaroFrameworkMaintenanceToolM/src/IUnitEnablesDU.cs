@@ -1,4 +1,3 @@
-using Selvaro.Framework.MaintenanceTool.Xml.LiquidChillerHeater;
 
 namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 {

@@ -1,10 +1,6 @@
-using Selvaro.Framework.MaintenanceTool.Common;
 using Selvaro.Framework.MaintenanceTool.MtNetLibrary.Command;
 using Selvaro.Framework.CommunicationEngine.Kernel;
-using Selvaro.Framework.MaintenanceTool.KeyValueEquipment;
-using Selvaro.Framework.MaintenanceTool.MtNetExternalConnect;
 using Selvaro.Framework.CommunicationEngine.Mnet;
-using Selvaro.NetLibrary.Controllers.UnitGroupInfo;
 
 
 namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary

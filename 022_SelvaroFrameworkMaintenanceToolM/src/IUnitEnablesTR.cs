@@ -1,5 +1,3 @@
-using Selvaro.Framework.MaintenanceTool.MtNetLibrary.Enums;
-using Selvaro.Framework.MaintenanceTool.MtNetLibrary.Misc;
 
 namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 {

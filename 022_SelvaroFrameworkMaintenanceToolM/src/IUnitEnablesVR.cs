@@ -1,4 +1,3 @@
-using Selvaro.Framework.MaintenanceTool.MtNetLibrary.Enums;
 
 namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 {

@@ -8,6 +8,18 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
     {
         protected UnitAttribute vd;
 
+        // The monitor classes read the unit given to the constructor under these names.
+        protected UnitAttribute unitAtr => this.vd;
+        protected UnitAttribute _unitAtr => this.vd;
+        protected UnitAttribute UnitAtr => this.vd;
+        protected UnitAttribute _mtUnitAttr => this.vd;
+        protected UnitAttribute _unitAttributeBase => this.vd;
+        protected UnitAttribute CurUnitAttribute => this.vd;
+        protected UnitAttribute CurrentUnitAttribute => this.vd;
+        protected UnitAttribute TargetUnit => this.vd;
+        protected UnitAttribute Attribute => this.vd;
+        protected UnitAttribute UnitAttribute => this.vd;
+
         public IndividualMonitorBase(UnitAttribute unitAtr)
         {
             this.vd = unitAtr;

@@ -1,7 +1,5 @@
 using Selvaro.Framework.CommunicationEngine.Mnet;
 using Selvaro.Framework.MaintenanceTool.MtNetLibrary.Command;
-using Selvaro.Framework.MaintenanceTool.UpdateOperationStatus;
-using LCPRIXML = Selvaro.Framework.MaintenanceTool.Xml.LiquidChillerHeater.LCPrivateXml;
 
 namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 {
@@ -109,7 +107,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             {
                 int operationStatus, subStatus, monitorMethod;
                 // Stays Unsupported when there is no reply or the status is not 0, 1 or 3.
-                OperationStatus acOperationStatus = UpdateOperationStatus.OperationStatus.Unsupported;
+                UpdateOperationStatus.OperationStatus acOperationStatus = UpdateOperationStatus.OperationStatus.Unsupported;
                 if (resultSet[1].ResponseCommands.Count > 0)
                 {
                     MnetCommandsAnalyzer.OperationMonRes(resultSet[1].ResponseCommands[0], out operationStatus, out subStatus, out monitorMethod);

@@ -1,6 +1,5 @@
 using Selvaro.Framework.CommunicationEngine.Mnet;
 using Selvaro.Framework.MaintenanceTool.MtNetLibrary.Command;
-using Selvaro.Framework.MaintenanceTool.Xml.LiquidChillerHeater;
 
 namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 {

@@ -1,7 +1,5 @@
 using Selvaro.Framework.CommunicationEngine.Mnet;
 using Selvaro.Framework.MaintenanceTool.MtNetLibrary.Command;
-using Selvaro.Framework.MaintenanceTool.UpdateOperationStatus;
-using LCPRIXML = Selvaro.Framework.MaintenanceTool.Xml.LiquidChillerHeater.LCPrivateXml;
 
 namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 {
@@ -162,7 +160,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                 cs2.Add(MnetCommandsGenerator.DUOperationStatusMonReq(address));
                 var resultSet2 = MultiPolling(cs2);
                 //運転状態モニタ
-                OperationStatus unitOperationStatus = UpdateOperationStatus.OperationStatus.Unsupported;
+                UpdateOperationStatus.OperationStatus unitOperationStatus = UpdateOperationStatus.OperationStatus.Unsupported;
                 // Stays Unsupported when there is no reply.
                 if (resultSet2[0].HasResponse())
                 {

@@ -1,4 +1,4 @@
-using Selvaro.Framework.LogManager;
+using static Selvaro.Framework.LogManager;
 using Selvaro.Framework.MaintenanceTool.MtNetLibrary.Command;
 using Selvaro.Framework.CommunicationEngine.Mnet;
 using System;

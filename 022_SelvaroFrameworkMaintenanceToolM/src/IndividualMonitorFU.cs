@@ -1,9 +1,5 @@
 using Selvaro.Framework.CommunicationEngine.Mnet;
-using Selvaro.Framework.MaintenanceTool.Common;
-using Selvaro.Framework.MaintenanceTool.Common.GetCapacityConstant;
-using Selvaro.Framework.MaintenanceTool.KeyValueEquipment;
 using Selvaro.Framework.MaintenanceTool.MtNetLibrary.Command;
-using Selvaro.NetLibrary.Controllers.UnitGroupInfo;
 using System;
 
 namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
@@ -112,7 +108,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 			int mSpec = _mtUnitAttr.MSpec;
 			string unitType = _mtUnitAttr.UnitType;
 			ConnectInfo connectInfo = new ConnectInfo();
-			IndividualMonitorBase.UpdateOperationStatus.OperationStatus operationStatus;
+			UpdateOperationStatus.OperationStatus operationStatus;
 
 			int address = _mtUnitAttr.Address;
 			var funcIdentifyMonReq = MnetCommandsGenerator.FunctionIdentifyMonReq(address);
@@ -210,7 +206,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 			}
 			else
 			{
-				operationStatus = IndividualMonitorBase.UpdateOperationStatus.OperationStatus.Unsupported ;
+				operationStatus = UpdateOperationStatus.OperationStatus.Unsupported ;
 			}
 			if (funcIdentifyMonResModel.IsTrafficReductionCommandSupport)
 			{

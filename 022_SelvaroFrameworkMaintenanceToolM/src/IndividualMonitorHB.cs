@@ -1,8 +1,5 @@
 using Selvaro.Framework.CommunicationEngine.Kernel;
 using Selvaro.Framework.CommunicationEngine.Mnet;
-using Selvaro.Framework.MaintenanceTool.Common;
-using Selvaro.Framework.MaintenanceTool.Common.GetCapacityConstant;
-using Selvaro.Framework.MaintenanceTool.KeyValueEquipment;
 using Selvaro.Framework.MaintenanceTool.MtNetLibrary.Command;
 
 namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary

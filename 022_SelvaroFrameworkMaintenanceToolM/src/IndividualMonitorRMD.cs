@@ -1,6 +1,5 @@
 using System.Linq;
 using Selvaro.Framework.CommunicationEngine.Mnet;
-using Selvaro.Framework.CommunicationEngine.Mnet.Command;
 using Selvaro.Framework.MaintenanceTool.MtNetLibrary.Command;
 
 namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary

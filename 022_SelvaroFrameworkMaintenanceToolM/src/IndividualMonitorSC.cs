@@ -1,7 +1,6 @@
 using System;
 using Microsoft.VisualBasic;
 using Selvaro.Framework.CommunicationEngine.Mnet;
-using Selvaro.Framework.CommunicationEngine.Mnet.Command;
 using Selvaro.Framework.MaintenanceTool.MtNetLibrary.Command;
 
 namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary

@@ -1,10 +1,7 @@
 using System;
 using Microsoft.VisualBasic;
 using Selvaro.Framework.CommunicationEngine.Mnet;
-using Selvaro.Framework.CommunicationEngine.Mnet.Enums;
 using Selvaro.Framework.MaintenanceTool.MtNetLibrary.Command;
-using Selvaro.Framework.MaintenanceTool.MtNetLibrary.Enums;
-using Selvaro.Framework.MaintenanceTool.MtNetLibrary.Misc;
 
 namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 {

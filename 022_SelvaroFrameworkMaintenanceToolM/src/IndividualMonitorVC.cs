@@ -1,6 +1,4 @@
 using Selvaro.Framework.CommunicationEngine.Mnet;
-using Selvaro.Framework.MaintenanceTool.MtNetLibrary.Enums;
-using Selvaro.Framework.MaintenanceTool.MtNetLibrary.Misc;
 using Selvaro.Framework.MaintenanceTool.MtNetLibrary.Command;
 
 namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary

@@ -1,7 +1,6 @@
 using System;
 using System.Xml.Serialization;
 using Selvaro.Framework.MaintenanceTool.MtNetLibrary.Command;
-using Selvaro.Framework.MaintenanceTool.UpdateOperationStatus;
 using Selvaro.Framework.CommunicationEngine.Mnet;
 using Selvaro.Framework.CommunicationEngine;
 
@@ -16,7 +15,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
         /// Capacity starts at 999 and changes only through SetCapacity.
         /// </summary>
         private int _capacity;
-        private OperationStatus _operationStatus;
+        private UpdateOperationStatus.OperationStatus _operationStatus;
         private int _preErrorDataNum;
         private string _errorCode;
         private int _errorHistoryNum;
@@ -53,7 +52,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
         /// <summary>
         /// 運転、停止状態を取得する
         /// </summary>
-        public OperationStatus OperationStatus => _operationStatus;
+        public UpdateOperationStatus.OperationStatus OperationStatus => _operationStatus;
 
         /// <summary>
         /// 異常コードを取得する
@@ -106,7 +105,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
         /// 運転、停止状態をセットする
         /// </summary>
         /// <param name="operationStatus">運転、停止状態</param>
-        public void SetOperationStatus(OperationStatus operationStatus)
+        public void SetOperationStatus(UpdateOperationStatus.OperationStatus operationStatus)
         {
             _operationStatus = operationStatus;
         }

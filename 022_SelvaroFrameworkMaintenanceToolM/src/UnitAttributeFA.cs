@@ -1,6 +1,5 @@
 using System.Xml.Serialization;
 using Selvaro.Framework.MaintenanceTool.MtNetLibrary.Command;
-using Selvaro.Framework.MaintenanceTool.UpdateOperationStatus;
 using Selvaro.Framework.CommunicationEngine.Mnet;
 
 namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
@@ -12,7 +11,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
     {
         #region フィールド
         private int _capacity;
-        private OperationStatus _operationStatus;
+        private UpdateOperationStatus.OperationStatus _operationStatus;
         private int _preErrorDataNum;
         private string _errorCode;
 
@@ -40,7 +39,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
         /// <summary>
         /// 運転、停止状態を取得する
         /// </summary>
-        public OperationStatus OperationStatus => _operationStatus;
+        public UpdateOperationStatus.OperationStatus OperationStatus => _operationStatus;
 
         /// <summary>
         /// 異常コードを取得する
@@ -81,7 +80,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
         /// 運転、停止状態をセットする
         /// </summary>
         /// <param name="operationStatus">運転、停止状態</param>
-        public void SetOperationStatus(OperationStatus operationStatus)
+        public void SetOperationStatus(UpdateOperationStatus.OperationStatus operationStatus)
         {
             _operationStatus = operationStatus;
         }

@@ -1,7 +1,4 @@
-using Mtc.ExcelDriver.Arms.Const;
 using Selvaro.Framework.CommunicationEngine.Mnet;
-using Selvaro.Framework.MaintenanceTool.MtNetLibrary.ExecCommand;
-using Selvaro.Framework.MaintenanceTool.G50.SystemMonitor;
 
 namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 {

@@ -1,16 +1,10 @@
 using System.Collections.Generic;
-using Mtc.ExcelDriver.Arms.Const;
-using Selvaro.Framework.MaintenanceTool.G50.IndividualMonitor;
-using Selvaro.Framework.MaintenanceTool.G50.SystemMonitor.Const;
-using Selvaro.Framework.MaintenanceTool.MtNetLibrary.ExecCommand;
-using Selvaro.Framework.MaintenanceTool.MtNetLibrary.ExternalHumidifier;
-using Mtc.Driver.Rcc2.Const;
 
 namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 {
 	/// <summary>
-	/// Builds the unit object for one address, attaching to each unit an individual monitor (aea)
-	/// and an allowed-operations helper (ads). The concrete type is chosen by the attribute code
+	/// Builds the unit object for one address, attaching to each unit an individual monitor (SetIndividualMonitor)
+	/// and an allowed-operations helper (SetUnitEnables). The concrete type is chosen by the attribute code
 	/// through the static table at the end of the class.
 	/// </summary>
 	internal class UnitAttributeFactory
@@ -158,12 +152,12 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 			if (_mtNetPackage.G50SystemData.Model
 				== UnitAttributeSC.MODEL_CMSRMDJ) {
 					obj = new UnitAttributeSC(adr, _mtNetPackage);
-					obj.aea(new IndividualMonitorSC(obj));
-					obj.ads(new IUnitEnablesSC(obj));
+					obj.SetIndividualMonitor(new IndividualMonitorSC(obj));
+					obj.SetUnitEnables(new IUnitEnablesSC(obj));
 			} else {
 					obj = new UnitAttributeTR(adr, _mtNetPackage);
-					obj.aea(new IndividualMonitorTR(obj));
-					obj.ads(new IUnitEnablesTR(obj));
+					obj.SetIndividualMonitor(new IndividualMonitorTR(obj));
+					obj.SetUnitEnables(new IUnitEnablesTR(obj));
 			}
 			return obj;
 		}
@@ -205,13 +199,13 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 		}
 
 		/// <summary>
-		/// Used by the overloads that are given codes. The monitor is also switched to Normal mode,
+		/// Used by the overloads that are given codes. The unit is also marked as searched in Normal mode,
 		/// which the query path never does.
 		/// </summary>
 		private  UnitAttribute CreateUnitAttribute(int adr, int attributeCode, int kisyuCode, int factoryPlaceCode, MainteToolNetLibrary mtNetPackage)
 		{
 			UnitAttribute unit = GetUnitAttributeInstance(adr, attributeCode, kisyuCode, factoryPlaceCode, mtNetPackage);
-			unit.aea(IndividualMonitorMode.Normal);
+			unit.SetSearchCompletedStatus(IndividualMonitorMode.Normal);
 			return unit;
 		}
 
@@ -223,8 +217,8 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 					unit = _getUnitAttributeInstanceProcTable[attributeCode](adr, attributeCode, kisyuCode, factoryPlaceCode, mtNetPackage);
 			} else {
 					unit = new UnitAttributeUNKNOWN(adr, mtNetPackage);
-					unit.aea(new IndividualMonitorUNKNOWN(unit));
-					unit.ads(new IUnitEnablesAllDisabled(unit));
+					unit.SetIndividualMonitor(new IndividualMonitorUNKNOWN(unit));
+					unit.SetUnitEnables(new IUnitEnablesAllDisabled(unit));
 			}
 			return unit;
 		}
@@ -233,8 +227,8 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 		private static UnitAttribute CreateNone(int adr, int attributeCode, int kisyuCode, int factoryPlaceCode, MainteToolNetLibrary mtNetPackage)
 		{
 			UnitAttribute unit = new UnitAttributeNONE(adr);
-			unit.aea(new IndividualMonitorNONE());
-			unit.ads(new IUnitEnablesAllDisabled(unit));
+			unit.SetIndividualMonitor(new IndividualMonitorNONE());
+			unit.SetUnitEnables(new IUnitEnablesAllDisabled(unit));
 
 			return unit;
 		}
@@ -246,20 +240,20 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 			if ((UnitAttribute.IsSlim_By2184KisyuCode(kisyuCode) && mtNetPackage.OpeMode.OnOffModeInfo == 0)
 				|| (UnitAttribute.IsSlim_ByDBKisyuCode(kisyuCode) && mtNetPackage.OpeMode.OnOffModeInfo != 0)) {
 					unit = new UnitAttributeAIC(adr, mtNetPackage);
-					unit.aea(new IndividualMonitorAIC(unit));
-					unit.ads(new IUnitEnablesAIC(unit));
+					unit.SetIndividualMonitor(new IndividualMonitorAIC(unit));
+					unit.SetUnitEnables(new IUnitEnablesAIC(unit));
 			} else if (kisyuCode == 27) {
 					unit = new UnitAttributeFCU(adr, mtNetPackage);
-					unit.aea(new IndividualMonitorFCU(unit));
-					unit.ads(new IUnitEnablesFCU(unit));
+					unit.SetIndividualMonitor(new IndividualMonitorFCU(unit));
+					unit.SetUnitEnables(new IUnitEnablesFCU(unit));
 			} else if (kisyuCode == 30) {
 					unit = new UnitAttributeIMB(adr, mtNetPackage);
-					unit.aea(new IndividualMonitorIMB(unit));
-					unit.ads(new IUnitEnablesIMB(unit));
+					unit.SetIndividualMonitor(new IndividualMonitorIMB(unit));
+					unit.SetUnitEnables(new IUnitEnablesIMB(unit));
 			} else {
 					unit = new UnitAttributeIC(adr, mtNetPackage);
-					unit.aea(new IndividualMonitorIC(unit));
-					unit.ads(new IUnitEnablesIC(unit));
+					unit.SetIndividualMonitor(new IndividualMonitorIC(unit));
+					unit.SetUnitEnables(new IUnitEnablesIC(unit));
 			}
 			return unit;
 		}
@@ -267,24 +261,24 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 		private static UnitAttribute CreateOC(int adr, int attributeCode, int kisyuCode, int factoryPlaceCode, MainteToolNetLibrary mtNetPackage)
 		{
 			UnitAttributeOC unit = new UnitAttributeOC(adr, mtNetPackage);
-			unit.aea(new IndividualMonitorOC(unit));
-			unit.ads(new IUnitEnablesOC(unit));
+			unit.SetIndividualMonitor(new IndividualMonitorOC(unit));
+			unit.SetUnitEnables(new IUnitEnablesOC(unit));
 			return unit;
 		}
 
 		private static UnitAttribute CreateOS(int adr, int attributeCode, int kisyuCode, int factoryPlaceCode, MainteToolNetLibrary mtNetPackage)
 		{
 			UnitAttributeOS unit = new UnitAttributeOS(adr, mtNetPackage);
-			unit.aea(new IndividualMonitorOS(unit));
-			unit.ads(new IUnitEnablesOS(unit));
+			unit.SetIndividualMonitor(new IndividualMonitorOS(unit));
+			unit.SetUnitEnables(new IUnitEnablesOS(unit));
 			return unit;
 		}
 
 		private static UnitAttribute CreateBC(int adr, int attributeCode, int kisyuCode, int factoryPlaceCode, MainteToolNetLibrary mtNetPackage)
 		{
 			UnitAttributeBC unit = new UnitAttributeBC(adr, mtNetPackage);
-			unit.aea(new IndividualMonitorBC(unit));
-			unit.ads(new IUnitEnablesBC(unit));
+			unit.SetIndividualMonitor(new IndividualMonitorBC(unit));
+			unit.SetUnitEnables(new IUnitEnablesBC(unit));
 			return unit;
 		}
 
@@ -295,16 +289,16 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 		private static UnitAttribute CreateBS(int adr, int attributeCode, int kisyuCode, int factoryPlaceCode, MainteToolNetLibrary mtNetPackage)
 		{
 			UnitAttributeBS unit = new UnitAttributeBS(adr, mtNetPackage);
-			unit.aea(new IndividualMonitorBC(unit));
-			unit.ads(new IUnitEnablesBC(unit));
+			unit.SetIndividualMonitor(new IndividualMonitorBC(unit));
+			unit.SetUnitEnables(new IUnitEnablesBC(unit));
 			return unit;
 		}
 
 		private static UnitAttribute CreateRC(int adr, int attributeCode, int kisyuCode, int factoryPlaceCode, MainteToolNetLibrary mtNetPackage)
 		{
 			UnitAttributeRC unit = new UnitAttributeRC(adr, mtNetPackage);
-			unit.aea(new IndividualMonitorRC(unit));
-			unit.ads(new IUnitEnablesRC(unit));
+			unit.SetIndividualMonitor(new IndividualMonitorRC(unit));
+			unit.SetUnitEnables(new IUnitEnablesRC(unit));
 			return unit;
 		}
 
@@ -317,12 +311,12 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 			UnitAttribute unit;
 			if (UnitAttribute.IsRmd(attributeCode, kisyuCode)) {
 					unit = new UnitAttributeRMD(adr, mtNetPackage);
-					unit.aea(new IndividualMonitorRMD(unit));
-					unit.ads(new IUnitEnablesRMD(unit));
+					unit.SetIndividualMonitor(new IndividualMonitorRMD(unit));
+					unit.SetUnitEnables(new IUnitEnablesRMD(unit));
 			} else {
 					unit = new UnitAttributeSC(adr, mtNetPackage);
-					unit.aea(new IndividualMonitorSC(unit));
-					unit.ads(new IUnitEnablesSC(unit));
+					unit.SetIndividualMonitor(new IndividualMonitorSC(unit));
+					unit.SetUnitEnables(new IUnitEnablesSC(unit));
 			}
 			return unit;
 		}
@@ -330,8 +324,8 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 		private static UnitAttribute CreateTR(int adr, int attributeCode, int kisyuCode, int factoryPlaceCode, MainteToolNetLibrary mtNetPackage)
 		{
 			UnitAttributeTR unit = new UnitAttributeTR(adr, mtNetPackage);
-			unit.aea(new IndividualMonitorTR(unit));
-			unit.ads(new IUnitEnablesTR(unit));
+			unit.SetIndividualMonitor(new IndividualMonitorTR(unit));
+			unit.SetUnitEnables(new IUnitEnablesTR(unit));
 			return unit;
 		}
 
@@ -342,120 +336,120 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 		private static UnitAttribute CreateCG(int adr, int attributeCode, int kisyuCode, int factoryPlaceCode, MainteToolNetLibrary mtNetPackage)
 		{
 			UnitAttributeCG unit = new UnitAttributeCG(adr, mtNetPackage);
-			unit.aea(new IndividualMonitorRC(unit));
-			unit.ads(new IUnitEnablesSC(unit));
+			unit.SetIndividualMonitor(new IndividualMonitorRC(unit));
+			unit.SetUnitEnables(new IUnitEnablesSC(unit));
 			return unit;
 		}
 		
 		private static UnitAttribute CreateFC(int adr, int attributeCode, int kisyuCode, int factoryPlaceCode, MainteToolNetLibrary mtNetPackage)
 		{
 			UnitAttributeFC unit = new UnitAttributeFC(adr, mtNetPackage);
-			unit.aea(new IndividualMonitorRC(unit));
-			unit.ads(new IUnitEnablesSC(unit));
+			unit.SetIndividualMonitor(new IndividualMonitorRC(unit));
+			unit.SetUnitEnables(new IUnitEnablesSC(unit));
 			return unit;
 		}
 
 		private static UnitAttribute CreateIR(int adr, int attributeCode, int kisyuCode, int factoryPlaceCode, MainteToolNetLibrary mtNetPackage)
 		{
 			UnitAttributeIR unit = new UnitAttributeIR(adr, mtNetPackage);
-			unit.aea(new IndividualMonitorRC(unit));
-			unit.ads(new IUnitEnablesSC(unit));
+			unit.SetIndividualMonitor(new IndividualMonitorRC(unit));
+			unit.SetUnitEnables(new IUnitEnablesSC(unit));
 			return unit;
 		}
 
 		private static UnitAttribute CreateVR(int adr, int attributeCode, int kisyuCode, int factoryPlaceCode, MainteToolNetLibrary mtNetPackage)
 		{
 			UnitAttributeVR unit = new UnitAttributeVR(adr, mtNetPackage);
-			unit.aea(new IndividualMonitorRC(unit));
-			unit.ads(new IUnitEnablesSC(unit));
+			unit.SetIndividualMonitor(new IndividualMonitorRC(unit));
+			unit.SetUnitEnables(new IUnitEnablesSC(unit));
 			return unit;
 		}
 
 		private static UnitAttribute CreateMB(int adr, int attributeCode, int kisyuCode, int factoryPlaceCode, MainteToolNetLibrary mtNetPackage)
 		{
 			UnitAttributeMB unit = new UnitAttributeMB(adr, mtNetPackage);
-			unit.aea(new IndividualMonitorRC(unit));
-			unit.ads(new IUnitEnablesSC(unit));
+			unit.SetIndividualMonitor(new IndividualMonitorRC(unit));
+			unit.SetUnitEnables(new IUnitEnablesSC(unit));
 			return unit;
 		}
 
 		private static UnitAttribute CreateMA(int adr, int attributeCode, int kisyuCode, int factoryPlaceCode, MainteToolNetLibrary mtNetPackage)
 		{
 			UnitAttributeMA unit = new UnitAttributeMA(adr, mtNetPackage);
-			unit.aea(new IndividualMonitorRC(unit));
-			unit.ads(new IUnitEnablesSC(unit));
+			unit.SetIndividualMonitor(new IndividualMonitorRC(unit));
+			unit.SetUnitEnables(new IUnitEnablesSC(unit));
 			return unit;
 		}
 
 		private static UnitAttribute CreateMD(int adr, int attributeCode, int kisyuCode, int factoryPlaceCode, MainteToolNetLibrary mtNetPackage)
 		{
 			UnitAttributeMD unit = new UnitAttributeMD(adr, mtNetPackage);
-			unit.aea(new IndividualMonitorRC(unit));
-			unit.ads(new IUnitEnablesSC(unit));
+			unit.SetIndividualMonitor(new IndividualMonitorRC(unit));
+			unit.SetUnitEnables(new IUnitEnablesSC(unit));
 			return unit;
 		}
 
 		private static UnitAttribute CreateKA(int adr, int attributeCode, int kisyuCode, int factoryPlaceCode, MainteToolNetLibrary mtNetPackage)
 		{
 			UnitAttributeKA unit = new UnitAttributeKA(adr, mtNetPackage);
-			unit.aea(new IndividualMonitorRC(unit));
-			unit.ads(new IUnitEnablesSC(unit));
+			unit.SetIndividualMonitor(new IndividualMonitorRC(unit));
+			unit.SetUnitEnables(new IUnitEnablesSC(unit));
 			return unit;
 		}
 
 		private static UnitAttribute CreateAN(int adr, int attributeCode, int kisyuCode, int factoryPlaceCode, MainteToolNetLibrary mtNetPackage)
 		{
 			UnitAttributeAN unit = new UnitAttributeAN(adr, mtNetPackage);
-			unit.aea(new IndividualMonitorRC(unit));
-			unit.ads(new IUnitEnablesSC(unit));
+			unit.SetIndividualMonitor(new IndividualMonitorRC(unit));
+			unit.SetUnitEnables(new IUnitEnablesSC(unit));
 			return unit;
 		}
 
 		private static UnitAttribute CreateAM(int adr, int attributeCode, int kisyuCode, int factoryPlaceCode, MainteToolNetLibrary mtNetPackage)
 		{
 			UnitAttributeAM unit = new UnitAttributeAM(adr, mtNetPackage);
-			unit.aea(new IndividualMonitorRC(unit));
-			unit.ads(new IUnitEnablesSC(unit));
+			unit.SetIndividualMonitor(new IndividualMonitorRC(unit));
+			unit.SetUnitEnables(new IUnitEnablesSC(unit));
 			return unit;
 		}
 
 		private static UnitAttribute CreateGR(int adr, int attributeCode, int kisyuCode, int factoryPlaceCode, MainteToolNetLibrary mtNetPackage)
 		{
 			UnitAttributeGR unit = new UnitAttributeGR(adr, mtNetPackage);
-			unit.aea(new IndividualMonitorRC(unit));
-			unit.ads(new IUnitEnablesSC(unit));
+			unit.SetIndividualMonitor(new IndividualMonitorRC(unit));
+			unit.SetUnitEnables(new IUnitEnablesSC(unit));
 			return unit;
 		}
 
 		private static UnitAttribute CreateAR(int adr, int attributeCode, int kisyuCode, int factoryPlaceCode, MainteToolNetLibrary mtNetPackage)
 		{
 			UnitAttributeAR unit = new UnitAttributeAR(adr, mtNetPackage);
-			unit.aea(new IndividualMonitorRC(unit));
-			unit.ads(new IUnitEnablesSC(unit));
+			unit.SetIndividualMonitor(new IndividualMonitorRC(unit));
+			unit.SetUnitEnables(new IUnitEnablesSC(unit));
 			return unit;
 		}
 
 		private static UnitAttribute CreateFR(int adr, int attributeCode, int kisyuCode, int factoryPlaceCode, MainteToolNetLibrary mtNetPackage)
 		{
 			UnitAttributeFR unit = new UnitAttributeFR(adr, mtNetPackage);
-			unit.aea(new IndividualMonitorRC(unit));
-			unit.ads(new IUnitEnablesSC(unit));
+			unit.SetIndividualMonitor(new IndividualMonitorRC(unit));
+			unit.SetUnitEnables(new IUnitEnablesSC(unit));
 			return unit;
 		}
 
 		private static UnitAttribute CreateFU(int adr, int attributeCode, int kisyuCode, int factoryPlaceCode, MainteToolNetLibrary mtNetPackage)
 		{
 			UnitAttributeFU unit = new UnitAttributeFU(adr, mtNetPackage);
-			unit.aea(new IndividualMonitorFU(unit));
-			unit.ads(new IUnitEnablesFU(unit));
+			unit.SetIndividualMonitor(new IndividualMonitorFU(unit));
+			unit.SetUnitEnables(new IUnitEnablesFU(unit));
 			return unit;
 		}
 
 		private static UnitAttribute CreateLC(int adr, int attributeCode, int kisyuCode, int factoryPlaceCode, MainteToolNetLibrary mtNetPackage)
 		{
 			UnitAttributeLC unit = new UnitAttributeLC(adr, mtNetPackage);
-			unit.aea(new IndividualMonitorLC(unit));
-			unit.ads(new IUnitEnablesLC(unit));
+			unit.SetIndividualMonitor(new IndividualMonitorLC(unit));
+			unit.SetUnitEnables(new IUnitEnablesLC(unit));
 			return unit;
 		}
 
@@ -465,56 +459,56 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 		private static UnitAttribute CreateWH(int adr, int attributeCode, int kisyuCode, int factoryPlaceCode, MainteToolNetLibrary mtNetPackage)
 		{
 			UnitAttributeWH unit = new UnitAttributeWH(adr, mtNetPackage);
-			unit.aea(new IndividualMonitorBU(unit));
-			unit.ads(new IUnitEnablesWH(unit));
+			unit.SetIndividualMonitor(new IndividualMonitorBU(unit));
+			unit.SetUnitEnables(new IUnitEnablesWH(unit));
 			return unit;
 		}
 
 		private static UnitAttribute CreateBU(int adr, int attributeCode, int kisyuCode, int factoryPlaceCode, MainteToolNetLibrary mtNetPackage)
 		{
 			UnitAttributeBU unit = new UnitAttributeBU(adr, mtNetPackage);
-			unit.aea(new IndividualMonitorBU(unit));
-			unit.ads(new IUnitEnablesBU(unit));
+			unit.SetIndividualMonitor(new IndividualMonitorBU(unit));
+			unit.SetUnitEnables(new IUnitEnablesBU(unit));
 			return unit;
 		}
 
 		private static UnitAttribute CreateCC(int adr, int attributeCode, int kisyuCode, int factoryPlaceCode, MainteToolNetLibrary mtNetPackage)
 		{
 			UnitAttributeCC unit = new UnitAttributeCC(adr, mtNetPackage);
-			unit.aea(new IndividualMonitorCC(unit));
-			unit.ads(new IUnitEnablesCC(unit));
+			unit.SetIndividualMonitor(new IndividualMonitorCC(unit));
+			unit.SetUnitEnables(new IUnitEnablesCC(unit));
 			return unit;
 		}
 
 		private static UnitAttribute CreateCS(int adr, int attributeCode, int kisyuCode, int factoryPlaceCode, MainteToolNetLibrary mtNetPackage)
 		{
 			UnitAttributeCS unit = new UnitAttributeCS(adr, mtNetPackage);
-			unit.aea(new IndividualMonitorCS(unit));
-			unit.ads(new IUnitEnablesCS(unit));
+			unit.SetIndividualMonitor(new IndividualMonitorCS(unit));
+			unit.SetUnitEnables(new IUnitEnablesCS(unit));
 			return unit;
 		}
 
 		private static UnitAttribute CreateSO(int adr, int attributeCode, int kisyuCode, int factoryPlaceCode, MainteToolNetLibrary mtNetPackage)
 		{
 			UnitAttributeSO unit = new UnitAttributeSO(adr, mtNetPackage);
-			unit.aea(new IndividualMonitorSO(unit));
-			unit.ads(new IUnitEnablesSO(unit));
+			unit.SetIndividualMonitor(new IndividualMonitorSO(unit));
+			unit.SetUnitEnables(new IUnitEnablesSO(unit));
 			return unit;
 		}
 
 		private static UnitAttribute CreateCH(int adr, int attributeCode, int kisyuCode, int factoryPlaceCode, MainteToolNetLibrary mtNetPackage)
 		{
 			UnitAttributeCH unit = new UnitAttributeCH(adr, mtNetPackage);
-			unit.aea(new IndividualMonitorCH(unit));
-			unit.ads(new IUnitEnablesCH(unit));
+			unit.SetIndividualMonitor(new IndividualMonitorCH(unit));
+			unit.SetUnitEnables(new IUnitEnablesCH(unit));
 			return unit;
 		}
 
 		private static UnitAttribute CreateCE(int adr, int attributeCode, int kisyuCode, int factoryPlaceCode, MainteToolNetLibrary mtNetPackage)
 		{
 			UnitAttributeCE unit = new UnitAttributeCE(adr, mtNetPackage);
-			unit.aea(new IndividualMonitorCE(unit));
-			unit.ads(new IUnitEnablesCE(unit));
+			unit.SetIndividualMonitor(new IndividualMonitorCE(unit));
+			unit.SetUnitEnables(new IUnitEnablesCE(unit));
 			return unit;
 		}
 
@@ -524,32 +518,32 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 		private static UnitAttribute CreateCL(int adr, int attributeCode, int kisyuCode, int factoryPlaceCode, MainteToolNetLibrary mtNetPackage)
 		{
 			UnitAttributeCL unit = new UnitAttributeCL(adr, mtNetPackage);
-			unit.aea(new IndividualMonitorCE(unit));
-			unit.ads(new IUnitEnablesCL(unit));
+			unit.SetIndividualMonitor(new IndividualMonitorCE(unit));
+			unit.SetUnitEnables(new IUnitEnablesCL(unit));
 			return unit;
 		}
 
 		private static UnitAttribute CreateVC(int adr, int attributeCode, int kisyuCode, int factoryPlaceCode, MainteToolNetLibrary mtNetPackage)
 		{
 			UnitAttributeVC unit = new UnitAttributeVC(adr, mtNetPackage);
-			unit.aea(new IndividualMonitorVC(unit));
-			unit.ads(new IUnitEnablesVC(unit));
+			unit.SetIndividualMonitor(new IndividualMonitorVC(unit));
+			unit.SetUnitEnables(new IUnitEnablesVC(unit));
 			return unit;
 		}
 
 		private static UnitAttribute CreateSE(int adr, int attributeCode, int kisyuCode, int factoryPlaceCode, MainteToolNetLibrary mtNetPackage)
 		{
 			UnitAttributeSE unit = new UnitAttributeSE(adr, mtNetPackage);
-			unit.aea(new IndividualMonitorSE(unit));
-			unit.ads(new IUnitEnablesSE(unit));
+			unit.SetIndividualMonitor(new IndividualMonitorSE(unit));
+			unit.SetUnitEnables(new IUnitEnablesSE(unit));
 			return unit;
 		}
 
 		private static UnitAttribute CreateDC(int adr, int attributeCode, int kisyuCode, int factoryPlaceCode, MainteToolNetLibrary mtNetPackage)
 		{
 			UnitAttributeDC unit = new UnitAttributeDC(adr, mtNetPackage);
-			unit.aea(new IndividualMonitorDC(unit));
-			unit.ads(new IUnitEnablesDC(unit));
+			unit.SetIndividualMonitor(new IndividualMonitorDC(unit));
+			unit.SetUnitEnables(new IUnitEnablesDC(unit));
 			return unit;
 		}
 
@@ -562,12 +556,12 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 			UnitAttribute unit = null;
 			if (kisyuCode == 131) {
 					unit = new UnitAttributeMFCU(adr, mtNetPackage);
-					unit.aea(new IndividualMonitorMFCU(unit));
-					unit.ads(new IUnitEnablesMFCU(unit));
+					unit.SetIndividualMonitor(new IndividualMonitorMFCU(unit));
+					unit.SetUnitEnables(new IUnitEnablesMFCU(unit));
 			} else {
 					unit = new UnitAttributeAH(adr, mtNetPackage);
-					unit.aea(new IndividualMonitorAH(unit));
-					unit.ads(new IUnitEnablesAH(unit));
+					unit.SetIndividualMonitor(new IndividualMonitorAH(unit));
+					unit.SetUnitEnables(new IUnitEnablesAH(unit));
 			}
 			return unit;
 		}
@@ -575,72 +569,72 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 		private static UnitAttribute CreateFL(int adr, int attributeCode, int kisyuCode, int factoryPlaceCode, MainteToolNetLibrary mtNetPackage)
 		{
 			UnitAttributeFL unit = new UnitAttributeFL(adr, mtNetPackage);
-			unit.aea(new IndividualMonitorFL(unit));
-			unit.ads(new IUnitEnablesFL(unit));
+			unit.SetIndividualMonitor(new IndividualMonitorFL(unit));
+			unit.SetUnitEnables(new IUnitEnablesFL(unit));
 			return unit;
 		}
 
 		private static UnitAttribute CreateFA(int adr, int attributeCode, int kisyuCode, int factoryPlaceCode, MainteToolNetLibrary mtNetPackage)
 		{
 			UnitAttributeFA unit = new UnitAttributeFA(adr, mtNetPackage);
-			unit.aea(new IndividualMonitorFA(unit));
-			unit.ads(new IUnitEnablesFA(unit));
+			unit.SetIndividualMonitor(new IndividualMonitorFA(unit));
+			unit.SetUnitEnables(new IUnitEnablesFA(unit));
 			return unit;
 		}
 
 		private static UnitAttribute CreateCA(int adr, int attributeCode, int kisyuCode, int factoryPlaceCode, MainteToolNetLibrary mtNetPackage)
 		{
 			UnitAttributeCA unit = new UnitAttributeCA(adr, mtNetPackage);
-			unit.aea(new IndividualMonitorCA(unit));
-			unit.ads(new IUnitEnablesCA(unit));
+			unit.SetIndividualMonitor(new IndividualMonitorCA(unit));
+			unit.SetUnitEnables(new IUnitEnablesCA(unit));
 			return unit;
 		}
 
 		private static UnitAttribute CreateMC(int adr, int attributeCode, int kisyuCode, int factoryPlaceCode, MainteToolNetLibrary mtNetPackage)
 		{
 			UnitAttributeMC unit = new UnitAttributeMC(adr, mtNetPackage);
-			unit.aea(new IndividualMonitorMC(unit));
-			unit.ads(new IUnitEnablesMC(unit));
+			unit.SetIndividualMonitor(new IndividualMonitorMC(unit));
+			unit.SetUnitEnables(new IUnitEnablesMC(unit));
 			return unit;
 		}
 
 		private static UnitAttribute CreateIU(int adr, int attributeCode, int kisyuCode, int factoryPlaceCode, MainteToolNetLibrary mtNetPackage)
 		{
 			UnitAttributeIU unit = new UnitAttributeIU(adr, mtNetPackage);
-			unit.aea(new IndividualMonitorIU(unit));
-			unit.ads(new IUnitEnablesIU(unit));
+			unit.SetIndividualMonitor(new IndividualMonitorIU(unit));
+			unit.SetUnitEnables(new IUnitEnablesIU(unit));
 			return unit;
 		}
 
 		private static UnitAttribute CreateCD(int adr, int attributeCode, int kisyuCode, int factoryPlaceCode, MainteToolNetLibrary mtNetPackage)
 		{
 			UnitAttributeCD unit = new UnitAttributeCD(adr, mtNetPackage);
-			unit.aea(new IndividualMonitorCD(unit));
-			unit.ads(new IUnitEnablesCD(unit));
+			unit.SetIndividualMonitor(new IndividualMonitorCD(unit));
+			unit.SetUnitEnables(new IUnitEnablesCD(unit));
 			return unit;
 		}
 
 		private static UnitAttribute CreateVD(int adr, int attributeCode, int kisyuCode, int factoryPlaceCode, MainteToolNetLibrary mtNetPackage)
 		{
 			UnitAttributeVD unit = new UnitAttributeVD(adr, mtNetPackage);
-			unit.aea(new IndividualMonitorVD(unit));
-			unit.ads(new IUnitEnablesVD(unit));
+			unit.SetIndividualMonitor(new IndividualMonitorVD(unit));
+			unit.SetUnitEnables(new IUnitEnablesVD(unit));
 			return unit;
 		}
 
 		private static UnitAttribute CreateTU(int adr, int attributeCode, int kisyuCode, int factoryPlaceCode, MainteToolNetLibrary mtNetPackage)
 		{
 			UnitAttributeTU unit = new UnitAttributeTU(adr, mtNetPackage);
-			unit.aea(new IndividualMonitorTU(unit));
-			unit.ads(new IUnitEnablesTU(unit));
+			unit.SetIndividualMonitor(new IndividualMonitorTU(unit));
+			unit.SetUnitEnables(new IUnitEnablesTU(unit));
 			return unit;
 		}
 
 		private static UnitAttribute CreateHB(int adr, int attributeCode, int kisyuCode, int factoryPlaceCode, MainteToolNetLibrary mtNetPackage)
 		{
 			UnitAttributeHB unit = new UnitAttributeHB(adr, mtNetPackage);
-			unit.aea(new IndividualMonitorHB(unit));
-			unit.ads(new IUnitEnablesHB(unit));
+			unit.SetIndividualMonitor(new IndividualMonitorHB(unit));
+			unit.SetUnitEnables(new IUnitEnablesHB(unit));
 			return unit;
 		}
 
@@ -650,32 +644,32 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 		private static UnitAttribute CreateHS(int adr, int attributeCode, int kisyuCode, int factoryPlaceCode, MainteToolNetLibrary mtNetPackage)
 		{
 			UnitAttributeHS unit = new UnitAttributeHS(adr, mtNetPackage);
-			unit.aea(new IndividualMonitorHB(unit));
-			unit.ads(new IUnitEnablesHS(unit));
+			unit.SetIndividualMonitor(new IndividualMonitorHB(unit));
+			unit.SetUnitEnables(new IUnitEnablesHS(unit));
 			return unit;
 		}
 
 		private static UnitAttribute CreateAHC(int adr, int attributeCode, int kisyuCode, int factoryPlaceCode, MainteToolNetLibrary mtNetPackage)
 		{
 			UnitAttributeAHC unit = new UnitAttributeAHC(adr, mtNetPackage);
-			unit.aea(new IndividualMonitorAHC(unit));
-			unit.ads(new IUnitEnablesAHC(unit));
+			unit.SetIndividualMonitor(new IndividualMonitorAHC(unit));
+			unit.SetUnitEnables(new IUnitEnablesAHC(unit));
 			return unit;
 		}
 
 		private static UnitAttribute CreateDU(int adr, int attributeCode, int kisyuCode, int factoryPlaceCode, MainteToolNetLibrary mtNetPackage)
 		{
 			UnitAttributeDU unit = new UnitAttributeDU(adr, mtNetPackage);
-			unit.aea(new IndividualMonitorDU(unit));
-			unit.ads(new IUnitEnablesDU(unit));
+			unit.SetIndividualMonitor(new IndividualMonitorDU(unit));
+			unit.SetUnitEnables(new IUnitEnablesDU(unit));
 			return unit;
 		}
 
 		private static UnitAttribute CreateDIF(int adr, int attributeCode, int kisyuCode, int factoryPlaceCode, MainteToolNetLibrary mtNetPackage)
 		{
 			UnitAttributeDIF unit = new UnitAttributeDIF(adr, mtNetPackage);
-			unit.aea(new IndividualMonitorDIF(unit));
-			unit.ads(new IUnitEnablesDIF(unit));
+			unit.SetIndividualMonitor(new IndividualMonitorDIF(unit));
+			unit.SetUnitEnables(new IUnitEnablesDIF(unit));
 			return unit;
 		}
 
@@ -694,10 +688,10 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 			UnitAttribute unit = (UnitAttribute)ctor.Invoke(new object[] { adr, mtNetPackage });
 
 			ctor = typeof(Tmonitor).GetConstructor(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic, null, new[] { typeof(UnitAttribute) }, null);
-			unit.aea((IIndividualMonitor)ctor.Invoke(new object[] { unit }));
+			unit.SetIndividualMonitor((IIndividualMonitor)ctor.Invoke(new object[] { unit }));
 
 			ctor = typeof(Tenables).GetConstructor(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic, null, new[] { typeof(UnitAttribute) }, null);
-			unit.ads((IUnitEnables)ctor.Invoke(new object[] { unit }));
+			unit.SetUnitEnables((IUnitEnables)ctor.Invoke(new object[] { unit }));
 
 			return unit;
 		}
@@ -706,8 +700,8 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 		private static UnitAttribute CreateUnknown(int adr, int attributeCode, int kisyuCode, int factoryPlaceCode, MainteToolNetLibrary mtNetPackage)
 		{
 			UnitAttributeUNKNOWN unit = new UnitAttributeUNKNOWN(adr, mtNetPackage);
-			unit.aea(new IndividualMonitorUNKNOWN(unit));
-			unit.ads(new IUnitEnablesAllDisabled(unit));
+			unit.SetIndividualMonitor(new IndividualMonitorUNKNOWN(unit));
+			unit.SetUnitEnables(new IUnitEnablesAllDisabled(unit));
 			return unit;
 		}
 		// -------******

@@ -1,7 +1,4 @@
-using Selvaro.Framework.MaintenanceTool.Common;
 using Selvaro.Framework.CommunicationEngine.Kernel;
-using Selvaro.Framework.MaintenanceTool.KeyValueEquipment;
-using Selvaro.Framework.MaintenanceTool.MtNetComFunctValidity;
 using Selvaro.Framework.CommunicationEngine.Mnet;
 
 

@@ -1,7 +1,4 @@
-using Selvaro.Framework.MaintenanceTool.Common;
 using Selvaro.Framework.CommunicationEngine.Kernel;
-using Selvaro.Framework.MaintenanceTool.KeyValueEquipment;
-using Selvaro.Framework.MaintenanceTool.MtNetComFunctValidity;
 using Selvaro.Framework.CommunicationEngine.Mnet;
 
 
@@ -15,7 +12,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 	{
 		#region プリエラー監視共通
 		private int _capacity;
-		private IndividualMonitorBase.UpdateOperationStatus.OperationStatus _operationStatus;
+		private UpdateOperationStatus.OperationStatus _operationStatus;
 		/// <summary>
 		/// The number of pre-error records, set from the function-identify reply during monitoring.
 		/// </summary>
@@ -39,7 +36,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 		/// <summary> プリエラー件数を取得する </summary>
 		public int PreErrorDataNum { get { return _preErrorDataNum; } }
 		/// <summary> "運転状態蘭"表示文字列 </summary>
-		public IndividualMonitorBase.UpdateOperationStatus.OperationStatus OperationStatus { get { return _operationStatus; } }
+		public UpdateOperationStatus.OperationStatus OperationStatus { get { return _operationStatus; } }
 		/// <summary> エラーコード </summary>
 		public string ErrorCode { get { return _errorCode; } }
 
@@ -71,13 +68,13 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 
 			// Status starts at Stop and the pre-error count at 0 until the first monitoring pass
 			// writes them.
-			_operationStatus = IndividualMonitorBase.UpdateOperationStatus.OperationStatus.Stop;
+			_operationStatus = UpdateOperationStatus.OperationStatus.Stop;
 			_preErrorDataNum = 0;
 		}
 		#endregion
 		#region 運転状態 （Operation status）
 		/// <summary> "運転状態蘭"表示文字列 </summary>
-		public void SetOperationStatus(IndividualMonitorBase.UpdateOperationStatus.OperationStatus operationStatus) { _operationStatus = operationStatus; }
+		public void SetOperationStatus(UpdateOperationStatus.OperationStatus operationStatus) { _operationStatus = operationStatus; }
 		#endregion
 		#region プリエラー監視共通
 		/// <summary> 能力を設定する </summary>

@@ -1,6 +1,4 @@
 using Selvaro.Framework.CommunicationEngine.Kernel;
-using Selvaro.Framework.MaintenanceTool.Common;
-using Selvaro.Framework.MaintenanceTool.KeyValueEquipment;
 
 namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 {
@@ -13,7 +11,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 		/// filled by monitoring.
 		/// </summary>
 		private int _capacity;
-		private IndividualMonitorBase.UpdateOperationStatus.OperationStatus _operationStatus;
+		private UpdateOperationStatus.OperationStatus _operationStatus;
 		private int _preErrorDataNum;/// <summary> プリエラー件数 </summary>
 		private string _errorCode;
 		#endregion
@@ -34,7 +32,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 		/// <summary> プリエラー件数を取得する </summary>
 		public int PreErrorDataNum { get { return _preErrorDataNum; } }
 		/// <summary> "運転状態蘭"表示文字列 </summary>
-		public IndividualMonitorBase.UpdateOperationStatus.OperationStatus OperationStatus { get { return _operationStatus; } }
+		public UpdateOperationStatus.OperationStatus OperationStatus { get { return _operationStatus; } }
 		/// <summary> エラーコード </summary>
 		public string ErrorCode { get { return _errorCode; } }
 
@@ -66,13 +64,13 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 			_mtNetPackage = mtNetPackage;
 
 			// Status starts at Stop and the pre-error count at 0 before any monitoring pass.
-			_operationStatus = IndividualMonitorBase.UpdateOperationStatus.OperationStatus.Stop;
+			_operationStatus = UpdateOperationStatus.OperationStatus.Stop;
 			_preErrorDataNum = 0;
 		}
 		#endregion
 		#region 運転状態 （Operation status）
 		/// <summary> "運転状態蘭"表示文字列 </summary>
-		public void SetOperationStatus(IndividualMonitorBase.UpdateOperationStatus.OperationStatus operationStatus) { _operationStatus = operationStatus; }
+		public void SetOperationStatus(UpdateOperationStatus.OperationStatus operationStatus) { _operationStatus = operationStatus; }
 		#endregion
 		#region プリエラー監視共通
 		/// <summary> 能力を設定する </summary>

@@ -1,8 +1,5 @@
 using System;
-using Selvaro.Framework.MaintenanceTool.Common;
 using Selvaro.Framework.CommunicationEngine.Kernel;
-using Selvaro.Framework.MaintenanceTool.KeyValueEquipment;
-using Selvaro.Framework.MaintenanceTool.MtNetComFunctValidity;
 using Selvaro.Framework.CommunicationEngine.Mnet;
 
 
@@ -34,7 +31,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 		/// <summary> プリエラー件数を取得する </summary>
 		public int PreErrorDataNum { get; private set; }
 		/// <summary> "運転状態蘭"表示文字列 </summary>
-		public IndividualMonitorBase.UpdateOperationStatus.OperationStatus OperationStatus { get; private set; }
+		public UpdateOperationStatus.OperationStatus OperationStatus { get; private set; }
 		/// <summary> エラーコード </summary>
 		public string ErrorCode { get; private set; }
 		/// <summary> 分岐番号 </summary>
@@ -100,7 +97,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 		/// <summary> プリエラー件数を設定する </summary>
 		public void SetPreErrorDataNum(int preErrorDataNum) { PreErrorDataNum = preErrorDataNum; }
 		/// <summary> "運転状態蘭"表示文字列 </summary>
-		public void SetOperationStatus(IndividualMonitorBase.UpdateOperationStatus.OperationStatus operationStatus) { this.OperationStatus = operationStatus; }
+		public void SetOperationStatus(UpdateOperationStatus.OperationStatus operationStatus) { this.OperationStatus = operationStatus; }
 		/// <summary> エラーコード </summary>
 		public void SetErrorCode(string errorCode) { ErrorCode = errorCode; }
 		/// <summary> 分岐番号 </summary>

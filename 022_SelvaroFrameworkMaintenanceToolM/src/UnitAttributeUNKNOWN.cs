@@ -1,5 +1,4 @@
 using Selvaro.Framework.CommunicationEngine.Mnet;
-using Selvaro.Framework.MaintenanceTool.MtNetLibrary.Misc;
 
 namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 {
