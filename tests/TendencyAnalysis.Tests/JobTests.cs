@@ -35,6 +35,10 @@ namespace TendencyAnalysis.Tests
         public void GroupingStopsAtItsResourceNameAndTheBlockDialogReportsOkAndCancel()
         {
             Assert.Equal("bj.bhq", StopOf(() => new FormGrouping(GroupingParam())));
+            Assert.Equal("bj.awk", StopOf(() => new FormGroupingMonth(0, new int[12])));
+            Assert.Equal("bj.aoe", StopOf(() => new FormGroupingStructre(GroupingParam(), 0, new List<int> { -1 })));
+            // The period dialogs for years, days and weekdays run.
+            Driver.Run(() => { new FormGroupingYear(0, new int[30]).Dispose(); new FormGroupingDay(0, new int[31]).Dispose(); new FormGroupingWeekday(0, new int[7]).Dispose(); });
 
             // The block dialog FormGrouping opens: OK reports true, Cancel false (they were swapped).
             foreach (var button in new[] { "buttonOK", "buttonCancel" })
