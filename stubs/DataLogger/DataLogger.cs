@@ -4,7 +4,7 @@
 // sequence, the csv files it records), and an FTP server that serves each request's csv files
 // (<root>/<RequestID>/*.txt). While a monitor runs it polls the uploaded sequence against the M-NET
 // units it holds (address -> reply data) and records each frame sent and received as a csv line.
-// Listens on 127.0.0.1 only. Start: mono DataLogger.exe <httpPort> <ftpPort> <rootFolder>
+// Listens on 127.0.0.1 only. Start: mono DataLogger.exe <httpPort> <ftpPort> <rootFolder> [<unitAddress>=<replyHex> ...]
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -75,6 +75,8 @@ namespace DataLoggerStub
         {
             using (var logger = new DataLogger(args[2], int.Parse(args[0]), int.Parse(args[1])))
             {
+                foreach (string unit in args.Skip(3))
+                    logger.Units[int.Parse(unit.Split('=')[0])] = unit.Split('=')[1];
                 Console.WriteLine("data logger: http 127.0.0.1:{0}, ftp 127.0.0.1:{1}, files {2}", logger.HttpPort, logger.FtpPort, logger.Root);
                 Thread.Sleep(Timeout.Infinite);
             }
