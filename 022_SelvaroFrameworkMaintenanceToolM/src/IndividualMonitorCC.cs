@@ -24,7 +24,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             SetConnectInfo(RcvMax._18);
 
             // 完了
-            vd.SetIsMonitoredIndividualUnitInfo(IndividualMonitorMode.Simple);
+            vd.SetSearchCompletedStatus(IndividualMonitorMode.Simple);
         }
 
         /// <summary>
@@ -143,7 +143,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             }
 
             // 完了
-            vd.SetIsMonitoredIndividualUnitInfo(monitorMode);
+            vd.SetSearchCompletedStatus(monitorMode);
         }
     }
 }

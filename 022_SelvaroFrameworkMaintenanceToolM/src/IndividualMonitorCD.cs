@@ -24,7 +24,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             SetConnectInfo(RcvMax._18);
 
             // 完了
-            vd.SetIsMonitoredIndividualUnitInfo(IndividualMonitorMode.Simple);
+            vd.SetSearchCompletedStatus(IndividualMonitorMode.Simple);
         }
 
         /// <summary>
@@ -91,7 +91,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             vd.SetUnitTypeName(vd.GetKisyuLabel(false));
 
             // 完了
-            vd.SetIsMonitoredIndividualUnitInfo(monitorMode);
+            vd.SetSearchCompletedStatus(monitorMode);
         }
     }
 }

@@ -24,7 +24,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             SetCapacity397EF0Monitor(isOnlyCapaUnit: true, isSimpleMonitor: true);
 
             // 完了
-            vd.SetIsMonitoredIndividualUnitInfo(IndividualMonitorMode.Simple);
+            vd.SetSearchCompletedStatus(IndividualMonitorMode.Simple);
         }
 
         /// <summary>
@@ -173,7 +173,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             }
 
             // 完了
-            vd.SetIsMonitoredIndividualUnitInfo(monitorMode);
+            vd.SetSearchCompletedStatus(monitorMode);
         }
     }
 }

@@ -12,7 +12,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
         /// <summary>
         /// 個別モニタ実行
         /// </summary>
-        public void IndividualMonitorSimple() => Attribute.SetUnitAttributeIndividualMonitor(IndividualMonitorMode.Simple);
+        public void IndividualMonitorSimple() => Attribute.SetSearchCompletedStatus(IndividualMonitorMode.Simple);
 
         /// <summary>
         /// 個別モニタ実行
@@ -101,7 +101,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             }
 
             // The mode is recorded last, after all the data above has been stored.
-            Attribute.SetUnitAttributeIndividualMonitor(monitorMode);
+            Attribute.SetSearchCompletedStatus(monitorMode);
         }
 
     }

@@ -26,7 +26,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             //グループ番号モニタを行う
             SetGroupNoMonitor();
 
-            Attribute.SetUnitAttributeIndividualMonitor(IndividualMonitorMode.Simple);
+            Attribute.SetSearchCompletedStatus(IndividualMonitorMode.Simple);
 
         }
 
@@ -150,7 +150,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             Attribute.SetUnitTypeName(Attribute.GetKisyuLabel(false));
 
             //パラメータによる終了前の後処理
-            Attribute.SetUnitAttributeIndividualMonitor(monitorMode);
+            Attribute.SetSearchCompletedStatus(monitorMode);
 
 
         }

@@ -13,7 +13,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
         /// 簡易個別モニタ実行
         ///     主に小規模フロー用
         /// </summary>
-        public void IndividualMonitorSimple() => Attribute.SetUnitAttributeIndividualMonitor(IndividualMonitorMode.Simple);
+        public void IndividualMonitorSimple() => Attribute.SetSearchCompletedStatus(IndividualMonitorMode.Simple);
 
         /// <summary>
         /// 個別モニタ実行
@@ -61,7 +61,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             Attribute.SetUnitTypeName(Attribute.GetKisyuLabel(false));
 
             //パラメータによる終了前の後処理
-            Attribute.SetUnitAttributeIndividualMonitor(monitorMode);
+            Attribute.SetSearchCompletedStatus(monitorMode);
         }
     }
 }

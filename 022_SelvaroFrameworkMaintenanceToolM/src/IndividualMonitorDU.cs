@@ -20,7 +20,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             SetCapacity397EF0Monitor(false, true);
             SetOperationStatus3559Monitor();
 
-            Attribute.SetUnitAttributeIndividualMonitor(IndividualMonitorMode.Simple);
+            Attribute.SetSearchCompletedStatus(IndividualMonitorMode.Simple);
 
         }
 
@@ -176,7 +176,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             }
 
             // The mode is recorded last, after all the data above has been stored.
-            Attribute.SetUnitAttributeIndividualMonitor(monitorMode);
+            Attribute.SetSearchCompletedStatus(monitorMode);
         }
 
     }

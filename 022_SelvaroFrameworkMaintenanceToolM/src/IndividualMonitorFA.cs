@@ -30,7 +30,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             // have run.
             this.ExecUnitInfoMonitoringAndSetToAttribute(MnetCommandsGenerator.RcvMax._18);
 
-            this.CurrentUnitAttribute.CompleteIndividualMonitor(IndividualMonitorMode.Simple);
+            this.CurrentUnitAttribute.SetSearchCompletedStatus(IndividualMonitorMode.Simple);
         }
 
         /// <summary>
@@ -138,7 +138,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             this.CurrentUnitAttribute.SetUnitTypeName(this.CurrentUnitAttribute.GetKisyuLabel(false));
 
             // Completion is signalled last, after every attribute has been set.
-            this.CurrentUnitAttribute.CompleteIndividualMonitor(monitorMode);
+            this.CurrentUnitAttribute.SetSearchCompletedStatus(monitorMode);
         }//IndividualMonitor
     }
 

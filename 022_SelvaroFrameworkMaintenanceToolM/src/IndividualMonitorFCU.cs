@@ -33,7 +33,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             SetGroupNoMonitor();
 
             // ユニットプロパティ最終更新処理
-            UnitAttribute.SetProperty(IndividualMonitorMode.Simple);
+            UnitAttribute.SetSearchCompletedStatus(IndividualMonitorMode.Simple);
         }
 
         /// <summary>
@@ -264,7 +264,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             // been updated.
             UnitAttribute.SetUnitTypeName(UnitAttribute.GetKisyuLabel(false));
             // ユニットプロパティ最終更新処理
-            UnitAttribute.SetProperty(monitorMode);
+            UnitAttribute.SetSearchCompletedStatus(monitorMode);
         }
     }
 }

@@ -45,7 +45,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             SetGroupNoMonitor();
 
             // ユニットプロパティ最終更新処理
-            UnitAttribute.SetProperty(IndividualMonitorMode.Simple);
+            UnitAttribute.SetSearchCompletedStatus(IndividualMonitorMode.Simple);
         }
 
         /// <summary>
@@ -171,7 +171,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 
             UnitAttribute.SetUnitTypeName(UnitAttribute.GetKisyuLabel(false));
             // ユニットプロパティ最終更新処理
-            UnitAttribute.SetProperty(monitorMode);
+            UnitAttribute.SetSearchCompletedStatus(monitorMode);
         }
     }
 }

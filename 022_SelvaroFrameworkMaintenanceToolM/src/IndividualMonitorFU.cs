@@ -66,7 +66,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 
 			// The mode is recorded last, so a caller sees Simple only after every simple-pass
 			// monitor has run.
-			_mtUnitAttr.SetMonitorMode(IndividualMonitorMode.Simple);
+			_mtUnitAttr.SetSearchCompletedStatus(IndividualMonitorMode.Simple);
 		}
 
 		/// <summary> 運転状態させをする </summary>
@@ -276,7 +276,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 				_mtUnitAttr.SetUnitTypeName(detailInfoUnitTypeName);
 			}
 			_mtUnitAttr.SetCanLumpMonitor(funcIdentifyMonResModel.CanLumpMonitor, funcIdentifyMonResModel.CanIdentificationIndividualResponse);
-			_mtUnitAttr.SetMonitorMode(monitorMode);
+			_mtUnitAttr.SetSearchCompletedStatus(monitorMode);
 		}
 		#endregion
 

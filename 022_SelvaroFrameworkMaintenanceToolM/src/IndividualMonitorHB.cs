@@ -29,7 +29,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
         {
             this.SetCapacity397EF0Monitor(true, true);
             SetIndividualMonitorResultResCount(MnetCommandsGenerator.RcvMax._18);
-            _mtUnitAttr.SetMonitorMode(IndividualMonitorMode.Simple);
+            _mtUnitAttr.SetSearchCompletedStatus(IndividualMonitorMode.Simple);
         }
 
         /// <summary>
@@ -170,7 +170,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                 }
                 _mtUnitAttr.SetUnitTypeName(unitTypeName);
             }
-            _mtUnitAttr.SetMonitorMode(monitorMode);
+            _mtUnitAttr.SetSearchCompletedStatus(monitorMode);
         }
 
         #endregion

@@ -39,7 +39,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             SetOperationStatus3511Monitor();
             SetGroupNoMonitor();
             SetBranchNoMonitor();
-            UnitAttribute.RaiseIndividualMonitorCompleted(IndividualMonitorMode.Simple);
+            UnitAttribute.SetSearchCompletedStatus(IndividualMonitorMode.Simple);
         }
         internal void SimpleMonitorTypeOneHalf()
         {
@@ -49,7 +49,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             SetCapacity397EF0_2108Monitor(false, true);
             SetConnectInfoMonitor(RcvMax._2);
             SetGroupNoMonitor();
-            UnitAttribute.RaiseIndividualMonitorCompleted(IndividualMonitorMode.Simple);
+            UnitAttribute.SetSearchCompletedStatus(IndividualMonitorMode.Simple);
         }
         internal void SimpleMonitorTypeOneQuoter3511()
         {
@@ -58,7 +58,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             /// </summary>
             SetCapacity397EF0Monitor(false, true);
             SetOperationStatus3511Monitor();
-            UnitAttribute.RaiseIndividualMonitorCompleted(IndividualMonitorMode.Simple);
+            UnitAttribute.SetSearchCompletedStatus(IndividualMonitorMode.Simple);
         }
         internal void SimpleMonitorTypeOneHalfTwo()
         {
@@ -69,7 +69,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             SetConnectInfoMonitor(RcvMax._2);
             SetGroupNoMonitor();
             SetBranchNoMonitor();
-            UnitAttribute.RaiseIndividualMonitorCompleted(IndividualMonitorMode.Simple);
+            UnitAttribute.SetSearchCompletedStatus(IndividualMonitorMode.Simple);
         }
         internal void SimpleMonitorTypeTwoOneQuoter()
         {
@@ -80,7 +80,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             SetConnectInfoMonitor(RcvMax._2);
             SetOperationStatus3511Monitor();
             SetGroupNoMonitor();
-            UnitAttribute.RaiseIndividualMonitorCompleted(IndividualMonitorMode.Simple);
+            UnitAttribute.SetSearchCompletedStatus(IndividualMonitorMode.Simple);
         }
         internal void SimpleMonitorTypeAirMulti()
         {
@@ -103,7 +103,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             SetConnectInfoMonitor(RcvMax._2);
             SetGroupNoMonitor();
             SetBranchNoMonitor();
-            UnitAttribute.RaiseIndividualMonitorCompleted(IndividualMonitorMode.Simple);
+            UnitAttribute.SetSearchCompletedStatus(IndividualMonitorMode.Simple);
         }
         internal void SimpleMonitorTypeThree()
         {
@@ -114,7 +114,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             SetConnectInfoMonitor(RcvMax._2);
             SetGroupNoMonitor();
             SetBranchNoMonitor();
-            UnitAttribute.RaiseIndividualMonitorCompleted(IndividualMonitorMode.Simple);
+            UnitAttribute.SetSearchCompletedStatus(IndividualMonitorMode.Simple);
         }
         #endregion
         /// <summary>
@@ -245,7 +245,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                     UnitAttribute.SetUnitTypeName(UnitAttribute.GetKisyuLabel(false));
                 }
             }
-            UnitAttribute.RaiseIndividualMonitorCompleted(monitorMode);
+            UnitAttribute.SetSearchCompletedStatus(monitorMode);
         }
         /// <summary>
         /// 個別監視の処理を行います。
@@ -590,7 +590,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             // This layout always uses the local model label as the type name and raises completion
             // itself, so the caller raises a second completion event.
             UnitAttribute.SetUnitTypeName(UnitAttribute.GetKisyuLabel(false));
-            UnitAttribute.RaiseIndividualMonitorCompleted(monitorMode);
+            UnitAttribute.SetSearchCompletedStatus(monitorMode);
         }
         /// <summary>
         /// 個別監視の処理を行います。

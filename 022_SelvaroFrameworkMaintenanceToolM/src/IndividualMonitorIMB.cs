@@ -23,7 +23,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             TransmitReceiveAnotherAttribute(MnetCommandsGenerator.RcvMax._2);
 
             SetGroupNoMonitor();
-            _unitAtr.SetIndividualMonitorMode(IndividualMonitorMode.Simple);
+            _unitAtr.SetSearchCompletedStatus(IndividualMonitorMode.Simple);
         }
 
         #region 6M型
@@ -207,7 +207,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                 this._unitAtr.SetUnitTypeName(this._unitAtr.GetKisyuLabel(false));
 
                 //監視した時のモードを保存しておく
-                _unitAtr.SetIndividualMonitorMode(monitorMode);
+                _unitAtr.SetSearchCompletedStatus(monitorMode);
 
             }
         }

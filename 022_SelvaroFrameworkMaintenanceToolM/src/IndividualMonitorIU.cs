@@ -17,7 +17,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
         public void IndividualMonitorSimple()
         {
             TransmitReceiveAnotherAttribute(MnetCommandsGenerator.RcvMax._18);
-            _unitAtr.SetIndividualMonitorMode(IndividualMonitorMode.Simple);
+            _unitAtr.SetSearchCompletedStatus(IndividualMonitorMode.Simple);
         }
 
         /// <summary>
@@ -96,7 +96,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                 this._unitAtr.SetUnitTypeName(this._unitAtr.GetKisyuLabel(false));
 
                 //監視した時のモードを保存しておく
-                _unitAtr.SetIndividualMonitorMode(monitorMode);
+                _unitAtr.SetSearchCompletedStatus(monitorMode);
             }
         }
     }

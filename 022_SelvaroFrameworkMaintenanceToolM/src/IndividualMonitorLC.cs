@@ -70,7 +70,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             SetGroupNoMonitor();
 
             // 呼出し元のカウントアップ・イベント発生・データ保存
-            _unitAttributeBase.CountupAndEventAndDataSotre(IndividualMonitorMode.Simple);
+            _unitAttributeBase.SetSearchCompletedStatus(IndividualMonitorMode.Simple);
         }
 
         #endregion
@@ -192,7 +192,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             _unitAttributeBase.SetCanLumpMonitor(monResModel.CanLumpMonitor, monResModel.CanIdentificationIndividualResponse);
 
             // 呼出し元のカウントアップ・イベント発生・データ保存
-            _unitAttributeBase.CountupAndEventAndDataSotre(monitorMode);
+            _unitAttributeBase.SetSearchCompletedStatus(monitorMode);
         }
 
         /// <summary>

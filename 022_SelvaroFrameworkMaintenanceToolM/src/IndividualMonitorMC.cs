@@ -37,7 +37,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
         {
             // Comment here: MC simple monitoring polls nothing. It only counts up, raises the
             // event and saves.
-            _unitAttributeBase.CountupAndEventAndDataSotre(IndividualMonitorMode.Simple);
+            _unitAttributeBase.SetSearchCompletedStatus(IndividualMonitorMode.Simple);
         }
 
         #endregion
@@ -94,7 +94,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             _unitAttributeBase.SetUnitTypeName(_unitAttributeBase.GetKisyuLabel(false));
 
             // 呼出し元のカウントアップ・イベント発生・データ保存
-            _unitAttributeBase.CountupAndEventAndDataSotre(monitorMode);
+            _unitAttributeBase.SetSearchCompletedStatus(monitorMode);
         }
         #endregion
     }

@@ -29,7 +29,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 			// システムグループ番号であることを表示
 			SetGroupNoMonitor();
 
-			TargetUnit.CompleteMonitor(IndividualMonitorMode.Simple);
+			TargetUnit.SetSearchCompletedStatus(IndividualMonitorMode.Simple);
 		}
 
 		/// <summary>
@@ -147,7 +147,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 			//型名取得
 			TargetUnit.SetUnitTypeName(TargetUnit.GetKisyuLabel(false));
 
-			TargetUnit.CompleteMonitor(monitorMode);
+			TargetUnit.SetSearchCompletedStatus(monitorMode);
 		}
 	}
 }

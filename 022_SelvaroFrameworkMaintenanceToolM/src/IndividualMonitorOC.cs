@@ -36,7 +36,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 
 			SetOperationStatusMonitor(operationStatus);
 
-			TargetUnit.CompleteMonitor(IndividualMonitorMode.Simple);
+			TargetUnit.SetSearchCompletedStatus(IndividualMonitorMode.Simple);
 		}
 
 		/// <summary>
@@ -210,7 +210,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 			//他のユニットがロックオンしているかどうかセット
 			TargetUnit.SetOtherUnitLockOn(TargetUnit.IsOtherUnitLockOn(address));
 
-			TargetUnit.CompleteMonitor(monitorMode);
+			TargetUnit.SetSearchCompletedStatus(monitorMode);
 		}
 	}
 }

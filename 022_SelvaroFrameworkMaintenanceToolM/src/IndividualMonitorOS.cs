@@ -169,7 +169,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 			//他のユニットがロックオンしているかどうかセット
 			TargetUnit.SetOtherUnitLockOn(TargetUnit.IsOtherUnitLockOn(address));
 
-			TargetUnit.CompleteMonitor(monitorMode);
+			TargetUnit.SetSearchCompletedStatus(monitorMode);
 		}
 	}
 }

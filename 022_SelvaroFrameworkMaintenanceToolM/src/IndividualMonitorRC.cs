@@ -25,7 +25,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 			// 接続情報取得
 			SetConnectInfoMonitor(MnetCommandsGenerator.RcvMax._18);
 
-			TargetUnit.CompleteMonitor(IndividualMonitorMode.Simple);
+			TargetUnit.SetSearchCompletedStatus(IndividualMonitorMode.Simple);
 		}
 
 
@@ -94,7 +94,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 			//型名取得
 			TargetUnit.SetUnitTypeName(TargetUnit.GetKisyuLabel(false));
 
-			TargetUnit.CompleteMonitor(monitorMode);
+			TargetUnit.SetSearchCompletedStatus(monitorMode);
 		}
 	}
 }

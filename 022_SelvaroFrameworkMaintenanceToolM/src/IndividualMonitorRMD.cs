@@ -30,7 +30,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 		public void IndividualMonitorSimple()
 		{
 			// Simple mode sends no commands and only records the monitor as finished.
-			_unitAtr.TryAppendedFinishedMonitor(IndividualMonitorMode.Simple);
+			_unitAtr.SetSearchCompletedStatus(IndividualMonitorMode.Simple);
 		}
 
 		/// <summary>
@@ -115,7 +115,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 			_unitAtr.MonitorUnitIdentificationInfo(fimr.HasUnitIdentificationFunction);
 
 			// Called last so the monitor is marked finished only after all fields have been set.
-			_unitAtr.TryAppendedFinishedMonitor(monitorMode);
+			_unitAtr.SetSearchCompletedStatus(monitorMode);
 		}
 	}
 }

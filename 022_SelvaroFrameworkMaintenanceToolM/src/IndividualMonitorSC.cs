@@ -26,7 +26,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 			this.SetCapacity397EF0Monitor(false, true);
 			this.SetConnectInfoMonitor(MnetCommandsGenerator.RcvMax._18);
 
-			_unitAtr.TryAppendedFinishedMonitor(IndividualMonitorMode.Simple);
+			_unitAtr.SetSearchCompletedStatus(IndividualMonitorMode.Simple);
 		}
 
 		// [V3.3 LIFE MONITOR] G50単体時は何もしない
@@ -158,7 +158,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 			// Runs on both branches so the type name reflects codes set by either path.
 			_unitAtr.SetUnitTypeName(_unitAtr.GetKisyuLabel(false));
 
-			_unitAtr.TryAppendedFinishedMonitor(monitorMode);
+			_unitAtr.SetSearchCompletedStatus(monitorMode);
 		}
 	}
 }

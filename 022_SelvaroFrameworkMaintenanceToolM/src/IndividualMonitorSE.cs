@@ -22,7 +22,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 			// Simple mode reads capacity only; software versions and power status are not polled.
 			this.SetCapacity397FMonitor();
 
-			_unitAtr.TryAppendedFinishedMonitor(IndividualMonitorMode.Simple);
+			_unitAtr.SetSearchCompletedStatus(IndividualMonitorMode.Simple);
 		}
 
 		public void IndividualMonitor(
@@ -71,7 +71,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 
 			_unitAtr.SetUnitTypeName(_unitAtr.GetKisyuLabel(false));
 
-			_unitAtr.TryAppendedFinishedMonitor(monitorMode);
+			_unitAtr.SetSearchCompletedStatus(monitorMode);
 		}
 	}
 }

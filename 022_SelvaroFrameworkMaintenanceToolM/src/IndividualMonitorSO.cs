@@ -22,7 +22,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 			// Simple mode reads connection info only.
 			this.SetConnectInfoMonitor(MnetCommandsGenerator.RcvMax._18);
 
-			_unitAtr.TryAppendedFinishedMonitor(IndividualMonitorMode.Simple);
+			_unitAtr.SetSearchCompletedStatus(IndividualMonitorMode.Simple);
 		}
 
 		public void IndividualMonitor(
@@ -73,7 +73,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 
 			_unitAtr.SetUnitTypeName(_unitAtr.GetKisyuLabel(false));
 
-			_unitAtr.TryAppendedFinishedMonitor(monitorMode);
+			_unitAtr.SetSearchCompletedStatus(monitorMode);
 		}
 	}
 }

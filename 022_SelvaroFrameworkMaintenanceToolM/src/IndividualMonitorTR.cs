@@ -27,7 +27,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             this.SetConnectInfoFromParameter(MnetCommandsGenerator.RcvMax._18);
             // Simple mode never touches the network; connection info comes from the parameter file
             // and only the power status mode is recorded.
-            unitAtr.SetPowerStatus(IndividualMonitorMode.Simple);
+            unitAtr.SetSearchCompletedStatus(IndividualMonitorMode.Simple);
         }
 
         /// <summary>
@@ -135,7 +135,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             {
                 unitAtr.SetUnitTypeName(unitAtr.GetKisyuLabel());
             }
-            unitAtr.SetPowerStatus(monitorMode);
+            unitAtr.SetSearchCompletedStatus(monitorMode);
         }
 
         #endregion
@@ -222,7 +222,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             unitAtr.SetUnitTypeName(unitAtr.GetKisyuLabel());
             // Simple is promoted to Normal because the G50 data gives full information without
             // extra polling.
-            unitAtr.SetPowerStatus(monitorMode == IndividualMonitorMode.Simple ? IndividualMonitorMode.Normal : monitorMode);
+            unitAtr.SetSearchCompletedStatus(monitorMode == IndividualMonitorMode.Simple ? IndividualMonitorMode.Normal : monitorMode);
         }
     }
 }

@@ -22,7 +22,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             // BralefenXMLParameter*.xmlの内容で、接続情報要求を処理する(0x18)
             this.SetConnectInfoFromParameter(MnetCommandsGenerator.RcvMax._18);
             // Simple mode issues no commands for this unit type.
-            unitAtr.SetPowerStatus(IndividualMonitorMode.Simple);
+            unitAtr.SetSearchCompletedStatus(IndividualMonitorMode.Simple);
         }
         /// <summary>個別監視 API処理 </summary>
         /// <param name="monitorMode">個別監視種別(Normal:通常監視、Simple:簡易監視、Detail:詳細監視)</param>
@@ -78,7 +78,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             // Without a reply an empty ConnectInfo is stored, replacing any earlier value.
             unitAtr.SetConnectInfo(connectInfo);
             unitAtr.SetUnitTypeName(unitAtr.GetKisyuLabel());
-            unitAtr.SetPowerStatus(monitorMode);
+            unitAtr.SetSearchCompletedStatus(monitorMode);
         }
 
         #endregion

@@ -22,7 +22,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             // BralefenXMLParameter*.xmlの内容で、接続情報要求を処理する(0x18)
             this.SetConnectInfoFromParameter(MnetCommandsGenerator.RcvMax._18);
             // Simple mode issues no commands for unknown units.
-            unitAtr.SetPowerStatus(IndividualMonitorMode.Simple);
+            unitAtr.SetSearchCompletedStatus(IndividualMonitorMode.Simple);
         }
         /// <summary>個別監視 API処理 </summary>
         /// <param name="monitorMode">個別監視種別(Normal:通常監視、Simple:簡易監視、Detail:詳細監視)</param>
@@ -65,7 +65,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             }
             unitAtr.SetConnectInfo(connectInfo);
             // No type name is set here, so an unknown unit keeps its initial empty name.
-            unitAtr.SetPowerStatus(monitorMode);
+            unitAtr.SetSearchCompletedStatus(monitorMode);
         }
 
         #endregion

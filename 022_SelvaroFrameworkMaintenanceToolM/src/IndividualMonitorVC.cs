@@ -26,7 +26,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             this.SetConnectInfoFromParameter(MnetCommandsGenerator.RcvMax._18);
             // グループ番号要求
             this.SetGroupNoMonitor();
-            unitAtr.SetPowerStatus(IndividualMonitorMode.Simple);
+            unitAtr.SetSearchCompletedStatus(IndividualMonitorMode.Simple);
         }
         /// <summary>個別監視 API処理 </summary>
         /// <param name="monitorMode">個別監視種別(Normal:通常監視、Simple:簡易監視、Detail:詳細監視)</param>
@@ -124,7 +124,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             // Without a reply an empty ConnectInfo is stored.
             unitAtr.SetConnectInfo(connectInfo);
             unitAtr.SetUnitTypeName(unitAtr.GetKisyuLabel());
-            unitAtr.SetPowerStatus(monitorMode);
+            unitAtr.SetSearchCompletedStatus(monitorMode);
         }
 
         #endregion

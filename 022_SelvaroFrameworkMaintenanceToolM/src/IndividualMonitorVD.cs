@@ -99,7 +99,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             }
             unitAtr.SetUnitTypeName(unitAtr.GetKisyuLabel());
             // Every mode is recorded as Detail, since this method ignores monitorMode.
-            unitAtr.SetPowerStatus(IndividualMonitorMode.Detail);
+            unitAtr.SetSearchCompletedStatus(IndividualMonitorMode.Detail);
         }
 
         #endregion

@@ -21,6 +21,11 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
         /// </summary>
         private readonly int ACK_RCV = 1;
 
+        /// <summary>
+        /// 未取得のコードを表します（各ユニットクラスがコードの初期値に使う 999）。
+        /// </summary>
+        public const int UnknownCode = 999;
+
         #endregion 定数
 
         #region 列挙型
