@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data.Common;
 using System.Text;
 using System.Transactions;
-using MnetMNStorage.Advanced;
 using Selvaro.Framework.MaintenanceTool.MtNetLibrary;
 
 namespace Selvaro.Framework.MaintenanceTool.Database

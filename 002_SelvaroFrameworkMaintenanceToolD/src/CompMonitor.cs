@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data.Common;
 using System.Transactions;
-using MnetMNStorage.Advanced;
 using Selvaro.Framework.MaintenanceTool.MtNetLibrary;
 
 namespace Selvaro.Framework.MaintenanceTool.Database

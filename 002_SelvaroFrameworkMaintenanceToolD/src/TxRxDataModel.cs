@@ -2,7 +2,6 @@ using System;
 using System.Data.Common;
 using System.Transactions;
 using Selvaro.Framework.MaintenanceTool.MtNetLibrary;
-using LogManager.MT_NET;
 
 namespace Selvaro.Framework.MaintenanceTool.Database
 {

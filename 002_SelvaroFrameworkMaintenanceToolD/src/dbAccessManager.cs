@@ -585,6 +585,16 @@ namespace Selvaro.Framework.MaintenanceTool.Database
 
         internal void WriteError(Exception e) => CatchError(e);
 
+        internal DbConnection OpenDbConnection(JournalMode useMode = JournalMode.Memory) => CreateConnection(useMode);
+
+        internal DbParameter CreateDataBaseParameter(string name, object value) => CreateParameter(name, value);
+
+        internal DbDataReader ExecuteReader(string query, DbParameter[] dbParameters, DbConnection conn) => ReadData(query, dbParameters, conn);
+
+        internal void DBNullConvert(object[] values) => FitToBralefenToolDbValues(values);
+
+        internal void WriteErrorLog(Exception e) => CatchError(e);
+
         #endregion
     }
 }

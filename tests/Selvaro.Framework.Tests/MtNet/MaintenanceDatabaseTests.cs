@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data.SQLite;
 using System.IO;
 using Selvaro.Framework.MaintenanceTool.Database;
@@ -21,6 +22,7 @@ namespace Selvaro.Framework.Tests.MtNet
             Exec("CREATE TABLE CM_CstList (CustomerNo INTEGER PRIMARY KEY, CustomerName TEXT, AreaNo INTEGER, Comment TEXT, Updated TEXT)");
             Exec("CREATE TABLE AreaList (AreaNo INTEGER PRIMARY KEY, AreaName TEXT, Comment TEXT, Updated TEXT)");
             Exec("CREATE TABLE AcSystemList (CustomerNo INTEGER, AcSystemNo INTEGER, AcSystemName TEXT, ConnectType INTEGER, G50MailAdrs TEXT, DialupNetName TEXT, DialupNetUser TEXT, DialupNetPassword TEXT, DialupNetG50IpAdrs TEXT, LanG50IpAdrs TEXT, G50_ProductNo TEXT, ModemConnectName TEXT, Comment TEXT, Updated TEXT, MNConverterType TEXT, AnotherInfo1 TEXT, AnotherInfo2 TEXT, AnotherInfo3 TEXT, AnotherInfo4 TEXT, AnotherInfo5 TEXT, PRIMARY KEY (CustomerNo, AcSystemNo))");
+            Exec("CREATE TABLE CompMonitor (RequestID TEXT, UnitAdr INTEGER, UnitAtr INTEGER, No1Comp TEXT, No2Comp TEXT, No3Comp TEXT, MonitorDate TEXT, Comment TEXT)");
             Exec("CREATE TABLE AutoRemoteMonInfo (CustomerNo INTEGER, AreaNo INTEGER, AcSystemNo INTEGER, No INTEGER, SettingName TEXT, MonitorInterval INTEGER, EndDateTime TEXT, OutPutCSV INTEGER, EncryptCSV INTEGER, DeleteAfterOutput INTEGER, BaseRequestID TEXT, PRIMARY KEY (CustomerNo, AreaNo, AcSystemNo, No))");
         }
 
@@ -119,6 +121,43 @@ namespace Selvaro.Framework.Tests.MtNet
             Assert.Equal(1, got.EncryptCSV);
             Assert.Equal(1, infos.Delete(1, 2, 3, 4));
             Assert.Empty(infos.GetAll());
+        }
+
+        [Fact]
+        public void CompMonitorKeepsReadingsPerRequest()
+        {
+            var comp = new CompMonitor(_da);
+            var at = new DateTime(2024, 2, 3, 4, 5, 6);
+            Assert.Equal(2, comp.Create(new List<CompMonitorModel>
+            {
+                new CompMonitorModel { RequestID = "R1", UnitAdr = 52, UnitAtr = 1, No1Comp = "10", Monitordate = at, Comment = "x" },
+                new CompMonitorModel { RequestID = "R1", UnitAdr = 51, UnitAtr = 1, No1Comp = "20", Monitordate = at, Comment = "x" },
+            }));
+            comp.Create(new List<CompMonitorModel> { new CompMonitorModel { RequestID = "R2", UnitAdr = 1, Monitordate = at.AddDays(1) } });
+
+            Assert.Equal(new[] { 51, 52 }, comp.Get("R1").ConvertAll(m => m.UnitAdr));
+            Assert.Equal(at, comp.Get("R1")[0].Monitordate);
+            Assert.Equal(new[] { "R1", "R2" }, comp.GetList().ConvertAll(m => m.RequestID));
+            Assert.Equal(2, comp.Delete("R1"));
+            Assert.Empty(comp.Get("R1"));
+        }
+
+        [Fact]
+        public void ChillerCompMonitorCreatesItsTableAndRoundTripsReadings()
+        {
+            var chiller = new ChillerCompMonitor(_da);
+            var at = new DateTime(2024, 2, 3, 4, 5, 6);
+            Assert.Equal(1, chiller.Create(new List<ChillerCompMonitorModel>
+            {
+                new ChillerCompMonitorModel { RequestID = "C1", UnitAdr = 1, UnitAtr = 9, No1CompOperatingTime = "100", No5CompStartupCount = "7", MonitorDate = at, Comment = "c" },
+            }));
+
+            var got = Assert.Single(new ChillerCompMonitor(_da).Get("C1"));
+            Assert.Equal("100", got.No1CompOperatingTime);
+            Assert.Equal("7", got.No5CompStartupCount);
+            Assert.Equal(at, got.MonitorDate);
+            Assert.Equal("C1", Assert.Single(chiller.GetList()).RequestID);
+            Assert.Equal(1, chiller.Delete("C1"));
         }
 
         [Fact]

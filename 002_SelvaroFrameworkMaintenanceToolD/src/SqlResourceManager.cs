@@ -1,0 +1,22 @@
+using System.Collections.Generic;
+
+namespace Selvaro.Framework.MaintenanceTool.Database
+{
+    /// <summary>
+    /// Table definitions looked up by name. The original set is not in the checkout; it holds
+    /// the definitions of the tables the library creates itself, written from their readers and
+    /// writers. An unknown name gives null, as a resource lookup does.
+    /// </summary>
+    internal static class SqlResourceManager
+    {
+        private static readonly Dictionary<string, string> Sql = new Dictionary<string, string>
+        {
+            { Resource.Resource.SQLID_CREATETABLE_CHILLERCOMPMONITOR, "CREATE TABLE IF NOT EXISTS ChillerCompMonitor (RequestID TEXT, UnitAdr INTEGER, UnitAtr INTEGER, No1CompOperatingTime TEXT, No1CompStartupCount TEXT, No2CompOperatingTime TEXT, No2CompStartupCount TEXT, No3CompOperatingTime TEXT, No3CompStartupCount TEXT, No4CompOperatingTime TEXT, No4CompStartupCount TEXT, No5CompOperatingTime TEXT, No5CompStartupCount TEXT, MonitorDate TEXT, Comment TEXT)" },
+        };
+
+        internal static string GetString(string name)
+        {
+            return name != null && Sql.TryGetValue(name, out string sql) ? sql : null;
+        }
+    }
+}
