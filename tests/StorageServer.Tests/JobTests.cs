@@ -94,6 +94,28 @@ namespace StorageServer.Tests
         }
 
         [Fact]
+        public void ExecCollection_by_hand_removes_the_confirmed_request_from_the_logger()
+        {
+            using (var host = new Host())
+            {
+                Directory.CreateDirectory(Path.Combine(host.Logger.Root, "ST_5"));
+                File.WriteAllText(Path.Combine(host.Logger.Root, "ST_5", "1.txt"), "");
+                host.Logger.Requests["ST_5"] = new LoggerRequest { Alias = "C" };
+                int rowsLeft = -1;
+                ArrayList files = host.Run(() => new DataCollection().ExecCollection(true),
+                    ("FrmCollectionResult", f => { Host.Find<DataGridView>(f, "dgCollectionList").Rows[0].Selected = true; return Host.Click("btnRemove")(f); }),
+                    ("FrmRemoveConfirm", Host.Click("btnYes")),
+                    ("FrmCollectionResult", f => { rowsLeft = Host.Find<DataGridView>(f, "dgCollectionList").Rows.Count; return Host.Click("btnCancel")(f); }));
+
+                Assert.Empty(files);
+                Assert.Equal(0, rowsLeft);
+                Assert.False(host.Logger.Requests.ContainsKey("ST_5"));
+                Assert.False(Directory.Exists(Path.Combine(host.Logger.Root, "ST_5")));
+                Assert.Empty(host.Messages);
+            }
+        }
+
+        [Fact]
         public void ExecSequence_uploads_the_polling_sequence_and_the_MTDX_definition()
         {
             using (var host = new Host())
