@@ -51,6 +51,38 @@ namespace TendencyAnalysis.Tests
         }
 
         [Fact]
+        public void FormulaStepsWithNumbersRegisterAndAStepNamingAnItemNeedsTheController()
+        {
+            Controller.Formula[] editing = null;
+            string shown = null;
+            Exception itemStep = null;
+            Driver.Run(() =>
+            {
+                var param = new FormFormulaDetailParam(new FormMain(), new Controller.FormulaList()) { axis = Constants.AxisType.AxisY };
+                param.maintenanceDataList.Add("Temp");
+                var result = Constants.Result.OK;
+                var form = new FormFormulaDetail(param, ref result);
+                Assert.Equal(Constants.Result.OK, result);
+                Driver.Field<TextBox>(form, "TEXT_FORMULA_TYPE").Text = "+";
+                Driver.Field<TextBox>(form, "TEXT_VALUE1_FORMULA").Text = "2";
+                Driver.Field<TextBox>(form, "TEXT_VALUE2_FORMULA").Text = "3";
+                Driver.Call(form, "AddItem_Click", null, EventArgs.Empty);
+                editing = form.GetEditingFormula().list.ToArray();
+                shown = (string)Driver.Field<ListBox>(form, "LisBox_FORMULA").Items[0];
+
+                Driver.Field<TextBox>(form, "TEXT_FORMULA_TYPE").Text = "+";
+                Driver.Field<TextBox>(form, "TEXT_VALUE1_FORMULA").Text = "Temp";
+                Driver.Field<TextBox>(form, "TEXT_VALUE2_FORMULA").Text = "3";
+                itemStep = Record.Exception(() => Driver.Call(form, "AddItem_Click", null, EventArgs.Empty));
+            });
+            Assert.Equal(Constants.Function.ADD, editing.Single().function);
+            Assert.Equal(new[] { 2m, 3m }, new[] { editing[0].immediate_value1, editing[0].immediate_value2 });
+            Assert.Equal("Y1: (2 + 3)", shown);
+            // The item's display patterns come from FormMain's Controller, which the start never creates.
+            Assert.IsType<NullReferenceException>(itemStep.InnerException);
+        }
+
+        [Fact]
         public void PresetsStopAtTheirFileNamesAndLogTexts()
         {
             Assert.Equal("bj.bic", StopOf(() => new PresetXmlReader(Constants.MeasureOfPressure.KG, Constants.MeasureOfTemperature.C, null)));
