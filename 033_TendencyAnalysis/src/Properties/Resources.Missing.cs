@@ -784,12 +784,6 @@ namespace TendencyAnalysis.Properties {
             }
         }
 
-        internal static string Tools {
-            get {
-                return ResourceManager.GetString("Tools", resourceCulture);
-            }
-        }
-
         internal static string ViewInfoMaintItemStr {
             get {
                 return ResourceManager.GetString("ViewInfoMaintItemStr", resourceCulture);
