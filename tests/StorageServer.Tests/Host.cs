@@ -29,17 +29,19 @@ namespace StorageServer.Tests
             Logger = new DataLogger(Path.Combine(Path.GetTempPath(), "ss-logger-" + Guid.NewGuid().ToString("N")));
             File.WriteAllText(Ini, "<?xml version=\"1.0\" encoding=\"Shift_JIS\"?><init_setting><IpAddress>" + iniAddress + "</IpAddress><HttpPort>" + Logger.HttpPort +
                 "</HttpPort><FtpPort>" + Logger.FtpPort + "</FtpPort><MultiReceiveTimeout>3</MultiReceiveTimeout><FixedNum>3</FixedNum><TestCollectTime>100</TestCollectTime></init_setting>");
-            Directory.CreateDirectory(Path.Combine(Dir, "Data"));
-            Directory.CreateDirectory(Path.Combine(Dir, "csv_tmp"));
+            // Under dotnet test the host exe is the SDK's testhost, so these go beside it; only what was made here is removed.
+            made = new[] { "Data", "csv_tmp" }.Select(d => Path.Combine(Dir, d)).Where(d => !Directory.Exists(d)).ToArray();
+            foreach (string d in made) Directory.CreateDirectory(d);
         }
+
+        private readonly string[] made;
 
         public void Dispose()
         {
             Logger.Dispose();
             Directory.Delete(Logger.Root, true);
             File.Delete(Ini);
-            Directory.Delete(Path.Combine(Dir, "Data"), true);
-            Directory.Delete(Path.Combine(Dir, "csv_tmp"), true);
+            foreach (string d in made) Directory.Delete(d, true);
         }
 
         public static T Find<T>(Form form, string name) where T : Control => (T)form.Controls.Find(name, true).Single();
