@@ -4,7 +4,7 @@ using Selvaro.Framework.CommunicationEngine.Mnet;
 using System.Globalization;
 using Microsoft.VisualBasic;
 using Selvaro.Framework.MaintenanceTool.MtNetLibrary.DriveOperation;
-using Selvaro.Framework.MaintenanceTool.MtNetLibrary.DriveOperation.DriveOperationCe;
+using static Selvaro.Framework.MaintenanceTool.MtNetLibrary.DriveOperation.DriveOperationCe;
 
 namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Command
 {

@@ -1,5 +1,5 @@
 using Selvaro.Framework.MaintenanceTool.MtNetLibrary.Properties;
-using Mnet;
+using Selvaro.Framework.CommunicationEngine.Mnet;
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -16,7 +16,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Command {
    /// Field positions are fixed per command. Mid positions count from 1, and OP indexes come from
    /// MnetCommand.
    /// </summary>
-   internal static class MnetCommandsAnalyzer {
+   internal static partial class MnetCommandsAnalyzer {
       /// <summary>
       /// EQ-MNからの応答を解析
       /// EF制御コマンド送信の応答

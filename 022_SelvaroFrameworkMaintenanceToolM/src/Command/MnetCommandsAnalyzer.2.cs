@@ -1,7 +1,7 @@
 using Selvaro.Framework.CommunicationEngine.Mnet;
 using System;
 using System.Globalization;
-using static Selvaro.Framework.MaintenanceTool.MtNetLibrary.Command.OldDCOnsiteAdjusetmentModel;
+using static Selvaro.Framework.MaintenanceTool.MtNetLibrary.OldDCOnsiteAdjusetmentModel;
 
 namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Command
 {

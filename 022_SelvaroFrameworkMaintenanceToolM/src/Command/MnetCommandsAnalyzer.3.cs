@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Microsoft.VisualBasic;
 using Selvaro.Framework.CommunicationEngine.Mnet;
-using Selvaro.Framework.MaintenanceTool.MtNetLibrary.Unit;
 using Selvaro.Framework.MaintenanceTool.MtNetLibrary.AHC;
 using static Selvaro.Framework.MaintenanceTool.MtNetLibrary.AHC.AHCRemoteIOSettingTable;
 using Selvaro.Framework.MaintenanceTool.MtNetLibrary.Common;

@@ -1,7 +1,5 @@
 using Microsoft.VisualBasic;
 using Selvaro.Framework.MaintenanceTool.MtNetLibrary.Common;
-using Selvaro.Framework.MaintenanceTool.MtNetLibrary.Com.ICFunctionMonitor;
-using Selvaro.Framework.MaintenanceTool.MtNetLibrary.Com.RemoteIoSetting;
 using System;
 using System.Collections.Generic;
 

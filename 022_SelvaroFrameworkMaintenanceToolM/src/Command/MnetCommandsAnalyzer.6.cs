@@ -5,7 +5,6 @@ using System.Linq;
 using Selvaro.Framework.CommunicationEngine.Mnet;
 using System.Globalization;
 using Microsoft.VisualBasic;
-using Selvaro.Framework.MaintenanceTool.MtNetLibrary.Data;
 
 namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Command
 {

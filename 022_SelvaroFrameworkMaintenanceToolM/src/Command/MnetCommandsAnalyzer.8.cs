@@ -1,6 +1,4 @@
-using Selvaro.Framework.MaintenanceTool.MtNetLibrary.Commands;
 using Selvaro.Framework.MaintenanceTool.MtNetLibrary.OptionalConfiguration;
-using Selvaro.Framework.MaintenanceTool.MtNetLibrary.XMLGeneratedClass;
 using Microsoft.VisualBasic;
 using System;
 using System.Collections.Generic;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Selvaro.Framework.MaintenanceTool.MtNetLibrary.Properties;
-using Selvaro.Framework.MaintenanceTool.MtNetLibrary.NetCore.Command.Model;
 using System.Globalization;
 
 namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Command

@@ -1,20 +1,9 @@
 using System;
 using System.Collections.Generic;
-using Selvaro.Mnet;
 using Trs = Selvaro.Framework.MaintenanceTool.MtNetLibrary;
-using MaintenanceTool.G50OperationMonitor;
-using MaintenanceTool.Utility;
 using System.Globalization;
 using Microsoft.VisualBasic;
-using MaintenanceTool.EnvMcMeasurementRange;
-using MaintenanceTool.EnvMcAlarmLevelSetting;
-using MaintenanceTool.EnvMcInterlockSetting;
-using MaintenanceTool.MnetMonItemViewer;
 using Selvaro.Framework.MaintenanceTool.MtNetLibrary.OperationMonitor;
-using MaintenanceTool.Utility.Correspondence.Mnet;
-using MaintenanceTool.Utility.Operation.Mnet;
-using MaintenanceTool.Utility.Entity.PeripheralDevice;
-using MaintenanceTool.Utility.Operation.TrsDispData;
 using Selvaro.Framework.CommunicationEngine;
 
 namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Command

@@ -7,8 +7,7 @@ using System.Text;
 using Microsoft.VisualBasic;
 
 using Selvaro.Framework.CommunicationEngine.Mnet;
-using Selvaro.Framework.MaintenanceTool.MtNetLibrary.Mnet.Connections;
-using Selvaro.Framework.MaintenanceTool.MtNetLibrary.OptionalConfiguration.OcForcedOperation;
+using static Selvaro.Framework.MaintenanceTool.MtNetLibrary.OptionalConfiguration.OcForcedOperation;
 
 
 namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Command

@@ -1,6 +1,6 @@
 using Selvaro.Framework.CommunicationEngine.Mnet;
 using Selvaro.Framework.MaintenanceTool.MtNetLibrary.AHC;
-using Selvaro.Framework.MaintenanceTool.MtNetLibrary.AHC.AHCMonitor;
+using static Selvaro.Framework.MaintenanceTool.MtNetLibrary.AHC.AHCMonitor;
 using Selvaro.Framework.MaintenanceTool.MtNetLibrary.DriveOperation;
 using System;
 using System.Collections.Generic;

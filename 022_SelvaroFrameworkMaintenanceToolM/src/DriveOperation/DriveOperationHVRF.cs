@@ -1,6 +1,6 @@
 using Selvaro.Framework.CommunicationEngine.Mnet;
 using Selvaro.Framework.MaintenanceTool.MtNetLibrary.Command;
-using Selvaro.Framework.LogManager;
+using static Selvaro.Framework.LogManager;
 using System;
 using System.Collections.Generic;
 using System.Linq;

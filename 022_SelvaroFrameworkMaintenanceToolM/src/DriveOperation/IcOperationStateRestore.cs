@@ -8,7 +8,6 @@ using System.Text.RegularExpressions;
 
 using Selvaro.Framework.CommunicationEngine.Mnet;
 using Selvaro.Framework.MaintenanceTool.MtNetLibrary.Command;
-using Selvaro.Framework.MaintenanceTool.MtNetLibrary.Driver;
 
 namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.DriveOperation {
   public class IcOperationStateRestore {

@@ -1,4 +1,4 @@
-using Selvaro.Framework.LogManager;
+using static Selvaro.Framework.LogManager;
 
 namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.DriveOperation
 {

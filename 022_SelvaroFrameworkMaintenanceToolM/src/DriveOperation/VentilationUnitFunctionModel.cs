@@ -1,4 +1,3 @@
-using Selvaro.Framework.MaintenanceTool.MtNetLibrary.MaintenanceActivision;
 
 namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.DriveOperation
 {
