@@ -92,7 +92,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             _unitTypeName = "";
             _mtNetPackage = mtNetPackage;
             // A unit reads as stopped until the first operation monitor sets it.
-            _operationStatus = OperationStatus.Stop;
+            _operationStatus = UpdateOperationStatus.OperationStatus.Stop;
             _preErrorDataNum = 0;
             // Starts at 16 history entries, unlike the fixed 10 of the other unit classes;
             // setErrorHistoryNum can change it.

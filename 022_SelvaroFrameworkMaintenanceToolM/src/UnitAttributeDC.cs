@@ -88,7 +88,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             _unitTypeName = "";
             _mtNetPackage = mtNetPackage;
             // A unit reads as stopped until the operation monitor sets it.
-            _operationStatus = OperationStatus.Stop;
+            _operationStatus = UpdateOperationStatus.OperationStatus.Stop;
             _preErrorDataNum = 0;
         }
 

@@ -81,7 +81,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             _unitType = MnetCommandsAnalyzer.SoftVersionNum;
             _unitTypeName = "";
             _mtNetPackage = mtNetPackage;
-            _operationStatus = OperationStatus.Stop;
+            _operationStatus = UpdateOperationStatus.OperationStatus.Stop;
             _preErrorDataNum = 0;
             // The default of 1 stays in place unless the function identify monitor answers.
             _errorHistoryNum = DefaultErrorHistoryNum;

@@ -72,7 +72,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             _unitTypeName = "";
             _mtNetPackage = mtNetPackage;
             // A unit reads as stopped until a monitor sets its state.
-            _operationStatus = OperationStatus.Stop;
+            _operationStatus = UpdateOperationStatus.OperationStatus.Stop;
             _preErrorDataNum = 0;
         }
 
