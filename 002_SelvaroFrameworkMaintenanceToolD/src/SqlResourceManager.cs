@@ -11,6 +11,7 @@ namespace Selvaro.Framework.MaintenanceTool.Database
     {
         private static readonly Dictionary<string, string> Sql = new Dictionary<string, string>
         {
+            { BralefenStr.GetCreateTableForTbStartupCount, "CREATE TABLE IF NOT EXISTS `StartupCountInfo` (RequestID TEXT, UnitAdr INTEGER, UnitAtr INTEGER, Count1 INTEGER, Count2 INTEGER, Count3 INTEGER, Count4 INTEGER, Count5 INTEGER, Reserved1 TEXT, Reserved2 TEXT, Reserved3 TEXT, MonitorDate TEXT, Comment TEXT)" },
             { Resource.Resource.SQLID_CREATETABLE_CHILLERCOMPMONITOR, "CREATE TABLE IF NOT EXISTS ChillerCompMonitor (RequestID TEXT, UnitAdr INTEGER, UnitAtr INTEGER, No1CompOperatingTime TEXT, No1CompStartupCount TEXT, No2CompOperatingTime TEXT, No2CompStartupCount TEXT, No3CompOperatingTime TEXT, No3CompStartupCount TEXT, No4CompOperatingTime TEXT, No4CompStartupCount TEXT, No5CompOperatingTime TEXT, No5CompStartupCount TEXT, MonitorDate TEXT, Comment TEXT)" },
         };
 

@@ -595,6 +595,22 @@ namespace Selvaro.Framework.MaintenanceTool.Database
 
         internal void WriteErrorLog(Exception e) => CatchError(e);
 
+        internal DbConnection GetConnection(JournalMode useMode = JournalMode.Memory) => CreateConnection(useMode);
+
+        internal int ExecuteNonSelect(string query, DbParameter[] dbParameters, DbConnection conn) => ExecuteNonQuery(query, dbParameters, conn);
+
+        internal DbDataReader ExecuteQuery(string query, DbParameter[] dbParameters, DbConnection conn) => ReadData(query, dbParameters, conn);
+
+        internal void GetDBNull(object[] values) => FitToBralefenToolDbValues(values);
+
+        internal void Error(Exception e) => CatchError(e);
+
+        internal bool IsExistsTable(string tableName) => ExistsTable(tableName);
+
+        internal static int? GetNullableInt(object obj) => ToSystemInt(obj);
+
+        internal int Delete(string tableName, string wherePhrase, DbParameter[] parameters) => DeleteFromClientConfig(tableName, wherePhrase, parameters);
+
         #endregion
     }
 }

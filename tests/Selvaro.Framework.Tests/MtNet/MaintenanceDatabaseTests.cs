@@ -161,6 +161,26 @@ namespace Selvaro.Framework.Tests.MtNet
         }
 
         [Fact]
+        public void StartupCountInfoCreatesItsTableAndKeepsEmptyCountsEmpty()
+        {
+            var counts = new StartupCountInfo(_da);
+            var at = new DateTime(2024, 8, 9, 10, 11, 12);
+            Assert.Equal(2, counts.Create(new[]
+            {
+                new StartupCountInfoModel { RequestID = "S1", UnitAdr = 2, UnitAtr = 3, Count1 = 5, Count2 = null, MonitorDate = at, Comment = "k" },
+                new StartupCountInfoModel { RequestID = "S1", UnitAdr = 1, UnitAtr = 3, Count1 = 6, MonitorDate = at },
+            }));
+
+            var got = new StartupCountInfo(_da).Get("S1");
+            Assert.Equal(new[] { 1, 2 }, got.ConvertAll(m => m.UnitAdr));
+            Assert.Equal(5, got[1].Count1);
+            Assert.Null(got[1].Count2);
+            Assert.Equal(at, got[1].MonitorDate);
+            Assert.Equal(2, counts.Delete("S1"));
+            Assert.Empty(counts.Get("S1"));
+        }
+
+        [Fact]
         public void UnconfiguredAccessorTouchesNoFile()
         {
             var list = new CustomerList(new dbAccessManager(""));
