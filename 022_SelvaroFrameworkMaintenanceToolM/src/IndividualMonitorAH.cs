@@ -21,7 +21,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             SetCapacity397E40Monitor();
 
             // コネクト情報
-            SetConnectInfo005FC0Monitor(RcvMax._18);
+            SetConnectInfoMonitor(RcvMax._18);
 
             SetGroupNoMonitor();
 
@@ -77,7 +77,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             {
                 // Over HTTPS to a G50 the connect info is read by a separate request; the dummy
                 // keeps index 4 in place.
-                SetConnectInfo005FC0Monitor(out connectInfo, RcvMax._18);
+                SetConnectInfoMonitor(out connectInfo, RcvMax._18);
                 mCommandSet.Add(DummyMonReq());
             }
             else

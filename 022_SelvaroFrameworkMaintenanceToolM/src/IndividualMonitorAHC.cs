@@ -18,7 +18,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
         public void IndividualMonitorSimple()
         {
             // コネクト情報
-            SetConnectInfo005FC0Monitor(RcvMax._18);
+            SetConnectInfoMonitor(RcvMax._18);
 
             base.IndividualMonitor(IndividualMonitorMode.Simple);
         }
@@ -54,7 +54,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             ConnectInfo connectInfo = new ConnectInfo();
             if (CurUnitAttribute.MainteToolNetLibrary.OpeMode.IsG50LanAndHTTPS)
             {
-                SetConnectInfo005FC0Monitor(out connectInfo, RcvMax._18);
+                SetConnectInfoMonitor(out connectInfo, RcvMax._18);
 
                 // The dummy keeps index 1 in place when connect info comes over HTTPS.
                 mCommandSet.Add(DummyMonReq());

@@ -53,7 +53,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             SetCapacity2108Monitor(kisyuName);
 
             // コネクト情報
-            SetConnectInfo005FC0Monitor(RcvMax._2);
+            SetConnectInfoMonitor(RcvMax._2);
 
             //属性コード等は機種でデータが異なる場合が存在するため個別で取得
             SetGroupNoMonitor();
@@ -125,7 +125,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             {
                 // Over HTTPS no connect-info request is sent, so the Series8 session has no reply
                 // and the connectInfo set here is kept.
-                SetConnectInfo005FC0Monitor(out connectInfo, RcvMax._2);
+                SetConnectInfoMonitor(out connectInfo, RcvMax._2);
             }
             else if (CurUnitAttribute.MainteToolNetLibrary.OpeMode.ConnectDevice == OperateMode.ConnectDeviceType.G50)
             {

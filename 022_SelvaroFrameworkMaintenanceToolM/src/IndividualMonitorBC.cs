@@ -28,7 +28,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
         {
             // Simple mode reads only the connection, manual-set type data with an 18-unit receive
             // limit, then hands off to the unit's own simple monitoring.
-            ConnectManualSetTypeMon(MnetCommandsGenerator.RcvMax._18);
+            SetConnectInfoMonitor(MnetCommandsGenerator.RcvMax._18);
             UnitAtr.IndividualMonitor(IndividualMonitorMode.Simple);
         }
 
@@ -84,7 +84,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             {
                 // In G50 LAN with HTTPS mode, connection info is read here over HTTPS. The dummy
                 // request holds slot 2 in its place.
-                this.ConnectHTTPSmain(out connectInfo, MnetCommandsGenerator.RcvMax._18);
+                this.SetConnectInfoMonitor(out connectInfo, MnetCommandsGenerator.RcvMax._18);
 
                 monReq.Add(this.DummyMonReq());
             }

@@ -29,7 +29,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             // 定格能力記録の取得
             this.SetCapacity397EF0Monitor(true, true);
             // 0x0064 号機番号要求
-            this.ConnectManualSetTypeMon(MnetCommandsGenerator.RcvMax._2);
+            this.SetConnectInfoMonitor(MnetCommandsGenerator.RcvMax._2);
             // 0x006C グループ№要求
             this.SetGroupNoMonitor();
             // 0x006E 分岐№要求
@@ -103,7 +103,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             {
                 // In HTTPS mode connection info comes from HTTPS with a 2-unit receive limit, and
                 // a dummy holds slot 3.
-                this.ConnectHTTPSmain(out connectInfo, MnetCommandsGenerator.RcvMax._2);
+                this.SetConnectInfoMonitor(out connectInfo, MnetCommandsGenerator.RcvMax._2);
 
                 monReq.Add(this.DummyMonReq());
             }

@@ -102,6 +102,30 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             }
         }
 
+        /// <summary>
+        /// 接続情報要求を単独で発行し、応答を解析する（G50 LAN/HTTPS では一括監視に入れず個別に実施）。
+        /// 応答がなければ空の接続情報を返す。
+        /// </summary>
+        protected void SetConnectInfoMonitor(out ConnectInfo connectInfo, MnetCommandsGenerator.RcvMax rcvMax)
+        {
+            connectInfo = new ConnectInfo();
+            var info = MnetCommandsGenerator.ConnectInfoMonReq(vd.Address, rcvMax);
+            if (vd.MainteToolNetLibrary.MonManager.Polling(info))
+            {
+                MnetCommandsAnalyzer.ConnectInfoMonRes(info, out connectInfo);
+            }
+        }
+
+        /// <summary>接続情報要求を単独で発行し、応答があればユニットに設定する。</summary>
+        protected void SetConnectInfoMonitor(MnetCommandsGenerator.RcvMax rcvMax)
+        {
+            var info = MnetCommandsGenerator.ConnectInfoMonReq(vd.Address, rcvMax);
+            if (vd.MainteToolNetLibrary.MonManager.Polling(info))
+            {
+                this.SetConnectInfo(info);
+            }
+        }
+
         /// <summary>室外ユニットのキロ数及びタイプで容量を取得する</summary>
         void GetCapacity397EF0Monitor(bool isMonitorM3, bool isUseTypeMon, out int capacity, out int mSpec, out string unitType)
         {

@@ -19,7 +19,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
         public void IndividualMonitorSimple()
         {
             //接続情報モニタを行う
-            MonitorConnectInfo(MnetCommandsGenerator.RcvMax._18);
+            SetConnectInfoMonitor(MnetCommandsGenerator.RcvMax._18);
 
             //運転状態モニタを行う
             SetOperationStatus2D01Monitor();
@@ -79,7 +79,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             {
                 // The connect value from this call is replaced only if resultSet[3] has a
                 // response. That is the dummy slot in this branch.
-                MonitorConnectInfo(out connect, MnetCommandsGenerator.RcvMax._18);
+                SetConnectInfoMonitor(out connect, MnetCommandsGenerator.RcvMax._18);
                 cs.Add(DummyMonReq());
             }
             else

@@ -28,7 +28,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 
             // Runs after the capacity-table monitor, and completion is signalled only once both
             // have run.
-            this.ExecUnitInfoMonitoringAndSetToAttribute(MnetCommandsGenerator.RcvMax._18);
+            this.SetConnectInfoMonitor(MnetCommandsGenerator.RcvMax._18);
 
             this.CurrentUnitAttribute.SetSearchCompletedStatus(IndividualMonitorMode.Simple);
         }
@@ -72,7 +72,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             if (this.CurrentUnitAttribute.MainteToolNetLibrary.OpeMode.IsG50LanAndHTTPS)
             {
                 // G-50（LAN)は接続先監視を使用しない。
-                this.ExecUnitInfoMonitoringAndSetToAttribute(out connectInfo, MnetCommandsGenerator.RcvMax._18);
+                this.SetConnectInfoMonitor(out connectInfo, MnetCommandsGenerator.RcvMax._18);
                 // Ver.1.37 2HITしないようにダミー追加
                 monitoringCommand.Add(this.DummyMonReq());
             }

@@ -117,7 +117,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             if (UnitAttribute.MainteToolNetLibrary.OpeMode.IsG50LanAndHTTPS)
             {
                 // G50経由(HTTPS)の場合はコネクト情報要求を個別に実施する
-                ConnectInfoMonDraw(out connectInfo, MnetCommandsGenerator.RcvMax._2);
+                SetConnectInfoMonitor(out connectInfo, MnetCommandsGenerator.RcvMax._2);
             }
             else if (UnitAttribute.MainteToolNetLibrary.OpeMode.ConnectDevice == OperateMode.ConnectDeviceType.G50)
             {

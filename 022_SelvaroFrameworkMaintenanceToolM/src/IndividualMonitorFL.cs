@@ -92,7 +92,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             // index 3 on every route.
             if (UnitAttribute.MainteToolNetLibrary.OpeMode.IsG50LanAndHTTPS)// G50経由(HTTPS)の場合コネクト情報要求を個別に実施
             {
-                ConnectInfoMonDraw(out connectInfo, MnetCommandsGenerator.RcvMax._18);
+                SetConnectInfoMonitor(out connectInfo, MnetCommandsGenerator.RcvMax._18);
                 commands.Add(DummyMonReq());
             }
             else

@@ -59,7 +59,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 			}
 			// The response count is set to two for this simple pass, before the status, group and
 			// branch monitors run.
-			SetIndividualMonitorResultResCount(MnetCommandsGenerator.RcvMax._2);
+			SetConnectInfoMonitor(MnetCommandsGenerator.RcvMax._2);
 			this.SetOperationStatus3511Monitor();
 			this.SetGroupNoMonitor();
 			this.SetBranchNoMonitor();
@@ -149,7 +149,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 			// is set instead.
 			if (_mtUnitAttr.MainteToolNetLibrary.OpeMode.IsG50LanAndHTTPS)
 			{
-				this.SetIndividualMonitorResultResCount(out connectInfo, MnetCommandsGenerator.RcvMax._2);
+				this.SetConnectInfoMonitor(out connectInfo, MnetCommandsGenerator.RcvMax._2);
 			}
 			else if (_mtUnitAttr.MainteToolNetLibrary.OpeMode.ConnectDevice == OperateMode.ConnectDeviceType.G50)
 			{

@@ -28,7 +28,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
         public void IndividualMonitorSimple()
         {
             this.SetCapacity397EF0Monitor(true, true);
-            SetIndividualMonitorResultResCount(MnetCommandsGenerator.RcvMax._18);
+            SetConnectInfoMonitor(MnetCommandsGenerator.RcvMax._18);
             _mtUnitAttr.SetSearchCompletedStatus(IndividualMonitorMode.Simple);
         }
 
@@ -75,7 +75,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             {
                 // Over G50 LAN with HTTPS, a dummy fills slot 2 so the function-identify reply
                 // stays at index 3.
-                base.SetIndividualMonitorResultResCount(out connectInfo, MnetCommandsGenerator.RcvMax._18);
+                base.SetConnectInfoMonitor(out connectInfo, MnetCommandsGenerator.RcvMax._18);
                 cmds.Add(base.DummyMonReq());
             }
             else

@@ -23,7 +23,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             //能力検索
             base.SetCapacity397EF0Monitor(false, true);
             //通信情報モニタ
-            base.MonitorConnectInfo(MnetCommandsGenerator.RcvMax._18);
+            base.SetConnectInfoMonitor(MnetCommandsGenerator.RcvMax._18);
 
             // Simple mode only refreshes capacity and connection info before notifying listeners.
             this._unitAtr.RaiseUnitAttributeChanged(IndividualMonitorMode.Simple);
@@ -77,7 +77,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             // its slot; the unsent session then has no response, so the earlier result is kept.
             if(this._unitAtr.MainteToolNetLibrary.OpeMode.IsG50LanAndHTTPS)
             {
-                MonitorConnectInfo(out connectInfo,MnetCommandsGenerator.RcvMax._18);
+                SetConnectInfoMonitor(out connectInfo,MnetCommandsGenerator.RcvMax._18);
                 commandSet.Add(base.DummyMonReq());
             }
             else

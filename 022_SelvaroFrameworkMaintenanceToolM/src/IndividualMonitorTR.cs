@@ -24,7 +24,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
         public void IndividualMonitorSimple()
         {
             // BralefenXMLParameter*.xmlの内容で、接続情報要求を処理する(0x18)
-            this.SetConnectInfoFromParameter(MnetCommandsGenerator.RcvMax._18);
+            this.SetConnectInfoMonitor(MnetCommandsGenerator.RcvMax._18);
             // Simple mode never touches the network; connection info comes from the parameter file
             // and only the power status mode is recorded.
             unitAtr.SetSearchCompletedStatus(IndividualMonitorMode.Simple);
@@ -76,7 +76,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             if (unitAtr.MainteToolNetLibrary.OpeMode.IsG50LanAndHTTPS)
             {
                 // G50のLAN経由でHTTPSの場合、接続情報要求は行わない
-                this.SetConnectInfoFromParameter(out connectInfo, MnetCommandsGenerator.RcvMax._18);
+                this.SetConnectInfoMonitor(out connectInfo, MnetCommandsGenerator.RcvMax._18);
                 // 接続情報要求を発行しないので、省略するためダミーを入れる
                 cmdSet.Add(this.DummyMonReq());
             }

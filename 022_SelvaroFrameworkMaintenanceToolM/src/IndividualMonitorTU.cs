@@ -20,8 +20,8 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
         public void IndividualMonitorSimple()
         {
             // BralefenXMLParameter*.xmlの内容で、接続情報要求を処理する(0x18)
-            this.SetConnectInfoFromParameter(MnetCommandsGenerator.RcvMax._18);
-            // Simple mode issues no commands for this unit type.
+            this.SetConnectInfoMonitor(MnetCommandsGenerator.RcvMax._18);
+            // Simple mode reads only the connection info for this unit type.
             unitAtr.SetSearchCompletedStatus(IndividualMonitorMode.Simple);
         }
         /// <summary>個別監視 API処理 </summary>
@@ -55,7 +55,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             if (unitAtr.MainteToolNetLibrary.OpeMode.IsG50LanAndHTTPS)
             {
                 // G50のLAN経由でHTTPSの場合、接続情報要求は行わない
-                this.SetConnectInfoFromParameter(out connectInfo, MnetCommandsGenerator.RcvMax._18);
+                this.SetConnectInfoMonitor(out connectInfo, MnetCommandsGenerator.RcvMax._18);
                 // 接続情報要求を発行しないので、省略するためダミーを入れる
                 cmdSet.Add(this.DummyMonReq());
             }

@@ -23,7 +23,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             // here.
             this.SetCapacity397FMonitor();
             // BralefenXMLParameter*.xmlの内容で、接続情報要求を処理する(0x18)
-            this.SetConnectInfoFromParameter(MnetCommandsGenerator.RcvMax._18);
+            this.SetConnectInfoMonitor(MnetCommandsGenerator.RcvMax._18);
             // グループ番号要求
             this.SetGroupNoMonitor();
             unitAtr.SetSearchCompletedStatus(IndividualMonitorMode.Simple);
@@ -56,7 +56,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             if (unitAtr.MainteToolNetLibrary.OpeMode.IsG50LanAndHTTPS)
             {
                 // G50のLAN経由でHTTPSの場合、接続情報要求は行わない
-                this.SetConnectInfoFromParameter(out connectInfo, MnetCommandsGenerator.RcvMax._18);
+                this.SetConnectInfoMonitor(out connectInfo, MnetCommandsGenerator.RcvMax._18);
                 // 接続情報要求を発行しないので、省略するためダミーを入れる
                 cmdSet.Add(this.DummyMonReq());
             }
