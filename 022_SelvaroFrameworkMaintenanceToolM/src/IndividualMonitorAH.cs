@@ -25,9 +25,8 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 
             SetGroupNoMonitor();
 
-            // The base monitor runs last so the AH-specific values are already stored when it
-            // runs.
-            base.IndividualMonitor(IndividualMonitorMode.Simple);
+            // The unit is marked searched last, once the AH-specific values are stored.
+            this.vd.SetSearchCompletedStatus(IndividualMonitorMode.Simple);
         }
 
         /// <summary>
@@ -57,7 +56,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             string kisyuName = "";
             // Model data comes from the stored model code, not the bus; the values start at 999 or
             // empty so unknown codes leave them that way.
-            CurUnitAttribute.GetUnitInformationFromKisyu(adr, CurUnitAttribute.AttributeCode, CurUnitAttribute.KisyuCode, ref typeCode, ref mSpec, ref softVerNum, ref kisyuName, ref softwareVersion);
+            CurUnitAttribute.MonitorCapacityInfo(adr, CurUnitAttribute.AttributeCode, CurUnitAttribute.KisyuCode, ref typeCode, ref mSpec, ref softVerNum, ref kisyuName, ref softwareVersion);
             CurUnitAttribute.SetUnitInformation(softVerNum, mSpec, softwareVersion, "", "", kisyuName);
 
             // Mnetコマンド設定
@@ -151,7 +150,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             // 機種名を設定
             CurUnitAttribute.SetUnitTypeName(CurUnitAttribute.GetKisyuLabel());
 
-            base.IndividualMonitor(monitorMode);
+            this.vd.SetSearchCompletedStatus(monitorMode);
         }
     }
 }

@@ -20,7 +20,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             // コネクト情報
             SetConnectInfoMonitor(RcvMax._18);
 
-            base.IndividualMonitor(IndividualMonitorMode.Simple);
+            this.vd.SetSearchCompletedStatus(IndividualMonitorMode.Simple);
         }
 
         /// <summary>
@@ -96,7 +96,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             CurUnitAttribute.SetConnectInfo(connectInfo);
 
 
-            base.IndividualMonitor(monitorMode);
+            this.vd.SetSearchCompletedStatus(monitorMode);
         }
     }
 }

@@ -61,7 +61,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             // attributeCode stays 999 if the model ID got no reply.
             CurUnitAttribute.SetUnitAttributeCode(CurUnitAttribute.Address, CurUnitAttribute.AttributeCode, attributeCode, CurUnitAttribute.FactoryPlaceCode);
 
-            base.IndividualMonitor(IndividualMonitorMode.Simple);
+            this.vd.SetSearchCompletedStatus(IndividualMonitorMode.Simple);
         }
 
         /// <summary>
@@ -262,7 +262,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             //機種名を設定
             CurUnitAttribute.SetUnitTypeName(CurUnitAttribute.GetKisyuLabel());
 
-            base.IndividualMonitor(monitorMode);
+            this.vd.SetSearchCompletedStatus(monitorMode);
         }
     }
 }

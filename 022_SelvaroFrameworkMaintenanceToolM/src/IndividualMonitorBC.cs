@@ -190,7 +190,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 
                 // Refills capacity, bitMulti, mSpec, type name and version through the unit's own
                 // lookup. Values passed by ref may be replaced.
-                UnitAtr.GetMonitorUnitInfo(addr, UnitAtr.AttributeCode, UnitAtr.KisyuCode, ref capacity, ref bitMulti, ref mSpec, ref unitTypeName, ref softwareVersion);
+                UnitAtr.MonitorCapacityInfo(addr, UnitAtr.AttributeCode, UnitAtr.KisyuCode, ref capacity, ref bitMulti, ref mSpec, ref unitTypeName, ref softwareVersion);
             }
 
             // Connection info is stored after the unit information, and both come before the

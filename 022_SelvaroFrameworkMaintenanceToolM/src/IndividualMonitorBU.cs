@@ -153,7 +153,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                 else
                 {
                     //旧機種は別途情報を取る
-                    UnitAtr.GetMonitorUnitInfo(addr, UnitAtr.AttributeCode, UnitAtr.KisyuCode, ref legacyCapacity, ref bitMulti, ref mSpec, ref unitTypeName, ref softwareVersion);
+                    UnitAtr.MonitorCapacityInfo(addr, UnitAtr.AttributeCode, UnitAtr.KisyuCode, ref legacyCapacity, ref bitMulti, ref mSpec, ref unitTypeName, ref softwareVersion);
                     //機種毎の情報を作成
                     UnitAtr.SetUnitInformation(mSpec, bitMulti, softwareVersion, subSoftwareVersion, "", unitTypeName);
                     if (UnitAtr is IOperationStatus)

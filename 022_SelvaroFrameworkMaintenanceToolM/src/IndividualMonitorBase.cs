@@ -168,7 +168,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             // アドレスから取得
             else if ((isMonitorM3 && UnitAttribute.IsUnderM3Unit(mSpec)) || vd is UnitAttributeOS)
             {
-                vd.GetCapacity397EF0Monitor(vd.Address, vd.AttributeCode, vd.KisyuCode, ref capacity, ref mSpec, ref modelKubun, ref unitType, ref kisyuID);
+                vd.MonitorCapacityInfo(vd.Address, vd.AttributeCode, vd.KisyuCode, ref capacity, ref mSpec, ref modelKubun, ref unitType, ref kisyuID);
             }
         }
 

@@ -132,7 +132,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                 if(analize.CanLumpMonitor && analize.CanIdentificationIndividualResponse)
                 {
                     // 個別で取得できる場合はそちらを優先
-                    vd.SetUnitTypeName(vd.GetCapacityShapeDetail(address));
+                    vd.SetUnitTypeName(vd.MonitorUnitTypeName(address));
                 }
                 else
                 {

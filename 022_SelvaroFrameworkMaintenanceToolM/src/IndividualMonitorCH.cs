@@ -156,7 +156,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                     if(analize.CanIdentificationIndividualResponse || vd.MainteToolNetLibrary.OpeMode.ConnectDevice == OperateMode.ConnectDeviceType.EXBACNet)
                     {
                         // 個別で取得できる場合はそちらを優先
-                        Mobel = vd.GetCapacityShapeDetail(address);
+                        Mobel = vd.MonitorUnitTypeName(address);
                     }
                 }
                 if(Mobel != "")

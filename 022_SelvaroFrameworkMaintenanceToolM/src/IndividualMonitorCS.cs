@@ -92,7 +92,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                 // Otherwise the local kisyu label is used.
                 if (identifyMon.CanLumpMonitor && identifyMon.CanIdentificationIndividualResponse)
                 {
-                    Attribute.SetUnitTypeName(Attribute.MonitorUnitIdentificationName(Attribute.Address));
+                    Attribute.SetUnitTypeName(Attribute.MonitorUnitTypeName(Attribute.Address));
                 }
                 else
                 {

@@ -147,7 +147,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             {
                 if (identifyMon.CanLumpMonitor && identifyMon.CanIdentificationIndividualResponse)
                 {
-                    oldUnitTypeName = Attribute.MonitorUnitIdentificationName(address);
+                    oldUnitTypeName = Attribute.MonitorUnitTypeName(address);
                 }
                 Attribute.SetUnitTypeName(oldUnitTypeName);
             }

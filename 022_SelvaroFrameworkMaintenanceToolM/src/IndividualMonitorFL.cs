@@ -32,7 +32,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             var adr = UnitAttribute.Address;
             // The type code is read from local parameters, so the capacity poll can be skipped
             // without asking the bus.
-            UnitAttribute.GetUnitInformationFromWnpsParam(adr, UnitAttribute.AttributeCode, UnitAttribute.KisyuCode, ref attributeCode, ref kisyuCode, ref typeCode, ref attributeName, ref versionInfo);
+            UnitAttribute.MonitorCapacityInfo(adr, UnitAttribute.AttributeCode, UnitAttribute.KisyuCode, ref attributeCode, ref kisyuCode, ref typeCode, ref attributeName, ref versionInfo);
             // Type code 17 skips the capacity poll.
             if (typeCode != 17)
             {
@@ -73,7 +73,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             var versionInfo = "";
             // The local parameters are applied before polling, so later model ID results can
             // override them.
-            UnitAttribute.GetUnitInformationFromWnpsParam(adr, UnitAttribute.AttributeCode, UnitAttribute.KisyuCode, ref attributeCode, ref kisyuCode, ref typeCode, ref attributeName, ref versionInfo);
+            UnitAttribute.MonitorCapacityInfo(adr, UnitAttribute.AttributeCode, UnitAttribute.KisyuCode, ref attributeCode, ref kisyuCode, ref typeCode, ref attributeName, ref versionInfo);
             // typeCode is passed as the first argument here, where the FCU passes kisyuCode.
             UnitAttribute.SetUnitInformation(typeCode, kisyuCode, versionInfo, "", "", attributeName);
 

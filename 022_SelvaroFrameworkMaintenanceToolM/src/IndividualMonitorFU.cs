@@ -50,7 +50,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 						string kikoKikaku = "";
 						string kantenToName = "";
 						int capacity = operationStatusUnit.Capacity;
-						_mtUnitAttr.SetKantenToInformation(_mtUnitAttr.Address, _mtUnitAttr.AttributeCode, _mtUnitAttr.KisyuCode,
+						_mtUnitAttr.MonitorCapacityInfo(_mtUnitAttr.Address, _mtUnitAttr.AttributeCode, _mtUnitAttr.KisyuCode,
 														   ref capacity, ref capacityHit, ref unitCapacityClassCode,
 														   ref kantenToName, ref kikoKikaku);
 						operationStatusUnit.SetCapacity(capacity);
@@ -219,7 +219,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 			{
 				// Units without traffic-reduction support get their type, spec, software version
 				// and capacity from SetKantenToInformation, by ref.
-				_mtUnitAttr.SetKantenToInformation(address, _mtUnitAttr.AttributeCode, _mtUnitAttr.KisyuCode, ref capacity, ref mSpec, ref onNewTypeCode, ref unitType, ref onSoftwareVer);
+				_mtUnitAttr.MonitorCapacityInfo(address, _mtUnitAttr.AttributeCode, _mtUnitAttr.KisyuCode, ref capacity, ref mSpec, ref onNewTypeCode, ref unitType, ref onSoftwareVer);
 			}
 
 			if (connectInfoCmd.HasResponse())
@@ -271,7 +271,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 				// support. Otherwise the name stays empty.
 				if (funcIdentifyMonResModel.CanLumpMonitor && funcIdentifyMonResModel.CanIdentificationIndividualResponse)
 				{
-					detailInfoUnitTypeName = _mtUnitAttr.GetUnitNameMonitor(address);
+					detailInfoUnitTypeName = _mtUnitAttr.MonitorUnitTypeName(address);
 				}
 				_mtUnitAttr.SetUnitTypeName(detailInfoUnitTypeName);
 			}

@@ -133,7 +133,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             if (kantenToKisyu >= MnetConstant.NotInitValueMnet || kantenToKisyu < MnetConstant.Hb4Model)
             {
                 //伝送量軽減不可
-                _mtUnitAttr.SetKantenToInformation(address, _mtUnitAttr.AttributeCode, _mtUnitAttr.KisyuCode,
+                _mtUnitAttr.MonitorCapacityInfo(address, _mtUnitAttr.AttributeCode, _mtUnitAttr.KisyuCode,
                     ref maxCapa, ref kantenToKisyu, ref unitModelNo, ref unitType, ref softwareVersion);
             }
             ///伝送世代は5.0中継を設定しているので、独自に設定する。(2013/10/27)
@@ -160,7 +160,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                 {
                     //ID対応監視が可能、またはTH4の場合は個別モニタリングを行い、型名を取得する。
                     if (funcIdentifyMonResModel.CanIdentificationIndividualResponse || _mtUnitAttr.MainteToolNetLibrary.OpeMode.ConnectDevice == OperateMode.ConnectDeviceType.WinTH4)
-                        unitTypeName = _mtUnitAttr.GetUnitNameMonitor(address);
+                        unitTypeName = _mtUnitAttr.MonitorUnitTypeName(address);
                 }
                 // If no name was polled, the model label is used, so the stored name is not left
                 // empty after this pass.

@@ -169,7 +169,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 
                 if (this._unitAtr.CanUseLumpMonitor)
                 {
-                    uinm = this._unitAtr.GetLumpMonitorUnitTypeName(adr);
+                    uinm = this._unitAtr.MonitorUnitTypeName(adr);
                 }
 
                 this._unitAtr.SetUnitTypeName(uinm);

@@ -238,7 +238,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                 // response; otherwise the local model label is used.
                 if (!Options.IsPeltetixOemEdition && res.CanLumpMonitor && res.CanIdentificationIndividualResponse)
                 {
-                    UnitAttribute.SetUnitTypeName(UnitAttribute.QueryUnitTypeName(UnitAttribute.Address));
+                    UnitAttribute.SetUnitTypeName(UnitAttribute.MonitorUnitTypeName(UnitAttribute.Address));
                 }
                 else
                 {
@@ -383,7 +383,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             // 機種属性情報からユニット情報を補完する
             else if (attribute >= 999 || attribute < 4)
             {
-                UnitAttribute.ComplementUnitInformation(address, UnitAttribute.AttributeCode, UnitAttribute.KisyuCode, ref capacity, ref attribute, ref type, ref anotherModelName, ref typeName);
+                UnitAttribute.MonitorCapacityInfo(address, UnitAttribute.AttributeCode, UnitAttribute.KisyuCode, ref capacity, ref attribute, ref type, ref anotherModelName, ref typeName);
                 // Attribute is forced to 3 after completion regardless of what
                 // ComplementUnitInformation wrote back.
                 attribute = 3;
@@ -714,7 +714,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             // 機種属性情報からユニット情報を補完する
             else if (attribute >= 999 || attribute < 4)
             {
-                UnitAttribute.ComplementUnitInformation(address, UnitAttribute.AttributeCode, UnitAttribute.KisyuCode, ref capacity, ref attribute, ref type, ref anotherModelName, ref typeName);
+                UnitAttribute.MonitorCapacityInfo(address, UnitAttribute.AttributeCode, UnitAttribute.KisyuCode, ref capacity, ref attribute, ref type, ref anotherModelName, ref typeName);
                 attribute = 3;
             }
 
@@ -1189,7 +1189,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             // 機種属性情報からユニット情報を補完する
             else if (attribute >= 999 || attribute < 4)
             {
-                UnitAttribute.ComplementUnitInformation(address, UnitAttribute.AttributeCode, UnitAttribute.KisyuCode, ref capacity, ref attribute, ref type, ref anotherModelName, ref typeName);
+                UnitAttribute.MonitorCapacityInfo(address, UnitAttribute.AttributeCode, UnitAttribute.KisyuCode, ref capacity, ref attribute, ref type, ref anotherModelName, ref typeName);
                 attribute = 3;
             }
 

@@ -183,7 +183,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                 // "".
                 if (monResModel.CanLumpMonitor && monResModel.CanIdentificationIndividualResponse)
                 {
-                    unitTypeName = _unitAttributeBase.GetKisyuCodeToLabel(add);
+                    unitTypeName = _unitAttributeBase.MonitorUnitTypeName(add);
                 }
 
                 _unitAttributeBase.SetUnitTypeName(unitTypeName);
@@ -372,7 +372,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             string extraInfo = "";
 
             // V-NetやG-50に接続されている場合、機種や製品型番を正しく取得するために種別に問い合わせる(アクセス方法次第では不要かもしれない<別IP通信など>)
-            _unitAttributeBase.GetUnitType(address, _unitAttributeBase.AttributeCode, _unitAttributeBase.KisyuCode, ref attributeCode, ref mSpec, ref kisyuCode, ref extraInfo, ref typeCode);
+            _unitAttributeBase.MonitorCapacityInfo(address, _unitAttributeBase.AttributeCode, _unitAttributeBase.KisyuCode, ref attributeCode, ref mSpec, ref kisyuCode, ref extraInfo, ref typeCode);
             // Comment here: the factory code is passed as "" because this text-item path never
             // reads it.
             _unitAttributeBase.SetUnitInformation(kisyuCode, mSpec, typeCode, "", "", extraInfo);

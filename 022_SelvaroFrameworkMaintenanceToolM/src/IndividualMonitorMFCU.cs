@@ -58,7 +58,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 			var cachedUnitType = "";
 			// Applies any already known type information before polling, so the unit carries
 			// usable codes even when the type response below is missing.
-			TargetUnit.ResolveUnitType(address, TargetUnit.AttributeCode, TargetUnit.KisyuCode, ref cachedTypeCode, ref cachedKisyuCode, ref cachedAttributeCode, ref cachedUnitType, ref cachedMailAddress);
+			TargetUnit.MonitorCapacityInfo(address, TargetUnit.AttributeCode, TargetUnit.KisyuCode, ref cachedTypeCode, ref cachedKisyuCode, ref cachedAttributeCode, ref cachedUnitType, ref cachedMailAddress);
 			TargetUnit.SetUnitInformation(cachedAttributeCode, cachedKisyuCode, cachedMailAddress, "", "", cachedUnitType);
 
 			//KisyuIdMonReq、FunctionIdentifyMonReq、ErrorHistoryMonReq

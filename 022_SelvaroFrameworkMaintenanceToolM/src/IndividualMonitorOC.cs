@@ -148,7 +148,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 			// 能力
 			if (kisyuCode >= 999 || kisyuCode < 4)
 			{
-				TargetUnit.ResolveUnitType(address, TargetUnit.AttributeCode, TargetUnit.KisyuCode, ref typeCode, ref kisyuCode, ref attributeCode, ref unitType, ref mailAddress);
+				TargetUnit.MonitorCapacityInfo(address, TargetUnit.AttributeCode, TargetUnit.KisyuCode, ref typeCode, ref kisyuCode, ref attributeCode, ref unitType, ref mailAddress);
 			}
 			else
 			{
@@ -195,7 +195,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 					// back empty, the kisyu label is used.
 					if (typeMonRes.CanLumpMonitor && (typeMonRes.CanIdentificationIndividualResponse || TargetUnit.MainteToolNetLibrary.OpeMode.ConnectDevice == ConnectDevice.G50))
 					{
-						unitTypeName = TargetUnit.GetIndividualTypeName(TargetUnit.Address);
+						unitTypeName = TargetUnit.MonitorUnitTypeName(TargetUnit.Address);
 					}
 
 					if (string.IsNullOrEmpty(unitTypeName))

@@ -153,7 +153,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 					{
 						if (typeMonRes.CanIdentificationIndividualResponse || TargetUnit.MainteToolNetLibrary.OpeMode.ConnectDevice == ConnectDevice.G50)
 						{
-							unitTypeName = TargetUnit.GetIndividualTypeName(TargetUnit.Address);
+							unitTypeName = TargetUnit.MonitorUnitTypeName(TargetUnit.Address);
 						}
 					}
 					

@@ -44,7 +44,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             string softVersion = "";
             // A virtual unit has no model reply, so its codes and name are derived locally from
             // the address and current codes.
-            unitAtr.GetAttributeCodeOfAd(adr, unitAtr.AttributeCode, unitAtr.KisyuCode, ref attributeCode, ref kisyuCode, ref typeCode, ref softVersion, ref kisyuName);
+            unitAtr.MonitorCapacityInfo(adr, unitAtr.AttributeCode, unitAtr.KisyuCode, ref attributeCode, ref kisyuCode, ref typeCode, ref softVersion, ref kisyuName);
             // The argument order differs from other units: typeCode is passed first and kisyuCode
             // second.
             unitAtr.SetUnitInformation(typeCode, kisyuCode, kisyuName, "", "", softVersion);
