@@ -82,8 +82,11 @@ namespace DataLoggerStub
             }
         }
 
+        private bool disposed;
+
         public void Dispose()
         {
+            lock (sync) disposed = true;
             engine.Dispose();
             http.Stop();
             ftp.Stop();
@@ -116,6 +119,8 @@ namespace DataLoggerStub
                 head.Add((byte)b);
             }
             string[] lines = Encoding.ASCII.GetString(head.ToArray()).Split(new[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
+            if (lines.Any(l => l.Equals("Expect: 100-continue", StringComparison.OrdinalIgnoreCase)))
+                stream.Write(Encoding.ASCII.GetBytes("HTTP/1.1 100 Continue\r\n\r\n"), 0, 25);
             int length = lines.Where(l => l.StartsWith("Content-Length:", StringComparison.OrdinalIgnoreCase)).Select(l => int.Parse(l.Substring(15).Trim())).FirstOrDefault();
             var body = new byte[length];
             for (int read = 0; read < length;)
@@ -166,18 +171,30 @@ namespace DataLoggerStub
                     BusyReplies--;
                     return Failure("busy");
                 }
-                switch ((string)command.Attribute("mode"))
+                try
                 {
-                    case "comp_info": return CompInfo(command.Element("comp_info")?.Elements().FirstOrDefault());
-                    case "config": return SetClock((string)command.Element("config")?.Attribute("set_time"));
-                    case "seq":
-                        if ((string)command.Element("sequence_ctrl")?.Attribute("mode") != "stop") return Failure("unknown sequence_ctrl");
-                        Stop();
-                        return Success();
-                    case "upload": return Upload(command.Element("upload")?.Element("sequence")?.Element("main_script"));
-                    case "mnet_cmd": return MnetCommand(command.Element("mnet_cmd"));
-                    default: return Failure("unknown mode");
+                    return Command(command);
                 }
+                catch (Exception ex)
+                {
+                    return Failure(ex.Message);
+                }
+            }
+        }
+
+        private string Command(XElement command)
+        {
+            switch ((string)command.Attribute("mode"))
+            {
+                case "comp_info": return CompInfo(command.Element("comp_info")?.Elements().FirstOrDefault());
+                case "config": return SetClock((string)command.Element("config")?.Attribute("set_time"));
+                case "seq":
+                    if ((string)command.Element("sequence_ctrl")?.Attribute("mode") != "stop") return Failure("unknown sequence_ctrl");
+                    Stop();
+                    return Success();
+                case "upload": return Upload(command.Element("upload")?.Element("sequence")?.Element("main_script"));
+                case "mnet_cmd": return MnetCommand(command.Element("mnet_cmd"));
+                default: return Failure("unknown mode");
             }
         }
 
@@ -322,7 +339,7 @@ namespace DataLoggerStub
         {
             lock (sync)
             {
-                if (Running == null || !Requests.TryGetValue(Running, out LoggerRequest r)) return;
+                if (disposed || Running == null || !Requests.TryGetValue(Running, out LoggerRequest r)) return;
                 DateTime now = Clock;
                 if (r.Fin.HasValue && now >= r.Fin.Value) { Stop(); return; }
                 if (!r.Started && now >= r.Begin)
