@@ -977,6 +977,10 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             /// DataStorage
             /// </summary>
             DataStorage,
+            /// <summary>
+            /// 未設定 (the monitor thread's value before its constructor sets the real one)
+            /// </summary>
+            None = -1,
         }
 
         /// <summary>

@@ -58,6 +58,15 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Common
         }
 
         /// <summary>
+        /// Creates an empty temporary folder of its own for one job (DataStorageManager copies a
+        /// file into it and zips it) and returns its path.
+        /// </summary>
+        internal static string CreateTempPath()
+        {
+            return GetTempFolderPath(Guid.NewGuid().ToString("N"));
+        }
+
+        /// <summary>
         /// 解凍した中身を取得
         /// </summary>
         /// <param name="fileName"></param>

@@ -2637,5 +2637,30 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Properties {
                 return ResourceManager.GetString("param_i_CustomerNo", resourceCulture);
             }
         }
+    
+
+        internal static string Comment_EventCallback {
+            get {
+                return ResourceManager.GetString("Comment_EventCallback", resourceCulture);
+            }
+        }
+
+        internal static string Comment_MultiResponseCommand {
+            get {
+                return ResourceManager.GetString("Comment_MultiResponseCommand", resourceCulture);
+            }
+        }
+
+        internal static string Comment_NoResponseCommand {
+            get {
+                return ResourceManager.GetString("Comment_NoResponseCommand", resourceCulture);
+            }
+        }
+
+        internal static string Comment_SingleResponseCommand {
+            get {
+                return ResourceManager.GetString("Comment_SingleResponseCommand", resourceCulture);
+            }
+        }
     }
 }

@@ -2,8 +2,8 @@ using Selvaro.Framework.CommunicationEngine.G50Xml;
 using Selvaro.Framework.CommunicationEngine.Kernel.Mnet;
 using Selvaro.Framework.MaintenanceTool.Database;
 using Selvaro.Framework.MaintenanceTool.MtNetLibrary;
-using Selvaro.Framework.MaintenanceTool.MtNetLibrary.DataContainer;
-using Selvaro.Framework.MaintenanceTool.MtNetLibrary.OperateMode;
+using Selvaro.Framework.MaintenanceTool.MtNetLibrary.Properties;
+using static Selvaro.Framework.MaintenanceTool.MtNetLibrary.OperateMode;
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -156,7 +156,7 @@ namespace Selvaro.Framework.CommunicationEngine.Mnet
         public virtual void Start()
         {
             // 送信スレッド起動
-            _txThread.Start();
+            _txThread.StartTxThread();
         }
 
         /// <summary>
@@ -165,7 +165,7 @@ namespace Selvaro.Framework.CommunicationEngine.Mnet
         public virtual void Close()
         {
             // コマンド送信停止
-            _txThread.Abort();
+            _txThread.FinishTxThread();
 
             // M-NETドライバ切断
             _mnet.Disconnect();
@@ -218,7 +218,7 @@ namespace Selvaro.Framework.CommunicationEngine.Mnet
             {
                 // Without the ACK wait, the command is only queued and success (1) is reported at
                 // once, regardless of whether it is later sent.
-                _txThread.DataAdd(new TxBufferInfo(cmdList, null, TxFunctionKind.Transmit));
+                _txThread.PushTxBufferQue(new TxBufferInfo(cmdList, null, TxFunctionKind.Transmit));
                 ret = 1;
             }
             else
@@ -227,7 +227,7 @@ namespace Selvaro.Framework.CommunicationEngine.Mnet
                 // whichever event is current, so two overlapping waiting transmits on different
                 // threads can wake the wrong caller or read the other's ACK state.
                 _ackWaitEvents = new ManualResetEvent(false);
-                _txThread.DataAdd(new TxBufferInfo(cmdList, Command_SendComplite, TxFunctionKind.Transmit));
+                _txThread.PushTxBufferQue(new TxBufferInfo(cmdList, Command_SendComplite, TxFunctionKind.Transmit));
 
                 // Blocks the caller until the transmit thread invokes Command_SendComplite. The
                 // wait has no timeout, so if that callback never runs, this call never returns.
@@ -250,7 +250,7 @@ namespace Selvaro.Framework.CommunicationEngine.Mnet
             // Address 0 is used in the queued session; the logged event below uses 255 as the
             // broadcast address instead.
             var cmds = new CommandSet(new SessionInfo(0, cmd, false));
-            _txThread.DataAdd(new TxBufferInfo(cmds, null, TxFunctionKind.Broadcast));
+            _txThread.PushTxBufferQue(new TxBufferInfo(cmds, null, TxFunctionKind.Broadcast));
 
             #region イベント発火
 
@@ -269,7 +269,7 @@ namespace Selvaro.Framework.CommunicationEngine.Mnet
         public virtual void Response(string cmd, int address)
         {
             var cmdList = new CommandSet(new SessionInfo(address, cmd, false));
-            _txThread.DataAdd(new TxBufferInfo(cmdList, null, TxFunctionKind.Response));
+            _txThread.PushTxBufferQue(new TxBufferInfo(cmdList, null, TxFunctionKind.Response));
         }
 
         /// <summary>
@@ -405,7 +405,7 @@ namespace Selvaro.Framework.CommunicationEngine.Mnet
             // スレッド間の同期を取るためのオブジェクトを初期化
             _rcvWaitEvents = new ManualResetEvent(false);
 
-            _txThread.DataAdd(
+            _txThread.PushTxBufferQue(
                 new TxBufferInfo(cmds, Command_ArrywaitEvent));
 
             // Waits without a timeout until the transmit thread calls Command_ArrywaitEvent with
@@ -629,7 +629,7 @@ namespace Selvaro.Framework.CommunicationEngine.Mnet
         {
             // Throws if StartMonitor was never called, unlike the pause and resume members, which
             // do nothing without a monitor thread.
-            _monitorThread.Abort();
+            _monitorThread.Close();
         }
 
         /// <summary>
@@ -638,7 +638,7 @@ namespace Selvaro.Framework.CommunicationEngine.Mnet
         public virtual void PauseMonitor(MonitorPausedHandler monitorPausedHandler)
         {
             if (_monitorThread == null) return;
-            _monitorThread.PauseMonitor(monitorPausedHandler, false);
+            _monitorThread.SetOnMonitorPaused(monitorPausedHandler, false);
         }
 
         /// <summary>
@@ -648,7 +648,7 @@ namespace Selvaro.Framework.CommunicationEngine.Mnet
         public virtual void ForcedPauseMonitor(MonitorPausedHandler monitorPausedHandler)
         {
             if (_monitorThread == null) return;
-            _monitorThread.PauseMonitor(monitorPausedHandler, true);
+            _monitorThread.SetOnMonitorPaused(monitorPausedHandler, true);
         }
 
         /// <summary>
@@ -657,7 +657,7 @@ namespace Selvaro.Framework.CommunicationEngine.Mnet
         public virtual void ResumeMonitor()
         {
             if (_monitorThread == null) return;
-            _monitorThread.ResumeMonitor();
+            _monitorThread.ResetMonitorPauseEvents();
         }
 
         /// <summary>
@@ -666,7 +666,7 @@ namespace Selvaro.Framework.CommunicationEngine.Mnet
         public virtual void NotifyDisplayCompleted()
         {
             if (_monitorThread == null) return;
-            _monitorThread.SendCompletedSignal();
+            _monitorThread.SetMonitorResultCallback();
         }
 
         /// <summary>
@@ -894,6 +894,26 @@ namespace Selvaro.Framework.CommunicationEngine.Mnet
             this.A0Commands = new string[0];
         }
     }
+
+    /// <summary>
+    /// The manager a host gets from MainteToolNetLibrary.GetMonitorManager. Nothing in the
+    /// checkout calls members through it, so it names none.
+    /// </summary>
+    public interface IMonitorManager
+    {
+    }
+
+    /// <summary>Command sent or received (MonitorManager.OnCommandReceived).</summary>
+    public delegate void MonitorManagerReceiveHandler(object sender, MonitorManagerEventArg e);
+
+    /// <summary>One monitor cycle has delivered its data.</summary>
+    public delegate void MonitorCycleCompletedHandler(object sender, MonitorCycleCompletedArgs e);
+
+    /// <summary>A monitor cycle starts.</summary>
+    public delegate void MonitorCycleStartedHandler(object sender, MonitorCycleStartedArgs e);
+
+    /// <summary>The monitor has paused.</summary>
+    public delegate void MonitorPausedHandler(object sender, EventArgs e);
 
     /// <summary>
     /// モニタ要求送信後のデータ格納用

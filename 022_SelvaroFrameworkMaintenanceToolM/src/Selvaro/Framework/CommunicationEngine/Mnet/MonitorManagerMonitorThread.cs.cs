@@ -194,7 +194,7 @@ namespace Selvaro.Framework.CommunicationEngine.Mnet
             // 親クラスへのアクセスキーを共有
             this._mtNetPack = mtNetPack;
 
-            this._comLog = LogManager.GetLogOutputInstance(LogType.Communication);
+            this._comLog = LogManager.GetLogOutputInstance(LogType.Comm);
 
             this._isCloseFlag = false;
             this._mnet = mnetInstance;
@@ -611,7 +611,7 @@ namespace Selvaro.Framework.CommunicationEngine.Mnet
                 // unit's reply.
                 _rcvCommandList= new CommandSet(new SessionInfo());
 
-                this._txThreadObject.TxRequestItems.Enqueue(new TxBufferInfo(tTxCmds, new SendOrPostCallback(this.ReceiverThreadCallBack), TxFunctionKind.Polling), TxPriority.High);
+                this._txThreadObject.PushTxBufferQue(new TxBufferInfo(tTxCmds, new SendOrPostCallback(this.ReceiverThreadCallBack), TxFunctionKind.Polling), TxPriority.High);
 
                 for (Int32 i = 0; i < mcs.TxDateTime.Length; i++) {
                     mcs.TxDateTime[i] = this._txDateTime;
@@ -846,7 +846,7 @@ namespace Selvaro.Framework.CommunicationEngine.Mnet
                                 // sent within the window, is not queued again. The address is
                                 // still recorded as handled and the rotation moves on.
                                 if (this.IsSendTimingReach(tTxCheckInfoData)) {
-                                    this._txThreadObject.TxRequestItems.Enqueue(txRequest, TxPriority.High);
+                                    this._txThreadObject.PushTxBufferQue(txRequest, TxPriority.High);
                                     // Entries are indexed by address. An address of 256 or above
                                     // would fall outside the 256-entry array.
                                     this._lastTxList[mcs.Address] = tTxCheckInfoData;

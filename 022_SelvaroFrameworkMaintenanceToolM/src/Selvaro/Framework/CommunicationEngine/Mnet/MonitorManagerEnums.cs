@@ -1,0 +1,31 @@
+namespace Selvaro.Framework.CommunicationEngine.Mnet
+{
+    /// <summary>How the transmit thread handles a request (TxBufferInfo.TxFunc).</summary>
+    internal enum TxFunctionKind
+    {
+        Polling,
+        Transmit,
+        Broadcast,
+        Response,
+    }
+
+    /// <summary>
+    /// Queue a request goes to. The value is the queue index and queue 0 is drained first, so
+    /// High comes first; MonitorManagerTxThread keeps PriorityCount (3) queues.
+    /// </summary>
+    internal enum TxPriority
+    {
+        High = 0,
+        Normal = 1,
+        Low = 2,
+    }
+
+    /// <summary>Result of handing a monitor setting to the data-storage server.</summary>
+    public enum DataStorageState
+    {
+        Ok,
+        Stop,
+        Test,
+        Error,
+    }
+}
