@@ -66,7 +66,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             // in the set.
             if (vd.MainteToolNetLibrary.OpeMode.IsG50LanAndHTTPS)
             {
-                SetConnectInfo(out sic, RcvMax._18);
+                SetConnectInfoMonitor(out sic, RcvMax._18);
                 commandSet.Add(DummyMonReq());
             }
             else

@@ -52,7 +52,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             // history.
             if (vd.MainteToolNetLibrary.OpeMode.IsG50LanAndHTTPS)
             {
-                SetConnectInfo(out connectInfo, RcvMax._18);
+                SetConnectInfoMonitor(out connectInfo, RcvMax._18);
                 commandSet.Add(DummyMonReq());
             }
             else

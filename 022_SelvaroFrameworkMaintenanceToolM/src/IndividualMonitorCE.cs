@@ -111,9 +111,9 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                         if(vd.AttributeCode == 178) ((UnitAttributeCL)vd).setErrorHistoryNum(analize.ErrorHistoryDataCount);
                         else ((UnitAttributeCE)vd).setErrorHistoryNum(analize.ErrorHistoryDataCount);
                     }
-                    vd.SetHasDateTimeData(analize.HasDateTimeData);
-                    vd.SetIsShowNowErrorState(analize.IsShowNowErrorState);
-                    vd.SetIsNewChillerErrorHistory(analize.IsNewChillerErrorHistory);
+                    vd.SetCanDateTimeMon(analize.HasDateTimeData);
+                    vd.SetCanErrorStateDisp(analize.IsShowNowErrorState);
+                    vd.SetIsNewErrHistoryCommand(analize.IsNewChillerErrorHistory);
                 }
             }
             
@@ -128,7 +128,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             // Index 1 is connect info or a dummy, matching the check on result[1] below.
             if (vd.MainteToolNetLibrary.OpeMode.IsG50LanAndHTTPS)
             {
-                SetConnectInfo(out connectInfo, RcvMax._18);
+                SetConnectInfoMonitor(out connectInfo, RcvMax._18);
                 commandSet.Add(DummyMonReq());
             }
             else

@@ -87,7 +87,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                     _factoryName = "";
 
                     // 機種データ再取得
-                    vd.GetUnitAttribute(address, vd.AttributeCode, vd.KisyuCode, ref _capacity, ref _typeCode, ref _kisyuCode, ref _factoryName, ref _kisyuSubCode);
+                    vd.MonitorCapacityInfo(address, vd.AttributeCode, vd.KisyuCode, ref _capacity, ref _typeCode, ref _kisyuCode, ref _factoryName, ref _kisyuSubCode);
 
                     // 型名を再度更新する。
                     vd.SetUnitInformation(kisyuCode: _kisyuCode, typeCode: _typeCode, kisyuSubCode: _kisyuSubCode, modelName: "", factoryName: _factoryName);
@@ -108,9 +108,9 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                     {
                         ((UnitAttributeCH)vd).setErrorHistoryNum(analize.ErrorHistoryDataCount);
                     }
-                    vd.SetHasDateTimeData(analize.HasDateTimeData);
-                    vd.SetIsShowNowErrorState(analize.IsShowNowErrorState);
-                    vd.SetIsNewChillerErrorHistory(analize.IsNewChillerErrorHistory);
+                    vd.SetCanDateTimeMon(analize.HasDateTimeData);
+                    vd.SetCanErrorStateDisp(analize.IsShowNowErrorState);
+                    vd.SetIsNewErrHistoryCommand(analize.IsNewChillerErrorHistory);
                 }
             }
             

@@ -26,7 +26,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             base.SetConnectInfoMonitor(MnetCommandsGenerator.RcvMax._18);
 
             // Simple mode only refreshes capacity and connection info before notifying listeners.
-            this._unitAtr.RaiseUnitAttributeChanged(IndividualMonitorMode.Simple);
+            this._unitAtr.SetSearchCompletedStatus(IndividualMonitorMode.Simple);
 		}
 
         /// <summary>
@@ -177,7 +177,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             #endregion // 機能識別モニタ
 
             //モニタ処理が終了
-            this._unitAtr.RaiseUnitAttributeChanged(monitorMode);
+            this._unitAtr.SetSearchCompletedStatus(monitorMode);
 		}
 
     }

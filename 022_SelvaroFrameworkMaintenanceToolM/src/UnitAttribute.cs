@@ -612,6 +612,16 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
         }
 
         /// <summary>
+        /// ユニットの形式コード、Mspec、ソフトウェアバージョンだけを設定します（他の情報はそのまま）
+        /// </summary>
+        public void SetUnitInformation(int typeCode, int mSpec, string softwareVersion)
+        {
+            _typeCode = typeCode;
+            _mSpec = mSpec;
+            _softwareVersion = softwareVersion;
+        }
+
+        /// <summary>
         /// TM/S2/S3/S4/Compactの区別を設定します
         /// </summary>
         /// <param name="monitorCommGeneration"></param>

@@ -241,7 +241,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             ValueDisplayTypeModel valueDisplayType = _mtNetPackage.ValueDispType;
 
             // If the display type is neither Celsius nor Fahrenheit, 0 is returned.
-            if (valueDisplayType.TempDispType == ValueDisplayTypeModel.TempDisplayType.DegreeCelsius)
+            if (valueDisplayType.TempDispType == ValueDisplayTypeModel.TempDisplayType.Celius)
             {
                 //温度表示が摂氏の場合
                 tempAir = _tempAirIntake;

@@ -310,7 +310,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             ValueDisplayTypeModel tdType = _mtNetPackage.ValueDispType;
 
             // 温度変換    
-            if (tdType.TempDispType == ValueDisplayTypeModel.TempDisplayType.Celsius)
+            if (tdType.TempDispType == ValueDisplayTypeModel.TempDisplayType.Celius)
             {
                 //摂氏はそのまま
                 tempChanged = _tempAirIntake;

@@ -330,7 +330,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             // The display unit is read on every call, so a change in the package setting applies
             // at once without polling again.
             var valueDispTypeModel = _mtNetPackage.ValueDispType;
-            if (valueDispTypeModel.TempDispType == ValueDisplayTypeModel.TempDisplayType.Celsius)
+            if (valueDispTypeModel.TempDispType == ValueDisplayTypeModel.TempDisplayType.Celius)
             {
                 ret = _tempAirIntake;
             }

@@ -326,7 +326,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             // The display unit is read on every call, so a changed setting applies without polling
             // again.
             var valueDispTypeModel = _mtNetPackage.ValueDispType;
-            if (valueDispTypeModel.TempDispType == ValueDisplayTypeModel.TempDisplayType.Celsius)
+            if (valueDispTypeModel.TempDispType == ValueDisplayTypeModel.TempDisplayType.Celius)
             {
                 ret = _tempAirIntake;
             }

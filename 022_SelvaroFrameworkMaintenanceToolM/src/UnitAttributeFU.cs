@@ -327,7 +327,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             // A NullReferenceException follows here if the object was made with the empty
             // constructor.
             var valueDispTypeModel = _mtNetPackage.ValueDispType;
-            if (valueDispTypeModel.TempDispType == ValueDisplayTypeModel.TempDisplayType.Celsius)
+            if (valueDispTypeModel.TempDispType == ValueDisplayTypeModel.TempDisplayType.Celius)
             {
                 ret = _tempAirIntake;
             }

@@ -480,7 +480,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             double d = 0;
 
             ValueDisplayTypeModel vdt = _mtNetPackage.ValueDispType;
-            if (vdt.TempDispType == ValueDisplayTypeModel.TempDisplayType.ThousandthDegreeCelsius) // 摂氏表示
+            if (vdt.TempDispType == ValueDisplayTypeModel.TempDisplayType.Celius) // 摂氏表示
             {
                 d = _tempAirIntake;
             }

@@ -250,7 +250,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             double tempAirIntake = 0;
             ValueDisplayTypeModel model = _mtNetPackage.ValueDispType;
 
-            if (model.TempDispType == ValueDisplayTypeModel.TempDisplayType.Celsius)
+            if (model.TempDispType == ValueDisplayTypeModel.TempDisplayType.Celius)
             {
                 tempAirIntake = _tempAirIntake;
             }
