@@ -19,6 +19,9 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 
 
 		#region プロパティ
+		// The attribute name is not in the checkout: its letters followed by "系", as the IC and GR classes spell theirs.
+		private const string IndividualMonitorMode_OC = "OC系";
+
 		/// <summary>
 		/// 亜型
 		/// </summary>

@@ -18,6 +18,9 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 		#endregion
 
 		#region プロパティ
+		// The attribute name is not in the checkout: its letters followed by "系", as the IC and GR classes spell theirs.
+		private const string IndividualMonitorMode_OS = "OS系";
+
 		/// <summary>
 		/// 亜型
 		/// </summary>

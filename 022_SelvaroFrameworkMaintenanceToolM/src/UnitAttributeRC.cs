@@ -28,6 +28,9 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 			get { return false; }
 		}
 
+		// The attribute name is not in the checkout: its letters followed by "系", as the IC and GR classes spell theirs.
+		private const string RemoteControl = "RC系";
+
 		/// <summary>
 		/// 亜型
 		/// </summary>

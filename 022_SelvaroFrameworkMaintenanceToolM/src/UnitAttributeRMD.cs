@@ -11,6 +11,9 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 	{
 
 		#region プロパティ
+		// The attribute name is not in the checkout: its letters followed by "系", as the IC and GR classes spell theirs.
+		private const string REMO_DECOTS02 = "RMD系";
+
 		/// <summary>
 		/// 亜型
 		/// </summary>
