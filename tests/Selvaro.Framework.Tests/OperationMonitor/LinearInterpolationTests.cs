@@ -1,0 +1,32 @@
+using Selvaro.Framework.MaintenanceTool.MtNetLibrary;
+using Selvaro.Framework.MaintenanceTool.MtNetLibrary.LinearInterpolation;
+using Xunit;
+
+namespace Selvaro.Framework.Tests.OperationMonitor
+{
+    // GRAC compressor tables: interpolation over suction/discharge pressure and speed.
+    public class LinearInterpolationTests
+    {
+        [Fact]
+        public void GracLeapInterpolatesPressuresAndSpeed()
+        {
+            var leap = new GracLeap();
+            // at a table speed: halfway between 69 and 58 on the first row
+            Assert.Equal(63.5, leap.Calc(eCompressorModel.ENB52, 15, 2.75, 8), 6);
+            // between speeds 60 and 120
+            Assert.Equal(82.15, leap.Calc(eCompressorModel.ENB52, 90, 2, 8), 6);
+            // no speed, no reading
+            Assert.Equal(0, leap.Calc(eCompressorModel.ENB52, 0, 2, 8));
+        }
+
+        [Fact]
+        public void LerpOutOfRangeGivesDefaultsOrExtrapolates()
+        {
+            var tbl = new LerpConvertTable { LabelX = new double[] { 0, 10 }, LabelY = new double[0], Value = new double[,] { { 0, 100 } } };
+            Assert.Equal(50, Lerp.Calc(tbl, 5));
+            Assert.Equal(-8, Lerp.Calc(tbl, 20, -7, -8));
+            Assert.Equal(-7, Lerp.Calc(tbl, -5, -7, -8));
+            Assert.Equal(200, Lerp.Calc(tbl, 20));
+        }
+    }
+}
