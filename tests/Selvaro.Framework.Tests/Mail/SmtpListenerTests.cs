@@ -12,17 +12,21 @@ namespace Selvaro.Framework.Tests.Mail
 {
     /// <summary>
     /// The SMTP listener (013 SMTPServer inside MnetSMTPMail): a controller's mail becomes a
-    /// MnetResponceArrived event. SMTPServer is internal and listens on port 25 unless its end point
-    /// is set, so the test sets the end point to a free local port and registers the sender, as the
-    /// controller's own addresses are not in the checkout.
+    /// MnetResponceArrived event. The mail comes from MnetSMTPMailFactory as G50Factory gets it (by
+    /// reflection, under names from its hidden tables). SMTPServer listens on port 25 unless its end
+    /// point is set, so the test sets the end point to a free local port and registers the sender, as
+    /// the controller's own addresses are not in the checkout.
     /// </summary>
     public class SmtpListenerTests : IDisposable
     {
-        private readonly MnetSMTPMail mail = new MnetSMTPMail();
+        private readonly MnetSMTPMail mail;
         private readonly int port;
 
         public SmtpListenerTests()
         {
+            Type factoryType = typeof(MnetMailFactory).Assembly.GetType("Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family.MnetSMTPMailFactory");
+            mail = (MnetSMTPMail)((MnetMailFactory)Activator.CreateInstance(factoryType, true)).CreateMnetMail();
+
             var probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
             port = ((IPEndPoint)probe.LocalEndpoint).Port;
