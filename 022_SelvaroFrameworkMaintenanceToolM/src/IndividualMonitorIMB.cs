@@ -20,7 +20,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             // records that it was run in simple mode.
             SetCapacity397EF0_2108Monitor(false, true);
 
-            TransmitReceiveAnotherAttribute(MnetCommandsGenerator.RcvMax._2);
+            SetConnectInfoMonitor(MnetCommandsGenerator.RcvMax._2);
 
             SetGroupNoMonitor();
             _unitAtr.SetSearchCompletedStatus(IndividualMonitorMode.Simple);
@@ -85,7 +85,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                     // Over G50 LAN with HTTPS the piping information is read separately here and
                     // no connect request joins the set, so conInfo never gets a response and
                     // connectInfo is kept as read.
-                    TransmitReceiveAnotherAttribute(out connectInfo, MnetCommandsGenerator.RcvMax._2);
+                    SetConnectInfoMonitor(out connectInfo, MnetCommandsGenerator.RcvMax._2);
                 }
                 else if (_unitAtr.MainteToolNetLibrary.OpeMode.ConnectDevice == OperateMode.ConnectDeviceType.G50)
                 {

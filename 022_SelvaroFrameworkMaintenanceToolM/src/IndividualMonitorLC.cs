@@ -64,7 +64,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 
             // Comment here: this runs after either branch, so the LAN response is read whichever
             // item was monitored above.
-            GetLanResponse(MnetCommandsGenerator.RcvMax._2);
+            SetConnectInfoMonitor(MnetCommandsGenerator.RcvMax._2);
 
             // グループ番号
             SetGroupNoMonitor();
@@ -262,7 +262,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             // connect request is added to the set, so connectInfo stays as read here.
             if (_unitAttributeBase.MainteToolNetLibrary.OpeMode.IsG50LanAndHTTPS)
             {
-                GetLanResponse(out connectInfo, MnetCommandsGenerator.RcvMax._2);
+                SetConnectInfoMonitor(out connectInfo, MnetCommandsGenerator.RcvMax._2);
             }
             else if (_unitAttributeBase.MainteToolNetLibrary.OpeMode.ConnectDevice == OperateMode.ConnectDeviceType.G50)
             {
@@ -393,7 +393,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 
             if (_unitAttributeBase.MainteToolNetLibrary.OpeMode.IsG50LanAndHTTPS)
             {
-                GetLanResponse(out connectInfo, MnetCommandsGenerator.RcvMax._2);
+                SetConnectInfoMonitor(out connectInfo, MnetCommandsGenerator.RcvMax._2);
             }
             else if (_unitAttributeBase.MainteToolNetLibrary.OpeMode.ConnectDevice == OperateMode.ConnectDeviceType.G50)
             {
