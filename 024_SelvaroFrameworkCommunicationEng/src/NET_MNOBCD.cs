@@ -440,7 +440,12 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet
         Ack_No_Rcv = -1,
         Ack_Waiting,
         Ack_Rcv = 1,
-        Ack_Err = -2
+        Ack_Err = -2,
+        // Names the MtNetLibrary monitor frames (022 Command, UnitController) use for the same states.
+        Sending = Ack_Waiting,
+        Ack = Ack_Rcv,
+        Timeout = Ack_No_Rcv,
+        Error = Ack_Err
     }
     public enum AnsState
     {

@@ -7,6 +7,24 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Command
     [Serializable]
     public class MnetCommand
     {
+        // Constants the BC drive operation builds and reads its frames with. The product's values
+        // are not in the checkout; these follow their callers: cVal prefixes hex text for
+        // Conversion.Val, cDoReqNum is both a two-digit number format and the marker sent after
+        // the LEV number, cAll is every one of the 16 SVs in hex, the separated flags are binary
+        // digits put in front of a bit string, and cElement (chosen) is the OP1 of a refused request.
+        public const string cVal = "&H";
+        public const string cDoReqNum = "00";
+        public const string cFmt2 = "00";
+        public const string cFmt4 = "0000";
+        public const string cFmt2X = "{0:X2}";
+        public const string cFmt4X = "{0:X4}";
+        public const string cFlgOn = "01";
+        public const string cFlgOff = "00";
+        public const string cFlgSeparatedOn = "1";
+        public const string cFlgSeparatedOff = "0";
+        public const string cAll = "FFFF";
+        public const string cElement = "FF";
+
         public string HD { get; private set; }
         public string CM { get; private set; }
 

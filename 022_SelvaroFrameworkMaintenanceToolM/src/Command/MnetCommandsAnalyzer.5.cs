@@ -1,4 +1,5 @@
 using Selvaro.Framework.CommunicationEngine.Mnet;
+using Selvaro.Framework.MaintenanceTool.MtNetLibrary.AHC.AHCStatusMonitor;
 using Microsoft.VisualBasic;
 using System;
 using System.Collections.Generic;

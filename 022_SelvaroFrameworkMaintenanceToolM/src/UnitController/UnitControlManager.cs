@@ -77,7 +77,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.UnitController
             _unitControlCommunicationThread = UnitControlCommunicationThread.GetInstance();
             _unitControlCommunicationThread.Initialize(lib);
 
-            _log = LogManager.GetLogOutputInstance(LogType.UnitControl);
+            _log = LogManager.GetLogOutputInstance(LogType.UnitCtr);
         }
 
         /// <summary>
@@ -244,7 +244,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.UnitController
             {
                 _unitControlCommunicationThread.EnqueueRequests(new List<MnetCommandFrame> 
                 {
-                    new MnetCommandFrame(CommDirection.REQUEST, PollMnetAddress, address, cmd) 
+                    new MnetCommandFrame(CommDirection.Request, PollMnetAddress, address, cmd) 
                 });
                 MnetMonitorFrame response;
                 do

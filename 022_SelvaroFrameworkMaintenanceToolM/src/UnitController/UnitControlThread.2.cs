@@ -31,6 +31,12 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.UnitController
         private UnitCtrDspMaster _confVals;
         private UnitCtrDspMaster _inVals;
         private UnitCtrDspMaster _outVals;
+        /// <summary>
+        /// HD and CM of the request whose first appearance marks the plug-in's start-up as done.
+        /// The product's codes are not in the checkout; these are chosen (HD 01, CM 00).
+        /// </summary>
+        private const string mnetphcdefhd = "01";
+        private const string mnetphcdefcm = "00";
 
         public event StartedHandler OnStarted;
 

@@ -86,7 +86,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.UnitController
 
         /// <summary> デフォルト値を指定してこのクラスのインスタンスを初期化する </summary>
         /// <param name="def"> キューが空の時に返すデフォルト値 </param>
-        public LockQueue(T def)
+        public LockQueue(T def = default(T))
         {
             this._def = def;
         }

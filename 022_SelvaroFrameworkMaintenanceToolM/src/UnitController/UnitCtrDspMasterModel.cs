@@ -160,7 +160,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.UnitController
         {
             get
             {
-                if (_magnification != eCtrMagnification.VMAGNI_1)
+                if (_magnification != eCtrMagnification.VMAGNI_x1)
                 {
                     double val;
                     if (!TryGetValueApplyingMagnification(out val))
