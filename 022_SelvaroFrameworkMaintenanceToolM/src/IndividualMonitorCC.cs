@@ -100,7 +100,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                 // not the model code.
                 MnetCommandsAnalyzer.TypeMonSCRes(result[0].ResponseCommands[0], (int)vd.AttributeCode, out _kisyuCode, out _kisyuSubCode, out _modelName, out _capacity, out _typeCode, out _factoryName);
 
-                vd.SetUnitInformation(kisyuCode: _kisyuCode, typeCode: _typeCode, kisyuSubCode: _kisyuSubCode, modelName: _modelName, factoryName: _factoryName);
+                vd.SetUnitInformation(_kisyuCode, _typeCode, _kisyuSubCode, _modelName, "", _factoryName);
             }
 
             // 統合エラー有無取得成功？

@@ -21,7 +21,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
         public void IndividualMonitorSimple()
         {
             // 能力数値（型式）取得処理を行う。
-            SetCapacity397EF0Monitor(isOnlyCapaUnit: false, isSimpleMonitor: true);
+            SetCapacity397EF0Monitor(false, true);
 
             // 接続仕様セット
             SetConnectInfo(RcvMax._18);
@@ -87,7 +87,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                     out _kisyuCode, out _kisyuSubCode, out _modelName, out _capacity, out _typeCode, out _factoryName);
                 // Model information must be stored before the function-ID parse, which reads
                 // KisyuCode and TypeCode.
-                vd.SetUnitInformation(kisyuCode: _kisyuCode, typeCode: _typeCode, kisyuSubCode: _kisyuSubCode, modelName: _modelName, factoryName: _factoryName);
+                vd.SetUnitInformation(_kisyuCode, _typeCode, _kisyuSubCode, _modelName, "", _factoryName);
 
                 // 能力数値（型式）取得
                 if (vd is IOperationStatus) ((IOperationStatus) vd).SetCapacity(_capacity);

@@ -21,7 +21,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
         public void IndividualMonitorSimple()
         {
             // 能力数値（型式）取得処理を行う。
-            SetCapacity397EF0Monitor(isOnlyCapaUnit: true, isSimpleMonitor: true);
+            SetCapacity397EF0Monitor(true, true);
 
             // 完了
             vd.SetSearchCompletedStatus(IndividualMonitorMode.Simple);
@@ -73,7 +73,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                 // 機種コード
                 MnetCommandsAnalyzer.TypeMonRes(result[0].ResponseCommands[0], (int) vd.KisyuCode,
                     out _kisyuCode, out _kisyuSubCode, out _modelName, out _capacity, out _typeCode, out _factoryName);
-                vd.SetUnitInformation(kisyuCode: _kisyuCode, typeCode: _typeCode, kisyuSubCode: _kisyuSubCode, modelName: _modelName, factoryName: _factoryName);
+                vd.SetUnitInformation(_kisyuCode, _typeCode, _kisyuSubCode, _modelName, "", _factoryName);
 
                 // MSpecが不正な場合は機種データを再取得する
                 if (vd.MSpec >= 999 || vd.MSpec < 4)
@@ -90,7 +90,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                     vd.MonitorCapacityInfo(address, vd.AttributeCode, vd.KisyuCode, ref _capacity, ref _typeCode, ref _kisyuCode, ref _factoryName, ref _kisyuSubCode);
 
                     // 型名を再度更新する。
-                    vd.SetUnitInformation(kisyuCode: _kisyuCode, typeCode: _typeCode, kisyuSubCode: _kisyuSubCode, modelName: "", factoryName: _factoryName);
+                    vd.SetUnitInformation(_kisyuCode, _typeCode, _kisyuSubCode, "", "", _factoryName);
                 }
             }
 

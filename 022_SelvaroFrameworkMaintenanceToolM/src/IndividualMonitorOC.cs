@@ -193,7 +193,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 					// The per-unit type name needs lump monitor support plus either individual
 					// response identification or a G50 connection; otherwise, or when it comes
 					// back empty, the kisyu label is used.
-					if (typeMonRes.CanLumpMonitor && (typeMonRes.CanIdentificationIndividualResponse || TargetUnit.MainteToolNetLibrary.OpeMode.ConnectDevice == ConnectDevice.G50))
+					if (typeMonRes.CanLumpMonitor && (typeMonRes.CanIdentificationIndividualResponse || TargetUnit.MainteToolNetLibrary.OpeMode.ConnectDevice == OperateMode.ConnectDeviceType.G50))
 					{
 						unitTypeName = TargetUnit.MonitorUnitTypeName(TargetUnit.Address);
 					}

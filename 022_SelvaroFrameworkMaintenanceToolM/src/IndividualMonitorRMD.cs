@@ -78,7 +78,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 			// ソフトウェアバージョンモニタ(区分)のレスポンスデータ抽出
 			if (swVersionMonReq.ResponseCommands.Any() &&
 				MnetCommandsAnalyzer.SwVersionMonRes(swVersionMonReq.ResponseCommands[0], out swVersion) ==
-				UnitStatus.TransmissionResult.Ok)
+				MnetCommandAnalyzerResult.OK)
 			{
 				// The version is stored only on an Ok analysis result; otherwise it stays empty.
 				statusMonSwVersion = swVersion;
