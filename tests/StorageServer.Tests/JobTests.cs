@@ -23,13 +23,17 @@ namespace StorageServer.Tests
                 host.Logger.Requests["ST_1"] = new LoggerRequest { Alias = "A", Begin = DateTime.Now.AddMinutes(-5) };
                 Directory.CreateDirectory(Path.Combine(host.Logger.Root, "ST_1"));
                 host.Logger.Running = "ST_1";
+                string shown = null;
                 int result = host.Run(() => new StorageInitialize().ExecInitialize(true),
                     ("FrmInputIpAddr", f => { Host.Find<TextBox>(f, "txtIpAddr").Text = "127.0.0.1"; return Host.Click("btnOK")(f); }),
                     ("MessageBox", Host.Ok),
+                    ("FrmDriveCondition", Host.Click("btnDetail")),
+                    ("FrmDetail", f => { shown = Host.Find<Label>(f, "lblRequestId").Text + "/" + Host.Find<Label>(f, "lblBukkenName").Text; return Host.Click("btnClose")(f); }),
                     ("FrmDriveCondition", Host.Click("btnStop")),
                     ("FrmStopConfirm", Host.Click("btnYes")));
 
                 Assert.Equal(2, result);
+                Assert.Equal("ST_1/A", shown);
                 Assert.Null(host.Logger.Running);
                 Assert.Contains("<IpAddress>127.0.0.1</IpAddress>", File.ReadAllText(Host.Ini));
                 Assert.Empty(host.Messages);
