@@ -16,7 +16,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 
         public void IndividualMonitorSimple()
         {
-            TransmitReceiveAnotherAttribute(MnetCommandsGenerator.RcvMax._18);
+            SetConnectInfoMonitor(MnetCommandsGenerator.RcvMax._18);
             _unitAtr.SetSearchCompletedStatus(IndividualMonitorMode.Simple);
         }
 
@@ -43,7 +43,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                 commandSet.Add((monitorMode == IndividualMonitorMode.Detail) ? MnetCommandsGenerator.ErrorHistoryMonReq(address) : DummyMonReq());
                 if (_unitAtr.MainteToolNetLibrary.OpeMode.IsG50LanAndHTTPS)
                 {
-                    TransmitReceiveAnotherAttribute(out connectInfo, MnetCommandsGenerator.RcvMax._18);
+                    SetConnectInfoMonitor(out connectInfo, MnetCommandsGenerator.RcvMax._18);
                     // A dummy stands in for the connect request so that the power request stays at
                     // index 3 and index 2 has no reply, which keeps the connectInfo already read.
                     commandSet.Add(DummyMonReq());

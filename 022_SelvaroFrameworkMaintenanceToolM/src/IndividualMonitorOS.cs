@@ -151,7 +151,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 				{
 					if (typeMonRes.CanLumpMonitor)
 					{
-						if (typeMonRes.CanIdentificationIndividualResponse || TargetUnit.MainteToolNetLibrary.OpeMode.ConnectDevice == ConnectDevice.G50)
+						if (typeMonRes.CanIdentificationIndividualResponse || TargetUnit.MainteToolNetLibrary.OpeMode.ConnectDevice == OperateMode.ConnectDeviceType.G50)
 						{
 							unitTypeName = TargetUnit.MonitorUnitTypeName(TargetUnit.Address);
 						}

@@ -1,4 +1,5 @@
 using Selvaro.Framework.CommunicationEngine.Mnet;
+using Selvaro.Framework.MaintenanceTool.MtNetLibrary.Properties;
 
 namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 {
@@ -52,7 +53,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             {
                 // Comment here: the display name comes from resources, so it follows the resource
                 // culture.
-                return My.Resources.Resources.AttributeMA;
+                return Resources.AttributeMA;
             }
         }
         #endregion

@@ -1,4 +1,5 @@
 using Selvaro.Framework.CommunicationEngine.Mnet;
+using Selvaro.Framework.MaintenanceTool.MtNetLibrary.Properties;
 
 namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 {
@@ -64,7 +65,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
         {
             get
             {
-                return My.Resources.Resources.AttributeMB;
+                return Resources.AttributeMB;
             }
         }
         #endregion

@@ -1,4 +1,5 @@
 using Selvaro.Framework.CommunicationEngine.Mnet;
+using Selvaro.Framework.MaintenanceTool.MtNetLibrary.Properties;
 
 namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 {
@@ -51,7 +52,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
         {
             get
             {
-                return My.Resources.Resources.AttributeMD;
+                return Resources.AttributeMD;
             }
         }
         #endregion

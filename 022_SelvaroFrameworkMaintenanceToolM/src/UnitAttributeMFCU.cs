@@ -1,4 +1,5 @@
 using Selvaro.Framework.CommunicationEngine.Mnet;
+using Selvaro.Framework.MaintenanceTool.MtNetLibrary.Properties;
 
 namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 {
@@ -88,7 +89,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
         {
             get
             {
-                return My.Resources.Resources.AttributeMFCU;
+                return Resources.AttributeMFCU;
             }
         }
         #endregion

@@ -1,5 +1,6 @@
 using Selvaro.Framework.CommunicationEngine.Mnet;
 using Selvaro.Framework.MaintenanceTool.MtNetLibrary.Command;
+using Selvaro.Framework.MaintenanceTool.MtNetLibrary.Properties;
 
 namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 {

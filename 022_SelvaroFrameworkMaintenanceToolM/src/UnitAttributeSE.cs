@@ -1,3 +1,4 @@
+using Selvaro.Framework.MaintenanceTool.MtNetLibrary.Properties;
 namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 {
 	/// <summary>
