@@ -2662,5 +2662,59 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Properties {
                 return ResourceManager.GetString("Comment_SingleResponseCommand", resourceCulture);
             }
         }
+
+        internal static string UnitAttrBranchController {
+            get {
+                return ResourceManager.GetString("UnitAttrBranchController", resourceCulture);
+            }
+        }
+
+        internal static string UnitAttrCentralizedController {
+            get {
+                return ResourceManager.GetString("UnitAttrCentralizedController", resourceCulture);
+            }
+        }
+
+        internal static string UnitAttrCentralizedControllerg {
+            get {
+                return ResourceManager.GetString("UnitAttrCentralizedControllerg", resourceCulture);
+            }
+        }
+
+        internal static string UnitAttrG50 {
+            get {
+                return ResourceManager.GetString("UnitAttrG50", resourceCulture);
+            }
+        }
+
+        internal static string AttributeMA {
+            get {
+                return ResourceManager.GetString("AttributeMA", resourceCulture);
+            }
+        }
+
+        internal static string AttributeMB {
+            get {
+                return ResourceManager.GetString("AttributeMB", resourceCulture);
+            }
+        }
+
+        internal static string AttributeMC {
+            get {
+                return ResourceManager.GetString("AttributeMC", resourceCulture);
+            }
+        }
+
+        internal static string AttributeMD {
+            get {
+                return ResourceManager.GetString("AttributeMD", resourceCulture);
+            }
+        }
+
+        internal static string AttributeMFCU {
+            get {
+                return ResourceManager.GetString("AttributeMFCU", resourceCulture);
+            }
+        }
     }
 }
