@@ -74,7 +74,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
         /// <summary> G50管理ツールから送られるシステム情報 </summary>
         internal G50SystemDataModel G50SystemData;
         /// <summary> RASDriver用クラス </summary>
-        internal Ras.Connection RASConnection;
+        internal CommunicationEngine.Kernel.Network.Ras.Connection RASConnection;
 
 
         readonly int ACK_RCV = 1;
@@ -257,10 +257,10 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                                                       ValueDisplayTypeModel.CapacityDisplayType.CapacityCode,
                                                       ValueDisplayTypeModel.ProductBrandDisplayType.MelvirixElectric);
             ProductBrandModels = ProductBrandModelList.LoadFromFile(ValueDisplayTypeModel.ProductBrandDisplayType.MelvirixElectric);
-            English.IsEnglish = isEnglish;
-            Options.IsDevelop = isDevelop;
-            Options.IsUS = isUS;
-            Options.IsAnalysisToolAuth = isAnalysisToolAuth;
+            English.SetIsEnglish(isEnglish);
+            Options.SetIsDevelop(isDevelop);
+            Options.SetIsUS(isUS);
+            Options.SetIsAnalysisToolAuth(isAnalysisToolAuth);
 
             // The UI culture of the creating thread is kept so that managers built later on other
             // threads can use the same culture.
@@ -566,7 +566,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
         {
             // Address -1 registers the ACK response for the attribute monitor command without
             // tying it to one unit.
-            MonManager.AddResponse(-1, MnetRecvCommands.UnitAtrMon, new string[] { MnetRecvCommands.ACK });
+            MonManager.AddResponse(-1, MnetRecieveCommands.UnitAtrMon, new string[] { MnetRecieveCommands.ACK });
         }
 
         /// <summary>室内機情報の初期化</summary>
@@ -818,7 +818,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             this.G50SystemData = null;
 
             // Offline mode creates no parameters and returns 0.
-            if (opeMode.OnOffModeInfo == OperateMode.OnOffMode.OnLine)
+            if (opeMode.OnOffModeInfo == OperateMode.OnOffModeInfomation.OnlineMode)
             {
                 if (opeMode.ConnectDevice == OperateMode.ConnectDeviceType.MnConverter)
                 {

@@ -319,7 +319,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 
             // In Celsius only HeatValueMax is rounded to a whole number. The other three values
             // pass through unchanged.
-            if (_mtNetPack.ValueDispType.TempDispType == ValueDisplayTypeModel.TempDisplayType.CELSIUS)
+            if (_mtNetPack.ValueDispType.TempDispType == ValueDisplayTypeModel.TempDisplayType.Celius)
             {
                 model.HeatValueMax = Math.Round(tempSetting.HeatValueMax);
                 model.InputTempValueMin = tempSetting.InputTempValueMin;

@@ -1,0 +1,9 @@
+namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
+{
+    /// <summary>Operating mode the host starts the library in (MainteToolNetLibrary.MtNetMode).</summary>
+    public enum MtNetModeKind
+    {
+        Normal,
+        Cloud,
+    }
+}
