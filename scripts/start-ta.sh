@@ -6,7 +6,9 @@
 #               code at an index above 0), here "lang=ja-JP" / "lang=en-US"
 #   -language2  a file listing the SC database paths, one a line
 # Usage: scripts/start-ta.sh [ja-JP|en-US] DATABASE...
-#   each DATABASE is an SQLite file (read through the SqlServerCe stand-in).
+#   each DATABASE is an SQLite file (read through the SqlServerCe stand-in); a .sql file (such as
+#   tests/TendencyAnalysis.Tests/testdb.sql) is turned into one with sqlite3, {SC} and {SHIFT} filled in
+#   with SC<n> and 5*(n-1).
 # TA_EXE names the exe (default: the build output of build/TendencyAnalysis, DevTag honoured).
 # Setting.txt (units and log level) is written beside the exe when it is missing.
 set -e
@@ -18,7 +20,12 @@ exe=${TA_EXE:-$out/TendencyAnalysis.exe}
 work=$(mktemp -d)
 
 : > "$work/dblist.txt"
+n=0
 for db in "$@"; do
+    n=$((n + 1))
+    case "$db" in
+        *.sql) sed "s/{SC}/SC$n/; s/{SHIFT}/$((5 * (n - 1)))/g" "$db" | sqlite3 "$work/sc$n.sdf"; db="$work/sc$n.sdf" ;;
+    esac
     printf '%s\n' "$(cd "$(dirname "$db")" && pwd)/$(basename "$db")" >> "$work/dblist.txt"
 done
 

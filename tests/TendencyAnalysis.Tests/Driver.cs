@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Data.SQLite;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -26,6 +27,45 @@ namespace TendencyAnalysis.Tests
         public static string Token(DateTime time) =>
             BitConverter.ToString(SHA1.Create().ComputeHash(Encoding.ASCII.GetBytes(time.ToString("yyyy/MM/dd hh:mm")))).Replace("-", "");
 
+        /// <summary>
+        /// A fresh SC database made from testdb.sql: SC name, a value offset for the temperatures, and
+        /// optionally an empty RemoteInfo table.
+        /// </summary>
+        public static string MakeDatabase(string scName = "SC1", int shift = 0, bool emptyRemoteInfo = false)
+        {
+            var path = Path.Combine(Path.GetTempPath(), "ta-" + Guid.NewGuid().ToString("N") + ".sdf");
+            var sql = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "testdb.sql")).Replace("{SC}", scName).Replace("{SHIFT}", shift.ToString());
+            using (var con = new SQLiteConnection("Data Source=" + path))
+            {
+                con.Open();
+                using (var cmd = new SQLiteCommand(sql + (emptyRemoteInfo ? "DELETE FROM RemoteInfo;" : ""), con))
+                {
+                    cmd.ExecuteNonQuery();
+                }
+            }
+            return path;
+        }
+
+        /// <summary>Setting.txt beside the exe (the working directory Program.Main sets).</summary>
+        public static void Settings(string text)
+        {
+            Directory.SetCurrentDirectory(AppDomain.CurrentDomain.BaseDirectory);
+            File.WriteAllText("Setting.txt", text);
+        }
+
+        /// <summary>
+        /// The main window as FormMain_Start leaves it when the launch arguments pass its checks (the
+        /// test host's own command line does not): result OK and the database list file. Show() loads it.
+        /// </summary>
+        public static FormMain Main(params string[] databases)
+        {
+            Directory.SetCurrentDirectory(AppDomain.CurrentDomain.BaseDirectory);
+            var form = new FormMain();
+            typeof(FormMain).GetField("eResult", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, Constants.Result.OK);
+            typeof(FormMain).GetField("dbFilePath", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, ListFile(databases));
+            return form;
+        }
+
         /// <summary>The -language2 file: one database path a line.</summary>
         public static string ListFile(params string[] databases)
         {
@@ -40,7 +80,6 @@ namespace TendencyAnalysis.Tests
         /// </summary>
         public static string Start(int waitMs, params string[] args)
         {
-            File.WriteAllText(Path.Combine(Path.GetDirectoryName(Exe), "Setting.txt"), "@SetTemperature_C\n@SetPressure_KGcm\n");
             var info = new ProcessStartInfo("mono", "\"" + Exe + "\" " + string.Join(" ", args.Select(a => "\"" + a + "\"")))
             {
                 UseShellExecute = false,
@@ -66,16 +105,38 @@ namespace TendencyAnalysis.Tests
             }
         }
 
+        // One UI thread for the whole test run: Mono's WinForms posts BackgroundWorker completions
+        // through a synchronization context bound to the first UI thread, so every job runs there.
+        private static Control ui;
+
+        private static Control Ui()
+        {
+            if (ui != null) return ui;
+            var ready = new ManualResetEvent(false);
+            var thread = new Thread(() =>
+            {
+                ui = new Control();
+                ui.CreateControl();
+                ready.Set();
+                Application.Run();
+            }) { IsBackground = true };
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            ready.WaitOne();
+            return ui;
+        }
+
         /// <summary>
-        /// Runs the job on a UI thread of its own; a timer notes and closes each modal dialog
-        /// (message boxes by their text) unless answer handles it. Returns the dialogs seen.
+        /// Runs the job on the UI thread; a timer notes and closes each modal dialog (message boxes by
+        /// their text) unless answer handles it. Returns the dialogs seen.
         /// </summary>
         public static List<string> Run(Action job, Func<Form, bool> answer = null, int timeoutMs = 20000)
         {
             var seen = new List<string>();
             var handled = new HashSet<Form>();
             Exception error = null;
-            var thread = new Thread(() =>
+            var done = new ManualResetEvent(false);
+            Ui().BeginInvoke((Action)(() =>
             {
                 var timer = new System.Windows.Forms.Timer { Interval = 50 };
                 timer.Tick += (s, e) =>
@@ -96,11 +157,14 @@ namespace TendencyAnalysis.Tests
                 timer.Start();
                 try { job(); }
                 catch (Exception ex) { error = ex; }
-                finally { timer.Dispose(); }
-            });
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
-            Assert.True(thread.Join(timeoutMs), "job did not finish; dialogs seen: " + string.Join(" | ", seen));
+                finally
+                {
+                    timer.Dispose();
+                    foreach (Form f in Application.OpenForms.Cast<Form>().ToList()) f.Dispose();
+                    done.Set();
+                }
+            }));
+            Assert.True(done.WaitOne(timeoutMs), "job did not finish; dialogs seen: " + string.Join(" | ", seen));
             if (error != null) throw new Exception("job failed; dialogs seen: " + string.Join(" | ", seen), error);
             return seen;
         }

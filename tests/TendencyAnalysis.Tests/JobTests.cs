@@ -7,10 +7,7 @@ using Xunit;
 
 namespace TendencyAnalysis.Tests
 {
-    /// <summary>
-    /// Jobs 2-6 begin behind the start, which stops at the Controller; each test builds what FormMain
-    /// would hand the job's form and shows how far the form itself runs.
-    /// </summary>
+    /// <summary>Jobs 2-6, each from the main window loaded on a test database, as far as it runs.</summary>
     public class JobTests
     {
         private static string StopOf(Action job)
@@ -19,112 +16,181 @@ namespace TendencyAnalysis.Tests
             return Driver.HiddenStop(error);
         }
 
-        private static FormGroupingParam GroupingParam() =>
-            new FormGroupingParam(new ControllerSettings.GroupingCondition(), new ControllerSettings.ExtractCondition { structureList = { 0 } },
-                new List<DataManager.ScInfo> { new DataManager.ScInfo { scName = "SC1", cycle = 60 } }, new List<int> { 1, 2, 3 });
+        // The main window loaded on one SC database (units °C / kg), unit type OC.
+        private static FormMain Loaded()
+        {
+            var form = Driver.Main(Driver.MakeDatabase("SC1"));
+            form.Show();
+            return form;
+        }
+
+        private static Controller Engine(FormMain form) => Driver.Field<Controller>(form, "key_cls");
+
+        private static Controller.Formula Step(Constants.Function f, string d1, string d2 = "", decimal v2 = 0) =>
+            new Controller.Formula { function = f, data1 = d1, data2 = d2, immediate_value2 = v2 };
 
         [Fact]
         public void ExtractionStopsAtTheLogTextOfItsFirstOption()
         {
-            var param = new FormExtractionParam(new ControllerSettings.ExtractCondition(), new List<DataManager.ScInfo> { new DataManager.ScInfo { scName = "SC1" } },
-                new DataManager.UnitAdditionalParamInfo(), DateTime.Today.AddDays(-7), DateTime.Today);
-            Assert.Equal("bj.avu", StopOf(() => new FormExtraction(param)));
+            Driver.Settings("@SetTemperature_C\n@SetPressure_KGcm\n");
+            Assert.Equal("bj.avu", StopOf(() => Driver.Call(Loaded(), "updateExtractionSetting", Constants.Series.Series1)));
         }
 
         [Fact]
-        public void GroupingStopsAtItsResourceNameAndTheBlockDialogReportsOkAndCancel()
+        public void GroupingByRefrigerantSystemGroupsTheDisplayedUnits()
         {
-            Assert.Equal("bj.bhq", StopOf(() => new FormGrouping(GroupingParam())));
+            Driver.Settings("@SetTemperature_C\n@SetPressure_KGcm\n");
+            List<Controller.UnitData> systems = null;
+            Constants.GroupingType type = Constants.GroupingType.Unit;
+            Driver.Run(() =>
+            {
+                var main = Loaded();
+                Driver.Call(main, "updateGroupingSetting", Constants.Series.Series1);
+                Engine(main).GetGroupingCondition(Constants.Series.Series1, out var grouping);
+                type = grouping.type;
+                systems = Display(main, new Controller.FormulaList { list = { Step(Constants.Function.AVE, "Outdoor temperature") } });
+            }, f =>
+            {
+                if (f is FormGrouping)
+                {
+                    Driver.Field<RadioButton>(f, "radioButtonUnit").Checked = true;
+                    Driver.Field<RadioButton>(f, "radioButtonRefrigerantSystem").Checked = true;
+                    Driver.Call(f, "ButtonBlockOnClicked", null, EventArgs.Empty);       // OK
+                }
+                return f is FormGrouping || f is FormProgress;
+            });
+            Assert.Equal(Constants.GroupingType.RefrigerantSystem, type);
+            // ConstData gives 51 system 01, 52 system 02, 53 system 0A (10).
+            Assert.Equal(new[] { "System01:4.5", "System02:14.5", "System10:-5" }, systems.Select(u => u.name + ":" + u.valueY.ToString("0.##")));
+        }
+
+        [Fact]
+        public void GroupingSubDialogsRunOrStopAtTheirTexts()
+        {
+            var param = new FormGroupingParam(new ControllerSettings.GroupingCondition(), new ControllerSettings.ExtractCondition { structureList = { 0 } },
+                new List<DataManager.ScInfo> { new DataManager.ScInfo { scName = "SC1" } }, new List<int> { 51, 52, 53 });
             Assert.Equal("bj.awk", StopOf(() => new FormGroupingMonth(0, new int[12])));
-            Assert.Equal("bj.aoe", StopOf(() => new FormGroupingStructre(GroupingParam(), 0, new List<int> { -1 })));
-            // The period dialogs for years, days and weekdays run.
+            Assert.Equal("bj.aoe", StopOf(() => new FormGroupingStructre(param, 0, new List<int> { -1 })));
             Driver.Run(() => { new FormGroupingYear(0, new int[30]).Dispose(); new FormGroupingDay(0, new int[31]).Dispose(); new FormGroupingWeekday(0, new int[7]).Dispose(); });
 
-            // The block dialog FormGrouping opens: OK reports true, Cancel false (they were swapped).
+            // The block dialog: OK reports true, Cancel false (they were swapped).
             foreach (var button in new[] { "buttonOK", "buttonCancel" })
             {
                 FormGroupingBlock block = null;
-                Driver.Run(() => { block = new FormGroupingBlock(GroupingParam(), 0, new List<int> { -1, -1, -1 }); block.ShowDialog(); },
+                Driver.Run(() => { block = new FormGroupingBlock(param, 0, new List<int> { -1, -1, -1 }); block.ShowDialog(); },
                     f => { ((Button)f.Controls.Find(button, true)[0]).PerformClick(); return true; });
                 Assert.Equal(button == "buttonOK", block.getResult());
             }
         }
 
         [Fact]
-        public void FormulaStepsWithNumbersRegisterAndAStepNamingAnItemNeedsTheController()
+        public void FormulaDetailTakesAStepOnAnItemAndTheEngineAuthorizesIt()
         {
-            Controller.Formula[] editing = null;
-            string shown = null;
-            Exception itemStep = null;
+            Driver.Settings("@SetTemperature_C\n@SetPressure_KGcm\n");
+            bool accepted = false;
+            Controller.Formula[] steps = null;
             Driver.Run(() =>
             {
-                var param = new FormFormulaDetailParam(new FormMain(), new Controller.FormulaList()) { axis = Constants.AxisType.AxisY };
-                param.maintenanceDataList.Add("Temp");
+                var main = Loaded();
+                var param = new FormFormulaDetailParam(main, new Controller.FormulaList()) { axis = Constants.AxisType.AxisY };
+                Engine(main).GetMaintenanceDataList("OC", ref param.maintenanceDataList);
                 var result = Constants.Result.OK;
                 var form = new FormFormulaDetail(param, ref result);
-                Assert.Equal(Constants.Result.OK, result);
-                Driver.Field<TextBox>(form, "TEXT_FORMULA_TYPE").Text = "+";
-                Driver.Field<TextBox>(form, "TEXT_VALUE1_FORMULA").Text = "2";
-                Driver.Field<TextBox>(form, "TEXT_VALUE2_FORMULA").Text = "3";
+                Driver.Field<TextBox>(form, "TEXT_FORMULA_TYPE").Text = "AVE";
+                Driver.Field<TextBox>(form, "TEXT_VALUE1_FORMULA").Text = "Outdoor temperature";
+                Driver.Field<TextBox>(form, "TEXT_VALUE2_FORMULA").Enabled = false;      // AVE takes one operand
                 Driver.Call(form, "AddItem_Click", null, EventArgs.Empty);
-                editing = form.GetEditingFormula().list.ToArray();
-                shown = (string)Driver.Field<ListBox>(form, "LisBox_FORMULA").Items[0];
-
-                Driver.Field<TextBox>(form, "TEXT_FORMULA_TYPE").Text = "+";
-                Driver.Field<TextBox>(form, "TEXT_VALUE1_FORMULA").Text = "Temp";
-                Driver.Field<TextBox>(form, "TEXT_VALUE2_FORMULA").Text = "3";
-                itemStep = Record.Exception(() => Driver.Call(form, "AddItem_Click", null, EventArgs.Empty));
+                Driver.Call(form, "SetDialogResult_Ok", null, EventArgs.Empty);
+                accepted = form.GetResult();
+                steps = form.GetEditingFormula().list.ToArray();
             });
-            Assert.Equal(Constants.Function.ADD, editing.Single().function);
-            Assert.Equal(new[] { 2m, 3m }, new[] { editing[0].immediate_value1, editing[0].immediate_value2 });
-            Assert.Equal("Y1: (2 + 3)", shown);
-            // The item's display patterns come from FormMain's Controller, which the start never creates.
-            Assert.IsType<NullReferenceException>(itemStep.InnerException);
+            Assert.True(accepted);
+            Assert.Equal(Constants.Function.AVE, steps.Single().function);
+            Assert.Equal("Outdoor temperature", steps[0].data1);
+            Assert.Equal("", steps[0].data2);
         }
 
         [Fact]
-        public void PresetsStopAtTheirFileNamesAndLogTexts()
+        public void PresetsComeFromTheFactoryFileAndUserPresetsAreSavedAndDeleted()
         {
-            Assert.Equal("bj.bic", StopOf(() => new PresetXmlReader(Constants.MeasureOfPressure.KG, Constants.MeasureOfTemperature.C, null)));
-            var param = new FormPresetParam(Constants.PresetType.MakerPreset) { PresetList = new List<string> { "P1" } };
-            Assert.Equal("bj.aua", StopOf(() => new FormPreset(param)));
-        }
-
-        [Fact]
-        public void DisplayDrawsBarScatterAndPieAndSavesTheJpeg()
-        {
-            var units = new List<List<Controller.UnitData>>
-            {
-                new List<Controller.UnitData> { new Controller.UnitData { name = "1", valueX = 1, valueY = 5 }, new Controller.UnitData { name = "2", valueX = 2, valueY = 7 } },
-                new List<Controller.UnitData> { new Controller.UnitData { name = "1", valueX = 3, valueY = 4 } },
-            };
-            var file = Path.Combine(Path.GetTempPath(), "ta-" + Guid.NewGuid().ToString("N") + ".jpg");
-            int bars = 0, points = 0, slices = 0;
+            Driver.Settings("@SetTemperature_C\n@SetPressure_KGcm\n");
+            List<string> factory = new List<string>(), users = new List<string>();
+            Controller.FormulaList running = null;
+            Constants.Result saved = Constants.Result.NG, deleted = Constants.Result.NG;
+            string presetForm = null;
             Driver.Run(() =>
             {
-                var form = new FormMain();
-                form.ClientSize = new System.Drawing.Size(1000, 700);
-                var chart = Driver.Field<C1.Win.C1Chart.C1Chart>(form, "c1Chart1");
-                Driver.Call(form, "draw2DBarGraph", "Y", units);
-                bars = chart.ChartGroups[0].ChartData.SeriesList.Sum(s => s.Y.Length);
-                Driver.Call(form, "drawScatterGraph", "X", "Y", units);
-                points = chart.ChartGroups[0].ChartData.SeriesList.Count;
-                Driver.Call(form, "draw2DPieGraph", "Y", units);
-                slices = chart.ChartGroups[0].ChartData.SeriesList.Count;
-                chart.SaveImage(file, System.Drawing.Imaging.ImageFormat.Jpeg);
-                form.Dispose();
+                var main = Loaded();
+                Driver.Call(main, "getPresetList", Constants.PresetType.FactoryPreset, factory);
+                running = (Controller.FormulaList)Driver.Call(main, "getFactoryPresetFormula", 1, "Y");
+                saved = main.SetNewUserPreset(new Controller.FormulaList { label = "mine", list = { Step(Constants.Function.SUM, "Outdoor temperature") } });
+                Driver.Call(main, "getPresetList", Constants.PresetType.UserPreset, users);
+                deleted = main.DeleteUserPreset(users.IndexOf("mine"));
+                presetForm = Driver.HiddenStop(Assert.ThrowsAny<Exception>(() => Driver.Call(main, "showPresetForm", Constants.AxisType.AxisY, Constants.PresetType.FactoryPreset)));
             });
-            Assert.Equal(4, bars);          // two names, one bar per series each
-            Assert.Equal(3, points);        // one series per point
-            Assert.Equal(2, slices);        // one series per name
+            Assert.Equal(new[] { "Average outdoor temperature", "Compressor running hours", "Maximum high pressure" }, factory);
+            // "= Compressor ON" becomes the state's value 1; "#1" becomes the axis' first step.
+            Assert.Equal(new[] { Constants.Function.EQ, Constants.Function.SUMTIME }, running.list.Select(f => f.function).ToArray());
+            Assert.Equal(1m, running.list[0].immediate_value2);
+            Assert.Equal("Y1", running.list[1].data1);
+            Assert.Equal(Constants.Result.OK, saved);
+            Assert.Contains("mine", users);
+            Assert.Equal(Constants.Result.OK, deleted);
+            Assert.Equal("bj.aua", presetForm);               // the preset list form logs its selection with a hidden text
+        }
+
+        private static List<Controller.UnitData> Display(FormMain main, Controller.FormulaList y, bool sort = false)
+        {
+            Engine(main).SetFormula(Constants.AxisType.AxisY, y);
+            Driver.Field<CheckBox>(main, "checkBoxGroupSortSeries1").Checked = sort;
+            Driver.Call(main, "buttonDisplay_Click", null, EventArgs.Empty);
+            return Driver.Field<List<List<Controller.UnitData>>>(main, "lstUnits").Single();
+        }
+
+        [Fact]
+        public void DisplayComputesEachUnitDrawsTheBarsSortsAndSavesTheJpeg()
+        {
+            Driver.Settings("@SetTemperature_C\n@SetPressure_KGcm\n");
+            List<Controller.UnitData> average = null, hours = null, sorted = null;
+            int bars = 0;
+            var file = Path.Combine(Path.GetTempPath(), "ta-" + Guid.NewGuid().ToString("N") + ".jpg");
+            var seen = Driver.Run(() =>
+            {
+                var main = Loaded();
+                average = Display(main, new Controller.FormulaList { list = { Step(Constants.Function.AVE, "Outdoor temperature") } });
+                hours = Display(main, new Controller.FormulaList { list = { Step(Constants.Function.EQ, "Compressor", null, 1), Step(Constants.Function.SUMTIME, "Y1") } });
+                sorted = Display(main, new Controller.FormulaList { list = { Step(Constants.Function.AVE, "Outdoor temperature") } }, sort: true);
+                var chart = Driver.Field<C1.Win.C1Chart.C1Chart>(main, "c1Chart1");
+                bars = chart.ChartGroups[0].ChartData.SeriesList[0].Y.Length;
+                chart.SaveImage(file, System.Drawing.Imaging.ImageFormat.Jpeg);
+            }, f => f is FormProgress);
+            // Records every 6 hours: 51 reads n % 10, 52 reads 10 + n % 10, 53 reads -5 (n = 1..240).
+            Assert.Equal(new[] { "51:4.5", "52:14.5", "53:-5" }, average.Select(u => u.name + ":" + u.valueY.ToString("0.##")));
+            // Compressor ON in every other record of 51 and always in 52: records × 21600 s / 3600.
+            Assert.Equal(new[] { "51:720", "52:1440", "53:0" }, hours.Select(u => u.name + ":" + u.valueY.ToString("0.##")));
+            Assert.Equal(new[] { "52", "51", "53" }, sorted.Select(u => u.name));
+            Assert.Equal(3, bars);
             Assert.True(new FileInfo(file).Length > 0);
         }
 
         [Fact]
-        public void UnitsAndAboutStopAtTheirControlNames()
+        public void UnitsFromSettingTxtConvertTheValuesAndTheUnitDialogAndAboutStopAtTheirTexts()
         {
-            Assert.Equal("bj.bgs", StopOf(() => new FormSetTempAndPressure(Constants.MeasureOfTemperature.C, Constants.MeasureOfPressure.KG)));
-            Assert.Equal("bj.aoe", StopOf(() => new FormAbout()));
+            Driver.Settings("@SetTemperature_F\n@SetPressure_PSI\n");
+            List<Controller.UnitData> fahrenheit = null, psi = null;
+            string unitsStop = null, aboutStop = null;
+            Driver.Run(() =>
+            {
+                var main = Loaded();
+                fahrenheit = Display(main, new Controller.FormulaList { list = { Step(Constants.Function.AVE, "Outdoor temperature") } });
+                psi = Display(main, new Controller.FormulaList { list = { Step(Constants.Function.MAX, "High pressure") } });
+                unitsStop = Driver.HiddenStop(Assert.ThrowsAny<Exception>(() => Driver.Call(main, "単位の設定ToolStripMenuItem_Click", null, EventArgs.Empty)));
+                aboutStop = Driver.HiddenStop(Assert.ThrowsAny<Exception>(() => Driver.Call(main, "バージョン情報ToolStripMenuItem_Click", null, EventArgs.Empty)));
+            }, f => f is FormProgress);
+            Assert.Equal(new[] { 40.1m, 58.1m, 23m }, fahrenheit.Select(u => Math.Round(u.valueY, 2)));                     // °C × 1.8 + 32
+            Assert.Equal(new[] { 284.46m, 355.58m, 426.69m }, psi.Select(u => Math.Round(u.valueY, 2)));                    // kg/cm² ÷ 0.4536 × 6.4516
+            Assert.Equal("bj.bgs", unitsStop);
+            Assert.Equal("bj.aoe", aboutStop);
         }
     }
 }

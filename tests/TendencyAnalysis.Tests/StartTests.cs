@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Windows.Forms;
 using TendencyAnalysis.Properties;
 using Xunit;
@@ -9,25 +10,51 @@ namespace TendencyAnalysis.Tests
     public class StartTests
     {
         [Fact]
-        public void StartPassesItsChecksAndStopsWhereTheEngineReadsTheHiddenResourceName()
+        public void StartOpensTheMainWindowWithTheUnitTypesOfTheDatabases()
         {
-            var output = Driver.Start(60000, "-format", Driver.Token(DateTime.Now), "-language", "lang=en-US", "-language2", Driver.ListFile("/tmp/ta-test.sdf"));
-
-            // FormMain_Load creates the Controller, whose DataManager logs through Properties.Resources:
-            // that class's ResourceManager base name is the hidden string bj.bia.
-            Assert.NotNull(output);
-            Assert.Contains("TendencyAnalysis.Properties.bj.bia", output);
-            Assert.Contains("TendencyAnalysis.DataManager..ctor", output);
-            Assert.Contains("TendencyAnalysis.Controller..ctor", output);
-            Assert.Contains("TendencyAnalysis.FormMain.FormMain_Load", output);
+            Driver.Settings("@SetTemperature_C\n@SetPressure_KGcm\n@LogLevel_Error\n");
+            string[] unitTypes = null;
+            int scCount = 0;
+            var seen = Driver.Run(() =>
+            {
+                var form = Driver.Main(Driver.MakeDatabase("SC1"), Driver.MakeDatabase("SC2", 5));
+                form.Show();
+                unitTypes = Driver.Field<ComboBox>(form, "comboBoxConditionSearch").Items.Cast<string>().ToArray();
+                var extract = new ControllerSettings.ExtractCondition();
+                Driver.Field<Controller>(form, "key_cls").GetExtractCondition(Constants.Series.Series1, out extract);
+                scCount = extract.structureList.Count;
+                form.Close();
+            });
+            Assert.Equal(new[] { "OC", "IC", "System" }, unitTypes);
+            Assert.Equal(2, scCount);                                     // the first unit type takes every SC file
+            Assert.Equal(new[] { Resource_FormMain.FormMainWarningUnitTypeChange }, seen);
         }
 
         [Fact]
-        public void StartRefusesWrongArgumentsAnOldTokenAndALanguageItCannotFind()
+        public void StartChecksTheTokenAndLanguageAndGoesOnToTheDatabases()
+        {
+            // Passing the checks, the program reads the list and the database: an SC file whose
+            // RemoteInfo is empty is reported with Properties.Resources' own text, whose resource name is
+            // the hidden string bj.bia, so it stops there.
+            var database = Driver.MakeDatabase("SC1", 0, emptyRemoteInfo: true);
+            Driver.Settings("@SetTemperature_C\n@SetPressure_KGcm\n");
+            var output = Driver.Start(60000, "-format", Driver.Token(DateTime.Now), "-language", "lang=en-US", "-language2", Driver.ListFile(database));
+            Assert.NotNull(output);
+            Assert.Contains("TendencyAnalysis.Properties.bj.bia", output);
+            Assert.Contains("TendencyAnalysis.DataManager.InitializeScInfoList", output);
+
+            // A language value that starts with the code is refused: the program waits in its error box
+            // and never reads the database.
+            output = Driver.Start(4000, "-format", Driver.Token(DateTime.Now), "-language", "en-US", "-language2", Driver.ListFile(database));
+            Assert.True(output == null || !output.Contains("DataManager"), output);
+        }
+
+        [Fact]
+        public void StartRefusesWrongArgumentsAndTokensOlderThanThreeMinutes()
         {
             FormMain form = null;
             // The test host's command line is not the six launch arguments: the window says so and closes.
-            var seen = Driver.Run(() => { form = new FormMain(); Application.Run(form); });
+            var seen = Driver.Run(() => { form = new FormMain(); form.ShowDialog(); });
             Assert.Single(seen);
             Assert.StartsWith(Resource_FormMain.FormMainErrCannotExecute, seen[0]);
 
@@ -35,11 +62,6 @@ namespace TendencyAnalysis.Tests
             Assert.True((bool)Driver.Call(form, "chkC1ErrorOpenType", Driver.Token(DateTime.Now.AddMinutes(-1)).ToLower()));
             Assert.False((bool)Driver.Call(form, "chkC1ErrorOpenType", Driver.Token(DateTime.Now.AddMinutes(-4))));
             Assert.False((bool)Driver.Call(form, "chkC1ErrorOpenType", "0123456789abcdef"));
-
-            // The language code must follow at least one character; "en-US" alone is refused, so the
-            // program waits in its error box and never reaches the engine.
-            var output = Driver.Start(4000, "-format", Driver.Token(DateTime.Now), "-language", "en-US", "-language2", Driver.ListFile("/tmp/ta-test.sdf"));
-            Assert.True(output == null || !output.Contains("DataManager"), output);
         }
     }
 }

@@ -1,174 +1,185 @@
 namespace TendencyAnalysis.Properties {
-    // Members the code calls that the designer class in Resource_FormGrouping.Designer.cs lacks.
-    // They read through the class's ResourceManager, whose base name is a hidden bj string, so
-    // they stop there like the designer's own members; no .resx can be shipped for them.
+    // Members the code calls that Resource_FormGrouping.Designer.cs lacks. The designer's own members read a
+    // resource whose base name is a hidden bj string; these were never in the checkout and read a
+    // plain resource of their own (033_TendencyAnalysis/res/Resource_FormGrouping.Missing.resx).
     internal partial class Resource_FormGrouping {
+
+        private static global::System.Resources.ResourceManager missingResourceMan;
+
+        internal static global::System.Resources.ResourceManager MissingResourceManager {
+            get {
+                if (object.ReferenceEquals(missingResourceMan, null)) {
+                    missingResourceMan = new global::System.Resources.ResourceManager("TendencyAnalysis.Properties.Resource_FormGrouping.Missing", typeof(Resource_FormGrouping).Assembly);
+                }
+                return missingResourceMan;
+            }
+        }
 
         internal static string FormGroupingLogCheckBoxBreakdownPeriodStatus {
             get {
-                return ResourceManager.GetString("FormGroupingLogCheckBoxBreakdownPeriodStatus", resourceCulture);
+                return MissingResourceManager.GetString("FormGroupingLogCheckBoxBreakdownPeriodStatus", resourceCulture);
             }
         }
 
         internal static string FormGroupingLogCheckedCheckBoxSwSubVersion {
             get {
-                return ResourceManager.GetString("FormGroupingLogCheckedCheckBoxSwSubVersion", resourceCulture);
+                return MissingResourceManager.GetString("FormGroupingLogCheckedCheckBoxSwSubVersion", resourceCulture);
             }
         }
 
         internal static string FormGroupingLogCheckedRadioButtonArea {
             get {
-                return ResourceManager.GetString("FormGroupingLogCheckedRadioButtonArea", resourceCulture);
+                return MissingResourceManager.GetString("FormGroupingLogCheckedRadioButtonArea", resourceCulture);
             }
         }
 
         internal static string FormGroupingLogCheckedRadioButtonBlock {
             get {
-                return ResourceManager.GetString("FormGroupingLogCheckedRadioButtonBlock", resourceCulture);
+                return MissingResourceManager.GetString("FormGroupingLogCheckedRadioButtonBlock", resourceCulture);
             }
         }
 
         internal static string FormGroupingLogCheckedRadioButtonCapacityCode {
             get {
-                return ResourceManager.GetString("FormGroupingLogCheckedRadioButtonCapacityCode", resourceCulture);
+                return MissingResourceManager.GetString("FormGroupingLogCheckedRadioButtonCapacityCode", resourceCulture);
             }
         }
 
         internal static string FormGroupingLogCheckedRadioButtonGroup {
             get {
-                return ResourceManager.GetString("FormGroupingLogCheckedRadioButtonGroup", resourceCulture);
+                return MissingResourceManager.GetString("FormGroupingLogCheckedRadioButtonGroup", resourceCulture);
             }
         }
 
         internal static string FormGroupingLogCheckedRadioButtonInverter {
             get {
-                return ResourceManager.GetString("FormGroupingLogCheckedRadioButtonInverter", resourceCulture);
+                return MissingResourceManager.GetString("FormGroupingLogCheckedRadioButtonInverter", resourceCulture);
             }
         }
 
         internal static string FormGroupingLogCheckedRadioButtonModel {
             get {
-                return ResourceManager.GetString("FormGroupingLogCheckedRadioButtonModel", resourceCulture);
+                return MissingResourceManager.GetString("FormGroupingLogCheckedRadioButtonModel", resourceCulture);
             }
         }
 
         internal static string FormGroupingLogCheckedRadioButtonMonth {
             get {
-                return ResourceManager.GetString("FormGroupingLogCheckedRadioButtonMonth", resourceCulture);
+                return MissingResourceManager.GetString("FormGroupingLogCheckedRadioButtonMonth", resourceCulture);
             }
         }
 
         internal static string FormGroupingLogCheckedRadioButtonPeriod {
             get {
-                return ResourceManager.GetString("FormGroupingLogCheckedRadioButtonPeriod", resourceCulture);
+                return MissingResourceManager.GetString("FormGroupingLogCheckedRadioButtonPeriod", resourceCulture);
             }
         }
 
         internal static string FormGroupingLogCheckedRadioButtonRefrigerantSystem {
             get {
-                return ResourceManager.GetString("FormGroupingLogCheckedRadioButtonRefrigerantSystem", resourceCulture);
+                return MissingResourceManager.GetString("FormGroupingLogCheckedRadioButtonRefrigerantSystem", resourceCulture);
             }
         }
 
         internal static string FormGroupingLogCheckedRadioButtonSw {
             get {
-                return ResourceManager.GetString("FormGroupingLogCheckedRadioButtonSw", resourceCulture);
+                return MissingResourceManager.GetString("FormGroupingLogCheckedRadioButtonSw", resourceCulture);
             }
         }
 
         internal static string FormGroupingLogCheckedRadioButtonUnit {
             get {
-                return ResourceManager.GetString("FormGroupingLogCheckedRadioButtonUnit", resourceCulture);
+                return MissingResourceManager.GetString("FormGroupingLogCheckedRadioButtonUnit", resourceCulture);
             }
         }
 
         internal static string FormGroupingLogCheckedRadioButtonUnitGroup {
             get {
-                return ResourceManager.GetString("FormGroupingLogCheckedRadioButtonUnitGroup", resourceCulture);
+                return MissingResourceManager.GetString("FormGroupingLogCheckedRadioButtonUnitGroup", resourceCulture);
             }
         }
 
         internal static string FormGroupingLogCheckedRadioButtonWeekday {
             get {
-                return ResourceManager.GetString("FormGroupingLogCheckedRadioButtonWeekday", resourceCulture);
+                return MissingResourceManager.GetString("FormGroupingLogCheckedRadioButtonWeekday", resourceCulture);
             }
         }
 
         internal static string FormGroupingLogCheckedRadioButtonYear {
             get {
-                return ResourceManager.GetString("FormGroupingLogCheckedRadioButtonYear", resourceCulture);
+                return MissingResourceManager.GetString("FormGroupingLogCheckedRadioButtonYear", resourceCulture);
             }
         }
 
         internal static string FormGroupingLogPushButtonBlockDecide {
             get {
-                return ResourceManager.GetString("FormGroupingLogPushButtonBlockDecide", resourceCulture);
+                return MissingResourceManager.GetString("FormGroupingLogPushButtonBlockDecide", resourceCulture);
             }
         }
 
         internal static string FormGroupingLogPushButtonBlockSetting {
             get {
-                return ResourceManager.GetString("FormGroupingLogPushButtonBlockSetting", resourceCulture);
+                return MissingResourceManager.GetString("FormGroupingLogPushButtonBlockSetting", resourceCulture);
             }
         }
 
         internal static string FormGroupingLogPushButtonBlockSettingClear {
             get {
-                return ResourceManager.GetString("FormGroupingLogPushButtonBlockSettingClear", resourceCulture);
+                return MissingResourceManager.GetString("FormGroupingLogPushButtonBlockSettingClear", resourceCulture);
             }
         }
 
         internal static string FormGroupingLogPushButtonBlockSettingGetBlockNumberError {
             get {
-                return ResourceManager.GetString("FormGroupingLogPushButtonBlockSettingGetBlockNumberError", resourceCulture);
+                return MissingResourceManager.GetString("FormGroupingLogPushButtonBlockSettingGetBlockNumberError", resourceCulture);
             }
         }
 
         internal static string FormGroupingLogPushButtonBlockSettingInitialize {
             get {
-                return ResourceManager.GetString("FormGroupingLogPushButtonBlockSettingInitialize", resourceCulture);
+                return MissingResourceManager.GetString("FormGroupingLogPushButtonBlockSettingInitialize", resourceCulture);
             }
         }
 
         internal static string FormGroupingLogPushButtonCancel {
             get {
-                return ResourceManager.GetString("FormGroupingLogPushButtonCancel", resourceCulture);
+                return MissingResourceManager.GetString("FormGroupingLogPushButtonCancel", resourceCulture);
             }
         }
 
         internal static string FormGroupingLogPushButtonPeriodSetting {
             get {
-                return ResourceManager.GetString("FormGroupingLogPushButtonPeriodSetting", resourceCulture);
+                return MissingResourceManager.GetString("FormGroupingLogPushButtonPeriodSetting", resourceCulture);
             }
         }
 
         internal static string FormGroupingLogPushButtonPeriodSettingGetPeriodNumberError {
             get {
-                return ResourceManager.GetString("FormGroupingLogPushButtonPeriodSettingGetPeriodNumberError", resourceCulture);
+                return MissingResourceManager.GetString("FormGroupingLogPushButtonPeriodSettingGetPeriodNumberError", resourceCulture);
             }
         }
 
         internal static string FormGroupingLogPushButtonStructureSetting {
             get {
-                return ResourceManager.GetString("FormGroupingLogPushButtonStructureSetting", resourceCulture);
+                return MissingResourceManager.GetString("FormGroupingLogPushButtonStructureSetting", resourceCulture);
             }
         }
 
         internal static string FormGroupingLogPushButtonStructureSettingGetStructureNumberError {
             get {
-                return ResourceManager.GetString("FormGroupingLogPushButtonStructureSettingGetStructureNumberError", resourceCulture);
+                return MissingResourceManager.GetString("FormGroupingLogPushButtonStructureSettingGetStructureNumberError", resourceCulture);
             }
         }
 
         internal static string FormGroupingTextBoxLabelNone {
             get {
-                return ResourceManager.GetString("FormGroupingTextBoxLabelNone", resourceCulture);
+                return MissingResourceManager.GetString("FormGroupingTextBoxLabelNone", resourceCulture);
             }
         }
 
         internal static string FormGroupingTextBoxLabelOn {
             get {
-                return ResourceManager.GetString("FormGroupingTextBoxLabelOn", resourceCulture);
+                return MissingResourceManager.GetString("FormGroupingTextBoxLabelOn", resourceCulture);
             }
         }
     }

@@ -1,78 +1,89 @@
 namespace TendencyAnalysis.Properties {
-    // Members the code calls that the designer class in Resource_PresetXmlReader.Designer.cs lacks.
-    // They read through the class's ResourceManager, whose base name is a hidden bj string, so
-    // they stop there like the designer's own members; no .resx can be shipped for them.
+    // Members the code calls that Resource_PresetXmlReader.Designer.cs lacks. The designer's own members read a
+    // resource whose base name is a hidden bj string; these were never in the checkout and read a
+    // plain resource of their own (033_TendencyAnalysis/res/Resource_PresetXmlReader.Missing.resx).
     internal partial class Resource_PresetXmlReader {
+
+        private static global::System.Resources.ResourceManager missingResourceMan;
+
+        internal static global::System.Resources.ResourceManager MissingResourceManager {
+            get {
+                if (object.ReferenceEquals(missingResourceMan, null)) {
+                    missingResourceMan = new global::System.Resources.ResourceManager("TendencyAnalysis.Properties.Resource_PresetXmlReader.Missing", typeof(Resource_PresetXmlReader).Assembly);
+                }
+                return missingResourceMan;
+            }
+        }
 
         internal static string XmlReaderAxisDecision {
             get {
-                return ResourceManager.GetString("XmlReaderAxisDecision", resourceCulture);
+                return MissingResourceManager.GetString("XmlReaderAxisDecision", resourceCulture);
             }
         }
 
         internal static string XmlReaderAxisDecisionRegex {
             get {
-                return ResourceManager.GetString("XmlReaderAxisDecisionRegex", resourceCulture);
+                return MissingResourceManager.GetString("XmlReaderAxisDecisionRegex", resourceCulture);
             }
         }
 
         internal static string XmlReaderCategoryDataPass {
             get {
-                return ResourceManager.GetString("XmlReaderCategoryDataPass", resourceCulture);
+                return MissingResourceManager.GetString("XmlReaderCategoryDataPass", resourceCulture);
             }
         }
 
         internal static string XmlReaderCategoryDataPatten {
             get {
-                return ResourceManager.GetString("XmlReaderCategoryDataPatten", resourceCulture);
+                return MissingResourceManager.GetString("XmlReaderCategoryDataPatten", resourceCulture);
             }
         }
 
         internal static string XmlReaderCategoryImmediate {
             get {
-                return ResourceManager.GetString("XmlReaderCategoryImmediate", resourceCulture);
+                return MissingResourceManager.GetString("XmlReaderCategoryImmediate", resourceCulture);
             }
         }
 
         internal static string XmlReaderCategoryMetric {
             get {
-                return ResourceManager.GetString("XmlReaderCategoryMetric", resourceCulture);
+                return MissingResourceManager.GetString("XmlReaderCategoryMetric", resourceCulture);
             }
         }
 
         internal static string XmlReaderDirectorysPath {
             get {
-                return ResourceManager.GetString("XmlReaderDirectorysPath", resourceCulture);
+                return MissingResourceManager.GetString("XmlReaderDirectorysPath", resourceCulture);
             }
         }
 
         internal static string XmlReaderFactoryPreset {
             get {
-                return ResourceManager.GetString("XmlReaderFactoryPreset", resourceCulture);
+                return MissingResourceManager.GetString("XmlReaderFactoryPreset", resourceCulture);
             }
         }
 
         internal static string XmlReaderPressKgAndTempC {
             get {
-                return ResourceManager.GetString("XmlReaderPressKgAndTempC", resourceCulture);
+                return MissingResourceManager.GetString("XmlReaderPressKgAndTempC", resourceCulture);
             }
         }
 
         internal static string XmlReaderPressKgAndTempF {
             get {
-                return ResourceManager.GetString("XmlReaderPressKgAndTempF", resourceCulture);
+                return MissingResourceManager.GetString("XmlReaderPressKgAndTempF", resourceCulture);
             }
         }
 
         internal static string XmlReaderPressPondAndTempC {
             get {
-                return ResourceManager.GetString("XmlReaderPressPondAndTempC", resourceCulture);
+                return MissingResourceManager.GetString("XmlReaderPressPondAndTempC", resourceCulture);
             }
         }
 
         internal static string XmlReaderPressPondAndTempF {
             get {
-                return ResourceManager.GetString("XmlReaderPressPondAndTempF", resourceCulture);
+                return MissingResourceManager.GetString("XmlReaderPressPondAndTempF", resourceCulture);
             }
         }
     }
