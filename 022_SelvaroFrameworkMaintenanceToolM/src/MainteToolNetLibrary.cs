@@ -914,7 +914,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                                 functionControlData = xmlManager.GetG50FunctionControlData(G50FunctionControlIndex.NormalEtherMnet);
                             }
 
-                            if (functionControlData.Status == G50FunctionControlStatus.On)
+                            if (functionControlData.Status == G50FunctionControlStatus.Enable)
                             {
                                 this.MnetParam = param;
                                 this.CreateMnet(ref this.MnetParam);

@@ -2,9 +2,7 @@ using System;
 using System.Windows.Forms;
 using Selvaro;
 using Selvaro.Framework.CommunicationEngine;
-using Selvaro.Framework.CommunicationEngine.DeviceAccessCommand;
 using Selvaro.Framework.CommunicationEngine.Mnet;
-using Selvaro.Framework.ObjectPooling;
 using Selvaro.Framework.MaintenanceTool.MtNetLibrary.Command;
 using System.Collections.Generic;
 using System.Linq;
@@ -94,13 +92,13 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                     interlockControlRes[i] = new InterlockControlModel();
                     interlockControlRes[i].InterlockOperation = interlockControlMNetOperation;
 
-                    MNetCommandsDefinition.CommandSet cmdSetRes = new MNetCommandsDefinition.CommandSet();
+                    CommandSet cmdSetRes = new CommandSet();
                     // The command list for a slot (commands 0 to 255) spans several frames, so it
                     // is fetched with MultiPolling instead of a single poll.
                     cmdSetRes.Add(MnetCommandsGenerator.InterlockOperationCmdMonReq(address, i));
 
                     //インターロック動作モード命令0～255を取得する
-                    MNetCommandsDefinition.CommandSet cmdSetRet = _mtNetPack.MonManager.MultiPolling(cmdSetRes);
+                    CommandSet cmdSetRet = _mtNetPack.MonManager.MultiPolling(cmdSetRes);
 
                     //依頼メッセージと応答メッセージが異なる場合はリターンする
                     if (Convert.ToInt32(MNetDefinition.ACCESSOR_MULTI + cmdSetRet.Commands[0].ResponseCommands[0].Substring(4, 2)) != cmdSetRet.Commands[0].ResponseCommands.Count)
@@ -210,7 +208,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                 {
                     // Any channel whose category is not EMPTY counts as configured. A failed read
                     // for a channel is treated the same as an empty one.
-                    if (mc.Category != EnvMcDefinition.EnvMcInputCategory.EMPTY)
+                    if (mc.Category != EnvMcMeasurementCategory.None)
                     {
                         return true;
                     }
@@ -231,7 +229,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             }
             else
             {
-                if (_mtNetPack.xj(address, out int maxAddr, out int minAddr, out int zone))
+                if (_mtNetPack.GetUnitAttribute(address, out int maxAddr, out int minAddr, out int zone))
                 {
                     ret = (AttributeCodes)maxAddr;
                 }
