@@ -1634,9 +1634,9 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                 case OperateMode.ConnectDeviceType.MnConverter:
                     return MonitorUnitTypeNameByMnConverter(adr);
                 case OperateMode.ConnectDeviceType.G50:
-                    // On a G50 connection, xl() selects the converter-style request path instead
-                    // of the paged G50 path.
-                    if (_mtNetPackage.xl())
+                    // On a G50 connection, a controller that can give a token (CanGetToken) takes the
+                    // converter-style request path instead of the paged G50 path.
+                    if (_mtNetPackage.CanGetToken())
                     {
                         return MonitorUnitTypeNameByMnConverter(adr);
                     }

@@ -172,14 +172,14 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 			if (!_isVirtual) {
 					// Real network: the full reply fills info, including the version and function
 					// flags that are read later.
-					return _mtNetPackage.xk(adr, out info);
+					return _mtNetPackage.GetUnitAttribute(adr, out info);
 			}
 
 			// For Virtual
 			System.Threading.Thread.Sleep(100);
 
 			int attributeCode, kisyuCode, factoryPlaceCode;
-			bool result = _mtNetPackage.xk(adr, out attributeCode, out kisyuCode, out factoryPlaceCode);
+			bool result = _mtNetPackage.GetUnitAttribute(adr, out attributeCode, out kisyuCode, out factoryPlaceCode);
 			info.AttributeCode = attributeCode;
 			info.KisyuCode = kisyuCode;
 			info.FactoryPlaceCode = factoryPlaceCode;
