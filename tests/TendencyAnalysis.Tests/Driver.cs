@@ -178,6 +178,19 @@ namespace TendencyAnalysis.Tests
             return "bj." + frame.Name;
         }
 
+        /// <summary>Answers Mono's save dialog: types the file name and clicks Save.</summary>
+        public static bool SaveAs(Form dialog, string path)
+        {
+            var controls = All(dialog).ToList();
+            var name = controls.OfType<ComboBox>().First(c => !c.Text.Contains("(*"));
+            name.Text = path;
+            controls.OfType<Button>().First(b => b.Text == "Save").PerformClick();
+            return true;
+        }
+
+        public static IEnumerable<Control> All(Control parent) =>
+            parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
+
         public static object Call(object target, string method, params object[] args) =>
             target.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(target, args);
 

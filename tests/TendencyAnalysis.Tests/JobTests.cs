@@ -174,6 +174,31 @@ namespace TendencyAnalysis.Tests
         }
 
         [Fact]
+        public void DisplayByMonthNamesTheTermsAndSavesTheCsvAndTheJpeg()
+        {
+            Driver.Settings("@SetTemperature_C\n@SetPressure_KGcm\n");
+            var csv = Path.Combine(Path.GetTempPath(), "ta-" + Guid.NewGuid().ToString("N") + ".csv");
+            var jpeg = Path.Combine(Path.GetTempPath(), "ta-" + Guid.NewGuid().ToString("N") + ".jpg");
+            List<Controller.UnitData> months = null;
+            var file = csv;
+            Driver.Run(() =>
+            {
+                var main = Loaded();
+                Engine(main).SetGroupingCondition(Constants.Series.Series1, new ControllerSettings.GroupingCondition { type = Constants.GroupingType.TermMonth });
+                months = Display(main, new Controller.FormulaList { list = { Step(Constants.Function.GE, "Outdoor temperature", null, -100), Step(Constants.Function.COUNT, "Y1") } });
+                Driver.Call(main, "buttonConditionCsvSave_Click", null, EventArgs.Empty);
+                file = jpeg;
+                Driver.Call(main, "buttonConditionDisplaySave_Click", null, EventArgs.Empty);
+            }, f => f is FormProgress || (f.GetType().Name == "DialogForm" && Driver.SaveAs(f, file)));
+            // Records every 6 hours from 15 Nov to 13 Jan, three units: months numbered, then named.
+            Assert.Equal(new[] { "Jan:156", "Nov:192", "Dec:372" }, months.Select(u => u.name + ":" + u.valueY));
+            var lines = File.ReadAllLines(csv);
+            Assert.StartsWith("Output Date,", lines[0]);
+            Assert.Equal(new[] { "Graph Type,Bar", "Series,1", "Name,Value", "Jan,156", "Nov,192", "Dec,372" }, lines.Skip(1).Take(6));
+            Assert.True(new FileInfo(jpeg).Length > 0);
+        }
+
+        [Fact]
         public void UnitsFromSettingTxtConvertTheValuesAndTheUnitDialogAndAboutStopAtTheirTexts()
         {
             Driver.Settings("@SetTemperature_F\n@SetPressure_PSI\n");
