@@ -199,6 +199,49 @@ namespace TendencyAnalysis.Tests
         }
 
         [Fact]
+        public void ScatterAndPieShowBothSeriesOfTwoScFilesWithZoomAndLabels()
+        {
+            Driver.Settings("@SetTemperature_C\n@SetPressure_KGcm\n");
+            List<List<Controller.UnitData>> scatter = null;
+            int points = 0, labels = 0, slices = 0;
+            double zoomed = 0;
+            bool labelsShown = true;
+            Constants.GraphType pie = Constants.GraphType.NotDefined;
+            Driver.Run(() =>
+            {
+                var main = Driver.Main(Driver.MakeDatabase("SC1"), Driver.MakeDatabase("SC2", 5));
+                main.Show();
+                var chart = Driver.Field<C1.Win.C1Chart.C1Chart>(main, "c1Chart1");
+                Driver.Field<CheckBox>(main, "checkBoxCheckNG").Checked = true;                 // series 2 on
+                Driver.Field<RadioButton>(main, "radioButtonSeriesI").Checked = true;          // scatter
+                Engine(main).SetFormula(Constants.AxisType.AxisX, new Controller.FormulaList { list = { Step(Constants.Function.MAX, "High pressure") } });
+                Engine(main).SetFormula(Constants.AxisType.AxisY, new Controller.FormulaList { list = { Step(Constants.Function.AVE, "Outdoor temperature") } });
+                Driver.Call(main, "buttonDisplay_Click", null, EventArgs.Empty);
+                scatter = Driver.Field<List<List<Controller.UnitData>>>(main, "lstUnits");
+                points = chart.ChartGroups[0].ChartData.SeriesList.Count;
+                labels = chart.ChartLabels.LabelsCollection.Count;
+                Driver.Call(main, "buttonConditionZoomIn_Click", null, EventArgs.Empty);
+                zoomed = chart.ChartArea.AxisX.ScrollBar.Scale;
+                Driver.Field<CheckBox>(main, "checkBoxConditionLabel").Checked = !Driver.Field<CheckBox>(main, "checkBoxConditionLabel").Checked;
+                labelsShown = chart.ChartLabels.LabelsCollection.Any(l => l.Visible) == Driver.Field<CheckBox>(main, "checkBoxConditionLabel").Checked;
+
+                Driver.Field<RadioButton>(main, "radioButtonSeriesP2").Checked = true;         // pie
+                Driver.Call(main, "buttonDisplay_Click", null, EventArgs.Empty);
+                slices = chart.ChartGroups[0].ChartData.SeriesList.Count;
+                pie = Driver.Field<Constants.GraphType>(main, "ePreGraphType");
+            }, f => f is FormProgress);
+            Assert.Equal(2, scatter.Count);
+            Assert.Equal(new[] { "SC1-51:20:4.5", "SC1-52:25:14.5", "SC1-53:30:-5", "SC2-51:20:9.5", "SC2-52:25:19.5", "SC2-53:30:0" },
+                scatter[1].Select(u => u.name + ":" + u.valueX.ToString("0.##") + ":" + u.valueY.ToString("0.##")));
+            Assert.Equal(12, points);                         // one series per point, both series
+            Assert.Equal(12, labels);
+            Assert.Equal(0.5, zoomed, 3);
+            Assert.True(labelsShown);
+            Assert.Equal(Constants.GraphType.Pie, pie);
+            Assert.Equal(6, slices);                          // one series per name, a pie per series
+        }
+
+        [Fact]
         public void UnitsFromSettingTxtConvertTheValuesAndTheUnitDialogAndAboutStopAtTheirTexts()
         {
             Driver.Settings("@SetTemperature_F\n@SetPressure_PSI\n");
