@@ -12,6 +12,15 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
     internal class IndividualMonitorIC : IndividualMonitorBase, IIndividualMonitor
     {
         /// <summary>
+        /// SDH 機種の形式コード。The product's code is not in the checkout: SDHP is chosen as 1, the
+        /// first type code after 0.
+        /// </summary>
+        private enum TypeCode : byte
+        {
+            SDHP = 1,
+        }
+
+        /// <summary>
         /// 生成します。
         /// </summary>
         /// <param name="unit">UnitAttribute情報</param>

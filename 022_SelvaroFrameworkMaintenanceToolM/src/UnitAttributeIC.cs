@@ -11,6 +11,24 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 	/// </summary>
 	public class UnitAttributeIC : UnitAttribute, IIndoorSeries, IOperationStatus
 	{
+		/// <summary>
+		/// 室内機系の機種コード（IndividualMonitorIC が機種ごとに監視を分ける）。
+		/// The product's codes are not in the checkout: these are chosen apart from every IC model code
+		/// the checkout names (0x7C, 0x87, 0x88, 138, 141, 0xB0, 239).
+		/// </summary>
+		public enum Kisyu : byte
+		{
+			HOTSTORAGE = 0xF0,
+			SDH = 0xF1,
+			MP = 0xF2,
+			COLD = 0xF3,
+			ATMOSPHERE = 0xF4,
+			COLDCLOASS = 0xF5,
+			AIRCONCOMPACTMODULEHOTWATER = 0xF6,
+			AIRCONMANAGEMENTPOWERNODE = 0xF7,
+			AIRMULTI = 0xF8,
+		}
+
 		#region プロパティ（Properties）
 
 		/// <summary>機種のアルファベット表現を取得する。</summary>

@@ -791,5 +791,46 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 			}
 		}
 
+	
+
+		#region G50 経由で読む他のコントローラの形名
+
+		// The model names of these controllers (BM8, BM100, BMS1, BMS2 and their F-Uni kinds, PAR21,
+		// PAC31, PAC5100) and the type codes they give are not in the checkout. The lists are declared
+		// without names, so no model matches and IndividualMonitorTR keeps the codes the unit has.
+		private static readonly string[] MODELS_BM8 = { };
+		private static readonly string[] MODELS_BM8FUNI = { };
+		private static readonly string[] MODELS_BM100 = { };
+		private static readonly string[] MODELS_BM100FUNI = { };
+		private static readonly string[] MODELS_BMS1 = { };
+		private static readonly string[] MODELS_BMS1FUNI = { };
+		private static readonly string[] MODELS_BMS2 = { };
+		private static readonly string[] MODELS_BMS2FUNI = { };
+		private static readonly string[] MODELS_PAR21 = { };
+		private static readonly string[] MODELS_PAC31 = { };
+		private static readonly string[] MODELS_PAC5100 = { };
+
+		internal bool IsBM8(string readedModel) => Array.IndexOf(MODELS_BM8, readedModel) >= 0;
+		internal bool IsBM8FUni(string readedModel) => Array.IndexOf(MODELS_BM8FUNI, readedModel) >= 0;
+		internal bool IsBM100(string readedModel) => Array.IndexOf(MODELS_BM100, readedModel) >= 0;
+		internal bool IsBM100FUni(string readedModel) => Array.IndexOf(MODELS_BM100FUNI, readedModel) >= 0;
+		internal bool IsBMS1(string readedModel) => Array.IndexOf(MODELS_BMS1, readedModel) >= 0;
+		internal bool IsBMS1FUni(string readedModel) => Array.IndexOf(MODELS_BMS1FUNI, readedModel) >= 0;
+		internal bool IsBMS2(string readedModel) => Array.IndexOf(MODELS_BMS2, readedModel) >= 0;
+		internal bool IsBMS2FUni(string readedModel) => Array.IndexOf(MODELS_BMS2FUNI, readedModel) >= 0;
+		internal bool IsPAR21(string readedModel) => Array.IndexOf(MODELS_PAR21, readedModel) >= 0;
+		internal bool IsPAC31(string readedModel) => Array.IndexOf(MODELS_PAC31, readedModel) >= 0;
+		internal bool IsPAC5100(string readedModel) => Array.IndexOf(MODELS_PAC5100, readedModel) >= 0;
+
+		// Reached only after a model matched; with the lists empty they are not reached.
+		internal int GetSType(string readedModel) => UnknownCode;
+		internal int GetSTypeFUni(string readedModel) => UnknownCode;
+		internal int GetSType2(string readedModel) => UnknownCode;
+		internal int GetSType2FUni(string readedModel) => UnknownCode;
+		internal int GetSTypePAR21(string readedModel) => UnknownCode;
+		internal int GetSTypePAC31(string readedModel) => UnknownCode;
+		internal int GetSTypePAC5100(string readedModel) => UnknownCode;
+
+		#endregion
 	}
 }
