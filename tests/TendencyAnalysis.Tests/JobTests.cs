@@ -69,6 +69,13 @@ namespace TendencyAnalysis.Tests
         {
             var param = new FormGroupingParam(new ControllerSettings.GroupingCondition(), new ControllerSettings.ExtractCondition { structureList = { 0 } },
                 new List<DataManager.ScInfo> { new DataManager.ScInfo { scName = "SC1" } }, new List<int> { 51, 52, 53 });
+            // The rows for blocks, locations and period breakdowns carry button texts read through
+            // Resource_FormGrouping's hidden base name.
+            foreach (var type in new[] { Constants.GroupingType.Block, Constants.GroupingType.Location })
+            {
+                var saved = new FormGroupingParam(new ControllerSettings.GroupingCondition { type = type }, param.extractCondition, param.scInfoList, param.addressList);
+                Assert.Equal("bj.bhq", StopOf(() => new FormGrouping(saved)));
+            }
             Assert.Equal("bj.awk", StopOf(() => new FormGroupingMonth(0, new int[12])));
             Assert.Equal("bj.aoe", StopOf(() => new FormGroupingStructre(param, 0, new List<int> { -1 })));
             Driver.Run(() => { new FormGroupingYear(0, new int[30]).Dispose(); new FormGroupingDay(0, new int[31]).Dispose(); new FormGroupingWeekday(0, new int[7]).Dispose(); });
