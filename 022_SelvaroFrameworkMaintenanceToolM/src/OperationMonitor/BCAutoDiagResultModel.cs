@@ -1,4 +1,3 @@
-using Melvirix.DriverKit;
 
 namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.OperationMonitor
 {

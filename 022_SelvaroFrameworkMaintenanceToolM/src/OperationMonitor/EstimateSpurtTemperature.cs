@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using Selvaro.Framework.CommunicationEngine.Mnet;
 using Selvaro.Framework.MaintenanceTool.MtNetLibrary.Command;
-using Melvirix.DriverKit;
 
 namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.OperationMonitor
 {

@@ -1,6 +1,6 @@
 namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.OperationMonitor
 {
-    using OperationMonitorLibrary;
+    using static OperationMonitorLibrary;
 
     /// <summary>
     /// 機器管理で利用する監視データ設定ロジック

@@ -1,6 +1,6 @@
 namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.OperationMonitor
 {
-    using OperationMonitorLibrary;
+    using static OperationMonitorLibrary;
 
     /// <summary>
     /// 機器監視情報フォームの構成クラスVmdel

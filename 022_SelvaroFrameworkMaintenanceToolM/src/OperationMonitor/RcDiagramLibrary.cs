@@ -1,4 +1,3 @@
-using Melvirix.DriverKit;
 using Selvaro.Framework.MaintenanceTool.MtNetLibrary.Command;
 using System;
 using System.Collections.Generic;
