@@ -152,6 +152,9 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
         /// <summary>能力１２０、２４０のメモリ増設基板をサポートしている場合、真</summary>
         protected bool _isMemoryExpansion;
 
+        /// <summary>他のユニットがロックオンしているか</summary>
+        protected bool _isOtherUnitLockOn;
+
         /// <summary>水熱源ＩＣユニットの場合、真</summary>
         protected bool _waterRefrigerantIc;
 
@@ -778,6 +781,18 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
         /// <summary>能力１２０、２４０のメモリ増設基板をサポートしているか判定する。</summary>
         /// <param name="value">判定情報</param>
         internal void SetIsMemoryExpansion(bool value) => _isMemoryExpansion = value;
+
+        /// <summary>他のユニットがロックオンしているかを設定する（OC/OS の個別監視が設定する）。</summary>
+        internal void SetOtherUnitLockOn(bool value) => _isOtherUnitLockOn = value;
+
+        /// <summary>
+        /// 他のユニットがロックオンしているかを問い合わせる。The query for it is not in the checkout, so
+        /// nothing reports a lock: the unit is taken as not locked and its functions stay enabled.
+        /// </summary>
+        internal bool IsOtherUnitLockOn(int address) => false;
+
+        /// <summary>他のユニットにロックオンされ、操作・設定が制限されているユニットか</summary>
+        public bool IsLimitedUnit() => _isOtherUnitLockOn;
 
         #endregion ユニット属性情報設定
 
