@@ -69,9 +69,9 @@ namespace TendencyAnalysis.Tests
         {
             var param = new FormGroupingParam(new ControllerSettings.GroupingCondition(), new ControllerSettings.ExtractCondition { structureList = { 0 } },
                 new List<DataManager.ScInfo> { new DataManager.ScInfo { scName = "SC1" } }, new List<int> { 51, 52, 53 });
-            // The rows for blocks, locations and period breakdowns carry button texts read through
+            // The rows for blocks, locations and periods carry button texts read through
             // Resource_FormGrouping's hidden base name.
-            foreach (var type in new[] { Constants.GroupingType.Block, Constants.GroupingType.Location })
+            foreach (var type in new[] { Constants.GroupingType.Block, Constants.GroupingType.Location, Constants.GroupingType.TermYear })
             {
                 var saved = new FormGroupingParam(new ControllerSettings.GroupingCondition { type = type }, param.extractCondition, param.scInfoList, param.addressList);
                 Assert.Equal("bj.bhq", StopOf(() => new FormGrouping(saved)));
