@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Net;
 using System.Text;
+using System.Runtime.Serialization;
 using Selvaro.Framework.MaintenanceTool.MtNetLibrary.ValteFen.API.Http;
 using Selvaro.Framework.MaintenanceTool.MtNetLibrary.ValteFen.API.Json;
 
