@@ -271,7 +271,7 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
             }
 
             //クライアントに最初にレスポンスを送る。
-            string WELCOME = FrameworkInfo.M002 + Environment.NewLine;
+            string WELCOME = FrameworkInfo.M002 + "\r\n";
 
             this.SendToClient(WELCOME);
             PrintLog(FrameworkInfo.M005 + WELCOME);
@@ -325,7 +325,7 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
                             case FrameworkInfo.HELO:
                             case "HELO":    //HELOコマンドは要件とされてはいないが、一文字ずつ送信するテスト用クライアントで必要なため対応
 
-                                string recv_HELO = FrameworkInfo.M009 + Environment.NewLine;
+                                string recv_HELO = FrameworkInfo.M009 + "\r\n";
                                 this.SendToClient(recv_HELO);
                                 PrintLog(FrameworkInfo.M005 + recv_HELO);
 
@@ -336,7 +336,7 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
                                 break;
                             case FrameworkInfo.EHLO:
                                 //EHLO
-                                string recv_EHLO = FrameworkInfo.M009 + Environment.NewLine;
+                                string recv_EHLO = FrameworkInfo.M009 + "\r\n";
                                 this.SendToClient(recv_EHLO);
                                 PrintLog(FrameworkInfo.M005 + recv_EHLO);
                                 break;
@@ -354,14 +354,14 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
                                 //送信元メールアドレスが正しいかをチェックする。
                                 if (mof.Success && CheckEnableMessageMailAddress(MailFrom))
                                 {
-                                    string recv_MAIL = FrameworkInfo.M009 + Environment.NewLine;
+                                    string recv_MAIL = FrameworkInfo.M009 + "\r\n";
                                     this.SendToClient(recv_MAIL);
                                     PrintLog(FrameworkInfo.M005 + recv_MAIL);
                                 }
                                 else
                                 {
                                     //クライアント側に送信
-                                    string recv_MAIL = FrameworkInfo.M011 + Environment.NewLine;
+                                    string recv_MAIL = FrameworkInfo.M011 + "\r\n";
                                     this.SendToClient(recv_MAIL);
                                     PrintLog(FrameworkInfo.M005 + recv_MAIL);
                                     PrintLog(FrameworkInfo.M013);
@@ -375,32 +375,32 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
                                 }
                                 break;
                             case FrameworkInfo.RCPT:
-                                string recv_RCPT = FrameworkInfo.M009 + Environment.NewLine;
+                                string recv_RCPT = FrameworkInfo.M009 + "\r\n";
                                 this.SendToClient(recv_RCPT);
                                 PrintLog(FrameworkInfo.M005 + recv_RCPT);
 
                                 break;
                             case FrameworkInfo.DATA:
-                                string recv_DATA = FrameworkInfo.M012 + Environment.NewLine;
+                                string recv_DATA = FrameworkInfo.M012 + "\r\n";
                                 this.SendToClient(recv_DATA);
                                 PrintLog(FrameworkInfo.M005 + recv_DATA);
                                 break;
 
                             case FrameworkInfo.RSET:
-                                string recv_RSET = FrameworkInfo.M009 + Environment.NewLine;
+                                string recv_RSET = FrameworkInfo.M009 + "\r\n";
                                 this.SendToClient(recv_RSET);
                                 PrintLog(FrameworkInfo.M005 + recv_RSET);
 
                                 break;
                             case FrameworkInfo.QUIT:
-                                string recv_QUIT = FrameworkInfo.M003 + Environment.NewLine;
+                                string recv_QUIT = FrameworkInfo.M003 + "\r\n";
                                 this.SendToClient(recv_QUIT);
                                 PrintLog(FrameworkInfo.M005 + recv_QUIT);
 
 
                                 break;
                             case FrameworkInfo.ExtraCommand:
-                                string recv_Extra = FrameworkInfo.M004 + Environment.NewLine;
+                                string recv_Extra = FrameworkInfo.M004 + "\r\n";
                                 this.SendToClient(recv_Extra);
                                 PrintLog(FrameworkInfo.M005 + recv_Extra);
                                 break;
@@ -423,7 +423,7 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
                                         message = "";
 
                                         //クライアント側に送信
-                                        string recvOK = FrameworkInfo.M009 + Environment.NewLine;
+                                        string recvOK = FrameworkInfo.M009 + "\r\n";
                                         this.SendToClient(recvOK);
                                         PrintLog(FrameworkInfo.M005 + recvOK);
                                         PrintLog(FrameworkInfo.M013);

@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
@@ -52,13 +51,13 @@ namespace Selvaro.Framework.Tests.Mail
                 {
                     using (var client = new TcpClient("127.0.0.1", port))
                     {
-                        var reader = new StreamReader(client.GetStream(), Encoding.ASCII);
-                        log.AppendLine(reader.ReadLine());
+                        NetworkStream stream = client.GetStream();
+                        log.Append(ReadReply(stream));
                         foreach (string command in commands)
                         {
                             byte[] bytes = Encoding.ASCII.GetBytes(command);
-                            client.GetStream().Write(bytes, 0, bytes.Length);
-                            log.AppendLine(reader.ReadLine());
+                            stream.Write(bytes, 0, bytes.Length);
+                            log.Append(ReadReply(stream));
                         }
                     }
                     return log.ToString();
@@ -68,6 +67,19 @@ namespace Selvaro.Framework.Tests.Mail
                     Thread.Sleep(100); // the listener restarts after each session
                 }
             }
+        }
+
+        /// <summary>One reply line with its line end.</summary>
+        private static string ReadReply(NetworkStream stream)
+        {
+            var line = new StringBuilder();
+            int b;
+            do
+            {
+                b = stream.ReadByte();
+                if (b != -1) line.Append((char)b);
+            } while (b != -1 && b != '\n');
+            return line.ToString();
         }
 
         [Fact]
@@ -83,8 +95,8 @@ namespace Selvaro.Framework.Tests.Mail
             Assert.True(done.Wait(5000));
             Assert.Equal("Subject: 1234", arrived.MailHeader);
             Assert.Equal("<Mnet/>\r\n.\r\n", arrived.MailBody);
-            Assert.Equal(new[] { "220", "250", "250", "250", "354", "250", "221" },
-                Array.ConvertAll(replies.Trim().Split('\n'), l => l.Substring(0, 3)));
+            Assert.Equal(new[] { "220", "250", "250", "250", "354", "250", "221", "" },
+                Array.ConvertAll(replies.Split(new[] { "\r\n" }, StringSplitOptions.None), l => l.Length < 3 ? l : l.Substring(0, 3)));
         }
 
         [Fact]
