@@ -1,11 +1,13 @@
 // Declared nowhere in the checkout; the members are those every indoor-series UnitAttributeXX
-// class declares besides its IOperationStatus members.
+// class declares besides its IOperationStatus members, and the address UnitInfoManager reads.
 
 namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 {
     /// <summary>室内機系のユニット（グループ・分岐・運転モード・温度を持つ）</summary>
     public interface IIndoorSeries
     {
+        /// <summary>ユニットのマシンアドレス</summary>
+        int Address { get; }
         int GroupNo { get; }
         int BranchNo { get; }
         int Mode { get; }

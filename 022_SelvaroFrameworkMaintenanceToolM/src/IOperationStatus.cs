@@ -1,4 +1,4 @@
-// Declared nowhere in the checkout; the members are the nine that every UnitAttributeXX class
+// Declared nowhere in the checkout; the members are the address and the nine that every UnitAttributeXX class
 // naming this interface declares, and that the monitors and screens call through it.
 
 namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
@@ -6,6 +6,8 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
     /// <summary>運転状態・能力・異常コードを持つユニット</summary>
     public interface IOperationStatus
     {
+        /// <summary>ユニットのマシンアドレス</summary>
+        int Address { get; }
         int Capacity { get; }
         string ErrorCode { get; }
         UpdateOperationStatus.OperationStatus OperationStatus { get; }

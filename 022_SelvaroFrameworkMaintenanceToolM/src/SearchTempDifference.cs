@@ -145,7 +145,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                 new typConvertTable{ CTemp = 34	, FTemp = 61	},
                 new typConvertTable{ CTemp = 34.5	, FTemp = 62	},
                 new typConvertTable{ CTemp = 35	, FTemp = 63	},
-            }.Reverse();
+            }.AsEnumerable().Reverse();
         }
     }
 

@@ -91,6 +91,16 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
         }
 
         /// <summary>
+        /// The data of the cycle before (old) and of this cycle (new), as the monitor table shows
+        /// them side by side; a cycle not stored gives a fresh instance, as GetCycleData(int) does.
+        /// </summary>
+        private void GetCycleData(int cycle, out T oldData, out T newData)
+        {
+            oldData = GetCycleData(cycle - 1);
+            newData = GetCycleData(cycle);
+        }
+
+        /// <summary>
         /// Adds or replaces, so writing the same cycle twice keeps the last data.
         /// </summary>
         protected void SetCycleData(int cycle, T data)

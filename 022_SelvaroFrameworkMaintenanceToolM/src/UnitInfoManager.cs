@@ -96,7 +96,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 
         private void CreateUnitCore(int a, bool b)
         {
-            UnitAttribute ret = _factory.Create(a, b);
+            UnitAttribute ret = _factory.CreateUnitAttribute(a, b);
             // When the factory returns null, the old entry for that address, usually the NONE
             // placeholder, stays in place.
             if (ret != null)
@@ -111,7 +111,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
         /// </summary>
         public void CreateUnit(int adr, int attributeCode, int kisyuCode, int factoryPlaceCode)
         {
-            UnitAttribute ret = _factory.Create(adr, attributeCode, kisyuCode, factoryPlaceCode);
+            UnitAttribute ret = _factory.CreateUnitAttribute(adr, attributeCode, kisyuCode, factoryPlaceCode);
             if (ret != null)
             {
                 AddUnitAttribute(ret);
@@ -179,8 +179,8 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
         public void InitializeUnit(int adr)
         {
             UnitAttributeNONE noneAtr = new UnitAttributeNONE(adr);
-            noneAtr.IndividualMonitorInstance = new IndividualMonitorNONE();
-            noneAtr.UnitEnables = new IUnitEnablesAllDisabled(noneAtr);
+            noneAtr.SetIndividualMonitor(new IndividualMonitorNONE());
+            noneAtr.SetUnitEnables(new IUnitEnablesAllDisabled(noneAtr));
             AddUnitAttribute(noneAtr);
         }
 
@@ -192,8 +192,8 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             for (int i = 0; i < 256; i++)
             {
                 UnitAttribute noneAtr = new UnitAttributeNONE(i);
-                noneAtr.IndividualMonitorInstance = new IndividualMonitorNONE();
-                noneAtr.UnitEnables = new IUnitEnablesAllDisabled(noneAtr);
+                noneAtr.SetIndividualMonitor(new IndividualMonitorNONE());
+                noneAtr.SetUnitEnables(new IUnitEnablesAllDisabled(noneAtr));
                 AddUnitAttribute(noneAtr);
             }
         }

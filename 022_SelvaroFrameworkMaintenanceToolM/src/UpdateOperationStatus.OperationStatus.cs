@@ -1,18 +1,33 @@
-// The run state the unit classes keep (UpdateOperationStatus.OperationStatus), declared nowhere
-// in the checkout; its members are the names the callers use.
+// UpdateOperationStatus.OperationStatus, the run state the unit classes keep, stands in this
+// half of the partial class so that the unit interfaces build before the rest of the class
+// (UpdateOperationStatus.cs), which waits for MainteToolNetLibrary.
 
 namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 {
     public partial class UpdateOperationStatus
     {
-        /// <summary>運転状態</summary>
         public enum OperationStatus
         {
-            Stop,
+            /// <summary>
+            /// 運転中
+            /// </summary>
             Operation,
+            /// <summary>
+            /// 停止中
+            /// </summary>
+            Stop,
+            /// <summary>
+            /// 異常あり
+            /// </summary>
             Abnomal,
-            Others,
+            /// <summary>
+            /// 未対応
+            /// </summary>
             Unsupported,
+            /// <summary>
+            /// その他
+            /// </summary>
+            Others
         }
     }
 }

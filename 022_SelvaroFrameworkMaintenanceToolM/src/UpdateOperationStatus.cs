@@ -47,29 +47,5 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 
             return results;
         }
-
-        public enum OperationStatus
-        {
-            /// <summary>
-            /// 運転中
-            /// </summary>
-            Operation,
-            /// <summary>
-            /// 停止中
-            /// </summary>
-            Stop,
-            /// <summary>
-            /// 異常あり
-            /// </summary>
-            Abnomal,
-            /// <summary>
-            /// 未対応
-            /// </summary>
-            Unsupported,
-            /// <summary>
-            /// その他
-            /// </summary>
-            Others
-        }
     }
 }
