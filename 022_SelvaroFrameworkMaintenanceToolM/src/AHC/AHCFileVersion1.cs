@@ -1,8 +1,6 @@
 using Selvaro.Framework.MaintenanceTool.MtNetLibrary.Common;
 using System.IO;
 using System.Windows.Forms;
-using Selvaro.Framework.MaintenanceTool.MtNetLibrary.UI;
-using Selvaro.Framework.MaintenanceTool.MtNetLibrary.MNOperationUI;
 
 namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.AHC
 {
