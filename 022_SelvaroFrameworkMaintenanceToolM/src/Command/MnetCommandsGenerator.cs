@@ -1859,7 +1859,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Command
 
             for (int i = 0; i < chStatus.Length; i++)
             {
-                if(chStatus[i].Status == ProhibitionStatusModel.ProhibitionStatus.Availabe)
+                if(chStatus[i].Status == ProhibitionStatusModel.ProhibitionStatus.Release)
                 {
                     commandStr.Append("09");
                 }
@@ -3591,7 +3591,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Command
             // 送信コマンド
             StringBuilder sendCmdBuilder = new StringBuilder();
 
-            if (timeCategory == DcOperationTimeModel.TimeCategory.TotalOperationTIme)
+            if (timeCategory == DcOperationTimeModel.TimeCategory.OutputTime)
             {
                 sendCmdBuilder.Append("13"); // 時間データタイプ（運転時間）
             }

@@ -1414,6 +1414,29 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Command
 
 		// -----------------------------------------------------------------------------------------
 
+		// Operands and a request these callers name that the table above lacks (values chosen:
+		// not in the checkout; the operands are echoed in the reply).
+
+		/// <summary>
+		/// 冷媒系統温度監視要求
+		/// </summary>
+		public static readonly string RefSysTempMon = ReqSendCmdCode.ref_sys_temp_mon;
+
+		/// <summary>
+		/// 運転情報のデータ群 (OP2 of the operation-data reply)
+		/// </summary>
+		public static readonly string OperationDataDataGroupCommand = "01";
+
+		/// <summary>
+		/// 運転情報監視の点検コマンド (after MtCommandMon)
+		/// </summary>
+		public static readonly string OperationDataOperationDataMonitorCommand = "21";
+
+		/// <summary>
+		/// HBCサービスのデバッグデータ (after DebugDataMon)
+		/// </summary>
+		public static readonly string DebugDataHBCServiceCommand = "01";
+
 	} // クラスの終わり
 
 } // 名前空間の終わり

@@ -223,5 +223,6 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Command
         public static readonly string power_history_mon = "0255";
         public static readonly string pulse_unit_history_mon = "0256";
         public static readonly string meas_mc_charge_time_zone_mon = "0257";
+        public static readonly string ref_sys_temp_mon = "025C";
     }
 }

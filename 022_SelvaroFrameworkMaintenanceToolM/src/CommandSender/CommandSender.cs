@@ -246,7 +246,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.CommandSender
             bcLev.ToAddress = address;
             bcLev.LevNo = levNo;
             bcLev.LevStep = levLevel;
-            bcLev.LevFlag = isFixed ? DriveOperationBcLevModel.Flag.Fixed : DriveOperationBcLevModel.Flag.UnFixed;
+            bcLev.LevFlag = isFixed ? DriveOperationBcLevModel.Flag.Fixed : DriveOperationBcLevModel.Flag.UnFix;
 
             var bcOpe = new DriveOperationBc(MtNetLibrary);
             return bcOpe.SendLev(bcLev);

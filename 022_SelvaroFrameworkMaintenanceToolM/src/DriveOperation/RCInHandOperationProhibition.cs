@@ -246,7 +246,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.DriveOperation
         public RCInHandOperationProhibition(MainteToolNetLibrary mtNetPack)
         {
             this.MainteToolNetPackage = mtNetPack;
-            this._processLog = LogManager.GetLogOutputInstance(LogManager.LogType.Process);
+            this._processLog = LogManager.GetLogOutputInstance(LogType.Process);
             //プロセステーブルのスタティック初期化。
             InitializeRCInHandOperationProhibition();
 
