@@ -1,4 +1,5 @@
 using System;
+using System.Data.SqlServerCe;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
@@ -633,12 +634,12 @@ namespace TendencyAnalysis
                 {
                     unitValues = new Dictionary<long, decimal>();
                     string columnNo, columnInfo;
-                    string layoutSql = Resources.SQL_SELECT_CLMN_NO + attributeCode + Resources.SQL_SELECT_DISP_PATTERN_WHERE_START + item.Replace("'", "''") + Resources.SQL_SELECT_DISP_PATTERN_WHERE_END;
-                    if (this.dataManager.GetColumnNo(member.scIndex, this.pressure, this.temperature, layoutSql, out columnNo, out columnInfo) == Constants.Result.OK)
+                    if (this.dataManager.GetColumnNo(member.scIndex, this.pressure, this.temperature, Resources.SQL_SELECT_CLMN_NO, out columnNo, out columnInfo,
+                        new SqlCeParameter("@attr", attributeCode), new SqlCeParameter("@item", item)) == Constants.Result.OK)
                     {
                         List<DataManager.ExtractResultData> rows = new List<DataManager.ExtractResultData>();
-                        string dataSql = Resources.SQL_SELECT_I60_DATA + columnInfo + Resources.SQL_SELECT_I60_DATA_FROM + member.unit.address;
-                        this.dataManager.GetDBDataTable(member.scIndex, dataSql, ref rows);
+                        string dataSql = Resources.SQL_SELECT_I60_DATA + columnInfo + Resources.SQL_SELECT_I60_DATA_FROM;
+                        this.dataManager.GetDBDataTable(member.scIndex, dataSql, ref rows, new SqlCeParameter("@addr", member.unit.address));
                         foreach (DataManager.ExtractResultData row in rows)
                         {
                             unitValues[row.recordNo] = row.data;

@@ -1087,7 +1087,7 @@ namespace TendencyAnalysis
         /// <param name="columnNo">カラム番号</param>
         /// <param name="columnInfo">カラム情報</param>
         /// <returns>処理結果</returns>
-        public Constants.Result GetColumnNo(int scIndex, Constants.MeasureOfPressure press, Constants.MeasureOfTemperature temperture, string sqlSentence, out string columnNo, out string columnInfo)
+        public Constants.Result GetColumnNo(int scIndex, Constants.MeasureOfPressure press, Constants.MeasureOfTemperature temperture, string sqlSentence, out string columnNo, out string columnInfo, params SqlCeParameter[] parameters)
         {
             LogManager.TRACE(Resources.STR_Index + scIndex + Resources.STR_SqlSentence + sqlSentence);
             columnNo = "";
@@ -1102,6 +1102,7 @@ namespace TendencyAnalysis
 
                 // データ取得
                 SqlCeCommand layoutCmdSql = new SqlCeCommand(sqlSentence, this.sqlConList[scIndex]);
+                layoutCmdSql.Parameters.AddRange(parameters);
                 SqlCeDataReader dataSqlSdr = layoutCmdSql.ExecuteReader();
                 int clmnNoVal;
                 Int16 dispPatternVal;
@@ -1172,7 +1173,7 @@ namespace TendencyAnalysis
         /// <param name="sqlSentence">SQL文</param>
         /// <param name="extractResultDataList">抽出結果（リスト）格納</param>
         /// <returns>処理結果</returns>
-        public Constants.Result GetDBDataTable(int scIndex, string sqlSentence, ref List<ExtractResultData> extractResultDataList)
+        public Constants.Result GetDBDataTable(int scIndex, string sqlSentence, ref List<ExtractResultData> extractResultDataList, params SqlCeParameter[] parameters)
         {
             // The connection is opened per call and always closed in finally, even on the early
             // returns.
@@ -1190,6 +1191,7 @@ namespace TendencyAnalysis
 
                 // DBからデータ取得
                 SqlCeCommand historyCmdSql = new SqlCeCommand(sqlSentence, this.sqlConList[scIndex]);
+                historyCmdSql.Parameters.AddRange(parameters);
                 SqlCeDataReader historyDataSqlSdr = historyCmdSql.ExecuteReader();
 
                 // 指定日のデータ取得
