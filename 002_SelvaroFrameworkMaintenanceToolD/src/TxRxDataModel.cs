@@ -23,5 +23,17 @@ namespace Selvaro.Framework.MaintenanceTool.Database
         public byte TxOrRx;
         public DateTime Updated;
         public string Comment;
+
+        // Column names (TxRxData binds "@" + name; the statements name the columns as the fields are named).
+        internal const string MoniRecordNoName = nameof(MoniRecordNo);
+        internal const string TxDateTimeName = nameof(TxDateTime);
+        internal const string RxDateTimeName = nameof(RxDateTime);
+        internal const string SelfAdrsName = nameof(SelfAdrs);
+        internal const string UnitAdrsName = nameof(UnitAdrs);
+        internal const string HDCMOPName = nameof(HDCMOP);
+        internal const string XMLName = nameof(XML);
+        internal const string TxOrRxName = nameof(TxOrRx);
+        internal const string UpdatedName = nameof(Updated);
+        internal const string CommentName = nameof(Comment);
     }
 }

@@ -611,6 +611,50 @@ namespace Selvaro.Framework.MaintenanceTool.Database
 
         internal int Delete(string tableName, string wherePhrase, DbParameter[] parameters) => DeleteFromClientConfig(tableName, wherePhrase, parameters);
 
+        internal DbConnection OpenDB(JournalMode useMode = JournalMode.Memory) => CreateConnection(useMode);
+
+        internal DbConnection OpenSQLite(JournalMode useMode = JournalMode.Memory) => CreateConnection(useMode);
+
+        internal DbConnection Connect(string dbPath, JournalMode useMode = JournalMode.Memory) => CreateConnection(dbPath, useMode);
+
+        internal int ExecuteNonQueryWithLongTimeout(string query, DbParameter[] dbParameters, DbConnection conn) => ExecuteNonQuery(query, dbParameters, conn);
+
+        internal void Escape(object[] values) => FitToBralefenToolDbValues(values);
+
+        internal void ConvertDBNull(object[] values) => FitToBralefenToolDbValues(values);
+
+        internal void WriteDebugLog(object[] values) => FitToBralefenToolDbValues(values);
+
+        internal void Handling(object[] values) => FitToBralefenToolDbValues(values);
+
+        internal void Handling(Exception e) => CatchError(e);
+
+        // After a write the callers hand on whether it completed; a completed write is copied to
+        // the copy directory (TrySyncDbConfig).
+        internal void CommitTransaction(bool isSuccessComplete) => TrySyncDbConfig(isSuccessComplete);
+
+        internal void ExecuteTransaction(bool isSuccessComplete) => TrySyncDbConfig(isSuccessComplete);
+
+        internal void SetSuccessOnlyIn60(bool isSuccessComplete) => TrySyncDbConfig(isSuccessComplete);
+
+        // MonitorInfo calls the members above under these short names.
+
+        internal DbConnection cz(JournalMode useMode) => CreateConnection(useMode);
+
+        internal DbParameter cz(string name, object value) => CreateParameter(name, value);
+
+        internal int cz(string query, DbParameter[] dbParameters, DbConnection conn) => ExecuteNonQuery(query, dbParameters, conn);
+
+        internal void cz(Exception e) => CatchError(e);
+
+        internal DbDataReader lo(string query, DbParameter[] dbParameters, DbConnection conn) => ReadData(query, dbParameters, conn);
+
+        internal DbConnection ln(string dbPath, JournalMode useMode) => CreateConnection(dbPath, useMode);
+
+        internal void db(bool isSuccessComplete) => TrySyncDbConfig(isSuccessComplete);
+
+        internal void da(string text) => CatchError(text);
+
         #endregion
     }
 }
