@@ -106,7 +106,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
         /// 接続情報要求を単独で発行し、応答を解析する（G50 LAN/HTTPS では一括監視に入れず個別に実施）。
         /// 応答がなければ空の接続情報を返す。
         /// </summary>
-        protected void SetConnectInfoMonitor(out ConnectInfo connectInfo, MnetCommandsGenerator.RcvMax rcvMax)
+        internal void SetConnectInfoMonitor(out ConnectInfo connectInfo, MnetCommandsGenerator.RcvMax rcvMax)
         {
             connectInfo = new ConnectInfo();
             var info = MnetCommandsGenerator.ConnectInfoMonReq(vd.Address, rcvMax);
@@ -117,7 +117,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
         }
 
         /// <summary>接続情報要求を単独で発行し、応答があればユニットに設定する。</summary>
-        protected void SetConnectInfoMonitor(MnetCommandsGenerator.RcvMax rcvMax)
+        internal void SetConnectInfoMonitor(MnetCommandsGenerator.RcvMax rcvMax)
         {
             var info = MnetCommandsGenerator.ConnectInfoMonReq(vd.Address, rcvMax);
             if (vd.MainteToolNetLibrary.MonManager.Polling(info))
