@@ -2,10 +2,10 @@ using System;
 using System.IO;
 using System.Windows.Forms;
 using System.Text;
-using System.IO.Compression;
 using System.Security.Cryptography;
 using Selvaro.Framework.CommunicationEngine.Mnet;
 using Ionic.Zip;
+using ZipFile = Ionic.Zip.ZipFile;
 using Microsoft.Win32;
 
 
@@ -75,7 +75,8 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Common
         {
             // The entry names are decoded with a fixed encoding so non-ASCII names in the archive
             // read correctly.
-            using (ZipFile zip = ZipFile.Read(fileName, Encoding.GetEncoding(MtLibTerms.infomationEncoding)))
+            // DotNetZip 1.16 takes the entry-name encoding through ReadOptions.
+            using (ZipFile zip = ZipFile.Read(fileName, new ReadOptions { Encoding = Encoding.GetEncoding(MtLibTerms.infomationEncoding) }))
             {
                 zip.Password = MtLibTerms.luckyDayPassword;
                 zip.ExtractExistingFile = ExtractExistingFileAction.OverwriteSilently;

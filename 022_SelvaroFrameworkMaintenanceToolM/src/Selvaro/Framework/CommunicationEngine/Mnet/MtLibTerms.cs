@@ -22,5 +22,17 @@ namespace Selvaro.Framework.CommunicationEngine.Mnet
         internal const string formatForHourWP = "HH";
         internal const string formatForMinuteWP = "mm";
         internal const string formatForSecondWP = "ss";
+
+        // Folders and archive settings BralefenFile reads. The folder names beside the program
+        // follow the member names; the company folder name and the archive password are not in
+        // the checkout (the folder takes the member's own name, the password is empty); archive
+        // entry names are read as UTF-8.
+        internal const string dirnameData = "Data";
+        internal const string dirnameTable = "Table";
+        internal const string dirnameDevelop = "Develop";
+        internal const string dirnameBralefenDataIdentityCache = "BralefenDataIdentityCache";
+        internal const string orgCompanyName = nameof(orgCompanyName);
+        internal const string infomationEncoding = "utf-8";
+        internal const string luckyDayPassword = "";
     }
 }
