@@ -4,7 +4,7 @@ namespace Selvaro.Framework.CommunicationEngine.Mnet
     /// Fixed terms of the library (date and time formats).
     /// </summary>
     /// <remarks>
-    /// The checkout lacks this class; only the members BralefenCommon reads are declared. The
+    /// The checkout lacks this class; only the members BralefenCommon and BralefenFile read are declared. The
     /// values are chosen so that BralefenCommon.ParseDateTime reads back what ToDateString and
     /// ToDateTimeString write (Japanese year/month/day, English month/day/year).
     /// </remarks>

@@ -529,7 +529,8 @@ namespace Selvaro.Framework.CommunicationEngine.Mnet
                     string monFileName = tmpMonFileName.master;
                     if (monFileName == this._mtNetPack.MonDataFile.SPECIAL_MON_FILE_NAME)
                     {
-                        monFileName = MonitorCommandGenerator.GetSpecialMonFilename(this._mtNetPack.UnitAttributeInfo[unitAddress]);
+                        // MonitorCommandGenerator declares the unit-keyed monitor file name as cof.
+                        monFileName = MonitorCommandGenerator.cof(this._mtNetPack.UnitAttributeInfo[unitAddress]);
                     }
 
                     if (!monCommAddress.ContainsKey(monFileName))
