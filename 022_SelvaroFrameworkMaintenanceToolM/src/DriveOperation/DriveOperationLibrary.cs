@@ -54,7 +54,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.DriveOperation
         public bool IsCelsiusMode()
         {
             // This reflects the display setting in MtNetPack, not anything read from the unit.
-            return MtNetPack.ValueDispType.TempDispType == ValueDisplayTypeModel.TempDisplayType.Celsius; 
+            return MtNetPack.ValueDispType.TempDispType == ValueDisplayTypeModel.TempDisplayType.Celius; 
         }
 
         /// <summary>
