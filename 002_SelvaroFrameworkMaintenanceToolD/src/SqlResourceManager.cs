@@ -11,6 +11,8 @@ namespace Selvaro.Framework.MaintenanceTool.Database
     {
         private static readonly Dictionary<string, string> Sql = new Dictionary<string, string>
         {
+            { MtNetLibrary.Read.MON_DSP_MSTR(), "CREATE TABLE IF NOT EXISTS BRALEFEN_U4_MON_DSP_MASTER (UnitKey TEXT, SWVer1 TEXT, SWVer2 TEXT, TableNo INTEGER, ItemNo INTEGER, Item TEXT, TxName TEXT, RxPos1 INTEGER, RxPos2 INTEGER, DatLen INTEGER, TrsPtn INTEGER, DspTblNo INTEGER, DspResX INTEGER, DspResY INTEGER, TrDspY INTEGER, TrDspX INTEGER, Updated TEXT, GrdNo INTEGER)" },
+            { MtNetLibrary.Read.ERR_TXFM(), "CREATE TABLE IF NOT EXISTS BRALEFEN_U4_ERR_TXFRM (UnitKey TEXT, SWVer1 TEXT, SWVer2 TEXT, TxFrmNo INTEGER, TxDatNo INTEGER, TxCmd TEXT, DataLen INTEGER, TxFrmCnt INTEGER, BTxFrmCnt INTEGER, StrtAddr TEXT, TxFrm TEXT, Updated TEXT)" },
             { BralefenStr.GetCreateTableForTbStartupCount, "CREATE TABLE IF NOT EXISTS `StartupCountInfo` (RequestID TEXT, UnitAdr INTEGER, UnitAtr INTEGER, Count1 INTEGER, Count2 INTEGER, Count3 INTEGER, Count4 INTEGER, Count5 INTEGER, Reserved1 TEXT, Reserved2 TEXT, Reserved3 TEXT, MonitorDate TEXT, Comment TEXT)" },
             { Resource.Resource.SQLID_CREATETABLE_CHILLERCOMPMONITOR, "CREATE TABLE IF NOT EXISTS ChillerCompMonitor (RequestID TEXT, UnitAdr INTEGER, UnitAtr INTEGER, No1CompOperatingTime TEXT, No1CompStartupCount TEXT, No2CompOperatingTime TEXT, No2CompStartupCount TEXT, No3CompOperatingTime TEXT, No3CompStartupCount TEXT, No4CompOperatingTime TEXT, No4CompStartupCount TEXT, No5CompOperatingTime TEXT, No5CompStartupCount TEXT, MonitorDate TEXT, Comment TEXT)" },
         };

@@ -617,6 +617,25 @@ namespace Selvaro.Framework.MaintenanceTool.Database
 
         internal DbConnection Connect(string dbPath, JournalMode useMode = JournalMode.Memory) => CreateConnection(dbPath, useMode);
 
+        internal DbConnection Connect(JournalMode useMode) => CreateConnection(useMode);
+
+        /// <summary>
+        /// Creates a table in the database file at dbPath from its definition in
+        /// SqlResourceManager (looked up by table name); a table without a definition is left out.
+        /// </summary>
+        internal void CreateTable(string dbPath, string tableName)
+        {
+            string sql = SqlResourceManager.GetString(tableName);
+            if (sql == null)
+            {
+                return;
+            }
+            using (DbConnection conn = CreateConnection(dbPath))
+            {
+                ExecuteNonQuery(sql, new DbParameter[0], conn);
+            }
+        }
+
         internal int ExecuteNonQueryWithLongTimeout(string query, DbParameter[] dbParameters, DbConnection conn) => ExecuteNonQuery(query, dbParameters, conn);
 
         internal void Escape(object[] values) => FitToBralefenToolDbValues(values);
@@ -647,11 +666,15 @@ namespace Selvaro.Framework.MaintenanceTool.Database
 
         internal void cz(Exception e) => CatchError(e);
 
+        internal void cz(object[] values) => FitToBralefenToolDbValues(values);
+
+        internal string cz(string dbPath, JournalMode useMode) => createConnectionString(dbPath, useMode);
+
         internal DbDataReader lo(string query, DbParameter[] dbParameters, DbConnection conn) => ReadData(query, dbParameters, conn);
 
         internal DbConnection ln(string dbPath, JournalMode useMode) => CreateConnection(dbPath, useMode);
 
-        internal void db(bool isSuccessComplete) => TrySyncDbConfig(isSuccessComplete);
+        internal bool db(bool isSuccessComplete) => TrySyncDbConfig(isSuccessComplete);
 
         internal void da(string text) => CatchError(text);
 
