@@ -1152,6 +1152,34 @@ namespace Selvaro.Framework.MaintenanceTool.Database
 			}
 			return stringBuilder.ToString();
 		}
+		// The table classes read the header and rows of an export under these names.
+		internal static string getFieldNames(DbDataReader reader) => MakeHeaderString(reader);
+
+		internal static string getValueS(DbDataReader reader) => MakeDataString(reader);
+
+		internal static string CreateTitleFrame(DbDataReader reader) => MakeHeaderString(reader);
+
+		internal static string CreateFrame(DbDataReader reader) => MakeDataString(reader);
+
+		internal static string MakeRestString(DbDataReader reader) => MakeDataString(reader);
+
+		/// <summary>
+		/// First and second column of the first row (UnitInfo.GetConnectInfo reads the smallest
+		/// and largest row number this way); empty when there is no row or the value is NULL.
+		/// </summary>
+		internal static string GetMinSectionNo(DbDataReader reader)
+		{
+			if (!reader.Read() || reader.IsDBNull(0))
+			{
+				return "";
+			}
+			return Convert.ToString(reader.GetValue(0));
+		}
+
+		internal static string GetMaxSectionNo(DbDataReader reader)
+		{
+			return reader.FieldCount > 1 && !reader.IsDBNull(1) ? Convert.ToString(reader.GetValue(1)) : "";
+		}
 		/// <summary>
 		/// Builds the main request row with SQL text. The ID and name are suffixed with id when
 		/// nonzero and embedded with quotes doubled, and only the request key is bound as a
