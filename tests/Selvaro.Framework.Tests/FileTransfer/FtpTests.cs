@@ -1,29 +1,44 @@
 using System;
+using System.Diagnostics;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using System.Threading;
-using FtpServer;
 using Selvaro.Framework.CommunicationEngine.Kernel.Network.Protocol.Ftp;
 using Xunit;
 
 namespace Selvaro.Framework.Tests.FileTransfer
 {
-    /// <summary>MainteFtpClient (026) against the FTP stand-in: file list, download, close.</summary>
+    /// <summary>MainteFtpClient (026) against an FTP server on 127.0.0.1 (Debian's python3-pyftpdlib): file list, download, close.</summary>
     public class FtpTests : IDisposable
     {
         private readonly string remote = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "fwx-ftp-" + Guid.NewGuid().ToString("N"))).FullName;
         private readonly string local = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "fwx-ftpl-" + Guid.NewGuid().ToString("N"))).FullName;
-        private readonly FtpStandIn server;
+        private readonly Process server;
+        private readonly int port;
 
         public FtpTests()
         {
             Directory.CreateDirectory(Path.Combine(remote, "log"));
             File.WriteAllBytes(Path.Combine(remote, "log", "a.csv"), new byte[] { 1, 2, 0, 255 });
             File.WriteAllText(Path.Combine(remote, "log", "b.csv"), "b");
-            server = new FtpStandIn(remote, "mainte", "pw", 0);
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            server = Process.Start(new ProcessStartInfo("/usr/bin/python3", $"-m pyftpdlib -i 127.0.0.1 -p {port} -d \"{remote}\" -u mainte -P pw") { UseShellExecute = false, RedirectStandardError = true });
+            server.ErrorDataReceived += (s, e) => { };
+            server.BeginErrorReadLine();
+            for (int i = 0; i < 100; i++)
+            {
+                try { using (new TcpClient("127.0.0.1", port)) return; }
+                catch (SocketException) { Thread.Sleep(100); }
+            }
         }
 
         public void Dispose()
         {
+            server.Kill();
             server.Dispose();
             Directory.Delete(remote, true);
             Directory.Delete(local, true);
@@ -31,7 +46,7 @@ namespace Selvaro.Framework.Tests.FileTransfer
 
         private MainteFtpClient Client(string password = "pw")
         {
-            return new MainteFtpClient { IPAddress = "127.0.0.1", Port = server.Port, UserName = "mainte", Password = password, LocalDirectory = local };
+            return new MainteFtpClient { IPAddress = "127.0.0.1", Port = port, UserName = "mainte", Password = password, LocalDirectory = local };
         }
 
         private static T Wait<T>(Action<Action<T>> start) where T : class
