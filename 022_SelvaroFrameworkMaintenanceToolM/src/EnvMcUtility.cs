@@ -176,7 +176,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 			case EnvMcMeasurementCategory.Temperature:
 			{
 				string text;
-				if (tempType == ValueDisplayTypeModel.TempDisplayType.Celsius)
+				if (tempType == ValueDisplayTypeModel.TempDisplayType.Celius)
 				{
 					// Uses the single-string unit from the cul text when the resource starts with
 					// the cuk text, else a degree sign plus a letter.
