@@ -282,5 +282,12 @@ namespace Selvaro.Framework.MaintenanceTool.Database
 
 
         #endregion
+
+        // MonitorInfo and TxRxData call these under other names.
+        internal int ef(List<UnitInfo.UnitKeys> uIList, DbConnection con) => Delete(uIList, con);
+
+        internal string lq(List<UnitInfo.UnitKeys> uIList, DbConnection con) => SelectInUnitKey(uIList, con);
+
+        internal string MakeExportString(List<UnitInfo.UnitKeys> uIList, DbConnection con) => SelectInUnitKey(uIList, con);
     }
 }

@@ -289,5 +289,12 @@ namespace Selvaro.Framework.MaintenanceTool.Database
             return "";
         }
         #endregion
+
+        // MonitorInfo and TxRxData call these under other names.
+        internal int eh(List<UnitInfo.UnitKeys> uIList, DbConnection con) => DeleteInYuug(uIList, con);
+
+        internal string lr(List<UnitInfo.UnitKeys> uIList, DbConnection con) => SelectInYuug(uIList, con);
+
+        internal string MakeExportString(List<UnitInfo.UnitKeys> uIList, DbConnection con) => SelectInYuug(uIList, con);
     }
 }

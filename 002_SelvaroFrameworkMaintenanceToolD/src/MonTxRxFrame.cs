@@ -329,5 +329,12 @@ namespace Selvaro.Framework.MaintenanceTool.Database
 
             return "";
         }
+
+        // MonitorInfo and TxRxData call these under other names.
+        internal int fh(List<UnitInfo.UnitKeys> ukeys, DbConnection con) => BulkMonTxRxFrameSet(ukeys, con);
+
+        internal string lt(List<UnitInfo.UnitKeys> ukeys, DbConnection con) => MonitorInfoJoin(ukeys, con);
+
+        internal string MakeExportString(List<UnitInfo.UnitKeys> ukeys, DbConnection con) => MonitorInfoJoin(ukeys, con);
     }
 }

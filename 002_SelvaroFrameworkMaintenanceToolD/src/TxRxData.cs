@@ -2206,5 +2206,14 @@ namespace Selvaro.Framework.MaintenanceTool.Database
             return cloneList;
         }
         #endregion
+
+        // MonitorInfo calls these under short names.
+        internal string ft(string requestID, DateTime requestTimeStart, DateTime errorDateTime, DateTime dteAddTimeLimit) => MakeErrTxFrame(requestID, requestTimeStart, errorDateTime, dteAddTimeLimit);
+
+        internal int ft(string requestID, DateTime fromTime, DateTime toTime) => GetIdentify(requestID, fromTime, toTime);
+
+        internal void ft(string requestID, int identity) => CreateTable(requestID, identity);
+
+        internal string fw(string requestID, int id) => GetAbsoluteFilePath(requestID, id);
     }
 }

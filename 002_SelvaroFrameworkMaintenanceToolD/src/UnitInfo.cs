@@ -494,5 +494,12 @@ namespace Selvaro.Framework.MaintenanceTool.Database
                 return "";
             }
         }
+
+        // MonitorInfo calls these under short names.
+        internal int fy(string requestID, DbConnection con) => DeleteInternal(requestID, con);
+
+        internal List<UnitKeys> fy(string requestID) => GetKeysInternal(requestID);
+
+        internal string fy(string requestID, int unitAdrs, DbConnection con) => GetConnectInfo(requestID, unitAdrs, con);
     }
 }
