@@ -167,5 +167,15 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.OptionalConfiguration
         MAIN2R3,
         MB2,
         MB2A,
+        // Boards MnetCommandsAnalyzer.DipSwitch1MonRes reads the switches of.
+        MPRotation,
+        MPRotationEnhance,
+        MPRotationCO2,
+        MPRotationPump,
+        EXVmtn,
+        MMInverter,
+        MMInverterPac,
+        espEXV,
+        espEXV2,
     }
 }
