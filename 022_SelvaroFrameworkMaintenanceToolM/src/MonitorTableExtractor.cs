@@ -63,7 +63,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                     {
                         // Each archive is unpacked into its own directory. Files already there
                         // with the same name are replaced.
-                        using (var unzip = ZipFile.Read(directorys[count] + filenames[count], Encoding.GetEncoding((string)IntelligentMonitoringConstant.cto())))
+                        using (var unzip = ZipFile.Read(directorys[count] + filenames[count], new ReadOptions { Encoding = Encoding.GetEncoding((string)IntelligentMonitoringConstant.cto()) }))
                         {
                             // 同名ファイルが存在する場合は常に上書きする
                             unzip.ExtractExistingFile = ExtractExistingFileAction.OverwriteSilently;
@@ -103,7 +103,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                 {
                     // When the archive exists, only its entries are checked and a loose file
                     // beside it is ignored. The loose file counts only when the archive is absent.
-                    using (var unzip = ZipFile.Read(DIRECTORY_DEFAULT + FILENAME_DEFAULT, Encoding.GetEncoding((string)IntelligentMonitoringConstant.cto())))
+                    using (var unzip = ZipFile.Read(DIRECTORY_DEFAULT + FILENAME_DEFAULT, new ReadOptions { Encoding = Encoding.GetEncoding((string)IntelligentMonitoringConstant.cto()) }))
                     {
                         foreach (ZipEntry entry in unzip)
                         {
@@ -153,7 +153,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             {
                 if (File.Exists(DIRECTORY_DEFAULT + FILENAME_DEFAULT))
                 {
-                    using (var unzip = ZipFile.Read(DIRECTORY_DEFAULT + FILENAME_DEFAULT, Encoding.GetEncoding((string)IntelligentMonitoringConstant.cto())))
+                    using (var unzip = ZipFile.Read(DIRECTORY_DEFAULT + FILENAME_DEFAULT, new ReadOptions { Encoding = Encoding.GetEncoding((string)IntelligentMonitoringConstant.cto()) }))
                     {
                         foreach (ZipEntry entry in unzip)
                         {

@@ -156,5 +156,31 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             return _iniManager.GetNumber((string)CEN.tv.gpu(), (string)CEN.tv.gpv(), 0) == 1;
         }
 
+        /// <summary>
+        /// BRINOBEX option on/off and function mode, which FunctionBehaviorFactory reads and writes
+        /// back on every edition detection. Their section and key names are hidden strings that no
+        /// accessor in the checkout declares: they are declared without text and throw as the tv
+        /// accessors do when their slice is absent.
+        /// </summary>
+        private static string BrinobexSection() { throw new System.ArgumentOutOfRangeException(nameof(BrinobexSection)); }
+        private static string BrinobexEnableKey() { throw new System.ArgumentOutOfRangeException(nameof(BrinobexEnableKey)); }
+        private static string BrinobexFuncModeKey() { throw new System.ArgumentOutOfRangeException(nameof(BrinobexFuncModeKey)); }
+
+        public bool CheckBrinobexOptionEnabled()
+        {
+            return _iniManager.GetNumber(BrinobexSection(), BrinobexEnableKey(), 0) != 0;
+        }
+
+        public int LoadBrinobexFuncMode()
+        {
+            return _iniManager.GetNumber(BrinobexSection(), BrinobexFuncModeKey(), 0);
+        }
+
+        public void SaveBrinobexFuncModeAndBrinobexEnable(bool enabled, int funcMode)
+        {
+            _iniManager.SetNumber(BrinobexSection(), BrinobexEnableKey(), enabled ? 1 : 0);
+            _iniManager.SetNumber(BrinobexSection(), BrinobexFuncModeKey(), funcMode);
+        }
+
     }
 }

@@ -1,5 +1,5 @@
 using Selvaro.Framework.CommunicationEngine.Mnet;
-using Selvaro.Framework.MaintenanceTool.MtNetLibrary.Edition.FunctionManager.Behavior;
+using static Selvaro.Framework.MaintenanceTool.MtNetLibrary.Edition.FunctionManager;
 using Microsoft.VisualBasic;
 using System;
 using System.Diagnostics;
@@ -124,7 +124,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 		private void LoadFile()
 		{
 			// 期間ファイル名
-			string limitDateFileName = IFunctionModeSelect.GetLimitDateFileName();
+			string limitDateFileName = Behavior.IFunctionModeSelect.GetLimitDateFileName();
 			// 期間ファイルが存在する場合のみ
 			if (File.Exists(GetProcessPath() + limitDateFileName)) {
 				// 期間ファイルを開く
@@ -219,7 +219,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                 }
             }
             // 期限ファイル名
-            string limitDateFileName = IFunctionModeSelect.GetLimitDateFileName();
+            string limitDateFileName = Behavior.IFunctionModeSelect.GetLimitDateFileName();
             // 一時フォルダ配下にファイルを作る
             using (var fw = new FCWriter(GetProcessPath() + limitDateFileName, FileMode.Create, FileAccess.Write)) {
                 // The written order must match the line positions LoadFile reads: version first,

@@ -50,7 +50,8 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             {
                 foreach (string item in this.ZipFilePaths)
                 {
-                    using (var unzip = ZipFile.Read(item, Encoding.GetEncoding((string)IntelligentMonitoringConstant.cto())))
+                    // DotNetZip 1.16 takes the entry-name encoding through ReadOptions.
+                    using (var unzip = ZipFile.Read(item, new ReadOptions { Encoding = Encoding.GetEncoding((string)IntelligentMonitoringConstant.cto()) }))
                     {
                         // The entries are copied to a list first, because renaming an entry while
                         // enumerating the archive would alter the collection being walked.
