@@ -1,5 +1,6 @@
 using System.Text.RegularExpressions;
 using Selvaro.Framework.CommunicationEngine;
+using Mnet = Selvaro.Framework.CommunicationEngine.Mnet;
 
 namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.AHC
 {

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
 using Selvaro.Framework.CommunicationEngine;
+using Mnet = Selvaro.Framework.CommunicationEngine.Mnet;
 
 namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.AHCFX
 {

@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Selvaro.Framework.CommunicationEngine;
+using Mnet = Selvaro.Framework.CommunicationEngine.Mnet;
 using Selvaro.Framework.MaintenanceTool.MtNetLibrary.Common;
 
 namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.AHCFX
