@@ -108,7 +108,8 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Common
         /// 空行や記述不足の行の場合はnullを返す
         /// '---記述がある場合はtrim済みの文字列配列を返す
         /// </summary>
-        public static string[] GetReadLine(string readLine, int columnCount, char split, bool isTrim, string skipLineText = null)
+        /// <remarks>The import readers call it without isTrim; their fixed-column lines keep empty fields.</remarks>
+        public static string[] GetReadLine(string readLine, int columnCount, char split, bool isTrim = false, string skipLineText = null)
         {
             string[] splitColumns = null;
 
