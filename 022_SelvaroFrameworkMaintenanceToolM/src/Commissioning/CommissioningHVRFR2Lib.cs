@@ -11,10 +11,10 @@ using Selvaro.Framework.MaintenanceTool.MtNetLibrary.CommandSender;
 using Selvaro.Framework.MaintenanceTool.MtNetLibrary.UnitController;
 using Selvaro.Framework.MaintenanceTool.MtNetLibrary.OperationMonitor.OperationMonitorLibrary;
 using Selvaro.Framework.MaintenanceTool.MtNetLibrary.OptionalConfiguration;
-using Selvaro.Framework.MaintenanceTool.MtNetLibrary.Edition.FunctionManager;
+using static Selvaro.Framework.MaintenanceTool.MtNetLibrary.Edition.FunctionManager;
 
 using Selvaro.Framework.CommunicationEngine.Mnet;
-using Selvaro.Framework.LogManager;
+using static Selvaro.Framework.LogManager;
 
 namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Commissioning
 {

@@ -25,13 +25,13 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Download
             return NormalCompDataReceiver(unitAttr).IsTargetUnit(unitAttr);
         }
 
-        CompDataMonitoring.AbstractCompMonitor NormalCompDataReceiver(UnitAttribute a)
+        AbstractCompMonitor NormalCompDataReceiver(UnitAttribute a)
         {
-            return CompDataMonitoring.CompMonitor.GetMonitorLibrary(m_mtLib, a);
+            return CompMonitor.GetMonitorLibrary(m_mtLib, a);
         }
         static bool IsChiller(UnitAttribute a)
         {
-            return CompDataMonitoring.ChillerCompMonitor.IsTargetUnit(a.AttributeCode);
+            return ChillerCompMonitor.IsTargetUnit(a.AttributeCode);
         }
 
         /// <summary>
@@ -70,7 +70,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Download
         public eResult Download(string outputFilePath, UnitAttribute unitAttr)
         {
             // 圧縮機データをダウンロードして保存する。
-            CompDataMonitoring.AbstractCompMonitorModel model;
+            AbstractCompMonitorModel model;
 
             var monRes = Monitor(unitAttr, out model);
             if (monRes != eResult.OK)
@@ -91,9 +91,9 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Download
         /// <param name="unitAttr"></param>
         /// <param name="model"></param>
         /// <returns></returns>
-        public eResult Monitor(UnitAttribute unitAttr, out CompDataMonitoring.AbstractCompMonitorModel model)
+        public eResult Monitor(UnitAttribute unitAttr, out AbstractCompMonitorModel model)
         {
-            CompDataMonitoring.AbstractCompMonitor c = NormalCompDataReceiver(unitAttr);
+            AbstractCompMonitor c = NormalCompDataReceiver(unitAttr);
             // Requests a single address with an empty request ID. An empty result list is treated
             // as a communication error.
             model = c.SendMonitor("", new int[] { unitAttr.Address });
@@ -110,11 +110,11 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Download
         /// <param name="model"></param>
         /// <param name="outputFilePath"></param>
         /// <returns></returns>
-        public eResult Save(string outputFilePath, UnitAttribute unitAttr, CompDataMonitoring.AbstractCompMonitorModel model)
+        public eResult Save(string outputFilePath, UnitAttribute unitAttr, AbstractCompMonitorModel model)
         {
             // A new monitor is looked up for the same unit. It must be the same type as the one
             // that produced the model, or StoreDataBase and OutputCsv will not match it.
-            CompDataMonitoring.AbstractCompMonitor c = NormalCompDataReceiver(unitAttr);
+            AbstractCompMonitor c = NormalCompDataReceiver(unitAttr);
             // The data is stored in the database before the CSV is written, and the CSV is then
             // produced from the model's RequestId. Swapping the order could leave nothing to
             // export.

@@ -8,7 +8,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Download
     /// </summary>
     public class PreErrorDataDownloader : Downloader
     {
-        private DataMonitoring.PreErrorDataMonitor m_lib;
+        private PreErrorDataMonitor m_lib;
 
         /// <summary>
         /// コンストラクタ
@@ -18,7 +18,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Download
         {
             // edition and isOnline only pass through to the monitor, which decides from them how
             // data is fetched.
-            m_lib = new DataMonitoring.PreErrorDataMonitor(mtLib, edition, isOnline);
+            m_lib = new PreErrorDataMonitor(mtLib, edition, isOnline);
         }
 
         /// <summary>
@@ -69,7 +69,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Download
             // and files already written stay on disk.
             for (int i = 1; i <= dataSum; i++)
             {
-                DataMonitoring.Pre.PreErrorDataMonitorModel model;
+                PreErrorDataMonitorModel model;
                 eResult ret = MonitorModelSingle(unitAttr, out model, i, dataSum);
                 if (ret != eResult.OK)
                     return ret;
@@ -85,15 +85,15 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Download
             return eResult.OK;
         }
 
-        private eResult MonitorModelSingle(UnitAttribute unitAttr, out DataMonitoring.Pre.PreErrorDataMonitorModel model, int no, int dataSum)
+        private eResult MonitorModelSingle(UnitAttribute unitAttr, out PreErrorDataMonitorModel model, int no, int dataSum)
         {
             switch (m_lib.MonitorPreErrorData(unitAttr.Address, no, out model))
             {
-                case DataMonitoring.PreErrorDataMonitor.GetPreErrorDataResult.OK:
+                case PreErrorDataMonitor.GetPreErrorDataResult.OK:
                     return eResult.OK;
                 // Only NG_InvalidType is mapped to Unsupported; every other result that is not OK
                 // becomes CommError.
-                case DataMonitoring.PreErrorDataMonitor.GetPreErrorDataResult.NG_InvalidType:
+                case PreErrorDataMonitor.GetPreErrorDataResult.NG_InvalidType:
                     return eResult.Unsupported;
                 default:
                     return eResult.CommError;
@@ -106,7 +106,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Download
         /// <param name="model"></param>
         /// <param name="outputFilePath"></param>
         /// <returns></returns>
-        public eResult Save(string outputFilePath, DataMonitoring.Pre.PreErrorDataMonitorModel model)
+        public eResult Save(string outputFilePath, PreErrorDataMonitorModel model)
         {
             // 保存
             m_lib.OutputCsv(outputFilePath, model);

@@ -11,7 +11,6 @@ using Selvaro.Framework.MaintenanceTool.Database;
 using Selvaro.Framework.MaintenanceTool.MtNetLibrary.Command;
 using Selvaro.Framework.MaintenanceTool.MtNetLibrary.Common;
 using Selvaro.Framework.MaintenanceTool.MtNetLibrary.ErrorReportHistory;
-using Selvaro.Framework.MaintenanceTool.MtNetLibrary.HistoryManager;
 using Selvaro.Framework.MaintenanceTool.MtNetLibrary.OperationMonitor;
 using Selvaro.Framework.MaintenanceTool.MtNetLibrary.OptionalConfiguration;
 

@@ -12,7 +12,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Import
     using static Selvaro.Framework.MaintenanceTool.MtNetLibrary.Command.MnetCommandsAnalyzer;
     using static Selvaro.Framework.MaintenanceTool.MtNetLibrary.Command.MnetCommandsGenerator;
     using Selvaro.Framework.MaintenanceTool.MtNetLibrary.Common;
-    using Selvaro.Framework.MaintenanceTool.MtNetLibrary.OperationMonitor.OperationMonitorLibrary;
+    using static Selvaro.Framework.MaintenanceTool.MtNetLibrary.OperationMonitor.OperationMonitorLibrary;
 
     public class EcoCuteOperationDataDownloadLib
     {

@@ -1,7 +1,6 @@
 using System;
 using Selvaro.Framework.MaintenanceTool.MtNetLibrary.Common;
 using System.Collections.Generic;
-using LogManager;
 using Selvaro.Framework.CommunicationEngine.Mnet;
 using MNDX = Selvaro.Framework.MaintenanceTool.MtNetLibrary.Import.DriveRecorderFileAnalysis;
 
@@ -254,7 +253,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Import
             }
             catch (Exception ex)
             {
-                ILogOutput logOutput = LogManager.LogManager.GetLogOutputInstance(LogType.MtProcess);
+                ILogOutput logOutput = LogManager.GetLogOutputInstance(LogType.MtProcess);
                 logOutput.OutputLog(ex.Message);
                 logOutput.OutputLog(ex.StackTrace);
                 return false;

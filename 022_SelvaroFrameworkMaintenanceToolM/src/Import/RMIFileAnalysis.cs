@@ -2,7 +2,7 @@ using Selvaro.Framework.CommunicationEngine.Mnet;
 using Selvaro.Framework.MaintenanceTool.Database;
 using Selvaro.Framework.MaintenanceTool.MtNetLibrary.Command;
 using Selvaro.Framework.MaintenanceTool.MtNetLibrary.Common;
-using Selvaro.Framework.MaintenanceTool.MtNetLibrary.Edition.FunctionManager.Behavior;
+using static Selvaro.Framework.MaintenanceTool.MtNetLibrary.Edition.FunctionManager;
 using Selvaro.Framework.MaintenanceTool.MtNetLibrary.OperationMonitor;
 using System;
 using System.Collections.Generic;
@@ -991,7 +991,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Import
             string requestID,
             List<RMIFileModel> rmiFileList)
         {
-            int version = IFunctionDriveMonitor.GetOperationalMode();
+            int version = Behavior.IFunctionDriveMonitor.GetOperationalMode();
             OperationMonitorLibrary operationMonitorLibrary = new OperationMonitorLibrary(this.MtNetPackage, version, requestID);
             MonitorCommandGenerator monitorCommandGenerator = new MonitorCommandGenerator(this.MtNetPackage, operationMonitorLibrary);
 

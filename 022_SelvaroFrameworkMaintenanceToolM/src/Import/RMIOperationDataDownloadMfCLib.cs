@@ -1,6 +1,5 @@
 using Selvaro.Framework.MaintenanceTool.MtNetLibrary.Common;
 using Selvaro.Framework.CommunicationEngine.Mnet;
-using LogManager;
 using Selvaro.Framework.MaintenanceTool.Database;
 using System.Threading;
 

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.IO;
 using Selvaro.Framework.MaintenanceTool.Database;
 using Selvaro.Framework.MaintenanceTool.MtNetLibrary.Common;
-using LogManager;
 using Selvaro.Framework.CommunicationEngine.Mnet;
 
 namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Import
@@ -30,7 +29,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Import
         public RMIOperationDataProcessorLib(MainteToolNetLibrary commMtNetPack,
                                             MainteToolNetLibrary dataMtNetPack)
         {
-            this._processLog = LogManager.LogManager.GetLogOutputInstance(LogType.MtProcess);
+            this._processLog = LogManager.GetLogOutputInstance(LogType.MtProcess);
             this.commMtNetPack = commMtNetPack;
             this.dataMtNetPack = dataMtNetPack;
         }

@@ -7,11 +7,7 @@ using System.Data;
 using Selvaro;
 using Selvaro.Framework.CommunicationEngine.Mnet;
 using Selvaro.Framework.MaintenanceTool.MtNetLibrary.Command;
-using Selvaro.Framework.MaintenanceTool.MtNetLibrary.Database;
-using Selvaro.Framework.MaintenanceTool.MtNetLibrary.Database.DbController;
-using Selvaro.Framework.MaintenanceTool.MtNetLibrary.IntegratedRefrigerationUnit.Refrigerator;
 using Selvaro.Framework.MaintenanceTool.MtNetLibrary.OperationMonitor;
-using Selvaro.Framework.MaintenanceTool.MtNetLibrary.SystemEnergyUsageAnalyzer;
 using Selvaro.Framework.MaintenanceTool.MtNetLibrary.UnitController;
 
 namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.TestTool

@@ -9,8 +9,6 @@ using Ionic.Zip;
 
 using Selvaro.Framework.CommunicationEngine;
 using Selvaro.Framework.MaintenanceTool.MtNetLibrary.OperationMonitor;
-using Selvaro.Framework.MaintenanceTool.MtNetLibrary.Edition.FunctionManager.Behavior;
-using Selvaro.Framework.MaintenanceTool.MtNetLibrary.Diagnostics.StaffJudgment.Echo;
 
 namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Diagnostics.Common {
     /// <summary>
