@@ -4,7 +4,6 @@ using System.Linq;
 using System.IO;
 using Microsoft.VisualBasic;
 using Selvaro.Framework.MaintenanceTool.MtNetLibrary.Common;
-using Selvaro.Framework.MaintenanceTool.MtNetLibrary.Mnet;
 
 namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.AHC
 {

@@ -8,15 +8,8 @@ using Microsoft.VisualBasic;
 using Selvaro.Framework.CommunicationEngine.Kernel.Mnet;
 using Selvaro.Framework.CommunicationEngine.Mnet;
 using Selvaro.Framework.MaintenanceTool.Database;
-using Selvaro.Framework.MaintenanceTool.MtManager.Export;
-using Selvaro.Framework.MaintenanceTool.MtManager.SettingManager;
-using Selvaro.Framework.MaintenanceTool.MtManager.SystemInfo;
-using Selvaro.Framework.MaintenanceTool.MtNetLibrary.Edition.FunctionManager;
-using Selvaro.Framework.MaintenanceTool.MtNetLibrary.Edition.FunctionManager.Behavior;
-using Selvaro.Framework.MaintenanceTool.MtNetLibrary.FileManager.Xml;
+using static Selvaro.Framework.MaintenanceTool.MtNetLibrary.Edition.FunctionManager;
 using Selvaro.Framework.MaintenanceTool.MtNetLibrary.Properties;
-using Selvaro.Framework.MaintenanceTool.MtNetLibrary.UnitV2;
-using Selvaro.Framework.MaintenanceTool.UI;
 
 namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.OperationMonitor
 {
@@ -2873,14 +2866,14 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.OperationMonitor
             {
                 var textConv = new TextConvert(
                     mtNetLibOffline,
-                    IFunctionDriveMonitor.GetOperationalMode(),
+                    Behavior.IFunctionDriveMonitor.GetOperationalMode(),
                     requestID,
-                    IFunctionDriveMonitor.CanEstimateSpurtTemperature());
+                    Behavior.IFunctionDriveMonitor.CanEstimateSpurtTemperature());
                 textConv.ProgressChanged += (iValue) => { };
                 //安定時間を取得
                 var settingManager = new SettingManager();
                 textConv.StabilizationWaitTime = settingManager.GetStabilizationWaitTime();
-                int[] addresses = textConv.GetUnitModels(IFunctionOfflineMain.GetTextConvertMode()).Select(a => a.Address).ToArray();
+                int[] addresses = textConv.GetUnitModels(Behavior.IFunctionOfflineMain.GetTextConvertMode()).Select(a => a.Address).ToArray();
                 int fileCount;
                 var filepath = System.IO.Path.Combine(outputDirPath, string.Format("{0}.txt", filename));
                 // Every selected address is given 0 as its second parameter.
@@ -2907,13 +2900,13 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.OperationMonitor
             System.IO.Directory.CreateDirectory(outputDirPath);
             var textConv = new TextConvert(
                 mtNetLibOffline,
-                IFunctionDriveMonitor.GetOperationalMode(),
+                Behavior.IFunctionDriveMonitor.GetOperationalMode(),
                 requestID,
-                IFunctionDriveMonitor.CanEstimateSpurtTemperature());
+                Behavior.IFunctionDriveMonitor.CanEstimateSpurtTemperature());
             var settingManager = new SettingManager();
             textConv.StabilizationWaitTime = settingManager.GetStabilizationWaitTime();
             textConv.ProgressChanged += (iValue) => { };
-            var addresses = textConv.GetUnitModels(IFunctionOfflineMain.GetTextConvertMode()).Select(a => a.Address).ToList();
+            var addresses = textConv.GetUnitModels(Behavior.IFunctionOfflineMain.GetTextConvertMode()).Select(a => a.Address).ToList();
             // Only addresses that both the converter knows and the caller asked for are reported.
             addresses = addresses.Intersect(targetAddressList).ToList();
             int fileCount;
@@ -2955,7 +2948,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.OperationMonitor
             mtNetLibOffline.CreateMonitorDataFileLoader();
 
             //監視周期等を表示するためにリクエストIDをDBから流し込む
-            new OperationMonitorLibrary(mtNetLibOffline, IFunctionDriveMonitor.GetOperationalMode(), requestID).SetMonitorInfoFromDB();
+            new OperationMonitorLibrary(mtNetLibOffline, Behavior.IFunctionDriveMonitor.GetOperationalMode(), requestID).SetMonitorInfoFromDB();
             return mtNetLibOffline;
         }
 

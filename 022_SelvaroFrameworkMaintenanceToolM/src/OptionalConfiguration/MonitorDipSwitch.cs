@@ -1,9 +1,6 @@
-using Ast;
 using Selvaro.Framework.CommunicationEngine.Mnet;
-using Selvaro.Framework.HttpClient;
 using Selvaro.Framework.MaintenanceTool.MtNetLibrary.Command;
 using Selvaro.Framework.MaintenanceTool.MtNetLibrary.Common;
-using Selvaro.Framework.MaintenanceTool.MtNetLibrary.Intelligent;
 using Selvaro.Framework.MaintenanceTool.MtNetLibrary.Properties;
 using System;
 using System.Collections.Generic;
