@@ -1,7 +1,6 @@
 using System;
 using Selvaro.Framework.CommunicationEngine.Mnet;
 using System.Security.Cryptography;
-using Selvaro.Framework.MaintenanceTool.Logger;
 using Selvaro.Framework.MaintenanceTool.MtNetLibrary.Command;
 
 namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary

@@ -3,11 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Selvaro.Framework.CommunicationEngine.Mnet;
-using Selvaro.Framework.UnitGroupInfo;
-using Selvaro.Framework.Volume;
 using System.Collections;
 using Ionic.Zip;
-using Selvaro.Framework.ServiceCollection;
 
 using static Selvaro.Framework.CommunicationEngine.Mnet.tv;
 

@@ -1,12 +1,8 @@
 using System.Windows.Forms;
 
 using Selvaro.Framework.CommunicationEngine.Mnet;
-using Selvaro.Framework.CommunicationEngine.Mnet.Trx;
-using Selvaro.Framework.CommunicationEngine.Mnet.Data.LowData;
 
 using Selvaro.Framework.MaintenanceTool.MtNetLibrary.Command;
-using Selvaro.Framework.MaintenanceTool.MtNetLibrary.G50XmlDriver;
-using Selvaro.Framework.MaintenanceTool.MtNetLibrary.Exceptions;
 
 using static Selvaro.Framework.CommunicationEngine.Mnet.tv;
 

@@ -2,16 +2,11 @@ using System;
 using System.Windows.Forms;
 
 using Selvaro.Framework.CommunicationEngine.Mnet;
-using Selvaro.Framework.CommunicationEngine.Mnet.Data.LowData;
 
 using Selvaro.Framework.MaintenanceTool.MtNetLibrary.Command;
 
-using L10N = Selvaro.Framework.StorageServer.LocalizedString;
-using Selvaro.Framework.ServiceCollection;
 
 using static Selvaro.Framework.CommunicationEngine.Mnet.tv;
-using Selvaro.Framework.MaintenanceTool.MtNetLibrary.G50XmlDriver;
-using Selvaro.Framework.MaintenanceTool.MtNetLibrary.Exceptions;
 
 namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 {

@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 
-using Selvaro.Framework.CommunicationEngine.Mnet.Data.LowData;
 
-using Selvaro.Framework.ServiceCollection;
 
 using static Selvaro.Framework.CommunicationEngine.Mnet.tv;
 

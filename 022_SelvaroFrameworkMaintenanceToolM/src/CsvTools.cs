@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Text;
 using System.IO;
 using Selvaro.Framework.CommunicationEngine.Mnet;
-using Selvaro.Framework.ServiceCollection;
 
 using static Selvaro.Framework.CommunicationEngine.Mnet.tv;
 

@@ -4,19 +4,13 @@ using System.Collections.Generic;
 using Microsoft.VisualBasic;
 
 using Selvaro.Framework.CommunicationEngine.Mnet;
-using Selvaro.Framework.CommunicationEngine.Mnet.Trx;
-using Selvaro.Framework.CommunicationEngine.Mnet.Data.LowData;
-using Selvaro.Framework.MaintenanceTool.MtNetLibrary.G50XmlDriver;
-using Selvaro.Framework.MaintenanceTool.MtNetLibrary.Exceptions;
 
 using Selvaro.Framework.MaintenanceTool.MtNetLibrary.Command;
 
-using PopDriver;
 
 using static Selvaro.Framework.CommunicationEngine.Mnet.tv;
 using Selvaro.Framework.CommunicationEngine.G50Xml;
 using System.Windows.Forms;
-using Selvaro.Framework.ServiceCollection;
 
 namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 {

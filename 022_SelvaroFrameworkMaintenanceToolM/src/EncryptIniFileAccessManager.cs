@@ -129,7 +129,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                 {
                 	using(StreamWriter w = new StreamWriter(newini, false, Encoding.GetEncoding(tv.czy())))
                 	{
-                		w.Write(r.xa());
+                		w.Write(r.ReadLineAll());
                 	}
                 }
             }
@@ -150,7 +150,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                 // appended to.
                 using(FCWriter w = new FCWriter(encrypt_file, System.IO.FileMode.Create, System.IO.FileAccess.Write))
                 {
-                    w.xc(r.ReadToEnd());
+                    w.WriteLines(r.ReadToEnd());
                 }
             }
         }

@@ -139,8 +139,6 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 
 
 			MNConverterModemTone outTone = default(MNConverterModemTone);
-			// MonTelNo fills the tone into a local first because the model stores it as ePhoneTone
-			// and not MNConverterModemTone.
 			if (!_mtNetPack.ErrorReportIF.MonTelNo(ref outTone
 				, ref setData.EnableInactivityTimeout, ref setData.SRegisterNo, ref setData.TimeoutTime
 				, ref setData.PhoneNo))
@@ -345,7 +343,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 			return _mtNetPack.ErrorReportIF.ReqErrorReport();
 		}
 
-		public eTestReportResult SendTestReportMonitor()
+		public ErrorReportResult SendTestReportMonitor()
 		{
 			ErrorReportResult result = default(ErrorReportResult);
 
@@ -358,7 +356,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 			int dataResendCount = 0;
 			if (!_mtNetPack.ErrorReportIF.MonModem(ref callingTime, ref redialInterval, ref enableRetry, ref redialCount, ref responseTimeoutTime, ref serverOrTool, ref dataResendCount))
 			{
-				return eTestReportResult.None;
+				return ErrorReportResult.None;
 			}
 
 			// Waits for the result for the calling time plus the response timeout. For example, 60
@@ -367,7 +365,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 
 			if (!_mtNetPack.ErrorReportIF.MonErrorReport(ref result, mTimeOut))
 			{
-				return eTestReportResult.None;
+				return ErrorReportResult.None;
 			}
 			return result;
 		}

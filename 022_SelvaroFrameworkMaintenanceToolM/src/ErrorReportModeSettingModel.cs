@@ -9,12 +9,12 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 	{
 		public string SiteName;
 		public string PhoneNo;
-		public ePhoneTone Tone;
+		public MNConverterModemTone Tone;
 		public int MNCAddress;
 		public bool EnableInactivityTimeout;
 		public int SRegisterNo;
 		public int TimeoutTime;
-		public eErrorReportTarget Target;
+		public ErrorReportTarget Target;
 
 		public string[] ReportTargetCode = new string[0];
 		public string[] ReportMaskCode = new string[0];

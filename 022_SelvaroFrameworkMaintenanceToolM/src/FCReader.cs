@@ -11,7 +11,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 	/// </summary>
 	internal class FCReader : IDisposable
 	{
-		private static FileStream _fs;
+		private FileStream _fs;
 
 		private bool _disposed;
 

@@ -1,11 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Selvaro.Framework.CommunicationEngine.Kernel.Network.G50Setting.Entity;
-using Selvaro.Framework.CommunicationEngine.Kernel.Network.G50Setting.Access;
 using Selvaro.Framework.CommunicationEngine.G50Xml;
-using Selvaro.Framework.MaintenanceTool.MtNetLibrary.G50XMLDriver;
-using Selvaro.Framework.CommunicationEngine.G50Xml.G50XMLEntity;
-using Selvaro.Framework.CommunicationEngine.XmlBase;
 using System.Threading;
 
 namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary

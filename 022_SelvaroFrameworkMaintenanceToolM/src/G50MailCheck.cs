@@ -148,7 +148,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 					{
 						// Mails whose subject holds "受信ボックス" are periodic or status mails and are
 						// deleted from the server when deleteReceivedMail is true.
-						popMail.MailType = PopMail.PopMailType.TypePeriodicMail;
+						popMail.MailType = PopMail.PopMailType.Monitor;
 						this._mailBodyList.Add(popMail);
 						//該当するメールを削除
 						if (deleteReceivedMail == true)
@@ -157,11 +157,9 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 						}
 					}
 					//メール等送信応答メールの場合
-					else if (subject.ToUpper().Contains("TooMs"))
+					else if (subject.ToUpper().Contains("TOOMS"))
 					{
-						// The subject is compared in upper case against a mixed-case literal, so
-						// this branch never matches as written; such mails are left on the server.
-						popMail.MailType = PopMail.PopMailType.TypeArrivalMail;
+						popMail.MailType = PopMail.PopMailType.Error;
 						this._mailBodyList.Add(popMail);
 						//該当するメールを削除
 						if (deleteReceivedMail == true)

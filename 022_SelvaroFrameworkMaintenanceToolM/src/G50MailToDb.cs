@@ -105,7 +105,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             }
 
             //システム通知のメールか、障害メールかを判別する
-            if (_mailList[mailNo].MailType == PopMail.PopMailType.SYSTEM_NOTIFY_MAIL) //システム通知メールの場合
+            if (_mailList[mailNo].MailType == PopMail.PopMailType.Monitor) //システム通知メールの場合
             {
                 string monitorName = "";
 
@@ -204,7 +204,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                     System.Threading.Thread.Sleep(100);
                 }
             }
-            else if (_mailList[mailNo].MailType == PopMail.PopMailType.TROUBLE_NOTIFY_MAIL) //障害通知メールの場合
+            else if (_mailList[mailNo].MailType == PopMail.PopMailType.Error) //障害通知メールの場合
             {
                 string ErrMailBodyStr = _mailList[mailNo].Body.Text;
 
