@@ -12,7 +12,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
         /// コンストラクタ
         /// </summary>
         public RefCircuitFilesExtractor()
-            : base((string)IntelligentMonitoringConstant.gxg(), (string)IntelligentMonitoringConstant.gxg(), new string[] {(string)IntelligentMonitoringConstant.gxh()})
+            : base((string)IntelligentMonitoringConstant.gxg(), new string[] {(string)IntelligentMonitoringConstant.gxh()})
         {
             // Entries are unpacked without their leading root folder, directly into the
             // destination directory.
