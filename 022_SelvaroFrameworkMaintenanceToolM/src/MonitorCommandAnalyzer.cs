@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Mnet;
 using System.Text.RegularExpressions;
 using Microsoft.VisualBasic;
 using static Microsoft.VisualBasic.Strings;
