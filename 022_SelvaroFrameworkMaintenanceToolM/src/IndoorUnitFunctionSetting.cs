@@ -82,6 +82,11 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             /// 運転切換温度差設定
             /// </summary>
             DifferentialOfAuto = 6,
+            // Items MnetCommandsAnalyzer reads no value for (numbers chosen: not in the checkout).
+            DifferentialFor2CoolAndHeat = 7,
+            DifferentialFor3CoolAndHeat = 8,
+            DifferentialFor2Auto = 9,
+            DifferentialFor3Auto = 10,
         }
 
         #region デフォルトコンストラクタ

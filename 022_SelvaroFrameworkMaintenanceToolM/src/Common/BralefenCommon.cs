@@ -127,6 +127,11 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Common
         }
 
         /// <summary>
+        /// 温度の表示書式 (one decimal; MnetCommandsAnalyzer parses the text back as a number)
+        /// </summary>
+        public const string TemperatureFormatS = "F1";
+
+        /// <summary>
         /// Candidate formats are tried in order by ParseExact; the English and Japanese lists share
         /// the second entry.
         /// </summary>
