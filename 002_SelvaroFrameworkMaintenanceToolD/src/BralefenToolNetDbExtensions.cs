@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using System.Linq;
 
 namespace Selvaro.Framework.MaintenanceTool.Database
 {
@@ -25,6 +26,15 @@ namespace Selvaro.Framework.MaintenanceTool.Database
         internal static DateTime ParseDbDateTime(this string text)
         {
             return DateTime.ParseExact(text, DbDateTimeFormat, CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>
+        /// INSERT statement for a table from the column names of an imported header row, each
+        /// value bound as "@" + column name (the names MonitorInfo binds the row values under).
+        /// </summary>
+        internal static string ToInsertString(string[] columnNames, string tableName)
+        {
+            return "INSERT INTO " + tableName + " (" + string.Join(", ", columnNames) + ") VALUES (" + string.Join(", ", columnNames.Select(c => "@" + c)) + ")";
         }
     }
 

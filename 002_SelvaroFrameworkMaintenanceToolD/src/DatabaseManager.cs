@@ -24,6 +24,10 @@ namespace Selvaro.Framework.MaintenanceTool.Database
         /// These table accessors are public fields and are assigned once in the constructor;
         /// MonitorInfo is never assigned in the first group.
         /// </summary>
+        // HD/CM/OP value of a record that carries no received frame (a monitor cycle that timed out);
+        // the checkout does not tell it, so it is empty, which no received frame gives.
+        private const string INVALID_HDCMOP = "";
+
         public MonitorInfo MonitorInfo;
         public UnitInfo UnitInfo;
         public TxRxData TxRxData;
