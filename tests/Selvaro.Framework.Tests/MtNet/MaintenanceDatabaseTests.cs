@@ -181,6 +181,13 @@ namespace Selvaro.Framework.Tests.MtNet
         }
 
         [Fact]
+        public void DatabaseManagerOpensNothingWithoutTheKeyTable()
+        {
+            // The key check stays in force: its stored keys are hidden strings, so no key gets through.
+            Assert.ThrowsAny<Exception>(() => new DatabaseManager(_dir, _dir, "any key"));
+        }
+
+        [Fact]
         public void UnconfiguredAccessorTouchesNoFile()
         {
             var list = new CustomerList(new dbAccessManager(""));
