@@ -1,5 +1,6 @@
 // Declared nowhere in the checkout; the members are those every indoor-series UnitAttributeXX
-// class declares besides its IOperationStatus members, and the address UnitInfoManager reads.
+// class declares besides its IOperationStatus members, the address UnitInfoManager reads and the
+// attribute code SystemDiagram reads.
 
 namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 {
@@ -8,6 +9,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
     {
         /// <summary>ユニットのマシンアドレス</summary>
         int Address { get; }
+        int AttributeCode { get; }
         int GroupNo { get; }
         int BranchNo { get; }
         int Mode { get; }

@@ -21,6 +21,28 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
     /// </summary>
     public class MainteToolNetLibrary
     {
+        // Values the unit classes start their fields from; the checkout does not give them. Each matches
+        // what the same fields start from elsewhere: 999 (UnitAttribute.UnknownCode, the "not read" code
+        // display code tests for) and "-" (Constants.NOT_SOFTWAREVERSION).
+        internal const int MSPEC_NON = 999;
+        internal const int DATA_NONE = 999;
+        internal const int SPEC_ERR_UP = 999;
+        internal const string Unknown = "-";
+
+        /// <summary>
+        /// Unit names and the offline reply marker the unit classes read. The text table is not in the
+        /// checkout: names are the letters followed by "系", as the IC and GR classes spell theirs; the
+        /// offline marker is "-", which no hex reply frame equals.
+        /// </summary>
+        internal static class MtNetText
+        {
+            internal const string Fcu = "FCU系";
+            internal const string Fl = "FL系";
+            internal const string FreshUnit = "FU系";
+            internal const string Lossnay = "FR系";
+            internal const string OfflineErrorLog = "-";
+        }
+
         #region メンバ変数
         #region 内部メンバ
 

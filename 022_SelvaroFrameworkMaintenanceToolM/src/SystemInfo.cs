@@ -6,8 +6,6 @@ using System.Data.SqlClient;
 
 using Selvaro.Framework.CommunicationEngine.Mnet;
 using Selvaro.Framework.MaintenanceTool.Database;
-using Selvaro.Framework.MaintenanceTool.Configuration;
-using Selvaro.Framework.MaintenanceTool.Logger;
 
 namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 {
@@ -50,7 +48,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
         {
             // The name is a fixed prefix followed by the date formatted with a fixed pattern, so
             // names from the same moment are identical.
-            string result = string.Format("{0}{1}", Mnet.dkf, dateTime.ToString(Mnet.dkg));
+            string result = string.Format("{0}{1}", (string)tv.dkf(), dateTime.ToString((string)tv.dkg()));
             return result;
         }
 
@@ -93,8 +91,8 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             // Marks the record as not finished; Save writes it after the monitor ends but does not
             // change this flag.
             info.Finished = 0; //モニタ終了識別
-            info.DataType = Mnet.fav; //データ格納形式
-            info.MoniType = Mnet.goo; //モニタリング識別
+            info.DataType = (string)tv.fav(); //データ格納形式
+            info.MoniType = (string)tv.goo(); //モニタリング識別
             info.DialUpName = nullString; //ダイアルアップ名
             info.G50_IpAddress = nullString; //送信先G50のIPアドレス
             info.G50_MailFrom = nullString; //メール送信G50のIPアドレス
@@ -107,13 +105,13 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             info.Comment = comment; //アンケート情報　備考欄
             // Start, end and send times are all parsed from one fixed constant, so they hold a
             // placeholder rather than the session times.
-            info.StartDateTime = DateTime.Parse(Mnet.ewg); //モニタリング開始日時
+            info.StartDateTime = DateTime.Parse((string)tv.ewg()); //モニタリング開始日時
             info.SendInterval = 0; //アンケート送信間隔[min]
             info.CommandInterval = 0; //コマンド送信間隔
             info.NotifyInterval = 0; //メール送信間隔
             info.PopAccessInterval = 0; //PopServerアクセス間隔
-            info.EndDateTime = DateTime.Parse(Mnet.ewg); //モニタリング終了日時
-            info.CurTxDateTime = DateTime.Parse(Mnet.ewg); //送信日時
+            info.EndDateTime = DateTime.Parse((string)tv.ewg()); //モニタリング終了日時
+            info.CurTxDateTime = DateTime.Parse((string)tv.ewg()); //送信日時
             info.CurMoniRecordNo = 0; //モニタリング番号
             // Only Updated records the real time of saving.
             info.Updated = DateTime.Now; //最終更新日時
@@ -210,13 +208,13 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
         {
             // The copy gets a new ID made by prefixing the source ID, so copying the same source
             // twice overwrites the earlier copy.
-            string sysRequestID = Mnet.fdk + targetRequestID;
+            string sysRequestID = (string)tv.fdk() + targetRequestID;
 
             MonitorInfoModel targetMonitorInfo = _mtNetPack.DBManager.MonitorInfo.Get(targetRequestID);
             if (targetMonitorInfo == null)
             {
                 // A missing source is reported before anything is deleted or written.
-                throw new ArgumentException(Mnet.goj + targetRequestID + Mnet.gok);
+                throw new ArgumentException((string)tv.goj() + targetRequestID + (string)tv.gok());
             }
 
             // Rebuilt through create, so timestamps, the password and the other fixed fields come
@@ -232,7 +230,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             // this point.
             if (_mtNetPack.DBManager.MonitorInfo.Set(copyedMonitorInfo) < 0)
             {
-                throw new Exception(Mnet.gol + targetRequestID + Mnet.gom);
+                throw new Exception((string)tv.gol() + targetRequestID + (string)tv.gom());
             }
 
             List<UnitInfoModel> unitInfoList = _mtNetPack.DBManager.UnitInfo.Get(targetRequestID);
@@ -245,7 +243,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             {
                 // The monitor record is removed again so no copy is left without its units.
                 _mtNetPack.DBManager.MonitorInfo.Delete(sysRequestID);
-                throw new Exception(Mnet.gol + targetRequestID + Mnet.gon);
+                throw new Exception((string)tv.gol() + targetRequestID + (string)tv.gon());
             }
         }
 

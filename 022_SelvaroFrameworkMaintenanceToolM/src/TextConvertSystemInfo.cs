@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using Selvaro.Framework.MaintenanceTool.Logger;
 using Selvaro.Framework.CommunicationEngine.Mnet;
 using System.IO;
 
@@ -65,7 +64,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                 systemInfo.Load(this.RequestID, out unitInfoList);
 
                 // FileMode.Create replaces an existing file at this path.
-                using (StreamWriter stream = new StreamWriter(File.Open(filePath, FileMode.Create), Encoding.GetEncoding(Mnet.dbi)))
+                using (StreamWriter stream = new StreamWriter(File.Open(filePath, FileMode.Create), Encoding.GetEncoding((string)tv.dbi())))
                 {
 
                     stream.WriteLine(this.CreateTitles(_convertTable));
@@ -94,7 +93,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
         {
             var infos = this._mainLib.GetIndividualInfoTitle();
             // Every index in columnsToOutput must exist in the title array, or the lookup throws.
-            return string.Join(Mnet.cub, columnsToOutput.Select(a => infos[a]));
+            return string.Join((string)tv.cub(), columnsToOutput.Select(a => infos[a]));
         }
         /// <summary>
         /// DBから取れた値に基づき、テキストファイルに書かれる行を生成する
@@ -105,7 +104,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
         private string CreateLine(UnitAttribute unit, IEnumerable<int> columnsToOutput)
         {
             string[] infos = this._mainLib.GetIndividualInfo(unit);
-            return string.Join(Mnet.cub, columnsToOutput.Select(a => infos[a]));
+            return string.Join((string)tv.cub(), columnsToOutput.Select(a => infos[a]));
         }
         /// <summary>
         /// GetIndividualInfo関数でタイトルとそれぞれのカラム値を取得する為にDBから取った値をUnitAttributeMonitorInfoクラスの値として計算する。

@@ -1250,7 +1250,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                 _monTblLoader.LoadTableFile();
             }
 
-            var itemValue = _monTblLoader.yy(this);
+            var itemValue = _monTblLoader.GetKisyuLabel(this);
             if (!string.IsNullOrEmpty(itemValue))
             {
                 return itemValue;
@@ -1329,7 +1329,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                 _monTblLoader.LoadTableFile();
             }
 
-            var wTypeName = _monTblLoader.za(this);
+            var wTypeName = _monTblLoader.Get_DispUnitType(this);
             if (wTypeName != "")
             {
                 var iOperatingStatus = 0;

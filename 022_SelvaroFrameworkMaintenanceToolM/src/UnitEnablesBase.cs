@@ -213,7 +213,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 
         public virtual bool CanIcLEVProblemDetectionSupport()
         {
-            return IC_LEVFaultDiagnostics.diagnosticsProcess.IsTargetOc(this.UnitAtr);
+            return Diagnostics.IC_LEVFaultDiagnostics.diagnosticsProcess.IsTargetOc(this.UnitAtr);
         }
 
         /// <summary>

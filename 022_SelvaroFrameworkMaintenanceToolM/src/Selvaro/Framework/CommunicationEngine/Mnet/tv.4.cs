@@ -26,7 +26,11 @@ namespace Selvaro.Framework.CommunicationEngine.Mnet
         internal static string cts() => NotInTable();
         internal static string ctw() => NotInTable();
         internal static string cua() => NotInTable();
+        internal static string cub() => NotInTable();
         internal static string cud() => NotInTable();
+        internal static string dbi() => NotInTable();
+        internal static string dkf() => NotInTable();
+        internal static string dkg() => NotInTable();
         internal static string cue() => NotInTable();
         internal static string cui() => NotInTable();
         internal static string cuj() => NotInTable();
