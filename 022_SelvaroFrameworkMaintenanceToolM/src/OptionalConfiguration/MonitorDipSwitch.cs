@@ -475,7 +475,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.OptionalConfiguration
             string response = MtNetPack.MonManager.Polling(sessionInfo.RequestCommand, targetAdr);
             // The new-format result is used only when the reply parses as Complete and maps to a
             // known board; otherwise a second, old-format request is sent.
-            if (MnetCommandsAnalyzer.NewMemoryDipSWMonRes(response, out boardKind, out alwaysValue) == MnetCommandsAnalyzer.MonitorCommandResponseCheckKind.Complete)
+            if (MnetCommandsAnalyzer.NewMemoryDipSWMonRes(response, out boardKind, out alwaysValue) == MnetCommandAnalyzerResult.OK)
             {
                 var boardKindNewChiller = GetBoardKindNewChiller(boardKind, alwaysValue);
                 if (boardKindNewChiller != BoardKind.Invalid)
@@ -612,8 +612,8 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.OptionalConfiguration
             {
                 var rc1 = MnetCommandsAnalyzer.CheckResponse(monResult.Commands[0].ResponseCommands[0]);
                 var rc2 = MnetCommandsAnalyzer.CheckResponse(monResult.Commands[1].ResponseCommands[0]);
-                if (rc1 == MnetCommandsAnalyzer.MonitorCommandResponseCheckKind.Complete ||
-                    rc2 == MnetCommandsAnalyzer.MonitorCommandResponseCheckKind.Complete)
+                if (rc1 == MnetCommandsAnalyzer.MonitorCommandResponseCheckKind.OK ||
+                    rc2 == MnetCommandsAnalyzer.MonitorCommandResponseCheckKind.OK)
                 {
                     MonitorDipSwitchModel dipSwitch = new MonitorDipSwitchModel(board);
                     // Both decoders write into the same SwitchValue array, so the second one adds
@@ -818,7 +818,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.OptionalConfiguration
             };
 
             // Anything other than Complete, including an empty reply, gives null.
-            if (MnetCommandsAnalyzer.DipSwitchHydroMonRes(response, ref monitorModel.SwitchValue) != MnetCommandsAnalyzer.MonitorCommandResponseCheckKind.Complete)
+            if (MnetCommandsAnalyzer.DipSwitchHydroMonRes(response, ref monitorModel.SwitchValue) != MnetCommandAnalyzerResult.OK)
             {
                 return null;
             }
