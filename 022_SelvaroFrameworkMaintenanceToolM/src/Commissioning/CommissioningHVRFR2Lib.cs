@@ -9,7 +9,7 @@ using Selvaro.Framework.MaintenanceTool.MtNetLibrary.Common;
 using Selvaro.Framework.MaintenanceTool.MtNetLibrary.Command;
 using Selvaro.Framework.MaintenanceTool.MtNetLibrary.CommandSender;
 using Selvaro.Framework.MaintenanceTool.MtNetLibrary.UnitController;
-using Selvaro.Framework.MaintenanceTool.MtNetLibrary.OperationMonitor.OperationMonitorLibrary;
+using static Selvaro.Framework.MaintenanceTool.MtNetLibrary.OperationMonitor.OperationMonitorLibrary;
 using Selvaro.Framework.MaintenanceTool.MtNetLibrary.OptionalConfiguration;
 using static Selvaro.Framework.MaintenanceTool.MtNetLibrary.Edition.FunctionManager;
 
@@ -23,7 +23,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Commissioning
     /// capacities, runs the virtual outdoor controller and, while that runs, logs valve readings to
     /// CSV.
     /// </summary>
-    public class CommissioningHVRFR2Lib
+    public partial class CommissioningHVRFR2Lib
     {
         private MainteToolNetLibrary m_mtLib;
 

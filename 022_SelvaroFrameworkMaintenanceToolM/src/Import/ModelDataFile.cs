@@ -69,12 +69,12 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Import
                 {
                     return false;
                 }
-                using (StreamReader sr = new StreamReader(fileName, Encoding.GetEncoding((string)Mnet.tv.cto())))
+                using (StreamReader sr = new StreamReader(fileName, Encoding.GetEncoding((string)tv.cto())))
                 {
                     while (!sr.EndOfStream)
                     {
                         string[] items = GetReadLine(sr.ReadLine(), (int)Column.Count,
-                            ',', false, (string)Mnet.tv.ctw());
+                            ',', false, (string)tv.ctw());
                         if (items != null)
                         {
                             int j = 0;
@@ -110,7 +110,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Import
                                 {
                                     record.FunctionIdentifyMonitorRes = cmd;
                                 }
-                                else if (Regex.IsMatch(cmd, (string)Mnet.tv.fbn()))
+                                else if (Regex.IsMatch(cmd, (string)tv.fbn()))
                                 {
                                     record.A0Commands.Add(cmd);
                                 }

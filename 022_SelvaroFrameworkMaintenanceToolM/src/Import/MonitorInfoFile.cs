@@ -92,14 +92,14 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Import
                 {
                     return false;
                 }
-                using (StreamReader sr = new StreamReader(fileName, Encoding.GetEncoding((string)Mnet.tv.cto())))
+                using (StreamReader sr = new StreamReader(fileName, Encoding.GetEncoding((string)tv.cto())))
                 {
                     while (!sr.EndOfStream)
                     {
                         if (isTopRecordRead)
                         {
                             string[] items = GetReadLine(sr.ReadLine(), (int)ColumnTop.Count,
-                                '\t', false, (string)Mnet.tv.ctw());
+                                '\t', false, (string)tv.ctw());
                             isTopRecordRead = false;
                             if (items == null)
                             {
@@ -111,17 +111,17 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Import
                             record.RequestID = items[(int)ColumnTop.RequestID];
                             // The request date is taken from the file-name part of RequestID; if
                             // it does not match, RequestDate stays at DateTime.MinValue.
-                            Match m = new Regex((string)Mnet.tv.fbm(),
+                            Match m = new Regex((string)tv.fbm(),
                                 RegexOptions.IgnoreCase)
                                 .Match(Path.GetFileName(record.RequestID));
                             if (m.Success)
                             {
-                                string requestDate = string.Format((string)Mnet.tv.cts(),
-                                    m.Groups[(string)Mnet.tv.det()].Value,
-                                    m.Groups[(string)Mnet.tv.deu()].Value);
+                                string requestDate = string.Format((string)tv.cts(),
+                                    m.Groups[(string)tv.det()].Value,
+                                    m.Groups[(string)tv.deu()].Value);
                                 // ParseExact throws when the matched text is not a valid date, so
                                 // the whole load fails with a null record.
-                                record.RequestDate = DateTime.ParseExact(requestDate, (string)Mnet.tv.dan(),null);
+                                record.RequestDate = DateTime.ParseExact(requestDate, (string)tv.dan(),null);
                             }
                             record.SendInterval = items[(int)ColumnTop.SendInterval];
                             record.SendCommandInterval = items[(int)ColumnTop.SendCommandInterval];
@@ -131,7 +131,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Import
                         else
                         {
                             string[] items = GetReadLine(sr.ReadLine(), (int)Column.Count,
-                                '\t', false, (string)Mnet.tv.ctw());
+                                '\t', false, (string)tv.ctw());
                             // Malformed unit rows are skipped without failing the load.
                             if (items != null)
                             {
@@ -170,7 +170,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Import
             {
                 return "";
             }
-            return Regex.Replace(unEscapeCsv, (string)Mnet.tv.fbk(), (string)Mnet.tv.fbl());
+            return Regex.Replace(unEscapeCsv, (string)tv.fbk(), (string)tv.fbl());
         }
     }
 }

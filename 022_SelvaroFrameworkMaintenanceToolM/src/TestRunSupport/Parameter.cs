@@ -8,7 +8,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.TestRunSupport
     /// Test-run thresholds and defaults read from one section of a settings file in the application
     /// folder.
     /// </summary>
-    public class Parameter
+    public partial class Parameter
     {
         private IniFileAccessManager m_iniManager;
 

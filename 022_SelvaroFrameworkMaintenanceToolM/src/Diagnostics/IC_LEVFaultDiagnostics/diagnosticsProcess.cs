@@ -427,7 +427,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Diagnostics.IC_LEVFault
             foreach (var indoorInfo in indoors)
             {
                 #region getDriveMode operation monitor
-                var opeMoniDriveMode = m_opeMonManager.GetDispDetailInf(indoorInfo.Me.Address, 0x01, new List<int>() { 0x0c });
+                var opeMoniDriveMode = m_opeMonManager.GetMonitorDispTbl(indoorInfo.Me.Address, 0x01, new List<int>() { 0x0c });
                 if (!CheckNotNullAndEmpty(opeMoniDriveMode))
                 {
                     indoorInfo.ErrorStatus = eDiagErrorStatusIndoor.CommError;
@@ -463,7 +463,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Diagnostics.IC_LEVFault
 
         private eDiagMode getDriveMode(IEnumerable<indoorInfo> indoors, double threshold1, double threshold2, int ocAddress)
         {
-            var opeMoniOcSettings = m_opeMonManager.GetDispDetailInf(ocAddress, 0x01, new List<int>() { 0x07 });
+            var opeMoniOcSettings = m_opeMonManager.GetMonitorDispTbl(ocAddress, 0x01, new List<int>() { 0x07 });
             // If the OC setting cannot be read or parsed, the decision falls back to Cooling
             // without looking at the indoor units.
             if (!CheckConnectedOC(opeMoniOcSettings))
@@ -479,7 +479,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Diagnostics.IC_LEVFault
             foreach (var indoorInfo in indoors)
             {
                 #region getDriveMode operation monitor
-                var opeMoni = m_opeMonManager.GetDispDetailInf(indoorInfo.Me.Address, 0x01, new List<int>() { 0x02, 0x10 });
+                var opeMoni = m_opeMonManager.GetMonitorDispTbl(indoorInfo.Me.Address, 0x01, new List<int>() { 0x02, 0x10 });
                 if (!CheckConnectedOC(opeMoni))
                 {
                     indoorInfo.ErrorStatus = eDiagErrorStatusIndoor.CommError;
@@ -780,9 +780,9 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Diagnostics.IC_LEVFault
             var targetIndoorsAndGroup = new Dictionary<sendData, List<indoorInfo>>();
             foreach (var indoorInfo in targetIndoors)
             {
-                var opeDriveState = m_opeMonManager.GetDispDetailInf(indoorInfo.Me.Address, 0x01, new List<int>() { 0x0b });
-                var opeDriveMode = m_opeMonManager.GetDispDetailInf(indoorInfo.Me.Address, 0x01, new List<int>() { 0x0c });
-                var opeTemp = m_opeMonManager.GetDispDetailInf(indoorInfo.Me.Address, 0x01, new List<int>() { 0x09 });
+                var opeDriveState = m_opeMonManager.GetMonitorDispTbl(indoorInfo.Me.Address, 0x01, new List<int>() { 0x0b });
+                var opeDriveMode = m_opeMonManager.GetMonitorDispTbl(indoorInfo.Me.Address, 0x01, new List<int>() { 0x0c });
+                var opeTemp = m_opeMonManager.GetMonitorDispTbl(indoorInfo.Me.Address, 0x01, new List<int>() { 0x09 });
 
                 // A unit missing any of the three readings is marked CommError and left out of
                 // every group. A conversion or parse failure silently drops the unit without
@@ -925,7 +925,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Diagnostics.IC_LEVFault
                 // 0x9b. Otherwise MasterUnitAddr keeps its current value.
                 if (ds.Me.ConnectInfo.UnitList.Any(ua => ua.AttributeCode == 0x9b))
                 {
-                    var opeMoni = m_opeMonManager.GetDispDetailInf(ds.Me.Address, 0x02, new List<int>() { 0x74 });
+                    var opeMoni = m_opeMonManager.GetMonitorDispTbl(ds.Me.Address, 0x02, new List<int>() { 0x74 });
                     if (!CheckNotNullAndEmpty(opeMoni))
                     {
                         m_processLog.OutputLog(string.Format("Master unit setting of OC {0} could not be read.", ds.Me.Address));
@@ -1176,7 +1176,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Diagnostics.IC_LEVFault
         {
             try
             {
-                var opeMoni = m_opeMonManager.GetDispDetailInf(c.MasterUnitAddr, 0x02, new List<int>() { 0x52 });
+                var opeMoni = m_opeMonManager.GetMonitorDispTbl(c.MasterUnitAddr, 0x02, new List<int>() { 0x52 });
                 // Unreadable data or a value that cannot be converted counts as not being in a
                 // diagnostic control mode.
                 return CheckNotNullAndEmpty(opeMoni) && diagCtrlMode.Contains(CommandValueConverter.ControlModeConvTable.ToValue(opeMoni.ItemValue));
@@ -1200,7 +1200,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Diagnostics.IC_LEVFault
             {
                 foreach (var ds in ocInfos)
                 {
-                    var opeMoni = m_opeMonManager.GetDispDetailInf(ds.MasterUnitAddr, 0x02, new List<int>() { 0x52 });
+                    var opeMoni = m_opeMonManager.GetMonitorDispTbl(ds.MasterUnitAddr, 0x02, new List<int>() { 0x52 });
                     if (!CheckNotNullAndEmpty(opeMoni))
                     {
                         m_processLog.OutputLog(string.Format("OC{0}̐뒆Ӂiʐ})eXgs܂B", ds.MasterUnitAddr));
@@ -1245,7 +1245,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Diagnostics.IC_LEVFault
             {
                 foreach (var ds in ocInfos)
                 {
-                    var opeMoni = m_opeMonManager.GetDispDetailInf(ds.MasterUnitAddr, 0x02, new List<int>() { 0x52 });
+                    var opeMoni = m_opeMonManager.GetMonitorDispTbl(ds.MasterUnitAddr, 0x02, new List<int>() { 0x52 });
                     if (!CheckNotNullAndEmpty(opeMoni))
                     {
                         m_processLog.OutputLog(string.Format("OC{0}̐뒆Ӂiʐ})eXgs܂B", ds.MasterUnitAddr));
@@ -1370,9 +1370,9 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Diagnostics.IC_LEVFault
         {
             string okLogHeader = "BS";
 
-            var opeg2 = m_opeMonManager.GetDispDetailInf(targetIndoor.Me.Address, 0x01, new List<int>() { 0x02, 0x10 });
+            var opeg2 = m_opeMonManager.GetMonitorDispTbl(targetIndoor.Me.Address, 0x01, new List<int>() { 0x02, 0x10 });
 
-            var opeTemp351 = m_opeMonManager.GetDispDetailInf(targetIndoor.Me.Address, 0x01, new List<int>() { 0x04 });
+            var opeTemp351 = m_opeMonManager.GetMonitorDispTbl(targetIndoor.Me.Address, 0x01, new List<int>() { 0x04 });
 
             if (!CheckConnectedOC(opeg2, opeTemp351))
             {
@@ -1597,18 +1597,18 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Diagnostics.IC_LEVFault
                     targetIndoor.ErrorStatus = eDiagErrorStatusIndoor.CommError;
                     return;
                 }
-                opeRef = m_opeMonManager.GetDispDetailInf(masterAddress.Value, 0x01, new List<int>() { 0x06 });
+                opeRef = m_opeMonManager.GetMonitorDispTbl(masterAddress.Value, 0x01, new List<int>() { 0x06 });
                 refLabel = "R2";
                 threshold = isCelsiusMode() ? Parameter.ICLEVDiagnostics_DiagHeat_Close_Threshold_R2_C : Parameter.ICLEVDiagnostics_DiagHeat_Close_Threshold_R2_F;
             }
             else
             {
-                opeRef = m_opeMonManager.GetDispDetailInf(ocInfo.MasterUnitAddr, 0x01, new List<int>() { 0x24 });
+                opeRef = m_opeMonManager.GetMonitorDispTbl(ocInfo.MasterUnitAddr, 0x01, new List<int>() { 0x24 });
                 refLabel = "Y";
                 threshold = isCelsiusMode() ? Parameter.ICLEVDiagnostics_DiagHeat_Close_Threshold_Y_C : Parameter.ICLEVDiagnostics_DiagHeat_Close_Threshold_Y_F;
             }
 
-            var opeTemp = m_opeMonManager.GetDispDetailInf(targetIndoor.Me.Address, 0x01, new List<int>() { 0x04 });
+            var opeTemp = m_opeMonManager.GetMonitorDispTbl(targetIndoor.Me.Address, 0x01, new List<int>() { 0x04 });
             if (!CheckConnectedOC(opeTemp, opeRef))
             {
                 m_processLog.OutputLog(string.Format(diagLogHeader + "indoor unit {0}: monitor data error, excluded.", targetIndoor.Me.Address));

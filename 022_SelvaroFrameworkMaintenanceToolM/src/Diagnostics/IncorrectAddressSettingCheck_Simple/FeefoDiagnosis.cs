@@ -1,6 +1,5 @@
 using Selvaro.Framework.CommunicationEngine.Mnet;
 using Selvaro.Framework.MaintenanceTool.MtNetLibrary.Common;
-using Selvaro.Framework.MaintenanceTool.MtNetLibrary.G50.Maintenance.Diagnostics.FeefoDiagnosis;
 using System;
 using System.Collections.Generic;
 using System.Linq;

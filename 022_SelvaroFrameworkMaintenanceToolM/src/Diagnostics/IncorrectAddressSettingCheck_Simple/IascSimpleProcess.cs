@@ -405,7 +405,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Diagnostics.IncorrectAd
             foreach (var ic in ocInfo.ICInfoList)
             {
                 MonitorDispTbl mon;
-                if ((mon = m_opeMonManager.GetMonitorValue(ic.Address, MONITOR_KIND_IC, new List<int> { ITEM_NO_RUN_MODE })) == null)
+                if ((mon = m_opeMonManager.GetMonitorDispTbl(ic.Address, MONITOR_KIND_IC, new List<int> { ITEM_NO_RUN_MODE })) == null)
                 {
                     outputLog(funcName, ic.Address, TestToolLog.IASCs_ModMon_CommError);
                     throw new CommErrorException(ic.Address);

@@ -1,7 +1,7 @@
-namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.G50.Maintenance.Diagnostics.FeefoDiagnosis
+namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Diagnostics.IncorrectAddressSettingCheck_Simple
 {
     /// <summary>
-    /// Why a unit is listed in the check's error list (ErrorInfo.ErrorCode), in the namespace FeefoDiagnosis.cs imports.
+    /// Why a unit is listed in the check's error list (ErrorInfo.ErrorCode).
     /// </summary>
     public enum eErrorCodes
     {
