@@ -13,6 +13,10 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Command
     /// </summary>
     internal static class MnetCommandsGenerator
     {
+        // Separators CompMonitor joins its log text with.
+        public const string SEP_SPACE = " ";
+        public const string SEP_COMMA = ",";
+
         #region 「接続情報 連携機器設定変更 設定」
 
         public static SessionInfo ConnectInfoSetReq(int adr, List<ConnectionSettingModel> connectionSettingList, int parentAttribute, int parentAddress)

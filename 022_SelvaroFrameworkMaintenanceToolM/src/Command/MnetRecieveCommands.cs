@@ -487,6 +487,9 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Command
         /// <summary>reply to MnetSendCommands.WindValueMon (request code + 0x80)</summary>
         public const string WindValueMon = "01FC";
 
+        /// <summary>the answer MainteToolNetLibrary registers for the attribute monitor when it answers for the units itself (value chosen)</summary>
+        public const string ACK = "00";
+
         /// <summary>入出力区分 (OP2 of the old measuring-controller I/O classification reply; values chosen)</summary>
         public static class IOClassificationCode
         {

@@ -1437,6 +1437,36 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Command
 		/// </summary>
 		public static readonly string DebugDataHBCServiceCommand = "01";
 
+		/// <summary>
+		/// 冷房設定 (logged by MainteToolNetLibrary's operation log)
+		/// </summary>
+		public static readonly string CoolSet = ReqSendCmdCode.cool_set;
+
+		/// <summary>
+		/// 暖房設定 (logged by MainteToolNetLibrary's operation log)
+		/// </summary>
+		public static readonly string HeatSet = ReqSendCmdCode.heat_set;
+
+		/// <summary>
+		/// 機器制限設定
+		/// </summary>
+		public static readonly string UnitLimitedSet = ReqSendCmdCode.unit_limited_set;
+
+		/// <summary>
+		/// 圧縮機時間条件設定
+		/// </summary>
+		public static readonly string CompTimeCondSet = ReqSendCmdCode.comp_time_cond_set;
+
+		/// <summary>
+		/// 通常状態変化要求 (answered by MnetRecieveCommands.BralefenNormalStatusChangeRes)
+		/// </summary>
+		public static readonly string BralefenNormalStatusChangeReq = ReqSendCmdCode.bralefen_normal_status_change_req;
+
+		/// <summary>
+		/// ダミー (PreErrorDataMonitor's retry command when the frame is too short to rebuild)
+		/// </summary>
+		public static readonly string Dummy = ReqSendCmdCode.dummy;
+
 	} // クラスの終わり
 
 } // 名前空間の終わり

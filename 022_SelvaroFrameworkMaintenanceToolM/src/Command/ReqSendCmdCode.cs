@@ -224,5 +224,12 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Command
         public static readonly string pulse_unit_history_mon = "0256";
         public static readonly string meas_mc_charge_time_zone_mon = "0257";
         public static readonly string ref_sys_temp_mon = "025C";
+        public static readonly string cool_set = "025D";
+        public static readonly string heat_set = "025E";
+        public static readonly string unit_limited_set = "025F";
+        public static readonly string comp_time_cond_set = "0260";
+        public static readonly string dummy = "0261";
+        /// <summary>the request MnetRecieveCommands.BralefenNormalStatusChangeRes answers (02D9 - 0x80)</summary>
+        public static readonly string bralefen_normal_status_change_req = "0259";
     }
 }

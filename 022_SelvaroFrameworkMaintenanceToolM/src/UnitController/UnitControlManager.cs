@@ -48,6 +48,12 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.UnitController
         private const int PollMnetAddress = 253;
 
         /// <summary>
+        /// The plug-in's output value of the 7-segment display (VirtualOcManager.Get7SegDisplay). The
+        /// plug-in's value names are not in the checkout; this one is its identifier.
+        /// </summary>
+        public const string AP_WBL_CMD_SEVENSEGDISP = "AP_WBL_CMD_SEVENSEGDISP";
+
+        /// <summary>
         /// Keyed by unit network address. Adding a second config with the same address throws
         /// ArgumentException from Add.
         /// </summary>
