@@ -635,9 +635,9 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                 xmlMng.DisposeAuthTimer();
             }
 
-            // The modem is hung up only for a USB converter; ModemIF is set by CreateMnet for
-            // converter connections.
-            if (OpeMode.ConnectDevice == OperateMode.ConnectDeviceType.MnConverter && OpeMode.MnConverterInfo.ConnectType == MNConverterConnect.USB)
+            // The modem is hung up only for a converter reached through its modem; ModemIF is set by
+            // CreateMnet for converter connections.
+            if (OpeMode.ConnectDevice == OperateMode.ConnectDeviceType.MnConverter && OpeMode.MnConverterInfo.ConnectType == MNConverterConnect.modem)
             {
                 ModemIF.ModemHangUp();
             }
@@ -647,10 +647,10 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                 this.MonManager.Close();
             }
 
-            // The dial-up link is dropped only for G50 over Wi-Fi with a RAS connection present,
-            // waiting up to 1000 for the hang-up.
+            // The dial-up link is dropped only for G50 over a dial-up network with a RAS connection
+            // present, waiting up to 1000 for the hang-up.
             if (this.OpeMode.ConnectDevice == OperateMode.ConnectDeviceType.G50 &&
-                this.OpeMode.G50Info.G50Connect == G50ConnectMode.WiFi && RASConnection != null)
+                this.OpeMode.G50Info.G50Connect == G50ConnectMode.DialupNetwork && RASConnection != null)
             {
                 RASConnection.HangUp(1000);
             }
@@ -868,11 +868,11 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                             param.PortNo = opeMode.G50Info.PortNo;
                             param.IsCreateSMTPServer = true;
                             break;
-                        case G50ConnectMode.WiFi:
+                        case G50ConnectMode.DialupNetwork:
                             param.G50IPAddress = opeMode.G50Info.G50IPAddress;
                             param.IsCreateSMTPServer = true;
                             break;
-                        case G50ConnectMode.SMTP:
+                        case G50ConnectMode.XmlByMail:
                             param.SmtpServer = opeMode.G50Info.SmtpServer;
                             //G50はメール送信処理にSubjectは関係しない。SMTP通信時にSubjectが変わると律速になる。
                             param.SmtpSubject = "mailsend";
