@@ -59,29 +59,29 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             for (var i = 0; i <= 7; i++)
             {
                 var no = 8 - i;
-                o.SVStates[no].A = cmd.OP.GetBit(title: 2, bit: i) != 0;
-                o.SVStates[no].B = cmd.OP.GetBit(title: 3, bit: i) != 0;
-                o.SVStates[no].C = cmd.OP.GetBit(title: 4, bit: i) != 0;
+                o.SVStates[no].A = cmd.OP.GetBit(opNo: 2, bitNo: i) != 0;
+                o.SVStates[no].B = cmd.OP.GetBit(opNo: 3, bitNo: i) != 0;
+                o.SVStates[no].C = cmd.OP.GetBit(opNo: 4, bitNo: i) != 0;
 
                 no = 18 - i;
                 // Bits 0 and 1 of bytes 6..8 would give SV 18 and 17, which do not exist, so they
                 // are skipped.
                 if (no <= 16)
                 {
-                    o.SVStates[no].A = cmd.OP.GetBit(title: 6, bit: i) != 0;
-                    o.SVStates[no].B = cmd.OP.GetBit(title: 7, bit: i) != 0;
-                    o.SVStates[no].C = cmd.OP.GetBit(title: 8, bit: i) != 0;
+                    o.SVStates[no].A = cmd.OP.GetBit(opNo: 6, bitNo: i) != 0;
+                    o.SVStates[no].B = cmd.OP.GetBit(opNo: 7, bitNo: i) != 0;
+                    o.SVStates[no].C = cmd.OP.GetBit(opNo: 8, bitNo: i) != 0;
                 }
             }
 
             // SV 9 and 10 are taken from byte 5 instead. Bits 2..4 give C/B/A for SV 10, and bits
             // 5..7 give C/B/A for SV 9.
-            o.SVStates[10].C = cmd.OP.GetBit(title: 5, bit: 2) != 0;
-            o.SVStates[10].B = cmd.OP.GetBit(title: 5, bit: 3) != 0;
-            o.SVStates[10].A = cmd.OP.GetBit(title: 5, bit: 4) != 0;
-            o.SVStates[9].C = cmd.OP.GetBit(title: 5, bit: 5) != 0;
-            o.SVStates[9].B = cmd.OP.GetBit(title: 5, bit: 6) != 0;
-            o.SVStates[9].A = cmd.OP.GetBit(title: 5, bit: 7) != 0;
+            o.SVStates[10].C = cmd.OP.GetBit(opNo: 5, bitNo: 2) != 0;
+            o.SVStates[10].B = cmd.OP.GetBit(opNo: 5, bitNo: 3) != 0;
+            o.SVStates[10].A = cmd.OP.GetBit(opNo: 5, bitNo: 4) != 0;
+            o.SVStates[9].C = cmd.OP.GetBit(opNo: 5, bitNo: 5) != 0;
+            o.SVStates[9].B = cmd.OP.GetBit(opNo: 5, bitNo: 6) != 0;
+            o.SVStates[9].A = cmd.OP.GetBit(opNo: 5, bitNo: 7) != 0;
             return o;
         }
 

@@ -639,12 +639,12 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             var sender = new CommandSender.CommandSender(_mtNetPack);
             CompTotalTime compTime;
             var ret = sender.MonitorOperationTime(address, unitAtrInfo, out compTime, 
-                                                    tm: eTimeType.Total,
-                                                    cpp1: eStartupCountParts.Comp1,
-                                                    to: eTimeOpetype.Total,
-                                                    tm2: eTimeType.Total,
-                                                    cpp2: eStartupCountParts.Comp2,
-                                                    to2: eTimeOpetype.Total);
+                                                    timType1: eTimeType.Total,
+                                                    part1: eStartupCountParts.Comp1,
+                                                    opeType1: eTimeOpetype.Total,
+                                                    timType2: eTimeType.Total,
+                                                    part2: eStartupCountParts.Comp2,
+                                                    opeType2: eTimeOpetype.Total);
             if (ret != MnetCommandAnalyzerResult.OK)
             {
                 return false;
@@ -712,12 +712,12 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             var sender = new CommandSender.CommandSender(_mtNetPack);
             CompTotalTime compTime;
             var ret = sender.MonitorOperationTime(address, unitAtrInfo, out compTime
-                                                    , tm: eTimeType.Total
-                                                    , cpp1: part1
-                                                    , to: eTimeOpetype.Total
-                                                    , tm2: eTimeType.Total
-                                                    , cpp2: part2
-                                                    , to2: eTimeOpetype.Total);
+                                                    , timType1: eTimeType.Total
+                                                    , part1: part1
+                                                    , opeType1: eTimeOpetype.Total
+                                                    , timType2: eTimeType.Total
+                                                    , part2: part2
+                                                    , opeType2: eTimeOpetype.Total);
             var success = (ret == MnetCommandAnalyzerResult.OK);
             if (success)
             {

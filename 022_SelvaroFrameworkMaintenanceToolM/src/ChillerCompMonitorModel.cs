@@ -15,6 +15,12 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
         public List<ChillerCompMonitorRecord> Records;
 
         /// <summary>
+        /// Text ChillerCompMonitor gives a count or time before it is read; the text is not in the
+        /// checkout, so reading it fails as the hidden-text accessors do.
+        /// </summary>
+        internal static string cz => throw new System.ArgumentOutOfRangeException(nameof(cz));
+
+        /// <summary>
         ///コンストラクタ
         /// </summary>
         /// <param name="recordNum">レコード数</param>

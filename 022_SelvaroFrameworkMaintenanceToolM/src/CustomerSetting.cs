@@ -293,12 +293,12 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                     break;
                 case 1:
                     operateMode.ConnectDevice = OperateMode.ConnectDeviceType.G50;
-                    operateMode.G50Info.G50Connect = G50ConnectMode.ConnectTCP_IP;
+                    operateMode.G50Info.G50Connect = G50ConnectMode.LAN;
                     operateMode.G50Info.G50IPAddress = acSystem.LanG50IpAdrs;
                     break;
                 case 2:
                     operateMode.ConnectDevice = OperateMode.ConnectDeviceType.G50;
-                    operateMode.G50Info.G50Connect = G50ConnectMode.DialUp;
+                    operateMode.G50Info.G50Connect = G50ConnectMode.DialupNetwork;
                     operateMode.G50Info.DialupEntryName = acSystem.DialupNetName;
                     operateMode.G50Info.DialupUserName = acSystem.DialupNetUser;
                     operateMode.G50Info.DialupPassword = acSystem.DialupNetPassword;
@@ -306,7 +306,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                     break;
                 case 3:
                     operateMode.ConnectDevice = OperateMode.ConnectDeviceType.G50;
-                    operateMode.G50Info.G50Connect = G50ConnectMode.ConnectMail;
+                    operateMode.G50Info.G50Connect = G50ConnectMode.XmlByMail;
                     operateMode.G50Info.SmtpToAddress = acSystem.G50MailAdrs;
                     break;
                 case 4:
@@ -317,7 +317,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                     {
                         operateMode.MnConverterInfo.Model = (MNConverterModel)Enum.Parse(typeof(MNConverterModel), acSystem.MNConverterType.ToString().Replace('-', '_'));
                     }
-                    operateMode.MnConverterInfo.ConnectType = MNConverterConnect.DialUp;
+                    operateMode.MnConverterInfo.ConnectType = MNConverterConnect.modem;
 
                     // モデム情報の取得
                     string modemConnectName = acSystem.ModemConnectName;
@@ -335,12 +335,12 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                             if (record[1] == modemConnectName)
                             {
                                 operateMode.MnConverterInfo.ModemTelNo = record[2];
-                                // A tone column equal to Mnet.TONE_NO maps to Push and anything
+                                // A tone column equal to tv.TONE_NO maps to Push and anything
                                 // else maps to Tone; keep this mapping in step with how the file
                                 // is written.
-                                if (record[3] == Mnet.TONE_NO)
+                                if (record[3] == tv.TONE_NO)
                                 {
-                                    operateMode.MnConverterInfo.ModemTone = MNConverterModemTone.Push;
+                                    operateMode.MnConverterInfo.ModemTone = MNConverterModemTone.PB;
                                 }
                                 else
                                 {
@@ -357,7 +357,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 
                 case 5:
                     operateMode.ConnectDevice = OperateMode.ConnectDeviceType.G50;
-                    operateMode.G50Info.G50Connect = G50ConnectMode.ConnectVPN;
+                    operateMode.G50Info.G50Connect = G50ConnectMode.VPN;
                     operateMode.G50Info.G50IPAddress = acSystem.LanG50IpAdrs;
                     operateMode.G50Info.VPNIPAddress = acSystem.DialupNetG50IpAdrs;
                     break;
@@ -424,7 +424,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                                 // and goes back through Enum.Parse unchanged.
                                 acSystemListModel.MNConverterType = Enum.GetName(typeof(MNConverterModel), operateMode.MnConverterInfo.Model).Replace('-', '_');
                                 break;
-                            case MNConverterConnect.DialUp:
+                            case MNConverterConnect.modem:
                                 acSystemListModel.ConnectType = 4; // 遠隔
                                 acSystemListModel.MNConverterType = Enum.GetName(typeof(MNConverterModel), operateMode.MnConverterInfo.Model).Replace('-', '_');
                                 // デフォルト(先頭)は選択されていない扱い
@@ -454,23 +454,23 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                 case OperateMode.ConnectDeviceType.G50:
                     switch (operateMode.G50Info.G50Connect)
                     {
-                        case G50ConnectMode.ConnectTCP_IP:
+                        case G50ConnectMode.LAN:
                             acSystemListModel.ConnectType = 1;
                             acSystemListModel.LanG50IpAdrs = operateMode.G50Info.G50IPAddress;
                             break;
-                        case G50ConnectMode.DialUp:
+                        case G50ConnectMode.DialupNetwork:
                             acSystemListModel.ConnectType = 2;
                             acSystemListModel.DialupNetName = operateMode.G50Info.DialupEntryName;
                             acSystemListModel.DialupNetUser = operateMode.G50Info.DialupUserName;
                             acSystemListModel.DialupNetPassword = operateMode.G50Info.DialupPassword;
                             acSystemListModel.LanG50IpAdrs = operateMode.G50Info.G50IPAddress;
                             break;
-                        case G50ConnectMode.ConnectMail:
+                        case G50ConnectMode.XmlByMail:
                             acSystemListModel.ConnectType = 3;
                             acSystemListModel.G50MailAdrs = operateMode.G50Info.SmtpToAddress;
                             break;
                         // MPVPN
-                        case G50ConnectMode.ConnectVPN:
+                        case G50ConnectMode.VPN:
                             acSystemListModel.ConnectType = 5;
                             acSystemListModel.LanG50IpAdrs = operateMode.G50Info.G50IPAddress;
                             acSystemListModel.DialupNetG50IpAdrs = operateMode.G50Info.VPNIPAddress;

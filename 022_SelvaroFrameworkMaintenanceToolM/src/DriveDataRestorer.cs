@@ -52,8 +52,8 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
         public ICFunctionMonitorModel MonitorGroupFunction(int address)
         {
             ICFunctionMonitorModel groupFunction;
-            Command.MnetCommandAnalyzerResult result = (new MtNetLibrary.CommandSender.CommandSender(this._mtNetPack)).MonitorGroupFunction(address, out groupFunction);
-            if(result != Command.MnetCommandAnalyzerResult.OK)
+            MnetCommandAnalyzerResult result = (new MtNetLibrary.CommandSender.CommandSender(this._mtNetPack)).MonitorGroupFunction(address, out groupFunction);
+            if(result != MnetCommandAnalyzerResult.OK)
             {
                 groupFunction = null;
             }
@@ -76,8 +76,8 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
         public ICFunctionMonitorModel MonitorIcFunction(int address)
         {
             ICFunctionMonitorModel icFunction;
-            Command.MnetCommandAnalyzerResult result = (new MtNetLibrary.CommandSender.CommandSender(this._mtNetPack)).MonitorIcFunction(address, out icFunction);
-            if(result != Command.MnetCommandAnalyzerResult.OK)
+            MnetCommandAnalyzerResult result = (new MtNetLibrary.CommandSender.CommandSender(this._mtNetPack)).MonitorIcFunction(address, out icFunction);
+            if(result != MnetCommandAnalyzerResult.OK)
             {
                 icFunction = null;
             }
@@ -222,8 +222,8 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
         {
             int fan;
 
-            Selvaro.Framework.MaintenanceTool.MtNetLibrary.Command.MnetCommandAnalyzerResult driveFanResult = this._driveOperationLibrary.GetFan(adr, out fan);
-            if (driveFanResult == Command.MnetCommandAnalyzerResult.OK)
+            MnetCommandAnalyzerResult driveFanResult = this._driveOperationLibrary.GetFan(adr, out fan);
+            if (driveFanResult == MnetCommandAnalyzerResult.OK)
             {
                 // A fan value outside 0..11 counts as a failed save, and any fan value saved
                 // before it is kept.
@@ -234,7 +234,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                 this.vfUnitStatus(adr).Fan = fan;
             }
 
-            return driveFanResult == Command.MnetCommandAnalyzerResult.OK;
+            return driveFanResult == MnetCommandAnalyzerResult.OK;
         }
 
 
@@ -248,7 +248,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
         /// </summary>
         public bool RestoreAll(int adr)
         {
-            List<Command.MnetCommandAnalyzerResult> resultList = new List<Command.MnetCommandAnalyzerResult>();
+            List<MnetCommandAnalyzerResult> resultList = new List<MnetCommandAnalyzerResult>();
 
             // Settings go out in the order on/off, mode, temperature, fan. Each one is sent only
             // if a value was saved for it.
@@ -282,14 +282,14 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             // This is true when every sent setting returned OK. It is also true when nothing was
             // saved for the address, since All over an empty list is true. Every stored setting is
             // sent even after an earlier one fails.
-            return resultList.All(r => r == Command.MnetCommandAnalyzerResult.OK);
+            return resultList.All(r => r == MnetCommandAnalyzerResult.OK);
         }
 
         /// <summary>
         /// Overload for value-type settings. An empty nullable means the setting was never saved,
         /// so nothing is sent and no result is added.
         /// </summary>
-        private void vfDoWhenNotNull<T>(List<Command.MnetCommandAnalyzerResult> resultList, Func<T, Command.MnetCommandAnalyzerResult> func, T? nullableValue) where T : struct
+        private void vfDoWhenNotNull<T>(List<MnetCommandAnalyzerResult> resultList, Func<T, MnetCommandAnalyzerResult> func, T? nullableValue) where T : struct
         {
             if (!nullableValue.HasValue)
             {
@@ -302,7 +302,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
         /// Overload for reference-type settings such as the per-pattern temperature array; a null
         /// value is skipped.
         /// </summary>
-        private void vfDoWhenNotNull<T>(List<Command.MnetCommandAnalyzerResult> resultList, Func<T, Command.MnetCommandAnalyzerResult> func, T value) where T : class
+        private void vfDoWhenNotNull<T>(List<MnetCommandAnalyzerResult> resultList, Func<T, MnetCommandAnalyzerResult> func, T value) where T : class
         {
             if (value == null)
             {

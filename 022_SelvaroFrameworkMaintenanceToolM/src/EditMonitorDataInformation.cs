@@ -86,7 +86,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
         public string GetUpdateTimeString()
         {
             // The English and Japanese displays use different date formats.
-            string key = English.IsEnglish == true ? Mnet.DATE_24_FORMAT : Mnet.YYYY_FORMAT;
+            string key = English.IsEnglish == true ? tv.DATE_24_FORMAT : tv.YYYY_FORMAT;
             return _monInfo.Updated.ToString(key);
         }
 
@@ -97,7 +97,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
         public string GetMonitorTimeString()
         {
             string monitorTimeStr = "";
-            string formatStr = English.IsEnglish == true ? Mnet.YYYY_MM_DD : DateString.YYYY_MM_DD;
+            string formatStr = English.IsEnglish == true ? tv.YYYY_MM_DD : DateString.YYYY_MM_DD;
             monitorTimeStr = _monInfo.StartDateTime.ToString(formatStr + DateString.SPACE) + DateString.WAVE + _monInfo.CurTxDateTime.ToString(DateString.HH_MM);
             // The end date is appended only when a full 24 hours or more have passed. For example,
             // a start at 23:00 and an end at 01:00 the next day is under one day, so only the end

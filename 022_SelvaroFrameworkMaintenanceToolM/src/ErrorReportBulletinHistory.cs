@@ -67,19 +67,19 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                 if (record.Result == ErrorReportResult.Factory)
                 {
                     //工場エラー
-                    rec.Result = Mnet.NO_CONNECT;
+                    rec.Result = tv.NO_CONNECT;
                 }
                 else
                 {
                     //アドバンスエラー
-                    rec.Result = Mnet.ERROR + Convert.ToString((int)record.Result, 2).PadLeft(2, '0') + Mnet.ERROR_END;
+                    rec.Result = tv.ERROR + Convert.ToString((int)record.Result, 2).PadLeft(2, '0') + tv.ERROR_END;
                 }
 
                 //シリアルNo
-                rec.SerialNo = record.SerialNo.ToString(Mnet.D3);
+                rec.SerialNo = record.SerialNo.ToString(tv.D3);
 
                 //アドレス
-                rec.Address = record.Address.ToString(Mnet.D2);
+                rec.Address = record.Address.ToString(tv.D2);
 
                 //エラーコード
                 rec.ErrorCode = record.ErrorCode;
@@ -124,7 +124,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             // overwritten; attempt 0 is formatted as "0000".
             do
             {
-                filepath = String.Format(Mnet.OUTPUT_ERROR, model.MonitorDateTime.ToString(Mnet.D_YYYY_MM_DD_HH_NN_SS), fileCount.ToString(Mnet.D4));
+                filepath = String.Format(tv.OUTPUT_ERROR, model.MonitorDateTime.ToString(tv.D_YYYY_MM_DD_HH_NN_SS), fileCount.ToString(tv.D4));
                 fileCount++;
             } while (File.Exists(filepath));
 
@@ -139,7 +139,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                 {
                     //サイト情報
                     StringBuilder sb1 = new StringBuilder();
-                    sb1.Append(Mnet.SITE).Append(delimiter);
+                    sb1.Append(tv.SITE).Append(delimiter);
                     sb1.Append(model.SiteName);
                     writer.WriteLine(sb1.ToString());
 
@@ -147,16 +147,16 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                     StringBuilder sb2 = new StringBuilder();
                     string monitorDateTime = "";
                     monitorDateTime = BralefenCommon.ToDateString(English.IsEnglish, model.MonitorDateTime) + DateString.SPACE + BralefenCommon.ToTimeString(English.IsEnglish, model.MonitorDateTime);
-                    sb2.Append(Mnet.MON_DATE).Append(delimiter);
+                    sb2.Append(tv.MON_DATE).Append(delimiter);
                     sb2.Append(monitorDateTime);
                     writer.WriteLine(sb2.ToString());
                     
                     //ヘッダ
                     StringBuilder sb3 = new StringBuilder();
-                    sb3.Append(Mnet.KIND).Append(delimiter);
-                    sb3.Append(Mnet.SERIAL_ADDR).Append(delimiter);
-                    sb3.Append(Mnet.ERROR_CD).Append(delimiter);
-                    sb3.Append(Mnet.CONTENTS);
+                    sb3.Append(tv.KIND).Append(delimiter);
+                    sb3.Append(tv.SERIAL_ADDR).Append(delimiter);
+                    sb3.Append(tv.ERROR_CD).Append(delimiter);
+                    sb3.Append(tv.CONTENTS);
                     writer.WriteLine(sb3.ToString());
 
                     //記録
@@ -209,11 +209,11 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                 UnitAttribute ua = _mtNetPack.UnitAttributeInfo[adr];
                 
                 // エラーコード参照用のファイル
-                string path = Path.Combine(GetAppPath(), Mnet.ERROR_CD_FILE);
+                string path = Path.Combine(GetAppPath(), tv.ERROR_CD_FILE);
 
                 if (ua.IsG10())
                 {
-                    path = Path.Combine(GetAppPath(), Mnet.ERROR_CD_FILE_G10);
+                    path = Path.Combine(GetAppPath(), tv.ERROR_CD_FILE_G10);
                 }
 
                 // The table's name is its source path, so the file is read again only when a
@@ -270,18 +270,18 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 
                     // Only the lines between a begin marker and its end marker are read; anything
                     // after the first end marker is ignored.
-                    if (line == Mnet.EC_CTRL_BGN || line == Mnet.EC_MAIN_BGN)
+                    if (line == tv.EC_CTRL_BGN || line == tv.EC_MAIN_BGN)
                     {
                         flag = true;
                         continue;
                     }
 
-                    if (line == Mnet.EC_CTRL_END)
+                    if (line == tv.EC_CTRL_END)
                     {
                         break;
                     }
 
-                    if (line == Mnet.EC_MAIN_END)
+                    if (line == tv.EC_MAIN_END)
                     {
                         break;
                     }
@@ -292,7 +292,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                     }
 
                     //「;」からコメント部分を削除
-                    int commentIndex = line.IndexOf(Mnet.SEMICORON);
+                    int commentIndex = line.IndexOf(tv.SEMICORON);
                     // A ';' in the first position is not treated as a comment, because the index
                     // has to be greater than 0.
                     if (commentIndex > 0)
@@ -312,7 +312,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                         str[i] = str[i].Trim();
                         // A field left empty after trimming makes Substring throw, since the first
                         // character is read without checking the length.
-                        if (str[i].Substring(0, 1) == Mnet.CTR_QOT && str[i].Substring(str[i].Length - 1, 1) == Mnet.CTR_QOT)
+                        if (str[i].Substring(0, 1) == tv.CTR_QOT && str[i].Substring(str[i].Length - 1, 1) == tv.CTR_QOT)
                         {
                             str[i] = str[i].Substring(1, str[i].Length - 2);
                         }

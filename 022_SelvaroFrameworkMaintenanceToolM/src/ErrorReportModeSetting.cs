@@ -97,13 +97,13 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 		{
 			MNModeType modeType = default(MNModeType);
 			MNModel model = default(MNModel);
-			bool ret = _mtNetPack.ErrorReportIF.MonMode(ref modeType, ref model);
+			bool ret = _mtNetPack.ErrorReportIF.MonMode(out modeType, out model);
 			switch (modeType)
 			{
-				case MNModeType.MAINTE_MODE:
+				case MNModeType.Maintenance:
 					mode = eSettingMode.MaintenanceMode;
 					break;
-				case MNModeType.ERROR_REPORT_MODE:
+				case MNModeType.ErrorReport:
 					mode = eSettingMode.ErrorReportMode;
 					break;
 				default:
@@ -139,9 +139,9 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 
 
 			MNConverterModemTone outTone = default(MNConverterModemTone);
-			if (!_mtNetPack.ErrorReportIF.MonTelNo(ref outTone
-				, ref setData.EnableInactivityTimeout, ref setData.SRegisterNo, ref setData.TimeoutTime
-				, ref setData.PhoneNo))
+			if (!_mtNetPack.ErrorReportIF.MonTelNo(out outTone
+				, out setData.EnableInactivityTimeout, out setData.SRegisterNo, out setData.TimeoutTime
+				, out setData.PhoneNo))
 			{
 				return null;
 			}
@@ -150,13 +150,13 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 			ErrorReportTarget outTarget = default(ErrorReportTarget);
 
 
-			if (!_mtNetPack.ErrorReportIF.MonErrorCode(ref outTarget, ref setData.ReportTargetCode))
+			if (!_mtNetPack.ErrorReportIF.MonErrorCode(out outTarget, out setData.ReportTargetCode))
 			{
 				return null;
 			}
 			setData.Target = outTarget;
 
-			if (!_mtNetPack.ErrorReportIF.MonMaskCode(ref setData.ReportMaskCode))
+			if (!_mtNetPack.ErrorReportIF.MonMaskCode(out setData.ReportMaskCode))
 			{
 				return null;
 			}
@@ -249,7 +249,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 		//SetMncErrorReportMode
 		public bool SetMncErrorReportMode()
 		{
-			return _mtNetPack.ErrorReportIF.SetMode(MNModeType.ERROR_REPORT_MODE);
+			return _mtNetPack.ErrorReportIF.SetMode(MNModeType.ErrorReport);
 		}
 
 		/// <summary>
@@ -265,7 +265,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 			}
 
 			if (
-					!_mtNetPack.ErrorReportIF.SetMode(MNModeType.MAINTE_MODE)
+					!_mtNetPack.ErrorReportIF.SetMode(MNModeType.Maintenance)
 
 					|| !_mtNetPack.ErrorReportIF.SetText("")
 
@@ -354,7 +354,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 			int responseTimeoutTime = 0;
 			ServerOrTool serverOrTool = default(ServerOrTool);
 			int dataResendCount = 0;
-			if (!_mtNetPack.ErrorReportIF.MonModem(ref callingTime, ref redialInterval, ref enableRetry, ref redialCount, ref responseTimeoutTime, ref serverOrTool, ref dataResendCount))
+			if (!_mtNetPack.ErrorReportIF.MonModem(out callingTime, out redialInterval, out enableRetry, out redialCount, out responseTimeoutTime, out serverOrTool, out dataResendCount))
 			{
 				return ErrorReportResult.None;
 			}
@@ -363,7 +363,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 			// + 30 gives 90.
 			int mTimeOut = callingTime + responseTimeoutTime;
 
-			if (!_mtNetPack.ErrorReportIF.MonErrorReport(ref result, mTimeOut))
+			if (!_mtNetPack.ErrorReportIF.MonErrorReport(out result, mTimeOut))
 			{
 				return ErrorReportResult.None;
 			}

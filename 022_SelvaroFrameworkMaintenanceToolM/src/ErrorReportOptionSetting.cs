@@ -29,13 +29,13 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 
 
 			if (!_mtNetPack.ErrorReportIF.MonModem(
-				 ref outData.CallingTime
-				, ref outData.RedialInterval
-				, ref outData.EnableRetry
-				, ref outData.RedialCount
-				, ref outData.ResponseTimeoutTime
-				, ref outData.ServerOrToolSelection
-				, ref outData.DataResendCount))
+				 out outData.CallingTime
+				, out outData.RedialInterval
+				, out outData.EnableRetry
+				, out outData.RedialCount
+				, out outData.ResponseTimeoutTime
+				, out outData.ServerOrToolSelection
+				, out outData.DataResendCount))
 			{
 				return null;
 			}

@@ -109,7 +109,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 		public bool ExportStart(string dir, string file, int num, DateTime fromTime
 			, DateTime toTime, ref string outfile)
 		{
-			string dataDir = Common.BralefenFile.f(file);
+			string dataDir = Common.BralefenFile.GetTempFolderPath(file);
 
 			bool ret = _mtNetPack.DBManager.MonitorInfo.Export(_requestID, num, dataDir, fromTime, toTime, true);
 
@@ -152,7 +152,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 			, AllExportInfoModel allExportInfo, out string outputFilePath, string mtpzFileNameSuffix = "_packaged")
 		{
 			outputFilePath = string.Empty;
-			string directoryPath = Common.BralefenFile.f(outputFileNameBase);
+			string directoryPath = Common.BralefenFile.GetTempFolderPath(outputFileNameBase);
 
 			int currentNum = 1;
 			bool isAllExport = true;
@@ -160,7 +160,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 			foreach (AllExportInfoElementModel elementModel in allExportInfo.AllExportInfoElementModelList)
 			{
 				MonitorInfo_ProgressChanged(0, string.Format(MtnetData.DAT5FIX, currentNum, allExportInfo.AllExportInfoElementModelList.Length));
-				string outputFileName = Common.BralefenFile.f(string.Format(MtnetData.FILEFIX2, outputFileNameBase, elementModel.Num));
+				string outputFileName = Common.BralefenFile.GetTempFolderPath(string.Format(MtnetData.FILEFIX2, outputFileNameBase, elementModel.Num));
 
 				bool res = _mtNetPack.DBManager.MonitorInfo.Export(_requestID, elementModel.Num, outputFileName
 								, elementModel.From, elementModel.To, isFirst);

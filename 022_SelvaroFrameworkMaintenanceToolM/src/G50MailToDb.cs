@@ -28,10 +28,10 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
         OpenDatabaseManager _openDBManager;
         List<PopMail> _mailList;
         DateTime _monStartDateTime;
-        readonly string ERR_MAIL_CAPTION_ErrorDateTime = (string)MnemoticPrimarySecondaryValue.gzq();
-        readonly string ERR_MAIL_CAPTION_ErrorUnitAddress = (string)MnemoticPrimarySecondaryValue.gzr();
-        readonly string ERR_MAIL_CAPTION_ErrorCode = (string)MnemoticPrimarySecondaryValue.gzs();
-        readonly string ERR_MAIL_CAPTION_Status = (string)MnemoticPrimarySecondaryValue.gzt();
+        readonly string ERR_MAIL_CAPTION_ErrorDateTime = (string)tv.gzq();
+        readonly string ERR_MAIL_CAPTION_ErrorUnitAddress = (string)tv.gzr();
+        readonly string ERR_MAIL_CAPTION_ErrorCode = (string)tv.gzs();
+        readonly string ERR_MAIL_CAPTION_Status = (string)tv.gzt();
         Dictionary<string, byte> _errorStatusTable;
         int _edition;
         bool _isAnalysisToolAuth;
@@ -98,10 +98,10 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             string requestId = "";
 
             //件名からリクエストNoを引っ張ってくる。
-            Match mailSubjectRE = Regex.Match(_mailList[mailNo].Header[(string)MnemoticPrimarySecondaryValue.gzl()][0], (string)MnemoticPrimarySecondaryValue.gzm(), RegexOptions.IgnoreCase);
+            Match mailSubjectRE = Regex.Match(_mailList[mailNo].Header[(string)tv.gzl()][0], (string)tv.gzm(), RegexOptions.IgnoreCase);
             if (mailSubjectRE.Success)
             {
-                requestId = mailSubjectRE.Groups[(string)MnemoticPrimarySecondaryValue.gzn()].Value;
+                requestId = mailSubjectRE.Groups[(string)tv.gzn()].Value;
             }
 
             //システム通知のメールか、障害メールかを判別する
@@ -110,10 +110,10 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                 string monitorName = "";
 
                 // メンテナンスツールID+カスタマ番号を含んだ文字列を取得する
-                int meaninglessCharExistIndex = _mailList[mailNo].Body.Text.IndexOf((string)MnemoticPrimarySecondaryValue.gzo()) + 11;
+                int meaninglessCharExistIndex = _mailList[mailNo].Body.Text.IndexOf((string)tv.gzo()) + 11;
                 if (meaninglessCharExistIndex > 0)
                 {
-                    int charCount = _mailList[mailNo].Body.Text.IndexOf((string)MnemoticPrimarySecondaryValue.dji(), meaninglessCharExistIndex);
+                    int charCount = _mailList[mailNo].Body.Text.IndexOf((string)tv.dji(), meaninglessCharExistIndex);
                     // If the delimiter is not found after the start, charCount is -1 and the
                     // length goes negative, so Substring throws.
                     monitorName = _mailList[mailNo].Body.Text.Substring(meaninglessCharExistIndex, charCount - meaninglessCharExistIndex);
@@ -126,7 +126,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                 }
 
                 //メール本文中に機種情報が書かれていた場合、ユニット情報のDB格納を実施する
-                if (_mailList[mailNo].Body.Text.Contains((string)MnemoticPrimarySecondaryValue.gzp()))
+                if (_mailList[mailNo].Body.Text.Contains((string)tv.gzp()))
                 {
                     List<UnitInfoModel> xmlUnitInfoList = new List<UnitInfoModel>(0);      //DB格納データ
                     List<UnitInfoModel> existUnitInfoList = _dbManager.UnitInfo.Get(monitorName);    //DB内に格納されているデータ
@@ -191,7 +191,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                     _dbManager.UnitInfo.Create(xmlUnitInfoList);
 
                 }
-                else if (_mailList[mailNo].Body.Text.Contains((string)MnemoticPrimarySecondaryValue.gyn()))
+                else if (_mailList[mailNo].Body.Text.Contains((string)tv.gyn()))
                 {
                     //変数宣言
                     List<int> addressList = new List<int>(0); //対象アドレスリスト
@@ -232,10 +232,10 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             // The status text taken from a fault mail maps to ERROR or RECOVER; text not in this
             // table is treated as ERROR by CreateErrMailInfoModel.
             _errorStatusTable = new Dictionary<string, byte>();
-            _errorStatusTable.Add((string)MnemoticPrimarySecondaryValue.gzh(), (byte)ErrorMailInfoModel.StatusType.ERROR);
-            _errorStatusTable.Add((string)MnemoticPrimarySecondaryValue.gzi(), (byte)ErrorMailInfoModel.StatusType.RECOVER);
-            _errorStatusTable.Add((string)MnemoticPrimarySecondaryValue.gzj(), (byte)ErrorMailInfoModel.StatusType.ERROR);
-            _errorStatusTable.Add((string)MnemoticPrimarySecondaryValue.gzk(), (byte)ErrorMailInfoModel.StatusType.RECOVER);
+            _errorStatusTable.Add((string)tv.gzh(), (byte)ErrorMailInfoModel.StatusType.ERROR);
+            _errorStatusTable.Add((string)tv.gzi(), (byte)ErrorMailInfoModel.StatusType.RECOVER);
+            _errorStatusTable.Add((string)tv.gzj(), (byte)ErrorMailInfoModel.StatusType.ERROR);
+            _errorStatusTable.Add((string)tv.gzk(), (byte)ErrorMailInfoModel.StatusType.RECOVER);
         }
 
         #region メール解析
@@ -276,17 +276,17 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                 string mailBodyStrLine = mailBodyStrArray[i];
 
                 //設定開始検出
-                if (mailBodyStrLine.IndexOf((string)MnemoticPrimarySecondaryValue.gyn()) != -1)
+                if (mailBodyStrLine.IndexOf((string)tv.gyn()) != -1)
                 {
                     analyzeState = MnetAnalyzeState.Setting;
                 }
                 //データ開始検出
-                else if (mailBodyStrLine.IndexOf((string)MnemoticPrimarySecondaryValue.gyo()) != -1)
+                else if (mailBodyStrLine.IndexOf((string)tv.gyo()) != -1)
                 {
                     analyzeState = MnetAnalyzeState.Data;
                 }
                 //最終行の検出
-                else if (mailBodyStrLine.IndexOf((string)MnemoticPrimarySecondaryValue.gyp()) != -1)
+                else if (mailBodyStrLine.IndexOf((string)tv.gyp()) != -1)
                 {
                     analyzeState = MnetAnalyzeState.None;
                     break;
@@ -297,24 +297,24 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                     if (analyzeState == MnetAnalyzeState.Setting)
                     {
                         //設定内容の解析
-                        Match settingRE = Regex.Match(mailBodyStrLine, (string)MnemoticPrimarySecondaryValue.gyq(), RegexOptions.IgnoreCase);
+                        Match settingRE = Regex.Match(mailBodyStrLine, (string)tv.gyq(), RegexOptions.IgnoreCase);
                         if (settingRE.Success)
                         {
                             string key;
                             string value = "";
-                            key = settingRE.Groups[(string)MnemoticPrimarySecondaryValue.eyn()].Value;
-                            if (key == (string)MnemoticPrimarySecondaryValue.gsl())
+                            key = settingRE.Groups[(string)tv.eyn()].Value;
+                            if (key == (string)tv.gsl())
                             {
-                                value = settingRE.Groups[(string)MnemoticPrimarySecondaryValue.gyr()].Value;
+                                value = settingRE.Groups[(string)tv.gyr()].Value;
                             }
-                            else if (key == (string)MnemoticPrimarySecondaryValue.gys())
+                            else if (key == (string)tv.gys())
                             {
-                                value = settingRE.Groups[(string)MnemoticPrimarySecondaryValue.gyr()].Value;
+                                value = settingRE.Groups[(string)tv.gyr()].Value;
                                 StartDate = value;
                             }
-                            else if (key == (string)MnemoticPrimarySecondaryValue.gyt())
+                            else if (key == (string)tv.gyt())
                             {
-                                value = settingRE.Groups[(string)MnemoticPrimarySecondaryValue.gyr()].Value;
+                                value = settingRE.Groups[(string)tv.gyr()].Value;
                                 string StartTime_tmp = value;
                                 // Start date is yyyyMMdd and start time HHmmss; the start-date key
                                 // must come before this one, or StartDate is still empty and
@@ -328,9 +328,9 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 
                                 iniDateTime = new DateTime(strtYear, strtMon, strtDay, hour, min, sec);
                             }
-                            else if (key == (string)MnemoticPrimarySecondaryValue.det())
+                            else if (key == (string)tv.det())
                             {
-                                value = settingRE.Groups[(string)MnemoticPrimarySecondaryValue.gyr()].Value;
+                                value = settingRE.Groups[(string)tv.gyr()].Value;
                                 CurDate = value;
                                 //2070年代の処理を追加
                                 int year = int.Parse(value.Substring(0, 4));
@@ -342,15 +342,15 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                                 }
                                 // Stored as yyyy, separator, MM, separator, dd; the date
                                 // arithmetic below reads it back at offsets 0, 5 and 8.
-                                CurDate = value.Substring(0, 4) + MnemoticPrimarySecondaryValue.diu() + value.Substring(4, 2) + MnemoticPrimarySecondaryValue.diu() + value.Substring(6, 2);
+                                CurDate = value.Substring(0, 4) + tv.diu() + value.Substring(4, 2) + tv.diu() + value.Substring(6, 2);
                             }
-                            else if (key == (string)MnemoticPrimarySecondaryValue.gyu())
+                            else if (key == (string)tv.gyu())
                             {
-                                sendInterval = int.Parse(settingRE.Groups[(string)MnemoticPrimarySecondaryValue.gyr()].Value);
+                                sendInterval = int.Parse(settingRE.Groups[(string)tv.gyr()].Value);
                             }
                             else
                             {
-                                value = settingRE.Groups[(string)MnemoticPrimarySecondaryValue.gyr()].Value;
+                                value = settingRE.Groups[(string)tv.gyr()].Value;
                             }
                             // Every matched key is kept, including keys handled above; the send
                             // interval is stored as an empty string because value is not set on
@@ -362,23 +362,23 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                     else if (analyzeState == MnetAnalyzeState.Data)
                     {
                         // 監視データの解析
-                        Match monResultRE = Regex.Match(mailBodyStrLine, (string)MnemoticPrimarySecondaryValue.gyv(), RegexOptions.IgnoreCase);
+                        Match monResultRE = Regex.Match(mailBodyStrLine, (string)tv.gyv(), RegexOptions.IgnoreCase);
                         if (monResultRE.Success)
                         {
                             int destNo = 0;
-                            if (monResultRE.Groups[(string)MnemoticPrimarySecondaryValue.gyw()].Value != "")
+                            if (monResultRE.Groups[(string)tv.gyw()].Value != "")
                             {
-                                destNo = int.Parse(monResultRE.Groups[(string)MnemoticPrimarySecondaryValue.gyw()].Value);
+                                destNo = int.Parse(monResultRE.Groups[(string)tv.gyw()].Value);
                             }
-                            string fromTo = monResultRE.Groups[(string)MnemoticPrimarySecondaryValue.gyx()].Value;
-                            string tmpCurTime = monResultRE.Groups[(string)MnemoticPrimarySecondaryValue.gyy()].Value;
+                            string fromTo = monResultRE.Groups[(string)tv.gyx()].Value;
+                            string tmpCurTime = monResultRE.Groups[(string)tv.gyy()].Value;
 
                             //時間を取得し記憶する（周期を取得するため）
                             PrevTime = CurTime;
 
                             // The raw HHmmss becomes HH, sep, mm, sep, ss, 8 characters, which the
                             // compare below and the offsets 0, 3 and 6 depend on.
-                            CurTime = tmpCurTime.Substring(0, 2) + MnemoticPrimarySecondaryValue.ctg() + tmpCurTime.Substring(2, 2) + MnemoticPrimarySecondaryValue.ctg() + tmpCurTime.Substring(4, 2);
+                            CurTime = tmpCurTime.Substring(0, 2) + tv.ctg() + tmpCurTime.Substring(2, 2) + tv.ctg() + tmpCurTime.Substring(4, 2);
 
                             //時間が前回より戻っていたら、日付を変える
                             if (string.Compare(CurTime, 0, PrevTime, 0, 8) < 0)
@@ -388,25 +388,25 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                                 if (ts1.Subtract(ts2) > new System.TimeSpan(12, 0, 0))
                                 {
                                     //日付を1日進める
-                                    CurDate = (new DateTime(int.Parse(CurDate.Substring(0, 4)), int.Parse(CurDate.Substring(5, 2)), int.Parse(CurDate.Substring(8, 2))) + new TimeSpan(1, 0, 0, 0)).ToString((string)MnemoticPrimarySecondaryValue.elt());
+                                    CurDate = (new DateTime(int.Parse(CurDate.Substring(0, 4)), int.Parse(CurDate.Substring(5, 2)), int.Parse(CurDate.Substring(8, 2))) + new TimeSpan(1, 0, 0, 0)).ToString((string)tv.elt());
                                 }
                             }
 
-                            if (fromTo != (string)MnemoticPrimarySecondaryValue.fax())
+                            if (fromTo != (string)tv.fax())
                             {
                                 bool isTarget = false;
                                 // Frames matching this value, or containing the center-to-unit
                                 // marker below, are commands from the center and are not stored.
-                                if (fromTo == (string)MnemoticPrimarySecondaryValue.gyz()) //何も通信が発生していない状態のときの応答コマンド
+                                if (fromTo == (string)tv.gyz()) //何も通信が発生していない状態のときの応答コマンド
                                 {
                                     //何も検出させない
                                     isTarget = false;
                                 }
-                                else if (fromTo == (string)MnemoticPrimarySecondaryValue.gza())
+                                else if (fromTo == (string)tv.gza())
                                 {
                                     isTarget = true;
                                 }
-                                else if (fromTo.Contains((string)MnemoticPrimarySecondaryValue.gzb()))
+                                else if (fromTo.Contains((string)tv.gzb()))
                                 {
                                     //何も検出させない。センタからMNETﾕﾆｯﾄへのコマンド
                                     isTarget = false;
@@ -422,7 +422,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 
                                     rcvInfo.RcvFrame = fromTo;
                                     rcvInfo.Address = destNo;
-                                    rcvInfo.RequestID = (string)settingInfo[MnemoticPrimarySecondaryValue.gsl()];
+                                    rcvInfo.RequestID = (string)settingInfo[tv.gsl()];
                                     rcvInfo.AnsDateTime = new DateTime(int.Parse(CurDate.Substring(0, 4)), int.Parse(CurDate.Substring(5, 2)), int.Parse(CurDate.Substring(8, 2)), int.Parse(CurTime.Substring(0, 2)), int.Parse(CurTime.Substring(3, 2)), int.Parse(CurTime.Substring(6, 2)));
                                     rcvInfo.IsGotten = false;
 
@@ -468,8 +468,8 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                             }
                             else //応答フレームの場合
                             {
-                                string[] curDateSplitArray = CurDate.Split(new string[] { (string)MnemoticPrimarySecondaryValue.diu() }, StringSplitOptions.None);
-                                string[] curTimeSplitArray = CurTime.Split(new string[] { (string)MnemoticPrimarySecondaryValue.ctg() }, StringSplitOptions.None);
+                                string[] curDateSplitArray = CurDate.Split(new string[] { (string)tv.diu() }, StringSplitOptions.None);
+                                string[] curTimeSplitArray = CurTime.Split(new string[] { (string)tv.ctg() }, StringSplitOptions.None);
 
                                 // A response frame resets the monitoring start time and the record
                                 // number used by all following receive frames.
@@ -480,7 +480,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 
                                 rcvInfo.RcvFrame = fromTo;
                                 rcvInfo.Address = 0;
-                                rcvInfo.RequestID = (string)settingInfo[MnemoticPrimarySecondaryValue.gsl()];
+                                rcvInfo.RequestID = (string)settingInfo[tv.gsl()];
                                 rcvInfo.AnsDateTime = new DateTime(int.Parse(CurDate.Substring(0, 4)), int.Parse(CurDate.Substring(5, 2)), int.Parse(CurDate.Substring(8, 2)), int.Parse(CurTime.Substring(0, 2)), int.Parse(CurTime.Substring(3, 2)), int.Parse(CurTime.Substring(6, 2)));
                                 rcvInfo.IsGotten = false;
 
@@ -513,7 +513,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                                 txrxDataList.Clear();
 
                                 //DB記録
-                                MonitorInfoModel monitorInfo = _dbManager.MonitorInfo.Get((string)settingInfo[MnemoticPrimarySecondaryValue.gsl()]);
+                                MonitorInfoModel monitorInfo = _dbManager.MonitorInfo.Get((string)settingInfo[tv.gsl()]);
                                 // The monitor record is created on the first response frame for a
                                 // request ID and only has its time and record number updated after
                                 // that.
@@ -521,18 +521,18 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                                 {
                                     monitorInfo = new MonitorInfoModel();
 
-                                    monitorInfo.RequestID = (string)settingInfo[MnemoticPrimarySecondaryValue.gsl()];
-                                    monitorInfo.MonitorName = MnemoticPrimarySecondaryValue.fau() + DateTime.Now.ToString((string)MnemoticPrimarySecondaryValue.daq());
+                                    monitorInfo.RequestID = (string)settingInfo[tv.gsl()];
+                                    monitorInfo.MonitorName = tv.fau() + DateTime.Now.ToString((string)tv.daq());
                                     monitorInfo.G50_ProductNo = null;
                                     monitorInfo.G50_Name = null;
                                     monitorInfo.G50_LocationID = null;
                                     monitorInfo.Finished = 0; //監視開始中
-                                    monitorInfo.DataType = (string)MnemoticPrimarySecondaryValue.fav();
-                                    monitorInfo.MoniType = (string)MnemoticPrimarySecondaryValue.fam();
+                                    monitorInfo.DataType = (string)tv.fav();
+                                    monitorInfo.MoniType = (string)tv.fam();
                                     monitorInfo.Comment = null;
                                     monitorInfo.StartDateTime = curDateTime;
                                     monitorInfo.SendInterval = sendInterval;
-                                    monitorInfo.EndDateTime = DateTime.Parse((string)MnemoticPrimarySecondaryValue.ewg());
+                                    monitorInfo.EndDateTime = DateTime.Parse((string)tv.ewg());
                                     monitorInfo.CurTxDateTime = _monStartDateTime;
                                     monitorInfo.CurMoniRecordNo = lastRecordNumber;
                                     monitorInfo.Updated = System.DateTime.Now;
@@ -555,24 +555,24 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                                     monitorInfo.DialUpName = null;
                                     monitorInfo.G50_IpAddress = null;
                                     // Mail addresses are cut to at most 50 characters.
-                                    monitorInfo.G50_MailFrom = Strings.Left((string)settingInfo[MnemoticPrimarySecondaryValue.gzc()], 50);
-                                    monitorInfo.SMTP_IpAddress = (string)settingInfo[MnemoticPrimarySecondaryValue.gzd()];
-                                    monitorInfo.G50_MailTo1 = Strings.Left((string)settingInfo[MnemoticPrimarySecondaryValue.gze()], 50);
+                                    monitorInfo.G50_MailFrom = Strings.Left((string)settingInfo[tv.gzc()], 50);
+                                    monitorInfo.SMTP_IpAddress = (string)settingInfo[tv.gzd()];
+                                    monitorInfo.G50_MailTo1 = Strings.Left((string)settingInfo[tv.gze()], 50);
                                     monitorInfo.G50_MailTo2 = null;
                                     monitorInfo.G50_MailTo3 = null;
                                     monitorInfo.G50_MailTo4 = null;
                                     monitorInfo.G50_MailTo5 = null;
                                     // Conversion.Val reads the leading number and gives 0 for text
                                     // without one, instead of throwing.
-                                    monitorInfo.CommandInterval = (int)Conversion.Val((string)settingInfo[MnemoticPrimarySecondaryValue.gzf()]);
-                                    monitorInfo.NotifyInterval = (int)Conversion.Val((string)settingInfo[MnemoticPrimarySecondaryValue.gzg()]);
+                                    monitorInfo.CommandInterval = (int)Conversion.Val((string)settingInfo[tv.gzf()]);
+                                    monitorInfo.NotifyInterval = (int)Conversion.Val((string)settingInfo[tv.gzg()]);
                                     monitorInfo.PopAccessInterval = 0;
 
                                     _dbManager.MonitorInfo.Set(monitorInfo);
                                 }
                                 else
                                 {
-                                    monitorInfo.RequestID = (string)settingInfo[MnemoticPrimarySecondaryValue.gsl()];
+                                    monitorInfo.RequestID = (string)settingInfo[tv.gsl()];
                                     monitorInfo.CurTxDateTime = curDateTime;
                                     monitorInfo.CurMoniRecordNo = lastRecordNumber;
                                     monitorInfo.Updated = System.DateTime.Now;
@@ -604,17 +604,17 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             data.FromAddress = monitorName;
 
             //受信メール内の文字コードを考慮する
-            ErrMailBodyStr = Encoding.GetEncoding((string)MnemoticPrimarySecondaryValue.gyd()).GetString(Encoding.UTF8.GetBytes(ErrMailBodyStr));
+            ErrMailBodyStr = Encoding.GetEncoding((string)tv.gyd()).GetString(Encoding.UTF8.GetBytes(ErrMailBodyStr));
 
             //発生日時の解析
-            Match errorDateTimeRE = Regex.Match(ErrMailBodyStr, string.Format((string)MnemoticPrimarySecondaryValue.gye(), ERR_MAIL_CAPTION_ErrorDateTime), RegexOptions.IgnoreCase);
+            Match errorDateTimeRE = Regex.Match(ErrMailBodyStr, string.Format((string)tv.gye(), ERR_MAIL_CAPTION_ErrorDateTime), RegexOptions.IgnoreCase);
             if (errorDateTimeRE.Success)
             {
-                string tmp = errorDateTimeRE.Groups[(string)MnemoticPrimarySecondaryValue.gyf()].Value; //発生日時を格納した文字列
+                string tmp = errorDateTimeRE.Groups[(string)tv.gyf()].Value; //発生日時を格納した文字列
 
                 // Only the two listed formats are accepted; any other text throws here. A missing
                 // field gives DateTime.MinValue.
-                data.ErrorDateTime = System.DateTime.ParseExact(tmp, new string[] { (string)MnemoticPrimarySecondaryValue.dft(), (string)MnemoticPrimarySecondaryValue.gyg() }, System.Globalization.DateTimeFormatInfo.InvariantInfo, System.Globalization.DateTimeStyles.None);
+                data.ErrorDateTime = System.DateTime.ParseExact(tmp, new string[] { (string)tv.dft(), (string)tv.gyg() }, System.Globalization.DateTimeFormatInfo.InvariantInfo, System.Globalization.DateTimeStyles.None);
 
             }
             else
@@ -623,10 +623,10 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             }
 
             //発生アドレスの解析
-            Match errorUnitAddressRE = Regex.Match(ErrMailBodyStr, string.Format((string)MnemoticPrimarySecondaryValue.gyh(), ERR_MAIL_CAPTION_ErrorUnitAddress), RegexOptions.IgnoreCase);
+            Match errorUnitAddressRE = Regex.Match(ErrMailBodyStr, string.Format((string)tv.gyh(), ERR_MAIL_CAPTION_ErrorUnitAddress), RegexOptions.IgnoreCase);
             if (errorUnitAddressRE.Success)
             {
-                string tmp = errorUnitAddressRE.Groups[(string)MnemoticPrimarySecondaryValue.gyi()].Value; //発生アドレスを格納した文字列
+                string tmp = errorUnitAddressRE.Groups[(string)tv.gyi()].Value; //発生アドレスを格納した文字列
 
                 data.ErrorUnitAddress = tmp;
             }
@@ -636,10 +636,10 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             }
 
             //エラー内容の解析
-            Match errorCodeRE = Regex.Match(ErrMailBodyStr, string.Format((string)MnemoticPrimarySecondaryValue.gyj(), ERR_MAIL_CAPTION_ErrorCode), RegexOptions.IgnoreCase);
+            Match errorCodeRE = Regex.Match(ErrMailBodyStr, string.Format((string)tv.gyj(), ERR_MAIL_CAPTION_ErrorCode), RegexOptions.IgnoreCase);
             if (errorCodeRE.Success)
             {
-                string tmp = errorCodeRE.Groups[(string)MnemoticPrimarySecondaryValue.gyk()].Value; //エラー内容を格納した文字列
+                string tmp = errorCodeRE.Groups[(string)tv.gyk()].Value; //エラー内容を格納した文字列
 
                 //エラー内容を取得
                 data.ErrorCode = tmp;
@@ -650,10 +650,10 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             }
 
             //状況の解析
-            Match errorStatusRE = Regex.Match(ErrMailBodyStr, string.Format((string)MnemoticPrimarySecondaryValue.gyl(), ERR_MAIL_CAPTION_Status), RegexOptions.IgnoreCase);
+            Match errorStatusRE = Regex.Match(ErrMailBodyStr, string.Format((string)tv.gyl(), ERR_MAIL_CAPTION_Status), RegexOptions.IgnoreCase);
             if (errorStatusRE.Success)
             {
-                var matchValue = errorStatusRE.Groups[(string)MnemoticPrimarySecondaryValue.gym()].Value.Trim();
+                var matchValue = errorStatusRE.Groups[(string)tv.gym()].Value.Trim();
                 if (_errorStatusTable.ContainsKey(matchValue))
                 {
                     var status = _errorStatusTable[matchValue];

@@ -44,7 +44,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             {
                 // The first pass collects every address whose model differs from the empty marker,
                 // so those get a detailed look below.
-                if (dataObj.Model != (string)MnemoticPrimarySecondaryValue.gya())
+                if (dataObj.Model != (string)tv.gya())
                 {
                     existsAddress.Add(dataObj.Address);
                 }
@@ -67,7 +67,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                 {
                     foreach (G50MnetDataModel dataModel in unitData)
                     {
-                        if (dataModel.Model == (string)MnemoticPrimarySecondaryValue.gbl() || dataModel.AlarmCode == (string)MnemoticPrimarySecondaryValue.gyb() || dataModel.AlarmCode == (string)MnemoticPrimarySecondaryValue.gyc())
+                        if (dataModel.Model == (string)tv.gbl() || dataModel.AlarmCode == (string)tv.gyb() || dataModel.AlarmCode == (string)tv.gyc())
                         {
                             noExistAddress.Remove(dataModel.Address);
                             // The continue is the last step of the loop body, so removing it

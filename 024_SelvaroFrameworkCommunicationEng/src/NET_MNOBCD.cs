@@ -655,6 +655,7 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet
     {
         RS232C,
         modem,
+        ConnectLAN,
         // Names the factory and drivers (023) use.
         COM = RS232C,
         Direct = RS232C,

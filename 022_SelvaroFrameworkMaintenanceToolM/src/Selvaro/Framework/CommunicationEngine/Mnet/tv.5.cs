@@ -21,5 +21,56 @@ namespace Selvaro.Framework.CommunicationEngine.Mnet
         internal static string COMMUNICATION_SERIAL_KEY => NotInTable();
         internal static string COMMUNICATION_NAME => NotInTable();
         internal static string COMMUNICATION_DEVICE_DESCRIPTION => NotInTable();
+
+        // Accessors G50MailToDb and G50UnitInfoList call that no tv file declares; their slices
+        // of the table are not in the checkout.
+        internal static string elt() => NotInTable();
+        internal static string eyn() => NotInTable();
+        internal static string gbl() => NotInTable();
+        internal static string gze() => NotInTable();
+        internal static string gzf() => NotInTable();
+        internal static string gzg() => NotInTable();
+        internal static string gzh() => NotInTable();
+        internal static string gzi() => NotInTable();
+        internal static string gzj() => NotInTable();
+        internal static string gzk() => NotInTable();
+        internal static string gzl() => NotInTable();
+        internal static string gzm() => NotInTable();
+        internal static string gzn() => NotInTable();
+        internal static string gzo() => NotInTable();
+        internal static string gzp() => NotInTable();
+        internal static string gzq() => NotInTable();
+        internal static string gzr() => NotInTable();
+        internal static string gzs() => NotInTable();
+        internal static string gzt() => NotInTable();
+
+        // Named texts CustomerSetting, EditMonitorDataInformation and ErrorReportBulletinHistory read
+        // (qualified there as Mnet.X); their text is not in the checkout.
+        internal static string CONTENTS => NotInTable();
+        internal static string CTR_QOT => NotInTable();
+        internal static string D2 => NotInTable();
+        internal static string D3 => NotInTable();
+        internal static string D4 => NotInTable();
+        internal static string DATE_24_FORMAT => NotInTable();
+        internal static string D_YYYY_MM_DD_HH_NN_SS => NotInTable();
+        internal static string EC_CTRL_BGN => NotInTable();
+        internal static string EC_CTRL_END => NotInTable();
+        internal static string EC_MAIN_BGN => NotInTable();
+        internal static string EC_MAIN_END => NotInTable();
+        internal static string ERROR => NotInTable();
+        internal static string ERROR_CD => NotInTable();
+        internal static string ERROR_CD_FILE => NotInTable();
+        internal static string ERROR_CD_FILE_G10 => NotInTable();
+        internal static string ERROR_END => NotInTable();
+        internal static string KIND => NotInTable();
+        internal static string MON_DATE => NotInTable();
+        internal static string NO_CONNECT => NotInTable();
+        internal static string OUTPUT_ERROR => NotInTable();
+        internal static string SEMICORON => NotInTable();
+        internal static string SERIAL_ADDR => NotInTable();
+        internal static string SITE => NotInTable();
+        internal static string TONE_NO => NotInTable();
+        internal static string YYYY_FORMAT => NotInTable();
+        internal static string YYYY_MM_DD => NotInTable();
     }
 }
