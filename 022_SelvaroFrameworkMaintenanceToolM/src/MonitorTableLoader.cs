@@ -1440,6 +1440,17 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
     }
 
     /// <summary>
+    /// Whether the unit's monitor file name built from its codes carries a suffix (the symbol part
+    /// GetTableAttributeName2 adds from the type and version), and that suffix. TextConvert offers a
+    /// trend-enabled unit without lump monitoring only when it has one.
+    /// </summary>
+    internal bool TryFindFileNameSuffix(UnitAttribute unitAtr, out string suffix)
+    {
+      suffix = GetTableAttributeName2(unitAtr).symbol;
+      return !string.IsNullOrEmpty(suffix);
+    }
+
+    /// <summary>
     /// DDPファイルを読み込む
     /// </summary>
     /// <param name="fileName">拡張子の無いファイル名</param>

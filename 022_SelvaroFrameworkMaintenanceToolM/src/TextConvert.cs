@@ -110,13 +110,13 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                 MtNetPack.UnitInfoManager.CreateUnit((int)um.UnitAdrs, (int)um.UnitAttrCode, (int)um.UnitKisyuCode, (int)um.LocationCode);
                 MtNetPack.UnitInfoManager.UnitAttributeInfo[(int)um.UnitAdrs].FromDB(um);
                 OperationMonitorLibrary opeMonLib = new OperationMonitorLibrary(this.MtNetPack, this.Edition, RequestID);
-                OperationMonitorLibrary.FileName fileNameList = MtNetPack.MonDataFile.GetFileNameList(MtNetPack.UnitAttributeInfo[(int)um.UnitAdrs]);
+                OperationMonitorLibrary.FileName fileNameList = MtNetPack.MonDataFile.GetMonFileName(MtNetPack.UnitAttributeInfo[(int)um.UnitAdrs]);
 
                 // A unit is offered if its master template exists in the chosen mode directory or
                 // in the default one. Failing that, it is offered if it is trend-enabled and
                 // either supports lump monitoring or has a file-name suffix.
-                if (MtNetPack.MonDataFile.IsExist(fileNameList.master, (MonitorTableLoader.TableDirectory)mode) ||
-                    MtNetPack.MonDataFile.IsExist(fileNameList.master, MonitorTableLoader.TableDirectory.Default))
+                if (MtNetPack.MonDataFile.IsExistDDPFile(fileNameList.master, (MonitorTableLoader.TableDirectory)mode) ||
+                    MtNetPack.MonDataFile.IsExistDDPFile(fileNameList.master, MonitorTableLoader.TableDirectory.Default))
                 {
                     TextConverUnitModel u = new TextConverUnitModel();
                     u.Address = um.UnitAdrs;
@@ -207,11 +207,11 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             }
             else
             {
-                OperationMonitorLibrary.FileName fileNameList = MtNetPack.MonDataFile.GetFileNameList(MtNetPack.UnitAttributeInfo[adr]);
+                OperationMonitorLibrary.FileName fileNameList = MtNetPack.MonDataFile.GetMonFileName(MtNetPack.UnitAttributeInfo[adr]);
                 // For other units, the returned name is built even when the template is missing,
                 // so the caller can name the missing file.
                 outfileName = fileNameList.master + (string)Settings.tc();
-                val = MtNetPack.MonDataFile.IsExist(fileNameList.master, (MonitorTableLoader.TableDirectory)mode);
+                val = MtNetPack.MonDataFile.IsExistDDPFile(fileNameList.master, (MonitorTableLoader.TableDirectory)mode);
             }
             return val;
         }
@@ -324,7 +324,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             {
                 // Get returns the record number at time d and fills in that record's start and end
                 // times.
-                recordNoList.Add(MtNetPack.DBManager.TxRxData.Get(this.RequestID, d, ref start, ref end));
+                recordNoList.Add(MtNetPack.DBManager.TxRxData.Get(this.RequestID, d, out start, out end));
                 dates.Add(start);
                 dates.Add(end);
             }
@@ -600,13 +600,13 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             for (int i = 0; i < adrs.Length; i++)
             {
                 // ユニットデータファイルの読込み
-                cGen.SetXMonCommand(adrs[i], adrs, this.RequestID, MtNetPack.UnitInfoManager.UnitAttributeInfo[adrs[i]].CanUseLumpMonitor, false, out rxCommand[i], out rxCommandAll[i], out dspTbl[i]);
+                cGen.yt(adrs[i], adrs, this.RequestID, MtNetPack.UnitInfoManager.UnitAttributeInfo[adrs[i]].CanUseLumpMonitor, false, out rxCommand[i], out rxCommandAll[i], out dspTbl[i]);
 
                 if (!opeMonLib.JudgeTrendDispEnabled(MtNetPack.UnitInfoManager.UnitAttributeInfo[adrs[i]]))
                 {
-                    OperationMonitorLibrary.FileName fileNameList = MtNetPack.MonDataFile.GetFileNameList(MtNetPack.UnitAttributeInfo[adrs[i]]);
+                    OperationMonitorLibrary.FileName fileNameList = MtNetPack.MonDataFile.GetMonFileName(MtNetPack.UnitAttributeInfo[adrs[i]]);
 
-                    dspTblList[i] = MtNetPack.MonDataFile.LoadDdpFile(fileNameList.master, (MonitorTableLoader.TableDirectory)mode[i]);
+                    dspTblList[i] = MtNetPack.MonDataFile.LoadDDPTable(fileNameList.master, (MonitorTableLoader.TableDirectory)mode[i]);
                 }
                 else
                 {
@@ -725,7 +725,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                 {
                     // Analyze updates the display table in place. A slot with no response in this
                     // cycle is passed as null.
-                    MonitorCommandAnalyzer.Analyze(rxDataDB[i], rxCommandAll[i], this.MtNetPack.MonDataFile.MonConvTbl, ref dspTbl[i], this.MtNetPack.ValueDispType);
+                    MonitorCommandAnalyzer.CreateMonDataDsp(rxDataDB[i], rxCommandAll[i], this.MtNetPack.MonDataFile.MonConvTbl, ref dspTbl[i], this.MtNetPack.ValueDispType);
                 }
 
                 // 値を書き込む
@@ -769,7 +769,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
         {
             // The file is copied into a fresh temporary directory and the whole directory is
             // zipped. The archive entry therefore carries newFileName instead of the source name.
-            string tmpPath = BralefenFile.GetTempPath((string)Settings.oqm());
+            string tmpPath = BralefenFile.GetTempFolderPath((string)Settings.oqm());
             string tmpFileName = string.IsNullOrEmpty(newFileName) ? Path.GetFileName(file) : newFileName;
 
             string copyName = Path.Combine(tmpPath, tmpFileName);
@@ -825,16 +825,16 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             for (int i = 0; i < adrs.Length; i++)
             {
                 // ユニットデータファイルの読込み
-                cGen.SetXMonCommand(adrs[i], adrs, this.RequestID, MtNetPack.UnitInfoManager.UnitAttributeInfo[adrs[i]].CanUseLumpMonitor, false, out rxCommand[i], out rxCommandAll[i], out dspTbl[i]);
+                cGen.yt(adrs[i], adrs, this.RequestID, MtNetPack.UnitInfoManager.UnitAttributeInfo[adrs[i]].CanUseLumpMonitor, false, out rxCommand[i], out rxCommandAll[i], out dspTbl[i]);
 
                 // Null marks a unit without a template. Trend-enabled units never load one, and
                 // callers fall back to the TextEnabled items for them.
                 dspTblList[i] = null;
                 if (!opeMonLib.JudgeTrendDispEnabled(MtNetPack.UnitInfoManager.UnitAttributeInfo[adrs[i]]))
                 {
-                    OperationMonitorLibrary.FileName fileNameList = MtNetPack.MonDataFile.GetFileNameList(MtNetPack.UnitAttributeInfo[adrs[i]]);
+                    OperationMonitorLibrary.FileName fileNameList = MtNetPack.MonDataFile.GetMonFileName(MtNetPack.UnitAttributeInfo[adrs[i]]);
 
-                    dspTblList[i] = MtNetPack.MonDataFile.LoadDdpFile(fileNameList.master, (MonitorTableLoader.TableDirectory)mode[i]);
+                    dspTblList[i] = MtNetPack.MonDataFile.LoadDDPTable(fileNameList.master, (MonitorTableLoader.TableDirectory)mode[i]);
                 }
             }
         }
@@ -1363,7 +1363,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 
                         for (int i = 0; i < adrs.Length; i++)
                         {
-                            MonitorCommandAnalyzer.Analyze(rxDataDB[i], rxCommandAll[i], this.MtNetPack.MonDataFile.MonConvTbl, ref dspTblAll[i], this.MtNetPack.ValueDispType);
+                            MonitorCommandAnalyzer.CreateMonDataDsp(rxDataDB[i], rxCommandAll[i], this.MtNetPack.MonDataFile.MonConvTbl, ref dspTblAll[i], this.MtNetPack.ValueDispType);
                         }
 
                         TextConvertDataModel d1 = new TextConvertDataModel();
