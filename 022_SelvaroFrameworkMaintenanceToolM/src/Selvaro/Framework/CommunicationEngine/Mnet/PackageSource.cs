@@ -315,6 +315,11 @@ namespace Selvaro.Framework.CommunicationEngine.Mnet
         public CommOption Option { get; private set; }
 
         public SessionInfo() : this(0, "", false, false) { }
+        // The command generators build single-reply requests with address and command only.
+        public SessionInfo(int address, string requestCommand)
+            : this(address, requestCommand, false)
+        {
+        }
         public SessionInfo(int address, string requestCommand, bool isMultiResponse)
             : this(address, requestCommand, isMultiResponse, false)
         {
