@@ -26,6 +26,12 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.AHC
     public const int NO_GROUP = 999;
 
     /// <summary>
+    /// 範囲・アドレスの区切り文字 (AHCRemoteIOSettingTable)
+    /// </summary>
+    public const char SEPARATOR_VERTICAL_BAR = '|';
+    public const char SEPARATOR_COMMA = ',';
+
+    /// <summary>
     /// 値が Begin-End の範囲に入っているかをチェックします。
     /// </summary>
     public static bool IsMatchBeginEnd(int value, string range, out int begin, out int end)

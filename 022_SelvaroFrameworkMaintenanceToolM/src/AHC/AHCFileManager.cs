@@ -229,7 +229,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.AHC
                                 readConnectionSetting(readLine, ref connectionSettingList);
                                 break;
                             case SettingFileSection.DIAIFlagSetting:
-                                readDIAIFlagSetting(readLine, ref readDIAIFlagSetting);
+                                this.readDIAIFlagSetting(readLine, ref readDIAIFlagSetting);
                                 // The output properties are reassigned after every row so they
                                 // point at the list being filled. If a section is missing from the
                                 // file, the empty default list set up above stays in place.
@@ -549,7 +549,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.AHC
                 string writeAddress = getWriteAddress(e);
                 // The AND/OR display flag and the And choice are stored as 1 or 0. The loader
                 // restores only AndOr from these columns, as 1 for And and anything else for Or.
-                writer.WriteLine(string.Format(NetFactory.Item5, e.IONo, (e.IsAndOrDisp ? 1 : 0), (e.AndOr == AndOr.And ? 1 : 0), e.Contents.Contents, writeAddress));
+                writer.WriteLine(string.Format(NetFactory.Item5, e.IONo, (e.IsAndOrDisp ? 1 : 0), (e.AndOr == AndOr.AND ? 1 : 0), e.Contents.Contents, writeAddress));
             });
             writer.WriteLine("");
         }
@@ -707,7 +707,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.AHC
                 setAddressList(readLine, (int)OperationalStatusColumn.Address, ref remoteIOTableData);
                 // The IsUseAndOr column is not read back. Display of AND/OR comes from the
                 // template row.
-                remoteIOTableData.AndOr = (int.Parse(readLine[(int)OperationalStatusColumn.AndOr]) == 1 ? AndOr.And : AndOr.Or);
+                remoteIOTableData.AndOr = (int.Parse(readLine[(int)OperationalStatusColumn.AndOr]) == 1 ? AndOr.AND : AndOr.OR);
                 // Contents is read from the file only when the template has a kind. Otherwise the
                 // template's value stays. This assumes the template's Contents is not null.
                 if (remoteIOTableData.Contents.ContentsKind != PropertyKind.None)

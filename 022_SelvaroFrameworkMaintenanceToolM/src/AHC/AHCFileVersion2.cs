@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Text;
 using Selvaro.Framework.CommunicationEngine;
+using Mnet = Selvaro.Framework.CommunicationEngine.Mnet;
 
 namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.AHC
 {

@@ -454,7 +454,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.AHC
                     {
                         // FR.GetReadLine returns null for a line it rejects, for example a header
                         // or a line with too few columns, and such lines are skipped.
-                        string[] readLine = FR.GetReadLine(reader.ReadLine(), (int)Column.Count);
+                        string[] readLine = FR.GetReadLine(reader.ReadLine(), (int)Column.Count, ',');
                         if (readLine != null)
                         {
                             RemoteIOTableModel riOTable = new RemoteIOTableModel();
@@ -515,7 +515,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.AHC
                 {
                     while (!reader.EndOfStream)
                     {
-                        string[] readLine = FR.GetReadLine(reader.ReadLine(), (int)FlexibleColumn.Count);
+                        string[] readLine = FR.GetReadLine(reader.ReadLine(), (int)FlexibleColumn.Count, ',');
                         if (readLine != null)
                         {
                             RemoteIOTableModel riOTable = new RemoteIOTableModel();
