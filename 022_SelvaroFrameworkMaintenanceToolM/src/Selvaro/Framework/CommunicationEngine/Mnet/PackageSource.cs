@@ -254,7 +254,7 @@ namespace Selvaro.Framework.CommunicationEngine.Mnet
     }
 
     /// <summary>コマンド送信(アドレス、1コマンド)とその応答コマンド群を格納</summary>
-    public class CommandSet
+    public class CommandSet : IEnumerable<SessionInfo>
     {
         /// <summary>要求ID</summary>
         public String RequestID { get; set; }
@@ -290,6 +290,17 @@ namespace Selvaro.Framework.CommunicationEngine.Mnet
         public void AddRange(IEnumerable<SessionInfo> value)
         {
             this.Commands.AddRange(value);
+        }
+
+        // The unit monitors build their command sets with collection initializers.
+        public IEnumerator<SessionInfo> GetEnumerator()
+        {
+            return this.Commands.GetEnumerator();
+        }
+
+        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()
+        {
+            return this.GetEnumerator();
         }
     }
 
