@@ -43,6 +43,14 @@ namespace Selvaro.Framework.Tests.Operations
             Assert.Equal(shown, Show(raw, 84, unit).Trim());
         }
 
+        // The DOAS temperature (extended pattern 0xE6, decimal digits with a sign bit) takes Fahrenheit from its lookup table: 20.5 °C shows 68.
+        [Fact]
+        public void DoasTemperatureUsesLookupTable()
+        {
+            Assert.Equal("20.5", Show("0205", 0xE6).Trim());
+            Assert.Equal("68.0", Show("0205", 0xE6, VT.TempDisplayType.Fahrenheit).Trim());
+        }
+
         // Offsets around 800 are signed, minutes become hours and minutes, unknown patterns show nothing.
         [Theory]
         [InlineData("805", 71, "+5")]
