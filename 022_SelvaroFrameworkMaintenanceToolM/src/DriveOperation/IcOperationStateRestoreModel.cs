@@ -200,7 +200,8 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.DriveOperation
             // ParentAddress and StoreDateTime are not set here and must be filled in separately.
             this.Address = unit.Address;
             this.Attribute = (AttributeCodes)unit.AttributeCode;
-            this.Kisyu = unit.Y();
+            // The model code as text (UnitAttribute declares no Y(); KisyuName beside it holds the label).
+            this.Kisyu = unit.KisyuCode.ToString();
             // Called twice so KisyuName holds the plain label and DispKisyuName the display label;
             // for indoor units both come out identical.
             this.KisyuName = GetKisyuName(unit, false);
