@@ -1118,6 +1118,25 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             }
             return type;
         }
+
+        // Other parts of the library call the members above under these names.
+
+        internal int GetControllerPartNumber(string model) => GetControllerNo(model);
+
+        internal bool GetUnitAtrInfo(int address, out UnitAtrInfo info) => GetUnitAttribute(address, out info);
+
+        // Attribute code, model code and destination code of the unit, under the callers' names.
+        internal bool xj(int address, out int attributeCode, out int kisyuCode, out int factoryPlaceCode) => GetUnitAttribute(address, out attributeCode, out kisyuCode, out factoryPlaceCode);
+
+        internal bool GetAttribute(int address, out int attributeCode, out int kisyuCode, out int factoryPlaceCode) => GetUnitAttribute(address, out attributeCode, out kisyuCode, out factoryPlaceCode);
+
+        internal bool GetUnitAttrEx(int address, out int attributeCode, out int kisyuCode, out int factoryPlaceCode) => GetUnitAttribute(address, out attributeCode, out kisyuCode, out factoryPlaceCode);
+
+        /// <summary>Format of the attribute code in a monitor record (two hex digits, as elsewhere in the library).</summary>
+        internal const string MONITOR_RECORD_ATTRIBUTE_FORMAT = "X2";
+
+        /// <summary>Comment mark of the setting tables read through BralefenFile.GetReadLine (a line with it is skipped).</summary>
+        internal const string COMMENT_SIGN_RECORD = "'";
         #endregion
 
 
