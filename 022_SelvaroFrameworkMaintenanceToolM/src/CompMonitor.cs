@@ -29,6 +29,19 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
         /// <summary>テキストのファイル名フォーマット</summary>
         public const string FILENAME_TXT = "CT_{0}.TXT";
 
+        // Texts and formats the checkout lacks. Those whose names tell them carry them (a space, a
+        // double quote, three decimal digits, the Shift-JIS code page); the others are declared
+        // without text and fail when read, so the jobs that need them stop there.
+        private const string SENCHAR_SPACE = " ";
+        private const string SENCHAR_DOUBLE_QUOTE = "\"";
+        private const string MTSTR_3WORDS_DEC = "D3";
+        private const int CSV_ENCODE_SJIS = 932;
+        private static string MODEL_NAME_COMP_MONITOR => throw new InvalidOperationException(nameof(MODEL_NAME_COMP_MONITOR));
+        private static string MAINTETOOL_DATE_FORMAT => throw new InvalidOperationException(nameof(MAINTETOOL_DATE_FORMAT));
+        private static string MAINTETOOL_DATE_FORMAT_FILENAME => throw new InvalidOperationException(nameof(MAINTETOOL_DATE_FORMAT_FILENAME));
+        private static string MAINTETOOL_CALCULATION_VALUE_FORMAT => throw new InvalidOperationException(nameof(MAINTETOOL_CALCULATION_VALUE_FORMAT));
+        private static string ZZ_NO_OPTION => throw new InvalidOperationException(nameof(ZZ_NO_OPTION));
+
         /// <summary>
         /// コンプ積算監視クラスの初期化処理を行います。
         /// </summary>

@@ -254,7 +254,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             InterlockTemperatureSettingModel settingAfter = new InterlockTemperatureSettingModel();
 
             // ℃の場合は小数点第一位を四捨五入する
-            if (_mtNetPack.ValueDispType.TempDispType == ValueDisplayTypeModel.TempDisplayType.Celsius)
+            if (_mtNetPack.ValueDispType.TempDispType == ValueDisplayTypeModel.TempDisplayType.Celius)
             {
                 settingAfter.HeatValueMax = Math.Round(tempSetting.HeatValueMax);
                 settingAfter.InputTempValueMin = tempSetting.InputTempValueMin;
@@ -284,14 +284,14 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
         {
             string requestCmd;
             // The channel number goes into the analyzer, while the request always asks for index
-            // 1; the first channel whose category is not NONE returns true.
+            // 1; the first channel whose category is not None returns true.
             for (int no = 1; no <= MAX_CH_NUMBER; no++)
             {
                 ChSettingModel channelInfo = new ChSettingModel();
                 requestCmd = MnetCommandsGenerator.EnvMcMeasurementRangeMonReq(address, 1).RequestCommand;
                 if (MnetCommandsAnalyzer.EnvMcMeasurementRangeMonRes(_mtNetPack.MonManager.Polling(requestCmd, address), no, _mtNetPack.ValueDispType.TempDispType, ref channelInfo))
                 {
-                    if (channelInfo.Category != ChSettingModel.ChCategory.NONE) return true;
+                    if (channelInfo.Category != EnvMcMeasurementCategory.None) return true;
                 }
             }
             return false;

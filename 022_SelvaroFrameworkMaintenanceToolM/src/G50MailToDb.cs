@@ -163,7 +163,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                         newUnitRecord.UnitTypeName = unitInfoRecord.UnitTypeName;
 
                         //現地警報可能の情報を取得する
-                        if (unitInfoRecord.LumpMonitorEnabled == XmlUnitInfoList.Enabled.ENABLED)
+                        if (unitInfoRecord.LumpMonitorEnabled == XmlUnitInfoList.Enabled.True)
                         {
                             // An enabled flag is stored as -3 and anything else as 0; readers of
                             // LumpMonitorEnabled rely on these two values.

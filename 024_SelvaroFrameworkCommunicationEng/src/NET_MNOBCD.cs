@@ -487,6 +487,8 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet
         AllUnitCommunicationFailed,
         SomeUnitCommunicationFailed,
         Successful = Success,
+        // The fault-report history (022) names result 0 of a history record so.
+        Factory = Success,
         Unknown = None
     }
     public enum ErrorReportTarget

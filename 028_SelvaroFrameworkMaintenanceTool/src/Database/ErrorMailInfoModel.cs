@@ -7,6 +7,17 @@ namespace Selvaro.Framework.MaintenanceTool.Database
     /// </summary>
     public class ErrorMailInfoModel
     {
+        /// <summary>
+        /// Status values G50MailToDb stores (as a byte) for a fault mail: an error or its recovery.
+        /// The checkout lacks this enum; the values are chosen apart from 0, the status a new model
+        /// carries before one is set.
+        /// </summary>
+        public enum StatusType : byte
+        {
+            ERROR = 1,
+            RECOVER = 2,
+        }
+
         #region コンストラクタ
         /// <summary>
         /// コンストラクタ

@@ -72,5 +72,15 @@ namespace Selvaro.Framework.CommunicationEngine.Mnet
         internal static string TONE_NO => NotInTable();
         internal static string YYYY_FORMAT => NotInTable();
         internal static string YYYY_MM_DD => NotInTable();
+
+        // Named texts and codes ConnectionInfoMonitor and DateTimeSetting read; not in the checkout.
+        internal static string COMMUNICATION_UNIT_DELIMITER => NotInTable();
+        internal static string COMMUNICATION_BLANK => NotInTable();
+        internal static string COMMUNICATION_SEMICOLON => NotInTable();
+        internal static string COMMUNICATION_RADIX_DECIMAL => NotInTable();
+        internal static string COMMUNICATION_CLOCK_RESPONSE => NotInTable();
+        internal static string COMMUNICATION_OC_DST_CHK_HEADER => NotInTable();
+        internal static int COMMUNICATION_OC_DST_CHECK_MASK => int.Parse(NotInTable());
+        internal static int COMMUNICATION_DATA_OFF => int.Parse(NotInTable());
     }
 }
