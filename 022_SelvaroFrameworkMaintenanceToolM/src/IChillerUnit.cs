@@ -7,5 +7,6 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
     {
         bool IsNewChiller();
         bool CanShowEdgeTime();
+        bool CanShowErrorDetailCode();
     }
 }

@@ -137,7 +137,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Commissioning
             CommandSender.CommandSender commandSender = new CommandSender.CommandSender(this.m_mtLib);
             UnitAtrInfo res;
             var rt = commandSender.MonitorUnitAttribute(a, out res);
-            if (rt == CommandSender.CommandSender.MonitorResult.OK) return new UnitInfo(a, res.AttributeCode, res.KisyuCode, res.SpecVersion);
+            if (rt == MnetCommandAnalyzerResult.OK) return new UnitInfo(a, res.AttributeCode, res.KisyuCode, res.SpecVersion);
 
             // Null marks an address with no answering unit. Callers filter nulls.
             return null;

@@ -58,6 +58,25 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Common
         }
 
         /// <summary>
+        /// The empty temporary folder of the given name, as GetTempFolderPath makes it (callers in Import and
+        /// Export name it f, MakeTemporaryDirectory and DefreezedDirFullPathName).
+        /// </summary>
+        public static string f(string tempFolderName)
+        {
+            return GetTempFolderPath(tempFolderName);
+        }
+
+        public static string MakeTemporaryDirectory(string tempFolderName)
+        {
+            return GetTempFolderPath(tempFolderName);
+        }
+
+        public static string DefreezedDirFullPathName(string tempFolderName)
+        {
+            return GetTempFolderPath(tempFolderName);
+        }
+
+        /// <summary>
         /// Creates an empty temporary folder of its own for one job (DataStorageManager copies a
         /// file into it and zips it) and returns its path.
         /// </summary>

@@ -18,6 +18,12 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Import
 {
     public class DriveRecorderFileAnalysis
     {
+        // Extensions ImportLibrary sorts the files it imports by (Path.GetExtension, upper-cased). The
+        // checkout lacks them; they are the ones the names say.
+        public const string MNDX_EXT_ZIP = ".ZIP";
+        public const string MNDX_EXT_RMI = ".RMI";
+        public const string MNDX_EXT_MNDX = ".MNDX";
+
         public delegate void OnProgressUpdate(int value, object obj = null);
 
         public delegate void Cancel(bool isAvailable);
@@ -707,7 +713,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Import
             {
                 return null;
             }
-            UnitAttribute attribute = new UnitAttributeFactory(MtNetPackage).aeh(address, atrInfo.AttributeCode, atrInfo.KisyuCode, atrInfo.FactoryPlaceCode);
+            UnitAttribute attribute = new UnitAttributeFactory(MtNetPackage).CreateUnitAttribute(address, atrInfo.AttributeCode, atrInfo.KisyuCode, atrInfo.FactoryPlaceCode);
             attribute.SetUnitAttributeCode(address, atrInfo.AttributeCode, atrInfo.KisyuCode, atrInfo.FactoryPlaceCode);
             int typeCode;
             string romVerMain, romVerSub;
@@ -790,7 +796,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Import
             else
             {
                 UnitAttributeFactory factory = new UnitAttributeFactory(MtNetPackage);
-                UnitAttribute typeAttribute = factory.aeh(address, unit.UnitAttrCode, unit.UnitKisyuCode, unit.LocationCode);
+                UnitAttribute typeAttribute = factory.CreateUnitAttribute(address, unit.UnitAttrCode, unit.UnitKisyuCode, unit.LocationCode);
                 typeAttribute.MonTblLoader = MtNetPackage.MonDataFile;
                 typeAttribute.FromDB(unit);
                 typeAttribute.SetUnitTypeName(string.Empty);
@@ -1120,7 +1126,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Import
             // it. An empty string stands in when none does, so the array stays aligned with
             // rxCommandAll.
             string[] matchedCommands = rxCommandAll.Select(rx => rxCommands.FirstOrDefault(c => c.StartsWith(rx)) ?? "").ToArray();
-            MonitorCommandAnalyzer.yq(matchedCommands, rxCommandAll, MtNetPackage.MonDataFile.MonConvTbl, ref DspTbls, MtNetPackage.ValueDispType);
+            MonitorCommandAnalyzer.CreateMonDataDsp(matchedCommands, rxCommandAll, MtNetPackage.MonDataFile.MonConvTbl, ref DspTbls, MtNetPackage.ValueDispType);
         }
 
         public Dictionary<int, DateTime> GetTargetCycles(ConditionBase condition, out ImportLibrary.ImportErrorInfo errorInfo)

@@ -253,7 +253,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Import
             }
             catch (Exception ex)
             {
-                ILogOutput logOutput = LogManager.GetLogOutputInstance(LogType.MtProcess);
+                ILogOutput logOutput = LogManager.GetLogOutputInstance(LogType.Process);
                 logOutput.OutputLog(ex.Message);
                 logOutput.OutputLog(ex.StackTrace);
                 return false;
@@ -418,7 +418,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Import
         private bool ReadFiles(string masterDirectryPath, out string requestID)
         {
             requestID = string.Empty;
-            return MtNetPack.DBManager.MonitorInfo.Import(masterDirectryPath, ref requestID);
+            return MtNetPack.DBManager.MonitorInfo.Import(masterDirectryPath, out requestID);
         }
 
         /// <summary>

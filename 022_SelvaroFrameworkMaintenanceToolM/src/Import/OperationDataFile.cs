@@ -77,7 +77,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Import
             operationDataFile.Address = fileSection.Address;
 
             // 取得リクエスト日時と比較 （当日のデータなら時間未満も比較する）
-            DateTime fileDate = DateTime.ParseExact(operationDataFile.RequestDate, (string)Mnet.tv.eyq(), CultureInfo.InvariantCulture);
+            DateTime fileDate = DateTime.ParseExact(operationDataFile.RequestDate, (string)tv.eyq(), CultureInfo.InvariantCulture);
 
             //取得リクエスト日時より、以前のデータは取り込まない
             bool isSameDay = false;
@@ -140,9 +140,9 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Import
                 {
                     return RMIDataFileLoadResult.NG;
                 }
-                string requestDate = string.Format((string)Mnet.tv.fbi(), operationDataFile.RequestDate,
+                string requestDate = string.Format((string)tv.fbi(), operationDataFile.RequestDate,
                     rmiDataFileData.SaveHour, rmiDataFileData.SaveMinute);
-                DateTime requestDateTime = DateTime.ParseExact(requestDate, (string)Mnet.tv.fbj(), null);
+                DateTime requestDateTime = DateTime.ParseExact(requestDate, (string)tv.fbj(), null);
 
                 // Blocks with the same date and time from different files share one entry, one
                 // OperationData per address. The search is linear, so merging costs O(n) per

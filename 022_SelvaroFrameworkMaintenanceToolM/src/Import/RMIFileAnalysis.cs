@@ -1054,7 +1054,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Import
         /// <returns>ユニット属性</returns>
         private UnitAttribute CreateUnitAttribute(UnitInfoModel infoEntity)
         {
-            UnitAttribute attr = new UnitAttributeFactory(this.MtNetPackage).Create(infoEntity.UnitAdrs,
+            UnitAttribute attr = new UnitAttributeFactory(this.MtNetPackage).CreateUnitAttribute(infoEntity.UnitAdrs,
                 (int)infoEntity.UnitAttrCode,
                 (int)infoEntity.UnitKisyuCode,
                 (int)infoEntity.LocationCode);

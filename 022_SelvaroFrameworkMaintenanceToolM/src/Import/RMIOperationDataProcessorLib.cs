@@ -29,7 +29,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Import
         public RMIOperationDataProcessorLib(MainteToolNetLibrary commMtNetPack,
                                             MainteToolNetLibrary dataMtNetPack)
         {
-            this._processLog = LogManager.GetLogOutputInstance(LogType.MtProcess);
+            this._processLog = LogManager.GetLogOutputInstance(LogType.Process);
             this.commMtNetPack = commMtNetPack;
             this.dataMtNetPack = dataMtNetPack;
         }

@@ -329,7 +329,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Diagnostics.Common
                     // failure.
                     if (!cmdSender.SetDriveState(ic, this.m_sendDataTable[ic].OnOff)
                         || !cmdSender.SetDriveMode(ic, this.m_sendDataTable[ic].Mode)
-                        || cmdSender.SetTemperatureNew(ic, this.m_sendDataTable[ic].Temperature) != eResult.Normal)
+                        || cmdSender.SetTemperatureNew(ic, this.m_sendDataTable[ic].Temperature) != MnetCommandAnalyzerResult.OK)
                     {
                         //通信エラーのためまとめ対象から外す
                         targetIndoor.IsCommError = true;

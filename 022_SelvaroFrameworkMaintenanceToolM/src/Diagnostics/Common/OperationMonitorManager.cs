@@ -76,7 +76,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Diagnostics.Common {
             m_mtLib = mtLib;
 
             // ログ出力用
-            this.processLog = LogManager.GetLogOutputInstance(LogType.OpMon);
+            this.processLog = LogManager.GetLogOutputInstance(LogType.Process);
         }
 
         #endregion
@@ -376,7 +376,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Diagnostics.Common {
                 if (IsMonitorWorking) {
                     // Cleared before ending so a concurrent WaitSpecifiedCycles loop returns.
                     IsMonitorWorking = false;
-                    m_opeMonLib.MonitorEnd(isSuppressOutput: true);
+                    m_opeMonLib.MonitorEnd(saveOpLog: false);
                     m_opeMonLib.Dispose();
                 }
             }

@@ -114,7 +114,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Diagnostics.IC_LEVFault
         public DiagnosticsMain(MainteToolNetLibrary mtNetLibrary)
         {
             this.m_mtNetLibrary = mtNetLibrary;
-            this.processLog = LogManager.GetLogOutputInstance(LogType.MtLogView);
+            this.processLog = LogManager.GetLogOutputInstance(LogType.Process);
             this.m_driveDataRestorer = new DriveDataRestorer(this.m_mtNetLibrary);
         }
 

@@ -34,6 +34,9 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Diagnostics.IncorrectAd
         public static int IASCs_CheckValue_PipeTempCool { get { return IniFileMng.GetNumber(tv.erf(), tv.elv(), 10); } }
         public static int IASCs_CheckValue_PipeTempCool2 { get { return IniFileMng.GetNumber(tv.erf(), tv.elu(), 5); } }
         public static string IASCs_Operator_PipeTempCool2 { get { return IniFileMng.GetString(tv.erf(), tv.erw(), tv.erx()); } }
+        // The comparison operators the operator settings are matched against (not in the checkout; the signs their names say).
+        public const string IASCs_Operator_LessThan = "<";
+        public const string IASCs_Operator_GreaterThan = ">";
         public static int IASCs_CheckValue_PipeTempHeat { get { return IniFileMng.GetNumber(tv.erf(), tv.erq(), 15); } }
         /// <summary>
         /// The _F variants hold the same thresholds on another scale. Their defaults are 1.8 times
