@@ -115,7 +115,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 
             // A unit with no master file name cannot be shown, so generation stops before any
             // frames are set.
-            OperationMonitorLibrary.FileName targetFileName = this.MonDataFile.yx(unitAttr);
+            OperationMonitorLibrary.FileName targetFileName = this.MonDataFile.GetMonFileName(unitAttr);
             if (string.IsNullOrEmpty(targetFileName.master))
             {
                 return false;
@@ -129,9 +129,9 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             {
                 string[] symbolTxFrames;
                 int[] symbolTimingParameters;
-                this.MonDataFile.yx(unitAttr, out symbolTxFrames, out symbolTimingParameters);
+                this.MonDataFile.LoadSymbolTable(unitAttr, out symbolTxFrames, out symbolTimingParameters);
                 yt(symbolTxFrames, symbolTimingParameters, out txRxFrames, out txFrames);
-                file = this.MonDataFile.yx(targetFileName.master);
+                file = this.MonDataFile.LoadModelSelTable(targetFileName.master);
                 this.AdjustDispPosition(unitAttr, ref file);
                 return true;
             }
@@ -168,11 +168,11 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                         UnitAttribute unitAttr, OperationMonitorLibrary.FileName targetFileName,
                                                      ref string[] txRxFrames, ref string[] txFrames, ref MonitorDispTbl[] file)
         {
-            var convTable = this.MonDataFile.yx(unitAttr, this.MonitorLib.MonitorEdition);
+            var convTable = this.MonDataFile.LoadConvTable(unitAttr, this.MonitorLib.MonitorEdition);
 
 
             //停止中の場合は機器に問い合わせて生成する
-            if (this.MtNetPack.OpeMode.OnOffModeInfo == OperateMode.EOnOffMode.Off)
+            if (this.MtNetPack.OpeMode.OnOffModeInfo == OperateMode.OnOffModeInfomation.OfflineMode)
             {
                 if (!this.GenerateFromUnit(trendFileName, unitAttr, targetUnitAttrIndex, connectionUnitNos, convTable, targetFileName,out txRxFrames ,
                                                                                       out txFrames ,out file))
@@ -201,7 +201,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                 // two characters are taken as cm, the next two as adr and the rest as op1.
                 // timingParameters must be at least as long as txFrames, or this index goes out of
                 // range.
-                var v = ((int)Conversion.Val(tv.cue() + txFrames[i]) + timingParameters[i]).ToString(tv.grn());
+                var v = ((int)Conversion.Val(tv.cue() + txFrames[i]) + timingParameters[i]).ToString((string)tv.grn());
                 string cm = v.Substring(0, 2);
                 string adr = v.Substring(2, 2);
                 string op1 = v.Substring(4);
@@ -275,10 +275,10 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 
         internal MonitorDispTbl[] yt(UnitAttribute unitAttr, string[] txRxFrames, string[] txFrames, string[] rxFrames) {
 
-            var convTable = this.MonDataFile.yx(unitAttr, this.MonitorLib.MonitorEdition);
-            var patternTbls = this.MonDataFile.yx(this.MonitorLib.MonitorEdition);
+            var convTable = this.MonDataFile.LoadConvTable(unitAttr, this.MonitorLib.MonitorEdition);
+            var patternTbls = this.MonDataFile.LoadPatternTable(this.MonitorLib.MonitorEdition);
 
-            var targetUnitPatternTbls = this.MonDataFile.yx(this.MonDataFile.yx( unitAttr ), this.MonitorLib.MonitorEdition);
+            var targetUnitPatternTbls = this.MonDataFile.LoadPatternTable(this.MonDataFile.GetMonFileName( unitAttr ), this.MonitorLib.MonitorEdition);
 
             var result = this.CreateMonitorDispTbls(unitAttr, rxFrames, txRxFrames.ToList(), convTable, patternTbls, targetUnitPatternTbls).ToArray();
 
@@ -286,7 +286,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             // GenerateFromUnit.
             if (IsClassicDispTarget(unitAttr))
             {
-                if ( this.MonDataFile.coh(unitAttr) == this.MonDataFile.UNIT_GENERATION2)
+                if ( this.MonDataFile.Get_UnitGeneration(unitAttr) == this.MonDataFile.UNIT_GENERATION2)
                 {
                     this.SetClassicDispByItemNo(unitAttr, txFrames, ref result);
                 }
@@ -357,7 +357,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
         {
             // The key combines attribute, kisyu, type, factory place, M version and software
             // version, and is used as the cache file name.
-            return string.Format( tv.gwu(), unitAttr.AttributeCode, unitAttr.KisyuCode, unitAttr.TypeCode, unitAttr.FactoryPlaceCode, unitAttr.MVersion, unitAttr.SoftwareVersion );
+            return string.Format( (string)tv.gwu(), unitAttr.AttributeCode, unitAttr.KisyuCode, unitAttr.TypeCode, unitAttr.FactoryPlaceCode, unitAttr.MVersion, unitAttr.SoftwareVersion );
         }
         #endregion
 
@@ -375,14 +375,14 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 
             // The list of monitor frames comes first. Without it there is nothing to request pages
             // for.
-            if (!MonitorCommandAnalyzer.yq(this.MtNetPack.MonManager.Polling(bralefenDataIdentifyMonitorReq.RequestCommand, bralefenDataIdentifyMonitorReq.SendAddress), out txRxFrames, out txFrames))
+            if (!MonitorCommandAnalyzer.CreateStateMon(this.MtNetPack.MonManager.Polling(bralefenDataIdentifyMonitorReq.RequestCommand, bralefenDataIdentifyMonitorReq.SendAddress), out txRxFrames, out txFrames))
             {
                 return false;
             }
 
 
-            var targetUnitPatternTbls = this.MonDataFile.yx(this.MonitorLib.MonitorEdition);
-            var connectionUnitPatternTbls = this.MonDataFile.yx(targetFileName, this.MonitorLib.MonitorEdition);
+            var targetUnitPatternTbls = this.MonDataFile.LoadPatternTable(this.MonitorLib.MonitorEdition);
+            var connectionUnitPatternTbls = this.MonDataFile.LoadPatternTable(targetFileName, this.MonitorLib.MonitorEdition);
             List<string> A0FrameList = new List<string>();
 
             //キャッシュされていた場合は機器へのアクセスをスキップ
@@ -408,7 +408,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                         }
                         //G50経由
 
-                        if(this.MtNetPack.xl() && mode != MnetCommandsGenerator.EMonitorTargetCommandMonitorMode.OperationMonitor_UseA2Command ) {
+                        if(this.MtNetPack.CanGetToken() && mode != MnetCommandsGenerator.EMonitorTargetCommandMonitorMode.OperationMonitor_UseA2Command ) {
                             if( !this.yt( targetUnitAttrIndex, txRxFrames, txFrames, out A0FrameList, mode ) )
                             {
                                 return false;
@@ -452,7 +452,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             // units and by frame position for others.
             if (IsClassicDispTarget( unitAttr ))
             {
-                if ( this.MonDataFile.coh(unitAttr) == this.MonDataFile.UNIT_GENERATION2)
+                if ( this.MonDataFile.Get_UnitGeneration(unitAttr) == this.MonDataFile.UNIT_GENERATION2)
                 {
                     this.SetClassicDispByItemNo(unitAttr, txRxFrames , ref file);
                 }
@@ -495,7 +495,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 
                     // Each command gets up to three attempts. Over G50 the first failed attempt
                     // ends the whole call with false.
-                    workResult = MonitorCommandAnalyzer.yq(bralefenCmdSet.Commands[0].ResponseCommands, sendAddresses[i]);
+                    workResult = MonitorCommandAnalyzer.IsValidRxMonitorValue(bralefenCmdSet.Commands[0].ResponseCommands, sendAddresses[i]);
 
                     if (workResult)
                     {
@@ -627,7 +627,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             // After all pages are in, each send address must be satisfied by the collected
             // responses. The result is the AND over all addresses, so one incomplete address gives
             // false even though A0FrameList is filled.
-            workSendAddresses.ForEach(s =>isCompletedMtDataIdentifyMon &= MonitorCommandAnalyzer.yq(workResponseCommandsList, s));
+            workSendAddresses.ForEach(s =>isCompletedMtDataIdentifyMon &= MonitorCommandAnalyzer.IsValidRxMonitorValue(workResponseCommandsList, s));
             A0FrameList = workResponseCommandsList;
 
            return isCompletedMtDataIdentifyMon;
@@ -691,7 +691,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                 }
             }
 
-            workSendAddresses.ForEach(s =>isCompletedMtDataIdentifyMon &= MonitorCommandAnalyzer.yq(workResponseCommandsList, s));
+            workSendAddresses.ForEach(s =>isCompletedMtDataIdentifyMon &= MonitorCommandAnalyzer.IsValidRxMonitorValue(workResponseCommandsList, s));
             A0FrameList = workResponseCommandsList;
 
             return isCompletedMtDataIdentifyMon;
@@ -710,7 +710,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                     // The frame's first six characters are looked up among the send addresses to
                     // get a 1-based frame position. If there is no match, IndexOf returns -1 and
                     // the position becomes 0.
-                    MonitorDispTbl[] tbl = MonitorCommandAnalyzer.yq(parameter, Array.IndexOf(sendAddresses, parameter.Substring(0, 6)) + 1, convTable, targetUnitPatternTbls, compareUnitPatternTbls, unitAttribute, this.MonitorLib.MonitorEdition);
+                    MonitorDispTbl[] tbl = MonitorCommandAnalyzer.CreateMonitorDisplayTable(parameter, Array.IndexOf(sendAddresses, parameter.Substring(0, 6)) + 1, convTable, targetUnitPatternTbls, compareUnitPatternTbls, unitAttribute, this.MonitorLib.MonitorEdition);
                     monitorDispTbls.AddRange(tbl);
                 }
             }
@@ -724,7 +724,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
         /// <returns>対象の場合はTrue、対象ではない場合はFalseを返す。</returns>
         private bool IsClassicDispTarget(UnitAttribute unitAttr)
         {
-            if (!this.MonitorLib.akl(unitAttr))
+            if (!this.MonitorLib.JudgeClassicDispEnabled(unitAttr))
             {
                 return false;
             }
@@ -739,11 +739,11 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
         private void CreateFromMasterFile(int targetUnitAttrIndex, int[] connectionUnitNos, UnitAttribute unitAttr, OperationMonitorLibrary.FileName targetFileName,
                     out string[] txRxFrames, out string[] txFrames, out MonitorDispTbl[] file)
         {
-            txRxFrames = this.MonDataFile.yy(targetFileName.master);
+            txRxFrames = this.MonDataFile.LoadRxModelSelTable(targetFileName.master);
 
-            txFrames = this.MonDataFile.yz(targetFileName.master);
+            txFrames = this.MonDataFile.LoadRxModelSelTableEM(targetFileName.master);
 
-            file = this.MonDataFile.yx(targetFileName.master);
+            file = this.MonDataFile.LoadModelSelTable(targetFileName.master);
 
             // Only attribute 128 with MSpec 3 gets the extra air-volume monitor frame. It is added
             // before the tables are applied so its position exists in txFrames.
@@ -757,7 +757,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             {
                 // Generation 2 units use the table and item lookup. Other generations go through
                 // the item-number tables matched by frame and byte position.
-                if (this.MonDataFile.coh(unitAttr) == this.MonDataFile.UNIT_GENERATION2)
+                if (this.MonDataFile.Get_UnitGeneration(unitAttr) == this.MonDataFile.UNIT_GENERATION2)
                 {
                     this.ApplyConvTable(unitAttr, txFrames, ref file);
                 }
@@ -779,9 +779,9 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                 this.ApplyConvTable(unitAttr, txFrames, ref file);
             }
 
-            if (this.MonitorLib.akl(unitAttr))
+            if (this.MonitorLib.JudgeClassicDispEnabled(unitAttr))
             {
-                if (this.MonDataFile.coh(unitAttr) == this.MonDataFile.UNIT_GENERATION2)
+                if (this.MonDataFile.Get_UnitGeneration(unitAttr) == this.MonDataFile.UNIT_GENERATION2)
                 {
                     this.SetClassicDispByItemNo(unitAttr, txRxFrames, ref file);
                 }
@@ -1053,9 +1053,9 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
         // マスタファイルの旧画面表示情報を、テーブルNoとItemNoが一致する項目に設定する
         private void SetClassicDispByItemNo(UnitAttribute unitAttr, string[] txRxFrames, ref MonitorDispTbl[] file)
         {
-            OperationMonitorLibrary.FileName masterFileName = this.MonDataFile.yx(unitAttr);
-            string[] masterTxRxFrames = this.MonDataFile.yy(masterFileName.master);
-            MonitorDispTbl[] masterFile = this.MonDataFile.yx(masterFileName.master);
+            OperationMonitorLibrary.FileName masterFileName = this.MonDataFile.GetMonFileName(unitAttr);
+            string[] masterTxRxFrames = this.MonDataFile.LoadRxModelSelTable(masterFileName.master);
+            MonitorDispTbl[] masterFile = this.MonDataFile.LoadModelSelTable(masterFileName.master);
 
             foreach (MonitorDispTbl currentFile in file)
             {
@@ -1075,7 +1075,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                         // arrays before indexing.
                         if (currentFile.RxPos1 > 0 && masterTbl.RxPos1 > 0 && currentFile.RxPos1 <= txRxFrames.Length && masterTbl.RxPos1 <= masterTxRxFrames.Length)
                         {
-                            int masterTableNo = MonitorCommandAnalyzer.yq(masterTxRxFrames[masterTbl.RxPos1 - 1], unitAttr);
+                            int masterTableNo = MonitorCommandAnalyzer.GetTableFile(masterTxRxFrames[masterTbl.RxPos1 - 1], unitAttr);
                             // A match needs the same item number and the same table number, where
                             // the master's table number is derived from its frame.
                             if (currentFile.ItemNo == masterTbl.ItemNo && currentFile.ConvTableFileNo == masterTableNo)
@@ -1094,9 +1094,9 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
         // マスタファイルの旧画面表示情報を、受信フレームと受信位置が一致する項目に設定する
         private void SetClassicDispByFrame(UnitAttribute unitAttr, string[] txRxFrames, ref MonitorDispTbl[] file)
         {
-            OperationMonitorLibrary.FileName masterFileName = this.MonDataFile.yx(unitAttr);
-            string[] masterTxRxFrames = this.MonDataFile.yy(masterFileName.master);
-            MonitorDispTbl[] masterFile = this.MonDataFile.yx(masterFileName.master);
+            OperationMonitorLibrary.FileName masterFileName = this.MonDataFile.GetMonFileName(unitAttr);
+            string[] masterTxRxFrames = this.MonDataFile.LoadRxModelSelTable(masterFileName.master);
+            MonitorDispTbl[] masterFile = this.MonDataFile.LoadModelSelTable(masterFileName.master);
 
             foreach (MonitorDispTbl currentFile in file)
             {
@@ -1128,7 +1128,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
         // 監視テーブルの表示情報を設定する（2世代以降）
         private void ApplyConvTable(UnitAttribute unitAttr, string[] txFrames, ref MonitorDispTbl[] file)
         {
-            var convTables = this.MonDataFile.yx(unitAttr, this.MonitorLib.MonitorEdition);
+            var convTables = this.MonDataFile.LoadConvTable(unitAttr, this.MonitorLib.MonitorEdition);
 
             foreach (MonitorDispTbl currentFile in file)
             {
@@ -1136,7 +1136,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                 // neither filled nor cleared.
                 if (currentFile.RxPos1 > 0 && currentFile.RxPos1 <= txFrames.Length)
                 {
-                    int currentTableNo = MonitorCommandAnalyzer.yq(txFrames[currentFile.RxPos1 - 1], unitAttr);
+                    int currentTableNo = MonitorCommandAnalyzer.GetTableFile(txFrames[currentFile.RxPos1 - 1], unitAttr);
                     // Table number 0 or item number 0 counts as no match. The lookup assumes both
                     // numbers are within convTables' bounds.
                     if (currentTableNo > 0 && currentFile.ItemNo > 0 && convTables[currentTableNo, currentFile.ItemNo] != null)
@@ -1147,12 +1147,12 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                         currentFile.GridNo = convTable.Dsp1PosY;
                         currentFile.Row = 1;
                         currentFile.Col = convTable.Dsp1PosX;
-                        currentFile.DispEnabled = MonitorCommandAnalyzer.yr(convTable.DspFlg, this.MonitorLib.MonitorEdition);
-                        currentFile.GraphEnabled = MonitorCommandAnalyzer.yr(convTable.GraphFlg, this.MonitorLib.MonitorEdition);
-                        currentFile.TextEnabled = MonitorCommandAnalyzer.yr(convTable.TextFlg, this.MonitorLib.MonitorEdition);
+                        currentFile.DispEnabled = MonitorCommandAnalyzer.CheckEnabled(convTable.DspFlg, this.MonitorLib.MonitorEdition);
+                        currentFile.GraphEnabled = MonitorCommandAnalyzer.CheckEnabled(convTable.GraphFlg, this.MonitorLib.MonitorEdition);
+                        currentFile.TextEnabled = MonitorCommandAnalyzer.CheckEnabled(convTable.TextFlg, this.MonitorLib.MonitorEdition);
                         currentFile.ThreshEnabled = convTable.ThreshFlg;
-                        currentFile.SpreadDisp = MonitorCommandAnalyzer.yr(convTable.SpredDisp, this.MonitorLib.MonitorEdition);
-                        currentFile.GraphDisp = MonitorCommandAnalyzer.yr(convTable.GraphDisp, this.MonitorLib.MonitorEdition);
+                        currentFile.SpreadDisp = MonitorCommandAnalyzer.CheckEnabled(convTable.SpredDisp, this.MonitorLib.MonitorEdition);
+                        currentFile.GraphDisp = MonitorCommandAnalyzer.CheckEnabled(convTable.GraphDisp, this.MonitorLib.MonitorEdition);
                         currentFile.PosY = convTable.Dsp1PosY;
                         currentFile.PosX = convTable.Dsp1PosX;
                     }
@@ -1182,13 +1182,13 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
         // 項目番号テーブルから監視テーブルの表示情報を設定する（1世代以前）
         private void ApplyConvTableByItemNoTbl(UnitAttribute unitAttr, string[] txFrames, ref MonitorDispTbl[] file)
         {
-            var itemNoTbls = this.MonDataFile.cot(unitAttr, this.MonitorLib.MonitorEdition);
-            var highItemNoTbls = this.MonDataFile.cou(unitAttr, this.MonitorLib.MonitorEdition);
+            var itemNoTbls = this.MonDataFile.LoadItemNoTable(unitAttr, this.MonitorLib.MonitorEdition);
+            var highItemNoTbls = this.MonDataFile.LoadItemNoTableEM(unitAttr, this.MonitorLib.MonitorEdition);
 
 
             //監視テーブル取得
-            var convTables = this.MonDataFile.yx(unitAttr, this.MonitorLib.MonitorEdition);
-            var convTableHigh = this.MonDataFile.yy(unitAttr, this.MonitorLib.MonitorEdition);
+            var convTables = this.MonDataFile.LoadConvTable(unitAttr, this.MonitorLib.MonitorEdition);
+            var convTableHigh = this.MonDataFile.LoadConvTableEM(unitAttr, this.MonitorLib.MonitorEdition);
 
             foreach (MonitorDispTbl currentFile in file)
             {
@@ -1209,7 +1209,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                         {
                             continue;
                         }
-                        currentTableNo = MonitorCommandAnalyzer.yq(txFrames[currentFile.RxPos1 - 1], unitAttr);
+                        currentTableNo = MonitorCommandAnalyzer.GetTableFile(txFrames[currentFile.RxPos1 - 1], unitAttr);
                         currentItemNo = item.ItemNo;
                         found = true;
                         break;
@@ -1229,12 +1229,12 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                     currentFile.GridNo = convTable.Dsp1PosY;
                     currentFile.Row = 1;
                     currentFile.Col = convTable.Dsp1PosX;
-                    currentFile.DispEnabled = MonitorCommandAnalyzer.yr(convTable.DspFlg, this.MonitorLib.MonitorEdition);
-                    currentFile.GraphEnabled = MonitorCommandAnalyzer.yr(convTable.GraphFlg, this.MonitorLib.MonitorEdition);
-                    currentFile.TextEnabled = MonitorCommandAnalyzer.yr(convTable.TextFlg, this.MonitorLib.MonitorEdition);
+                    currentFile.DispEnabled = MonitorCommandAnalyzer.CheckEnabled(convTable.DspFlg, this.MonitorLib.MonitorEdition);
+                    currentFile.GraphEnabled = MonitorCommandAnalyzer.CheckEnabled(convTable.GraphFlg, this.MonitorLib.MonitorEdition);
+                    currentFile.TextEnabled = MonitorCommandAnalyzer.CheckEnabled(convTable.TextFlg, this.MonitorLib.MonitorEdition);
                     currentFile.ThreshEnabled = convTable.ThreshFlg;
-                    currentFile.SpreadDisp = MonitorCommandAnalyzer.yr(convTable.SpredDisp, this.MonitorLib.MonitorEdition);
-                    currentFile.GraphDisp = MonitorCommandAnalyzer.yr(convTable.GraphDisp, this.MonitorLib.MonitorEdition);
+                    currentFile.SpreadDisp = MonitorCommandAnalyzer.CheckEnabled(convTable.SpredDisp, this.MonitorLib.MonitorEdition);
+                    currentFile.GraphDisp = MonitorCommandAnalyzer.CheckEnabled(convTable.GraphDisp, this.MonitorLib.MonitorEdition);
                     currentFile.PosY = convTable.Dsp1PosY;
                     currentFile.PosX = convTable.Dsp1PosX;
 
@@ -1258,7 +1258,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                             currentItemNo = item.ItemNo;
                             break;
                         }
-                        currentTableNo = MonitorCommandAnalyzer.yq(txFrames[currentFile.RxPos1 - 1], unitAttr);
+                        currentTableNo = MonitorCommandAnalyzer.GetTableFile(txFrames[currentFile.RxPos1 - 1], unitAttr);
                         currentItemNo = item.ItemNo;
                         found = true;
                         break;
@@ -1295,12 +1295,12 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                     currentFile.GridNo = convTable.Dsp1PosY;
                     currentFile.Row = 1;
                     currentFile.Col = convTable.Dsp1PosX;
-                    currentFile.DispEnabled = MonitorCommandAnalyzer.yr(convTable.DspFlg, this.MonitorLib.MonitorEdition);
-                    currentFile.GraphEnabled = MonitorCommandAnalyzer.yr(convTable.GraphFlg, this.MonitorLib.MonitorEdition);
-                    currentFile.TextEnabled = MonitorCommandAnalyzer.yr(convTable.TextFlg, this.MonitorLib.MonitorEdition);
+                    currentFile.DispEnabled = MonitorCommandAnalyzer.CheckEnabled(convTable.DspFlg, this.MonitorLib.MonitorEdition);
+                    currentFile.GraphEnabled = MonitorCommandAnalyzer.CheckEnabled(convTable.GraphFlg, this.MonitorLib.MonitorEdition);
+                    currentFile.TextEnabled = MonitorCommandAnalyzer.CheckEnabled(convTable.TextFlg, this.MonitorLib.MonitorEdition);
                     currentFile.ThreshEnabled = convTable.ThreshFlg;
-                    currentFile.SpreadDisp = MonitorCommandAnalyzer.yr(convTable.SpredDisp, this.MonitorLib.MonitorEdition);
-                    currentFile.GraphDisp = MonitorCommandAnalyzer.yr(convTable.GraphDisp, this.MonitorLib.MonitorEdition);
+                    currentFile.SpreadDisp = MonitorCommandAnalyzer.CheckEnabled(convTable.SpredDisp, this.MonitorLib.MonitorEdition);
+                    currentFile.GraphDisp = MonitorCommandAnalyzer.CheckEnabled(convTable.GraphDisp, this.MonitorLib.MonitorEdition);
                     currentFile.PosY = convTable.Dsp1PosY;
                     currentFile.PosX = convTable.Dsp1PosX;
                 }
@@ -1356,7 +1356,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             {
 
                 MonTxRxFrameModel reqMonDspMasterModel = new MonTxRxFrameModel();
-                reqMonDspMasterModel.UnitKey = this.MonitorLib.akp(unitAttr);
+                reqMonDspMasterModel.UnitKey = this.MonitorLib.MakeUnitKeyString(unitAttr);
                 reqMonDspMasterModel.SWVer1 = unitAttr.SoftwareVersion;
                 reqMonDspMasterModel.SWVer2 = unitAttr.SubSoftwareVersion;
                 reqMonDspMasterModel.No = (short)( i + 1 );
@@ -1369,7 +1369,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 
             // Existing rows for this unit key and software versions are deleted before the new set
             // is written, so a rebuild fully replaces the stored frames.
-            this.MtNetPack.DBManager.MonTxRxFrame.Delete(this.MonitorLib.akp(unitAttr), unitAttr.SoftwareVersion, unitAttr.SubSoftwareVersion);
+            this.MtNetPack.DBManager.MonTxRxFrame.Delete(this.MonitorLib.MakeUnitKeyString(unitAttr), unitAttr.SoftwareVersion, unitAttr.SubSoftwareVersion);
             this.MtNetPack.DBManager.MonTxRxFrame.Set(reqMonDspMasterModels);
 
             //DB
@@ -1377,7 +1377,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             for (int i = 0; i < file.Length; i++)
             {
                 MonDspMasterModel emamodel = new MonDspMasterModel();
-                emamodel.UnitKey = this.MonitorLib.akp(unitAttr);
+                emamodel.UnitKey = this.MonitorLib.MakeUnitKeyString(unitAttr);
                 emamodel.SWVer1 = unitAttr.SoftwareVersion;
                 emamodel.SWVer2 = unitAttr.SubSoftwareVersion;
                 // Every numeric field is narrowed to short. The stored values must fit that range.
@@ -1399,7 +1399,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                 emamodels.Add( emamodel );
             }
 
-            this.MtNetPack.DBManager.MonDspMaster.Delete(this.MonitorLib.akp(unitAttr), unitAttr.SoftwareVersion, unitAttr.SubSoftwareVersion);
+            this.MtNetPack.DBManager.MonDspMaster.Delete(this.MonitorLib.MakeUnitKeyString(unitAttr), unitAttr.SoftwareVersion, unitAttr.SubSoftwareVersion);
             this.MtNetPack.DBManager.MonDspMaster.Set(emamodels);
 
             // The trend file copy is written only when a name is given. GenerateFromUnit passes an
@@ -1415,13 +1415,13 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
         private void LoadFromDatabase(string trendFileName, UnitAttribute unitAttr, ConvTbl[,] convTable, out string[] txRxFrames, out string[] txFrames, out MonitorDispTbl[] file)
         {
             //DBから監視テーブルに必要な情報を取得
-            var dbfiles = this.MtNetPack.DBManager.TxRxData.GetMonTxRxFrame(trendFileName, unitAttr.Address, this.MonitorLib.akp(unitAttr), unitAttr.SoftwareVersion, unitAttr.SubSoftwareVersion);
+            var dbfiles = this.MtNetPack.DBManager.TxRxData.GetMonTxRxFrame(trendFileName, unitAttr.Address, this.MonitorLib.MakeUnitKeyString(unitAttr), unitAttr.SoftwareVersion, unitAttr.SubSoftwareVersion);
 
             // The trend file's own frames come first. The shared tables keyed by unit and software
             // versions are used only when the trend file has none.
             if (dbfiles.Count == 0)
             {
-                dbfiles = this.MtNetPack.DBManager.MonTxRxFrame.Get( this.MonitorLib.akp( unitAttr ), unitAttr.SoftwareVersion, unitAttr.SubSoftwareVersion );
+                dbfiles = this.MtNetPack.DBManager.MonTxRxFrame.Get( this.MonitorLib.MakeUnitKeyString( unitAttr ), unitAttr.SoftwareVersion, unitAttr.SubSoftwareVersion );
             }
 
             List<string> rxFrame = new List<string>();
@@ -1447,11 +1447,11 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             //DBから監視テーブルに必要な情報を取得
             var highFiles = new List<MonitorDispTbl>();
 
-            var dbMonDspMas = this.MtNetPack.DBManager.TxRxData.GetMonDspMaster(trendFileName, unitAttr.Address, this.MonitorLib.akp(unitAttr), unitAttr.SoftwareVersion, unitAttr.SubSoftwareVersion);
+            var dbMonDspMas = this.MtNetPack.DBManager.TxRxData.GetMonDspMaster(trendFileName, unitAttr.Address, this.MonitorLib.MakeUnitKeyString(unitAttr), unitAttr.SoftwareVersion, unitAttr.SubSoftwareVersion);
 
             if (dbMonDspMas.Count == 0)
             {
-                dbMonDspMas = this.MtNetPack.DBManager.MonDspMaster.Get(this.MonitorLib.akp(unitAttr), unitAttr.SoftwareVersion, unitAttr.SubSoftwareVersion);
+                dbMonDspMas = this.MtNetPack.DBManager.MonDspMaster.Get(this.MonitorLib.MakeUnitKeyString(unitAttr), unitAttr.SoftwareVersion, unitAttr.SubSoftwareVersion);
             }
 
             for (int i = 0; i < dbMonDspMas.Count; i++)
@@ -1475,9 +1475,9 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                 // with no table entry load hidden.
                 if (convTable[reqFile.ConvTableFileNo, reqFile.ItemNo] != null)
                 {
-                    reqFile.DispEnabled = MonitorCommandAnalyzer.yr(convTable[reqFile.ConvTableFileNo, reqFile.ItemNo].DspFlg, this.MonitorLib.MonitorEdition);
-                    reqFile.GraphEnabled = MonitorCommandAnalyzer.yr(convTable[reqFile.ConvTableFileNo, reqFile.ItemNo].GraphFlg, this.MonitorLib.MonitorEdition);
-                    reqFile.TextEnabled = MonitorCommandAnalyzer.yr(convTable[reqFile.ConvTableFileNo, reqFile.ItemNo].TextFlg, this.MonitorLib.MonitorEdition);
+                    reqFile.DispEnabled = MonitorCommandAnalyzer.CheckEnabled(convTable[reqFile.ConvTableFileNo, reqFile.ItemNo].DspFlg, this.MonitorLib.MonitorEdition);
+                    reqFile.GraphEnabled = MonitorCommandAnalyzer.CheckEnabled(convTable[reqFile.ConvTableFileNo, reqFile.ItemNo].GraphFlg, this.MonitorLib.MonitorEdition);
+                    reqFile.TextEnabled = MonitorCommandAnalyzer.CheckEnabled(convTable[reqFile.ConvTableFileNo, reqFile.ItemNo].TextFlg, this.MonitorLib.MonitorEdition);
                     reqFile.ThreshEnabled = convTable[reqFile.ConvTableFileNo, reqFile.ItemNo].ThreshFlg;
                 }
                 else
@@ -1522,15 +1522,15 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                 {
                     // Empty lines are dropped when splitting, so blank frames are not kept in the
                     // cache.
-                    rows = fr.xa().Split( new string[]{ Environment.NewLine},StringSplitOptions.RemoveEmptyEntries).ToList();
+                    rows = fr.ReadLineAll().Split( new string[]{ Environment.NewLine},StringSplitOptions.RemoveEmptyEntries).ToList();
 
                 }
             }
             catch(Exception ex)
             {
                 // 読み込みに失敗した場合はログに記録し、キャッシュなしとして扱う
-                var logger = LogManager.GetLogOutputInstance();
-                logger.OutputLog(string.Format(tv.gws(), ex.Message, tv.gwt(), ex.StackTrace));
+                var logger = LogManager.GetLogOutputInstance(LogType.Process);
+                logger.OutputLog(string.Format((string)tv.gws(), ex.Message, tv.gwt(), ex.StackTrace));
                 return false;
             }
 
@@ -1572,9 +1572,9 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                 {
                     // The layout is the file name, one frame per line, then the OK marker.
                     // TryReadCache checks both the first and the last line.
-                    sw.xd( Path.GetFileNameWithoutExtension( path ) );
-                    A0FrameList.ForEach( row => sw.xd( row ) );
-                    sw.xd( CACHE_FILE_OK );
+                    sw.WriteLine( Path.GetFileNameWithoutExtension( path ) );
+                    A0FrameList.ForEach( row => sw.WriteLine( row ) );
+                    sw.WriteLine( CACHE_FILE_OK );
                 }
             }
             catch(IOException)
