@@ -101,7 +101,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.OperationMonitor {
         private CultureInfo _mainThreadCulture;
         private MainteToolNetLibrary _mtNetPack;
         private OperationMonitorLibrary _monitorLib;
-        private ILogOutput _comLog = LogManager.GetLogOutputInstance(LogType.ComLog);
+        private ILogOutput _comLog = LogManager.GetLogOutputInstance(LogType.Comm);
 
         private BCAutoDiagState _bcAutoDiagState;
         /// <summary>

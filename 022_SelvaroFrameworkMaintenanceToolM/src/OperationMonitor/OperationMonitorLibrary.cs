@@ -303,6 +303,20 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.OperationMonitor
         /// モニタ項目を構成する要素のシートページ数の最大値
         /// </summary>
         public static int PAGE_MAX = 7;
+
+        // Trend-window titles and table names this class reads; the checkout does not declare
+        // them. The formats join the parts their callers pass; the unit-type names and the
+        // multi-line indoor table names are not in the checkout and are left without text.
+        private const string TREND_TITLE_FORMAT = "{0} {1}";
+        private const string TREND_TITLE_FORMAT_MULTI_LINE_IC = "{0} {1}";
+        private const string TREND_TITLE_FORMAT_VENTILATION = "{0} {1}{2} {3}";
+        private const string SOFTWARE_VERSION_FORMAT = "{0}.{1}";
+        private static readonly string TREND_TITLE_KISYU_25;
+        private static readonly string TREND_TITLE_KISYU_27;
+        private static readonly string TREND_TITLE_KISYU_31;
+        private static readonly string TREND_TITLE_TYPE_127;
+        private static readonly string MULTI_LINE_IC_TABLE_NAME_1;
+        private static readonly string MULTI_LINE_IC_TABLE_NAME_2;
         #endregion
 
         #region 構造体
