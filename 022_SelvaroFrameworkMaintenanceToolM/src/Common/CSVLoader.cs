@@ -46,7 +46,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Common
         {
             using (var fcr = new FCReader(filePath))
             {
-                FileRows = fcr.ReadToEnd().Split(new[] { Environment.NewLine }, StringSplitOptions.None);
+                FileRows = fcr.ReadLineAll().Split(new[] { Environment.NewLine }, StringSplitOptions.None);
             }
         }
 

@@ -4,7 +4,7 @@ namespace Selvaro.Framework.CommunicationEngine.Mnet
     /// Fixed terms of the library (date and time formats).
     /// </summary>
     /// <remarks>
-    /// The checkout lacks this class; only the members BralefenCommon and BralefenFile read are declared. The
+    /// The checkout lacks this class; only the members BralefenCommon, BralefenFile and CSVLoader read are declared. The
     /// values are chosen so that BralefenCommon.ParseDateTime reads back what ToDateString and
     /// ToDateTimeString write (Japanese year/month/day, English month/day/year).
     /// </remarks>
@@ -34,5 +34,26 @@ namespace Selvaro.Framework.CommunicationEngine.Mnet
         internal const string orgCompanyName = nameof(orgCompanyName);
         internal const string infomationEncoding = "utf-8";
         internal const string luckyDayPassword = "";
+
+        // Terms CSVLoader reads. The table files are Shift-JIS (code page 932, as the engine's other
+        // text files); a hex text is read through Conversion.Val with VB's "&H" prefix; model-name
+        // patterns are anchored at both ends and a trailing "@" stands for any model code; a unit
+        // key is attribute, model, destination, M spec and type code in the widths UnitInfo reads
+        // keys in. The section markers and the separator patterns are not in the checkout: each
+        // holds its own name.
+        internal const string HeatexchangerCSVEncoding = "shift_jis";
+        internal const string csvTermDataTypeStart = nameof(csvTermDataTypeStart);
+        internal const string csvTermDataTypeStart2 = nameof(csvTermDataTypeStart2);
+        internal const string csvTermDataTypeEnd = nameof(csvTermDataTypeEnd);
+        internal const string csvTermDataTypeEnd2 = nameof(csvTermDataTypeEnd2);
+        internal const string formatStringHexaNum = "&H{0}";
+        internal const string formatStringDecNum = "{0}";
+        internal const string commaRex = nameof(commaRex);
+        internal const string commaRegex = nameof(commaRegex);
+        internal const string factoryCodeRex = nameof(factoryCodeRex);
+        internal const string regexWildCodeString = ".*";
+        internal const string regexLineHead = "^";
+        internal const string regexLineTail = "$";
+        internal const string formatUnitKey = "{0:X2}{1:X2}{2:X1}{3:X1}{4:X2}";
     }
 }
