@@ -3813,6 +3813,16 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
         }
 
         /// <summary>
+        /// Whether the unit belongs to the M-NET second part, whose error codes MonitorTableLoader reads from
+        /// its own table. Which units those are is not in the checkout: no unit is taken as one, so the
+        /// M-NET and refrigerating-unit tables are used as before.
+        /// </summary>
+        public bool IsM_netSecondPart()
+        {
+            return false;
+        }
+
+        /// <summary>
         /// cRFCユニットだったら真を返す（定速の判定が不要）
         /// </summary>
         public bool IsRefrigeratingUnit2()
