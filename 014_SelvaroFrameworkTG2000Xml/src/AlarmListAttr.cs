@@ -88,5 +88,8 @@ namespace Selvaro.Framework.TG_2000.Xml
         /// 경보 회복 초
         /// </summary>
         RecovSecond = 18,
+        // A name 034 uses (it was written for another version of these messages); only the obsolete
+        // GetStringRecords lists it, always empty.
+        Alarm
     }
 }

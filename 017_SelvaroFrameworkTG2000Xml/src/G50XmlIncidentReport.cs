@@ -804,6 +804,8 @@ namespace Selvaro.Framework.TG_2000.Xml
     public enum IncidentCodeListAttr
     {
         IncidentCode,
+        // Names 034 uses (it was written for another version of these messages); nothing here reads them.
+        AddIncidentCode
     }
 
     public enum IncidentReportAttr

@@ -1339,6 +1339,9 @@ namespace Selvaro.Framework.TG_2000.Xml
          unitModelCapacity = 7,
          MainteModeGroup = 8,
          MainteModeUnit = 9,
+         // Names 034 uses (it was written for another version of these messages); nothing here reads them.
+         Distribution,
+         MultiRequest
       }
 
       public struct MnetValue

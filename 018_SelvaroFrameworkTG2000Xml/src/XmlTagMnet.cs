@@ -65,8 +65,24 @@ namespace Selvaro.Framework.TG_2000.Xml
         AttributeCode,
         ModelCode,
         LocationCode,
-        CapacityCode
-
+        CapacityCode,
+        // Names 034 uses (it was written for another version of these messages); nothing here reads them.
+        Abnormality,
+        Addr,
+        Error,
+        EmergencyStop,
+        Interlock,
+        Late,
+        Missing,
+        Off,
+        OnOff,
+        Operating,
+        Reserve,
+        Result,
+        Start,
+        Stop,
+        Trial,
+        Trouble
     }
 
     public enum AlarmStatusListAttr

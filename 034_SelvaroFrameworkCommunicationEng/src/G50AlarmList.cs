@@ -58,8 +58,8 @@ namespace Selvaro.Framework.CommunicationEngine.G50Xml
 			// model tagged with their level.
 			foreach (G50AlarmListPriorityLevel priorityLevel in Enum.GetValues(typeof(G50AlarmListPriorityLevel)))
 			{
-				var alarmListCommand = (XmlAlarmList)XmlManager.G50BaseInstance.CreateNewAlarmListCommand();
-				alarmListCommand.SetPriorityLevel(priorityLevel);
+				var alarmListCommand = (XmlAlarmList)XmlManager.g50Base.CreateNewAlarmListCommand();
+				alarmListCommand.SetPriorityLevel((XmlAlarmList.PriorityLevel)priorityLevel);
 				var requestXmlString = alarmListCommand.GetRequestXml();
 
 				var xmlCommandSet = new G50XmlCommandSet(Xml_CommManager_CommandSetCompleted, false);
@@ -80,7 +80,7 @@ namespace Selvaro.Framework.CommunicationEngine.G50Xml
 				// reply from an earlier level can be reparsed.
 				if (_xmlString != null && _xmlString.Length > 0 && result != WaitHandle.WaitTimeout)
 				{
-					var g50AlarmListCommand = (XmlAlarmList)XmlManager.G50BaseInstance.CreateNewAlarmListCommand(_xmlString);
+					var g50AlarmListCommand = (XmlAlarmList)XmlManager.g50Base.CreateNewAlarmListCommand(_xmlString);
 
 					foreach (var record in g50AlarmListCommand.GetRecords())
 					{
@@ -113,8 +113,8 @@ namespace Selvaro.Framework.CommunicationEngine.G50Xml
 		/// <returns>是否成功</returns>
 		public bool SendCommand(G50AlarmListPriorityLevel priorityLevel)
 		{
-			var alarmListCommand = (XmlAlarmList)XmlManager.G50BaseInstance.CreateNewAlarmListCommand();
-			alarmListCommand.SetPriorityLevel(priorityLevel);
+			var alarmListCommand = (XmlAlarmList)XmlManager.g50Base.CreateNewAlarmListCommand();
+			alarmListCommand.SetPriorityLevel((XmlAlarmList.PriorityLevel)priorityLevel);
 			// Builds the set-request form rather than the get-request form used by Send.
 			var requestXmlString = alarmListCommand.SetRequestXml();
 
@@ -164,11 +164,11 @@ namespace Selvaro.Framework.CommunicationEngine.G50Xml
 		private void SendXml(object icsObject)
 		{
 			// The thread culture is set before sending, so numbers and dates in the XML follow
-			// XmlManager.DefaultCulture.
-			Thread.CurrentThread.CurrentCulture = XmlManager.DefaultCulture;
-			Thread.CurrentThread.CurrentUICulture = XmlManager.DefaultCulture;
+			// XmlManager.mainThreadCulture.
+			Thread.CurrentThread.CurrentCulture = XmlManager.mainThreadCulture;
+			Thread.CurrentThread.CurrentUICulture = XmlManager.mainThreadCulture;
 			G50XmlCommandSet xmlCommandSet = (G50XmlCommandSet)icsObject;
-			XmlManager.G50CommManagerInstance.AsyncSendXmlString(xmlCommandSet);
+			XmlManager.xmlCommManager.AsyncSendXmlString(xmlCommandSet);
 		}
 
 		#endregion 方法

@@ -51,7 +51,7 @@ namespace Selvaro.Framework.CommunicationEngine.G50Xml
 		{
 			var returnData = new G50ClockDataModel();
 
-			var clockCommand = (XmlClock)XmlManager.G50BaseInstance.CreateNewClockCommand();
+			var clockCommand = (XmlClock)XmlManager.g50Base.CreateNewClockCommand();
 			var requestXmlString = clockCommand.GetRequestXml();
 
 			var xmlCommandSet = new G50XmlCommandSet(Xml_CommManager_CommandSetCompleted, false);
@@ -73,7 +73,7 @@ namespace Selvaro.Framework.CommunicationEngine.G50Xml
 			// _xmlString keeps the previous reply, so a later failed read can report an old clock.
 			if (_xmlString != null && _xmlString.Length > 0 && result != WaitHandle.WaitTimeout)
 			{
-				var g50ClockCommand = (XmlClock)XmlManager.G50BaseInstance.CreateNewClockCommand(_xmlString);
+				var g50ClockCommand = (XmlClock)XmlManager.g50Base.CreateNewClockCommand(_xmlString);
 
 				var returnValue = g50ClockCommand.GetAllValues();
 
@@ -106,7 +106,7 @@ namespace Selvaro.Framework.CommunicationEngine.G50Xml
 				Second = data.Second
 			};
 
-			var setClockCommand = (XmlClock)XmlManager.G50BaseInstance.CreateNewClockCommand();
+			var setClockCommand = (XmlClock)XmlManager.g50Base.CreateNewClockCommand();
 			// SetAllValues takes the struct by ref, so it may change the local copy.
 			setClockCommand.SetAllValues(ref setValueStruct);
 			
@@ -169,10 +169,10 @@ namespace Selvaro.Framework.CommunicationEngine.G50Xml
 		/// <param name="icsObject">Object</param>
 		private void SendXml(object icsObject)
 		{
-			Thread.CurrentThread.CurrentCulture = XmlManager.DefaultCulture;
-			Thread.CurrentThread.CurrentUICulture = XmlManager.DefaultCulture;
+			Thread.CurrentThread.CurrentCulture = XmlManager.mainThreadCulture;
+			Thread.CurrentThread.CurrentUICulture = XmlManager.mainThreadCulture;
 			G50XmlCommandSet xmlCommandSet = (G50XmlCommandSet)icsObject;
-			XmlManager.G50CommManagerInstance.AsyncSendXmlString(xmlCommandSet);
+			XmlManager.xmlCommManager.AsyncSendXmlString(xmlCommandSet);
 		}
 
 		#endregion 方法

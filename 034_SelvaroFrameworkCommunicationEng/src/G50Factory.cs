@@ -123,14 +123,14 @@ namespace Selvaro.Framework.CommunicationEngine.G50Xml
 		{
 			// The model, version and number attributes are registered for every version, before
 			// the version check.
-			Array.ForEach(systemDataAttrs, t => { g50.fj(t); });
+			Array.ForEach(systemDataAttrs, t => { g50.AddSupportList(t); });
 
 			// Versions below 2.7 stop here, so they never receive the MnetAdrs attribute; 2.7
 			// itself and above get it. The comparison is on float, so a version passed as 2.69f
 			// stays below the cut.
 			if (g50Version < 2.7f) { return; }
 
-			Array.ForEach(extendedSystemDataAttrs, t => { g50.fj(t); });
+			Array.ForEach(extendedSystemDataAttrs, t => { g50.AddSupportList(t); });
 		}
 
 		/// <summary>
@@ -141,7 +141,7 @@ namespace Selvaro.Framework.CommunicationEngine.G50Xml
 		private void AddG50Command2(G_50 g50, float g50Version)
 		{
 			// All 32 list entries, Addr00 to Addr31, are registered in array order.
-			Array.ForEach(mnetListAttrs, t => { g50.fj(t); });
+			Array.ForEach(mnetListAttrs, t => { g50.AddSupportList(t); });
 		}
 
 		/// <summary>
@@ -153,7 +153,7 @@ namespace Selvaro.Framework.CommunicationEngine.G50Xml
 		{
 			// Control items are registered in the order of mnetAttrs; reordering the array changes
 			// the order passed to fj.
-			Array.ForEach(mnetAttrs, t => { g50.fj(t); });
+			Array.ForEach(mnetAttrs, t => { g50.AddSupportList(t); });
 		}
 	}
 }

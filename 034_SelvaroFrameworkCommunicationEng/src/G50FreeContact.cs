@@ -50,9 +50,9 @@ namespace Selvaro.Framework.CommunicationEngine.G50Xml
 		public G50FreeContactModel SendMonitor(int addr)
 		{
 			G50FreeContactModel retG50FreeContactModel = null;
-			// Uses the shared XmlManager.db factory, which must be set before this call; there is
+			// Uses the shared XmlManager.g50Base factory, which must be set before this call; there is
 			// no null fallback here as in G50SystemData.
-			XmlIO xmlIO = (XmlIO)XmlManager.db.CreateNewContactCommand();
+			XmlIO xmlIO = (XmlIO)XmlManager.g50Base.CreateNewContactCommand();
 			xmlIO.AddKeyValue(addr);        // 取得したいM-NETアドレスを指定
 			string requestXml = xmlIO.GetRequestXml();
 			var xmlCommandSet = new G50XmlCommandSet(this.OnMonitorReceived, false);
@@ -74,7 +74,7 @@ namespace Selvaro.Framework.CommunicationEngine.G50Xml
 			// データを受け取れたか
 			if (this.responseXml != null && this.responseXml.Length > 0 && res != (int)WaitHandle.WaitTimeout)
 			{
-				XmlIO respXmlIO = (XmlIO)XmlManager.db.CreateNewContactCommand(this.responseXml);
+				XmlIO respXmlIO = (XmlIO)XmlManager.g50Base.CreateNewContactCommand(this.responseXml);
 
 				// 自由接点制御機器が存在しないM-NETアドレスに対し、取得を行った場合、応答には応答値「?」がセットされます。
 				foreach (XmlIO.IOValue t in respXmlIO.GetAllValues())
@@ -151,7 +151,7 @@ namespace Selvaro.Framework.CommunicationEngine.G50Xml
 		{
 			bool retResult = false;
 
-			XmlIO xmlIO = (XmlIO)XmlManager.db.CreateNewContactCommand();
+			XmlIO xmlIO = (XmlIO)XmlManager.g50Base.CreateNewContactCommand();
 			var values = new XmlIO.IOValue();
 			values.N = addr; // 設定したいM-NETアドレスを指定
 
@@ -236,12 +236,12 @@ namespace Selvaro.Framework.CommunicationEngine.G50Xml
 		private void SendCommand(object param)
 		{
 			// スレッドのカルチャと同じ時の書式で日付文字列を作成するためカルチャ設定
-			Thread.CurrentThread.CurrentCulture = XmlManager.de;
-			Thread.CurrentThread.CurrentUICulture = XmlManager.de;
+			Thread.CurrentThread.CurrentCulture = XmlManager.mainThreadCulture;
+			Thread.CurrentThread.CurrentUICulture = XmlManager.mainThreadCulture;
 
 			G50XmlCommandSet commandSet = (G50XmlCommandSet)param;
 
-			XmlManager.dc.AsyncSendXmlString(commandSet);
+			XmlManager.xmlCommManager.AsyncSendXmlString(commandSet);
 		}
 	}
 }

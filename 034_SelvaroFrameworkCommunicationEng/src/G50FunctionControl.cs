@@ -46,7 +46,7 @@ namespace Selvaro.Framework.CommunicationEngine.G50Xml
 		{
 			G50FunctionControlDataModel ret;
 
-			var xmlFunctionControl = (XmlFunctionControl)XmlManager.db.CreateNewFunctionControlCommand();
+			var xmlFunctionControl = (XmlFunctionControl)XmlManager.g50Base.CreateNewFunctionControlCommand();
 			// 機能制御コマンドを作成（要求する）
 			string requestXml = xmlFunctionControl.GetRequestXml();
 
@@ -65,37 +65,37 @@ namespace Selvaro.Framework.CommunicationEngine.G50Xml
 			int res = WaitHandle.WaitAny(new ManualResetEvent[] { G50FunctionControl.responseEvent }, G50FunctionControl.receiveTimeout);
 
 			// The request is logged only after the wait, so it appears after up to 60 seconds.
-			XmlManager.dd.OutputLog("[送信データ]" + requestXml + "[送信データ]");
+			XmlManager.logOutput.OutputLog("[送信データ]" + requestXml + "[送信データ]");
 
 			ret = null;
 
 			// On timeout or an empty reply the result stays null.
 			if (this.responseXml != null && this.responseXml.Length > 0 && res != (int)WaitHandle.WaitTimeout)
 			{
-				XmlManager.dd.OutputLog("[受信データ]" + this.responseXml + "[受信データ]");
+				XmlManager.logOutput.OutputLog("[受信データ]" + this.responseXml + "[受信データ]");
 
 				XmlFunctionControl.Index requestIndex;
 
-				// Only Distributer maps to PassIndex; every other userType, including values added
-				// later, reads the maintenance record.
+				// Only Distributer (0x07) maps to MainteSimple; every other userType, including values added
+				// later, reads the Mainte (0x0A, Advanced) record.
 				switch (userType)
 				{
 					case G50FunctionControlIndex.Distributer:
-						requestIndex = XmlFunctionControl.Index.PassIndex;
+						requestIndex = XmlFunctionControl.Index.MainteSimple;
 						break;
 
 					default:
-						requestIndex = XmlFunctionControl.Index.MaintenanceIndex;
+						requestIndex = XmlFunctionControl.Index.Mainte;
 						break;
 				}
 
 				// 応答XMLから指定種別のレコードを取得します。
-				var functionControl = (XmlFunctionControl)XmlManager.db.CreateNewFunctionControlCommand(this.responseXml);
+				var functionControl = (XmlFunctionControl)XmlManager.g50Base.CreateNewFunctionControlCommand(this.responseXml);
 				XmlFunctionControl.FunctionRecordValue record = functionControl.GetRecordAllValues(requestIndex);
 
 				ret = new G50FunctionControlDataModel();
-				ret.Index = record.Index;
-				ret.Status = record.Status;
+				ret.Index = (G50FunctionControlIndex)record.Index;
+				ret.Status = (G50FunctionControlStatus)record.Status;
 				ret.TimeLimit = record.TimeLimit;
 				ret.Option = record.Option;
 			}
@@ -136,12 +136,12 @@ namespace Selvaro.Framework.CommunicationEngine.G50Xml
 		private void SendCommand(object param)
 		{
 			// スレッドのカルチャと同じ時の書式で日付文字列を作成するためカルチャ設定
-			Thread.CurrentThread.CurrentCulture = XmlManager.de;
-			Thread.CurrentThread.CurrentUICulture = XmlManager.de;
+			Thread.CurrentThread.CurrentCulture = XmlManager.mainThreadCulture;
+			Thread.CurrentThread.CurrentUICulture = XmlManager.mainThreadCulture;
 
 			G50XmlCommandSet commandSet = (G50XmlCommandSet)param;
 
-			XmlManager.dc.AsyncSendXmlString(commandSet);
+			XmlManager.xmlCommManager.AsyncSendXmlString(commandSet);
 		}
 	}
 }

@@ -47,7 +47,7 @@ namespace Selvaro.Framework.CommunicationEngine.G50Xml
 			// XmlMnetCommandをG50コマンドの形に変換する。
 			var commandSet = new G50XmlCommandSet(this.OnReceived, false);
 
-			var xurecord = (XmlMnet)XmlManager.db.CreateNewMnetCommand();
+			var xurecord = (XmlMnet)XmlManager.g50Base.CreateNewMnetCommand();
 			// Multi-request mode sends one value per given address in a single request, in array
 			// order.
 			xurecord.SetMode(XmlMnet.MnetMode.MultiRequest);
@@ -70,15 +70,15 @@ namespace Selvaro.Framework.CommunicationEngine.G50Xml
 
 			int res = WaitHandle.WaitAny(new ManualResetEvent[] { responseEvent }, receiveTimeout);
 
-			XmlManager.dd.OutputLog("[送信データ]" + requestXml + "[送信データ]");
+			XmlManager.logOutput.OutputLog("[送信データ]" + requestXml + "[送信データ]");
 
 			List<G50MnetDataModel> ret = null;
 
 			if (this.responseXml != null && this.responseXml.Length > 0 && res != (int)WaitHandle.WaitTimeout)
 			{
-				XmlManager.dd.OutputLog("[受信データ]" + this.responseXml + "[受信データ]");
+				XmlManager.logOutput.OutputLog("[受信データ]" + this.responseXml + "[受信データ]");
 
-				xurecord = (XmlMnet)XmlManager.db.CreateNewMnetCommand(this.responseXml);
+				xurecord = (XmlMnet)XmlManager.g50Base.CreateNewMnetCommand(this.responseXml);
 				List<XmlMnet.MnetValue> recordList = xurecord.GetAllValues();
 
 				ret = new List<G50MnetDataModel>();
@@ -119,7 +119,7 @@ namespace Selvaro.Framework.CommunicationEngine.G50Xml
 			// XmlMnetCommandをG50コマンドの形に変換する。
 			var commandSet = new G50XmlCommandSet(this.OnReceived, false);
 
-			var xurecord = (XmlMnet)XmlManager.db.CreateNewMnetCommand();
+			var xurecord = (XmlMnet)XmlManager.g50Base.CreateNewMnetCommand();
 			// Distribution mode over the inclusive range; for example 1 to 3 requests addresses 1,
 			// 2 and 3. If startAddress is above endAddress no address is added, but the request is
 			// still sent.
@@ -143,15 +143,15 @@ namespace Selvaro.Framework.CommunicationEngine.G50Xml
 
 			int res = WaitHandle.WaitAny(new ManualResetEvent[] { G50Mnet.responseEvent }, G50Mnet.receiveTimeout);
 
-			XmlManager.dd.OutputLog("[送信データ]" + requestXml + "[送信データ]");
+			XmlManager.logOutput.OutputLog("[送信データ]" + requestXml + "[送信データ]");
 
 			List<G50MnetDataModel> ret = null;
 
 			if (this.responseXml != null && this.responseXml.Length > 0 && res != (int)WaitHandle.WaitTimeout)
 			{
-				XmlManager.dd.OutputLog("[受信データ]" + this.responseXml + "[受信データ]");
+				XmlManager.logOutput.OutputLog("[受信データ]" + this.responseXml + "[受信データ]");
 
-				xurecord = (XmlMnet)XmlManager.db.CreateNewMnetCommand(this.responseXml);
+				xurecord = (XmlMnet)XmlManager.g50Base.CreateNewMnetCommand(this.responseXml);
 				List<XmlMnet.MnetValue> recordList = xurecord.GetAllValues();
 
 				ret = new List<G50MnetDataModel>();
@@ -207,12 +207,12 @@ namespace Selvaro.Framework.CommunicationEngine.G50Xml
 		private void SendCommand(object param)
 		{
 			// スレッドのカルチャと同じ時の書式で日付文字列を作成するためカルチャ設定
-			Thread.CurrentThread.CurrentCulture = XmlManager.de;
-			Thread.CurrentThread.CurrentUICulture = XmlManager.de;
+			Thread.CurrentThread.CurrentCulture = XmlManager.mainThreadCulture;
+			Thread.CurrentThread.CurrentUICulture = XmlManager.mainThreadCulture;
 
 			G50XmlCommandSet commandSet = (G50XmlCommandSet)param;
 
-			XmlManager.dc.AsyncSendXmlString(commandSet);
+			XmlManager.xmlCommManager.AsyncSendXmlString(commandSet);
 		}
 	}
 }

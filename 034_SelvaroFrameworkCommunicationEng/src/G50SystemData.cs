@@ -47,20 +47,20 @@ namespace Selvaro.Framework.CommunicationEngine.G50Xml
 
 			XmlSystemData xmlSystemData = null;
 
-			// When XmlManager.db is not set, the command is built through XmlFactory directly; the
+			// When XmlManager.g50Base is not set, the command is built through XmlFactory directly; the
 			// same choice is repeated when parsing the reply.
-			if (XmlManager.db == null)
+			if (XmlManager.g50Base == null)
 			{
 				xmlSystemData = (XmlSystemData)XmlFactory.CreateXml(typeof(XmlSystemData), null, null);
 			}
 			else
 			{
-				xmlSystemData = (XmlSystemData)XmlManager.db.CreateNewSystemDataCommand();
+				xmlSystemData = (XmlSystemData)XmlManager.g50Base.CreateNewSystemDataCommand();
 			}
 
 			// Requests system data together with the M-NET address, so MnetAdrs is filled from the
 			// same reply.
-			xmlSystemData.SetMode(XmlSystemData.SystemDataMode.SystemDataAndMnetAddress);
+			xmlSystemData.SetMode(XmlSystemData.SystemDataMode.SystemInfo);
 
 			// Xml形式の文字列を作成しコマンドへセットする。
 			string requestXml = xmlSystemData.GetRequestXml();
@@ -68,7 +68,7 @@ namespace Selvaro.Framework.CommunicationEngine.G50Xml
 			commandSet.AddXmlString(requestXml);
 
 			// Unlike the other classes, the request is logged before sending.
-			XmlManager.dd.OutputLog("[送信データ]" + requestXml + "[送信データ]");
+			XmlManager.logOutput.OutputLog("[送信データ]" + requestXml + "[送信データ]");
 
 			this.StartSendThread(commandSet);
 
@@ -80,11 +80,11 @@ namespace Selvaro.Framework.CommunicationEngine.G50Xml
 
 			if (this.responseXml != null && this.responseXml.Length > 0 && res != (int)WaitHandle.WaitTimeout)
 			{
-				XmlManager.dd.OutputLog("[受信データ]" + this.responseXml + "[受信データ]");
+				XmlManager.logOutput.OutputLog("[受信データ]" + this.responseXml + "[受信データ]");
 
 				xmlSystemData = null;
 
-				if (XmlManager.db == null)
+				if (XmlManager.g50Base == null)
 				{
 					xmlSystemData = (XmlSystemData)XmlFactory.CreateXml(
 													  typeof(XmlSystemData),
@@ -95,7 +95,7 @@ namespace Selvaro.Framework.CommunicationEngine.G50Xml
 				}
 				else
 				{
-					xmlSystemData = (XmlSystemData)XmlManager.db.CreateNewSystemDataCommand(this.responseXml);
+					xmlSystemData = (XmlSystemData)XmlManager.g50Base.CreateNewSystemDataCommand(this.responseXml);
 				}
 				ret = new G50SystemDataModel();
 
@@ -145,12 +145,12 @@ namespace Selvaro.Framework.CommunicationEngine.G50Xml
 		private void SendCommand(object param)
 		{
 			// スレッドのカルチャと同じ時の書式で日付文字列を作成するためカルチャ設定
-			Thread.CurrentThread.CurrentCulture = XmlManager.de;
-			Thread.CurrentThread.CurrentUICulture = XmlManager.de;
+			Thread.CurrentThread.CurrentCulture = XmlManager.mainThreadCulture;
+			Thread.CurrentThread.CurrentUICulture = XmlManager.mainThreadCulture;
 
 			G50XmlCommandSet commandSet = (G50XmlCommandSet)param;
 
-			XmlManager.dc.AsyncSendXmlString(commandSet);
+			XmlManager.xmlCommManager.AsyncSendXmlString(commandSet);
 		}
 
 		/// <summary>

@@ -187,7 +187,7 @@ namespace Selvaro.Framework.CommunicationEngine.G50Xml
             // Waits at most 3 seconds. A response arriving later is ignored for this request but
             // may still overwrite responseXml afterwards.
             int waitData = WaitHandle.WaitAny(new[] { g50ResponseEvent }, 3000 /* タイムアウト時間 ms */);
-            ILogOutput log = LogManager.GetLogOutputInstance(LogType.FatalError);
+            ILogOutput log = LogManager.GetLogOutputInstance(LogType.Process);
             string token = ""; ;
             // responseXml is never cleared between requests, so a timeout check alone would not
             // do. The result of the wait must also be checked to avoid reusing an earlier token.
@@ -235,7 +235,7 @@ namespace Selvaro.Framework.CommunicationEngine.G50Xml
         private void OnG50Response(object sender, XmlCommManagerEventArgs e)
         {
             var respSet = (G50XmlCommandSet)e.CommandSet;
-            string[] g50Resps = respSet.GetRespString();
+            IEnumerable<string> g50Resps = respSet.GetRespString();
             // Only the last response string is kept. If the list is empty, responseXml keeps its
             // previous value.
             foreach (string resp in g50Resps)
@@ -369,13 +369,13 @@ namespace Selvaro.Framework.CommunicationEngine.G50Xml
 
         private bool Initialize(G50FamilyParam g50Param)
         {
-            logOutput = LogManager.GetLogOutputInstance(LogType.CommunicationEngine);
+            logOutput = LogManager.GetLogOutputInstance(LogType.Comm);
 
             try
             {
                 XmlCommTypeParam param;
                 // 接続モードを確認する
-                if (g50Param.G50Connect == G50ConnectMode.Mail)
+                if (g50Param.G50Connect == G50ConnectMode.XmlByMail)
                 {
                     param = new MailDataParam()
                     {
@@ -391,7 +391,7 @@ namespace Selvaro.Framework.CommunicationEngine.G50Xml
 
                     };
 
-                    xmlCommManager = CommunicationEngineKernel.CreateCommunicationManager(XmlCommType.Mail, param);
+                    xmlCommManager = CommunicationEngineKernel.CreateCommunicationManager(XmlCommType.XmlMailFactory, param);
                 }
                 else
                 {
@@ -401,7 +401,7 @@ namespace Selvaro.Framework.CommunicationEngine.G50Xml
                         PortNo = g50Param.PortNo,
                     };
 
-                    xmlCommManager = CommunicationEngineKernel.CreateCommunicationManager(XmlCommType.Http, param);
+                    xmlCommManager = CommunicationEngineKernel.CreateCommunicationManager(XmlCommType.XmlHttpFactory, param);
                 }
 
             }

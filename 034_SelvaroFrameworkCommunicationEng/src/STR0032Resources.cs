@@ -1,0 +1,12 @@
+namespace Selvaro.Framework.CommunicationEngine.G50Xml
+{
+	/// <summary>
+	/// Hidden-string accessor of XmlManager's messages (missing from the checkout).
+	/// The byte table behind these accessors is not in the checkout: the text is left out, so each
+	/// returns null and a job that needs one of these strings stops there.
+	/// </summary>
+	internal sealed class STR0032Resources
+	{
+		internal static readonly string STR0016;
+	}
+}
