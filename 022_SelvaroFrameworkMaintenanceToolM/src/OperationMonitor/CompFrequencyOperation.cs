@@ -165,7 +165,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.OperationMonitor
             
             bool isSuccess = MnetCommandsAnalyzer.CompFrequencyStatusMonReqRes(
                 this.MtNetPack.MonManager.Polling(
-                MnetCommandsGenerator.CompFrequencyStatusMonReq(address, DA.ADR_9299).RequestCommand, address), DA.ADR_9299, out model);
+                MnetCommandsGenerator.CompFrequencyStatusMonReq(address, DA.ADR_9299).RequestCommand, address), DA.ADR_9299, ref model);
 
             // compFrequencyStatus stays null unless the reply parses, so callers must check the
             // return value before using it.

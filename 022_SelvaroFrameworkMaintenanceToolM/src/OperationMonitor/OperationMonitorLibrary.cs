@@ -628,7 +628,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.OperationMonitor
                 monCmdSet.Address = _unitAdrs[i];
                 // Lump monitoring is only flagged for MNC connections.
                 // CanIdentificationIndividualResponse does not check the connection type.
-                monCmdSet.UseLumpMonitorUnit = _mtNetPack.OpeMode.ConnectDevice != OperateMode.ConnectDeviceType.MNC ? false : canUseLumpMonitor;
+                monCmdSet.UseLumpMonitorUnit = _mtNetPack.OpeMode.ConnectDevice != OperateMode.ConnectDeviceType.MnConverter ? false : canUseLumpMonitor;
                 monCmdSet.CanIdentificationIndividualResponse = canUseLumpMonitor & this._mtNetPack.UnitAttributeInfo[this._unitAdrs[i]].CanIdentificationIndividualResponse;
 
                 // The stored command sets get their own copies, so later changes to the arrays
@@ -897,7 +897,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.OperationMonitor
                     if ( //一括監視対応機器であり
                         _mtNetPack.UnitAttributeInfo[_unitAdrs[i]].CanUseLumpMonitor
                         //MNC接続
-                        && _mtNetPack.OpeMode.ConnectDevice == OperateMode.ConnectDeviceType.MNC
+                        && _mtNetPack.OpeMode.ConnectDevice == OperateMode.ConnectDeviceType.MnConverter
                         //一括監視を使用する
                         && _isLumpMonitor[_unitAdrs[i]])
                     {
@@ -1540,7 +1540,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.OperationMonitor
                     return true;
                 }
                 // オンラインかつMNCの場合制御しない
-                else if (_mtNetPack.OpeMode.ConnectDevice == OperateMode.ConnectDeviceType.MNC)
+                else if (_mtNetPack.OpeMode.ConnectDevice == OperateMode.ConnectDeviceType.MnConverter)
                 {
                     return true;
                 }
