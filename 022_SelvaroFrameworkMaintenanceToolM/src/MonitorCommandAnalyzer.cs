@@ -574,8 +574,8 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             string tmp = "";
             switch (aCLAN)
             {
-                case OperationMonitorLibrary.Edition.Normal:        // 一般仕様
-                case OperationMonitorLibrary.Edition.Dealer:        // 特約店仕様
+                case OperationMonitorLibrary.Edition.DomesticNormal:        // 一般仕様
+                case OperationMonitorLibrary.Edition.DomesticSimple:        // 特約店仕様
                     tmp = "[AB]..";
                     break;
                 case OperationMonitorLibrary.Edition.ForeignNormal: // 海外一般仕様
@@ -604,8 +604,8 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             string tmp = "";
             switch (aCLAN)
             {
-                case OperationMonitorLibrary.Edition.Normal:        // 一般仕様
-                case OperationMonitorLibrary.Edition.Dealer:        // 特約店仕様
+                case OperationMonitorLibrary.Edition.DomesticNormal:        // 一般仕様
+                case OperationMonitorLibrary.Edition.DomesticSimple:        // 特約店仕様
                     tmp = "[AB]..";
                     break;
                 case OperationMonitorLibrary.Edition.ForeignNormal: // 海外一般仕様

@@ -932,7 +932,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
           convMon[index, idx] = new ConvTbl();
 
           //ITEM_NAME
-          if(edition == OperationMonitorLibrary.Edition.DomesticFull ||
+          if(edition == OperationMonitorLibrary.Edition.DomesticNormal ||
               edition == OperationMonitorLibrary.Edition.DomesticSimple) {
             convMon[index, idx].Name = dr[1].ToString();
           } else {
@@ -993,7 +993,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
       if(!File.Exists(path))
         return ret;
 
-      var tableDomestic = edition == OperationMonitorLibrary.Edition.DomesticFull || edition == OperationMonitorLibrary.Edition.DomesticSimple;
+      var tableDomestic = edition == OperationMonitorLibrary.Edition.DomesticNormal || edition == OperationMonitorLibrary.Edition.DomesticSimple;
 
       var csv = new CSVLoader();
       csv.LoadEncrypted(path);
@@ -1090,7 +1090,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
           convMon[index, idx] = new ConvTbl();
 
           //ITEM_NAME
-          if(edition == OperationMonitorLibrary.Edition.DomesticFull ||
+          if(edition == OperationMonitorLibrary.Edition.DomesticNormal ||
               edition == OperationMonitorLibrary.Edition.DomesticSimple) {
             convMon[index, idx].Name = dr[1].ToString();
           } else {
@@ -1148,7 +1148,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
         if(idx >= 1 && idx <= PATTERN_MAX) {
           convPtn[idx] = new PatternTbl();
 
-          if(edition == OperationMonitorLibrary.Edition.DomesticFull ||
+          if(edition == OperationMonitorLibrary.Edition.DomesticNormal ||
               edition == OperationMonitorLibrary.Edition.DomesticSimple) {
             convPtn[idx].TrsPtn = (int) Conversion.Val((string) tv.cue() + dr[1]);
             convPtn[idx].DspPtn = (int) Conversion.Val(dr[3].ToString());
@@ -1182,7 +1182,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
           var idx = (int)Conversion.Val((string)tv.cue() + dr[1]);
           if(idx >= 1 && idx <= PATTERN_MAX) {
             convPtn[idx] = new PatternTbl();
-            if(edition == OperationMonitorLibrary.Edition.DomesticFull ||
+            if(edition == OperationMonitorLibrary.Edition.DomesticNormal ||
                 edition == OperationMonitorLibrary.Edition.DomesticSimple) {
               convPtn[idx].TrsPtn = (int) Conversion.Val((string) tv.cue() + dr[2]);
               convPtn[idx].DspPtn = (int) Conversion.Val(dr[4].ToString());
@@ -1216,7 +1216,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
           RxPos = (int) Conversion.Val(dr[1].ToString()),
           DatLen = (int) Conversion.Val((string) tv.cue() + dr[2]),
         };
-        if(edition == OperationMonitorLibrary.Edition.DomesticFull ||
+        if(edition == OperationMonitorLibrary.Edition.DomesticNormal ||
             edition == OperationMonitorLibrary.Edition.DomesticSimple) {
           itm.TrsPtn = (int) Conversion.Val((string) tv.cue() + dr[3]);
         } else {
@@ -1245,7 +1245,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             RxPos = (int) Conversion.Val(dr[2].ToString()),
             DatLen = (int) Conversion.Val((string) tv.cue() + dr[3]),
           };
-          if(edition == OperationMonitorLibrary.Edition.DomesticFull ||
+          if(edition == OperationMonitorLibrary.Edition.DomesticNormal ||
               edition == OperationMonitorLibrary.Edition.DomesticSimple) {
             item.TrsPtn = (int) Conversion.Val((string) tv.cue() + dr[4]);
           } else {

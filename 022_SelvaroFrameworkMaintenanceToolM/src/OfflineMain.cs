@@ -978,6 +978,13 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             /// </summary>
             DataStorage,
             /// <summary>
+            /// Devices the unit classes compare with (BACnet gateway, PDI, WinTH4); nothing in the
+            /// checkout connects through them, so none is ever the connected device.
+            /// </summary>
+            EXBACNet,
+            PDI,
+            WinTH4,
+            /// <summary>
             /// 未設定 (the monitor thread's value before its constructor sets the real one)
             /// </summary>
             None = -1,

@@ -151,7 +151,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             string sndPckt = MnetCommandsGenerator
                 .McDcTimeSettingMonReq(address).RequestCommand;
             // B1コマンド送信
-            byte[] resPckt = this._mtNetPack.MonManager.Polling(sndPckt, address);
+            string resPckt = this._mtNetPack.MonManager.Polling(sndPckt, address);
 
             // 受信パケットからの値を抽出を行い、取得し
             // モニタ結果を格納する
@@ -180,7 +180,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             string sndPckt = MnetCommandsGenerator
                 .SetDateTime(address, settingTime).RequestCommand;
             // B3コマンド送信
-            byte[] resPckt = this._mtNetPack.MonManager.Polling(sndPckt, address);
+            string resPckt = this._mtNetPack.MonManager.Polling(sndPckt, address);
             // 受信パケットが空ならば失敗
             if (!(MnetCommandsAnalyzer.DateTimeSetRes(resPckt)))
             {
@@ -207,7 +207,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             string sndPckt = MnetCommandsGenerator
                 .OldMcIOClassificationMonReq(address, chNo).RequestCommand;
             // B1コマンド送信
-            byte[] resPckt = 
+            string resPckt = 
                 this._mtNetPack.MonManager.Polling(sndPckt, address);
             
             // 受信パケットからの値を抽出を行い、取得し
@@ -361,7 +361,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                 string sndPckt =
                     MnetCommandsGenerator.OldMeasMcTimeZoneSettingMonReq(address, chNo, day[i]).RequestCommand;
                 // B1コマンド送信
-                byte[] resPckt = this._mtNetPack.MonManager.Polling(sndPckt, address);
+                string resPckt = this._mtNetPack.MonManager.Polling(sndPckt, address);
                 // 受信パケットからの値を抽出を行い、取得し
                 // モニタ結果を格納する
                 if (!(MnetCommandsAnalyzer.OldMeasMcTimeZoneSettingMonRes(resPckt, ref timeZone.OneWeekTimeZone[i])))

@@ -883,13 +883,13 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                 dspTable[l] = data;
             }
 
-            ConvTbl[,] convTbl = MtNetPack.MonDataFile.GetConvTbl(unitInfo, Edition);            // 対象装置用変換テーブル
-            PatternTbl[] tableCommon = MtNetPack.MonDataFile.GetPatternTbl(Edition);             // DSP,TRSテーブル
-            PatternTbl[] separateTable = MtNetPack.MonDataFile.GetPatternTbl(fileName, Edition); // DSP,TRSテーブル(個別ファイル)
+            ConvTbl[,] convTbl = MtNetPack.MonDataFile.LoadConvTable(unitInfo, Edition);            // 対象装置用変換テーブル
+            PatternTbl[] tableCommon = MtNetPack.MonDataFile.LoadPatternTable(Edition);             // DSP,TRSテーブル
+            PatternTbl[] separateTable = MtNetPack.MonDataFile.LoadPatternTable(fileName, Edition); // DSP,TRSテーブル(個別ファイル)
 
             foreach (string receiveString in realDateArray)
             {
-                int kanSysID = MonitorCommandAnalyzer.GetSystemID(receiveString, unitInfo);
+                int kanSysID = MonitorCommandAnalyzer.GetTableFile(receiveString, unitInfo);
 
                 // The header positions are fixed: one hex digit at 13 is the byte count, one hex
                 // digit at 14 is the item count, and two decimal digits at 15-16 are the read
@@ -1100,7 +1100,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             }
 
             // 送信フレーム作成
-            if (MtNetPack.MonDataFile.GetFileName(unitInfo) != "")
+            if (MtNetPack.MonDataFile.GetPreErrorFileName(unitInfo) != "")
             {
                 SetNormalTxFrame(ref retTable);
             }
@@ -1216,7 +1216,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                 // available" and return null themselves.
                 using (FCReader reader = new FCReader(path))
                 {
-                    text = reader.ReadToEnd();
+                    text = reader.ReadLineAll();
                 }
             }
             catch
@@ -1478,7 +1478,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             }
 
             //表示テーブル作成
-            new MonitorCommandAnalyzer().GetPreErrorDispDataTbl(
+            new MonitorCommandAnalyzer().CreatePreErrorLog(
                 retWriteTable.RxFrame, retWriteTable.TxFrameCnt,
                 MonitorType == PreErrorMonitorType.MemDumpR2WR2,
                 MtNetPack.MonDataFile.MonConvTbl, _dataConversionTbl,
@@ -1804,7 +1804,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             }
 
             // イニシャル端末に設定したプロトコルマスターファイルを使用する
-            retFileName = MtNetPack.MonDataFile.GetFileName(unitInfo);
+            retFileName = MtNetPack.MonDataFile.GetPreErrorFileName(unitInfo);
             if (!string.IsNullOrEmpty(retFileName))
             {
                 return retFileName;
