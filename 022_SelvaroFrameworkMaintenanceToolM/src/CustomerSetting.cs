@@ -335,7 +335,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                             if (record[1] == modemConnectName)
                             {
                                 operateMode.MnConverterInfo.ModemTelNo = record[2];
-                                // A tone column equal to tv.TONE_NO maps to Push and anything
+                                // A tone column equal to tv.TONE_NO maps to PB (push button) and anything
                                 // else maps to Tone; keep this mapping in step with how the file
                                 // is written.
                                 if (record[3] == tv.TONE_NO)
