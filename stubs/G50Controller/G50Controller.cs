@@ -153,6 +153,21 @@ namespace G50Controller
             return doc.OuterXml;
         }
 
+        /// <summary>Sets one value of the controller's own data (as SET does), e.g. its version.</summary>
+        public void Hold(string elementPath, string attribute, string value)
+        {
+            lock (state)
+            {
+                Dictionary<string, string> held;
+                if (!state.TryGetValue(elementPath, out held))
+                {
+                    held = new Dictionary<string, string>();
+                    state[elementPath] = held;
+                }
+                held[attribute] = value;
+            }
+        }
+
         /// <summary>The value held for one attribute of an element (path below data, "/"-separated), or null.</summary>
         public string Held(string elementPath, string attribute)
         {

@@ -1,9 +1,12 @@
 using System;
+using System.Globalization;
+using System.Runtime.Serialization;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
 using G50Controller;
 using Selvaro.Framework.CommunicationEngine;
+using Selvaro.Framework.CommunicationEngine.G50Xml;
 using Selvaro.Framework.CommunicationEngine.Kernel.G50Xml;
 using Selvaro.Framework.CommunicationEngine.Kernel.Mnet;
 using G50Factory = Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family.G50Factory;
@@ -49,18 +52,23 @@ namespace Selvaro.Framework.Tests.G50
             waiting.RecvTimeout = set.RecvTimeout;
             // ComHttp's BackgroundWorker registers with the caller's context; xunit's would hold the
             // test until the HTTP request itself gives up, long after the manager's time-out.
+            WithoutContext(() => { manager.AsyncSendXmlString(waiting); return 0; });
+            Assert.True(done.WaitOne(30000), "no completion");
+            return result;
+        }
+
+        private static T WithoutContext<T>(Func<T> send)
+        {
             SynchronizationContext context = SynchronizationContext.Current;
             SynchronizationContext.SetSynchronizationContext(null);
             try
             {
-                manager.AsyncSendXmlString(waiting);
+                return send();
             }
             finally
             {
                 SynchronizationContext.SetSynchronizationContext(context);
             }
-            Assert.True(done.WaitOne(30000), "no completion");
-            return result;
         }
 
         [Fact]
@@ -135,6 +143,29 @@ namespace Selvaro.Framework.Tests.G50
                 Thread.Sleep(100);
             }
             Assert.Equal("587", controller.Held("SYSTEMDATA", "PortNo"));
+        }
+
+        [Fact]
+        public void XmlManagerReadsTheControllersSystemData()
+        {
+            controller.Hold("SystemData", "Version", "7.60");
+            controller.Hold("SystemData", "Number", "12");
+            controller.Hold("SystemData", "MnetAdrs", "0");
+            // XmlManager's constructor gets its manager through CommunicationEngineKernel, which stops
+            // at the hidden type names; the rest of what it sets up is done here. No G50Base is
+            // created (the AG-150 factory's support lists are empty in the checkout), so the system
+            // data command is built by XmlFactory, as G50SystemData does then.
+            var xmlManager = (XmlManager)FormatterServices.GetUninitializedObject(typeof(XmlManager));
+            XmlManager.g50Base = null;
+            XmlManager.logOutput = LogManager.GetLogOutputInstance(LogType.Comm);
+            XmlManager.mainThreadCulture = CultureInfo.InvariantCulture;
+            xmlManager.SetXmlCommManager(CreateCommManager(controller.Port));
+
+            G50SystemDataModel data = WithoutContext(() => xmlManager.GetG50SystemData());
+
+            Assert.Equal("7.60", data.Version);
+            Assert.Equal("12", data.Number);
+            Assert.Equal(0, data.MnetAdrs);
         }
 
         /// <summary>
