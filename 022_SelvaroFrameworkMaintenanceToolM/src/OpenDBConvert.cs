@@ -242,7 +242,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                 string fileName = string.Empty;
 
                 // モニタービューアのテーブルファイルをチェック
-                if (!this.MtNetPack.MonDataFileDev.ExistsDirFile(this.MtNetPack.UnitInfoManager.UnitAttributeInfo[(int)unitInfo.UnitAdrs], out fileName))
+                if (!this.MtNetPack.MonDataFileDev.IsExistMonFiles(this.MtNetPack.UnitInfoManager.UnitAttributeInfo[(int)unitInfo.UnitAdrs], out fileName))
                 {
                     // The missing file name is kept so the caller can show it for the rejected
                     // unit.
@@ -269,11 +269,11 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
         /// <param name="invalid">オープンDBに追加できない機器のリスト</param>
         private void CheckMcTables(UnitInfoModel unitInfo, DBConvertUnitModel data, ref List<DBConvertUnitModel> valid, ref List<DBConvertUnitModel> invalid)
         {
-            OperationMonitorLibrary.FileName fileName = this.MtNetPack.MonDataFileDev.GetTableFileName(this.MtNetPack.UnitAttributeInfo[(int)unitInfo.UnitAdrs]);
+            OperationMonitorLibrary.FileName fileName = this.MtNetPack.MonDataFileDev.GetMonFileName(this.MtNetPack.UnitAttributeInfo[(int)unitInfo.UnitAdrs]);
             // Either the develop or the default directory is enough; the same order is used when
             // the table is loaded.
-            if ((this.MtNetPack.MonDataFileDev.ExistsMcTableData(fileName.master, MonitorTableLoader.TableDirectory.Develop))
-                || (this.MtNetPack.MonDataFileDev.ExistsMcTableData(fileName.master, MonitorTableLoader.TableDirectory.Default)))
+            if ((this.MtNetPack.MonDataFileDev.IsExistDDPFile(fileName.master, MonitorTableLoader.TableDirectory.Develop))
+                || (this.MtNetPack.MonDataFileDev.IsExistDDPFile(fileName.master, MonitorTableLoader.TableDirectory.Default)))
             {
                 valid.Add(data); //addがOKならテーブルありということ
             }
@@ -317,19 +317,19 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 
                     UnitAttribute unitAttr = this.MtNetPack.UnitInfoManager.UnitAttributeInfo[addressList[cntUnit]];
                     bool flgLump = unitAttr.CanUseLumpMonitor;
-                    ocGen.SetRxParameters(addressList[cntUnit], addressList, RequestID, flgLump, false, out moniTbl[cntUnit], out RxCommandList[cntUnit], out DispTbl[cntUnit]);
+                    ocGen.yt(addressList[cntUnit], addressList, RequestID, flgLump, false, out moniTbl[cntUnit], out RxCommandList[cntUnit], out DispTbl[cntUnit]);
 
                     //「監視リスト」「テーブル定義」の場合
                     if (!dPack.JudgeTrendDispEnabled(unitAttr))
                     {
-                        OperationMonitorLibrary.FileName mfileName = this.MtNetPack.MonDataFileDev.GetTableFileName(this.MtNetPack.UnitAttributeInfo[addressList[cntUnit]]);
-                        if (this.MtNetPack.MonDataFileDev.ExistsMcTableData(mfileName.master, MonitorTableLoader.TableDirectory.Develop))
+                        OperationMonitorLibrary.FileName mfileName = this.MtNetPack.MonDataFileDev.GetMonFileName(this.MtNetPack.UnitAttributeInfo[addressList[cntUnit]]);
+                        if (this.MtNetPack.MonDataFileDev.IsExistDDPFile(mfileName.master, MonitorTableLoader.TableDirectory.Develop))
                         {
-                            DdpList[cntUnit] = this.MtNetPack.MonDataFileDev.MCTableData(mfileName.master, MonitorTableLoader.TableDirectory.Develop);
+                            DdpList[cntUnit] = this.MtNetPack.MonDataFileDev.LoadDDPTable(mfileName.master, MonitorTableLoader.TableDirectory.Develop);
                         }
-                        else if (this.MtNetPack.MonDataFileDev.ExistsMcTableData(mfileName.master, MonitorTableLoader.TableDirectory.Default))
+                        else if (this.MtNetPack.MonDataFileDev.IsExistDDPFile(mfileName.master, MonitorTableLoader.TableDirectory.Default))
                         {
-                            DdpList[cntUnit] = this.MtNetPack.MonDataFileDev.MCTableData(mfileName.master, MonitorTableLoader.TableDirectory.Default);
+                            DdpList[cntUnit] = this.MtNetPack.MonDataFileDev.LoadDDPTable(mfileName.master, MonitorTableLoader.TableDirectory.Default);
                         }
                     }
                     else
@@ -921,9 +921,9 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             //解析
             try
             {
-                // GetMonitorData updates DispTableList for this unit through ref, and the item
+                // CreateMonDataDsp updates DispTableList for this unit through ref, and the item
                 // values read just below come from that update, so the call has to run first.
-                MonitorCommandAnalyzer.GetMonitorData(HDCMOP[addressIndex], this.RxCommandList[addressIndex], this.MtNetPack.MonDataFileDev.MonConvTbl, ref this.DispTableList[addressIndex], convertultProject);
+                MonitorCommandAnalyzer.CreateMonDataDsp(HDCMOP[addressIndex], this.RxCommandList[addressIndex], this.MtNetPack.MonDataFileDev.MonConvTbl, ref this.DispTableList[addressIndex], convertultProject);
 
             }
             catch (Exception)

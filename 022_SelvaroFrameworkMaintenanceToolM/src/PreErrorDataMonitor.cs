@@ -463,7 +463,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             switch (MtNetPack.OpeMode.ConnectDevice)  //通信装置区分
             {
                 case OperateMode.ConnectDeviceType.MnConverter:  //MN変換器
-                    if (!monitorCommandGenerator.GetPreErrorMonitorResForMnConv(unitInfo.Address, strCmdArr, cmdListArr, out listRealDate, MnetCommandsGenerator.EMonitorTargetCommandMonitorMode.PreErrorMonitor))
+                    if (!monitorCommandGenerator.yt(unitInfo.Address, strCmdArr, cmdListArr, out listRealDate, MnetCommandsGenerator.EMonitorTargetCommandMonitorMode.PreErrorMonitor))
                     {
                         return false;
                     }
@@ -476,7 +476,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                         return GetPreErrorDataByNormalMonitor(unitInfo, ref retWriteTable, ref retDispTable);
                     }
 
-                    if (!monitorCommandGenerator.GetPreErrorMonitorResForG50(unitInfo.Address, strCmdArr, cmdListArr, out listRealDate, MnetCommandsGenerator.EMonitorTargetCommandMonitorMode.PreErrorMonitor))
+                    if (!monitorCommandGenerator.yu(unitInfo.Address, strCmdArr, cmdListArr, out listRealDate, MnetCommandsGenerator.EMonitorTargetCommandMonitorMode.PreErrorMonitor))
                     {
                         return false;
                     }
