@@ -96,6 +96,29 @@ namespace Selvaro.Framework.Tests.G50
         }
 
         [Fact]
+        public void SetsSentTogetherAreAnsweredInTurnEachWithItsOwnReply()
+        {
+            IXmlCommManager manager = CreateCommManager(controller.Port);
+            controller.Hold("SystemData", "Name", "first");
+            controller.Hold("AreaList", "Name", "second");
+            var replies = new string[2];
+            var done = new CountdownEvent(2);
+            G50XmlCommandSet[] sets =
+            {
+                new G50XmlCommandSet((s, e) => { replies[0] = ((G50XmlCommandSet)e.CommandSet).GetRespString().Single(); done.Signal(); }),
+                new G50XmlCommandSet((s, e) => { replies[1] = ((G50XmlCommandSet)e.CommandSet).GetRespString().Single(); done.Signal(); })
+            };
+            sets[0].AddXmlString("<?xml version=\"1.0\" encoding=\"UTF-8\"?><MELSEC><use>GET</use><data><SystemData Name=\"*\" /></data></MELSEC>");
+            sets[1].AddXmlString("<?xml version=\"1.0\" encoding=\"UTF-8\"?><MELSEC><use>GET</use><data><AreaList Name=\"*\" /></data></MELSEC>");
+
+            WithoutContext(() => { manager.AsyncSendXmlString(sets[0]); manager.AsyncSendXmlString(sets[1]); return 0; });
+
+            Assert.True(done.Wait(30000), "no completion");
+            Assert.Contains("Name=\"first\"", replies[0]);
+            Assert.Contains("Name=\"second\"", replies[1]);
+        }
+
+        [Fact]
         public void AControllerThatDoesNotAnswerEndsTheSetWithATimeOut()
         {
             controller.Silent = true;
