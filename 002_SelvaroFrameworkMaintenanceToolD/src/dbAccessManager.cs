@@ -619,6 +619,13 @@ namespace Selvaro.Framework.MaintenanceTool.Database
 
         internal DbConnection Connect(JournalMode useMode) => CreateConnection(useMode);
 
+        // The open-DB classes (028) open a database file by its path under these names.
+        internal DbConnection GetDBConnection(string dbPath) => CreateConnection(dbPath);
+
+        internal DbConnection OpenConnection(string dbPath) => CreateConnection(dbPath);
+
+        internal DbParameter CreateDbParameter(string name, object value) => CreateParameter(name, value);
+
         /// <summary>
         /// Creates a table in the database file at dbPath from its definition in
         /// SqlResourceManager (looked up by table name); a table without a definition is left out.
