@@ -608,7 +608,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
         {
             // The error code table is read with a UnitAttributeNONE built from 0. Every row is
             // turned into one or more name entries, keyed by code.
-            ErrorCodeTbl[] errorArray = this._mtNetPack.MonDataFile.ReadErrorCodeTableFile(new UnitAttributeNONE(0));
+            ErrorCodeTbl[] errorArray = this._mtNetPack.MonDataFile.LoadErrorCode(new UnitAttributeNONE(0));
             Dictionary<string, ErrorNameInfoModel> result = new Dictionary<string, ErrorNameInfoModel>();
             foreach (ErrorCodeTbl errorInfo in errorArray)
             {
@@ -1155,7 +1155,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                             .Append(string.Format(G50Const.CmUnitNameString.XmlKinshi3, this._g50Info.G50Connect.ToString()));
                         // The IP address is written for LAN and PasseLan, and also inside the
                         // NakasG50 block below. Https gets only the connection type.
-                        if (G50ConnectMode.Lan == this._g50Info.G50Connect ||
+                        if (G50ConnectMode.LAN == this._g50Info.G50Connect ||
                             G50ConnectMode.PasseLan == this._g50Info.G50Connect)
                         {
                             result.Append(G50Const.CmUnitNameString.Semicolon)
@@ -1203,7 +1203,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                 {
                     if (ConnectDeviceType.MnConverter == this._connectDvice)
                     {
-                        if (MNConverterConnect.RS == this._mnConverterInfo.ConnectType)
+                        if (MNConverterConnect.RS232C == this._mnConverterInfo.ConnectType)
                         {
                             tempConnectMethod = 1;
                         }
@@ -1218,7 +1218,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                     }
                     else if (ConnectDeviceType.G50 == this._connectDvice)
                     {
-                        if (G50ConnectMode.Lan == this._g50Info.G50Connect)
+                        if (G50ConnectMode.LAN == this._g50Info.G50Connect)
                         {
                             tempConnectMethod = 2;
                         }
