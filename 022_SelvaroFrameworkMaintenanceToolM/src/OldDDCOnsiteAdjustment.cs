@@ -3,6 +3,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
     using System;
     using System.Linq;
     using System.Text;
+    using Selvaro.Framework.CommunicationEngine.Mnet;
     using Selvaro.Framework.MaintenanceTool.MtNetLibrary.Command;
     using Selvaro.Framework.MaintenanceTool.MtNetLibrary.Properties;
 
@@ -89,7 +90,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             // Every Send method follows the same order: build the request for this address, poll
             // the unit with its command string, then let the analyzer parse the reply into the out
             // value. The analyzer's bool is passed back unchanged.
-            MnetDataModel request = MnetCommandsGenerator.AirOperationStatusMonReq(
+            SessionInfo request = MnetCommandsGenerator.AirOperationStatusMonReq(
                  address);
             string bytesString = request.RequestCommand;
 
@@ -124,7 +125,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
         /// </remarks>
         public bool SendDebugDataMonitor(int address, out DebugDataModel debugData)
         {
-            MnetDataModel request = MnetCommandsGenerator.OldDebugDataMonReq(
+            SessionInfo request = MnetCommandsGenerator.OldDebugDataMonReq(
                  address);
             string bytesString = request.RequestCommand;
 
@@ -146,7 +147,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
         /// </remarks>
         public bool SendAirOperationControlMonitor(int address, out OldDCOnsiteAdjusetmentModel.RunStateKind runState, out string retStrCode)
         {
-            MnetDataModel request = MnetCommandsGenerator.AirOperationControlMonReq(
+            SessionInfo request = MnetCommandsGenerator.AirOperationControlMonReq(
                  address);
             string bytesString = request.RequestCommand;
 
@@ -183,7 +184,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             int registerNo = 0;
             AbnormalityCodeModel abnormalityCodeModel;
 
-            MnetDataModel req = MnetCommandsGenerator.AbnormalityCodeMonReq(address, registerNo);
+            SessionInfo req = MnetCommandsGenerator.AbnormalityCodeMonReq(address, registerNo);
             string bytesString = req.RequestCommand;
 
             bool ret = MnetCommandsAnalyzer.AbnormalityCodeMonRes(
@@ -220,7 +221,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             // This command number is fixed for every reset request; only the address varies.
             const int CMD_NO = 0x8A;
 
-            MnetDataModel request = MnetCommandsGenerator.ResetAbnormalityReq(
+            SessionInfo request = MnetCommandsGenerator.ResetAbnormalityReq(
                  address, CMD_NO);
             string bytesString = request.RequestCommand;
 
@@ -238,7 +239,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
         /// <returns>True:正常 False:異常</returns>
         public bool SendGeneralPurposeInputMonitor(int address, out string retStrCode, out OldDCOnsiteAdjusetmentModel.OptionKind optionValue)
         {
-            MnetDataModel request = MnetCommandsGenerator.GeneralPurposeInputMonReq(
+            SessionInfo request = MnetCommandsGenerator.GeneralPurposeInputMonReq(
                  address);
             string bytesString = request.RequestCommand;
 
@@ -273,7 +274,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
         {
             // runMode goes into the request unchecked. RUN_MODE_STOP and RUN_MODE_RUN are the
             // values this class defines for it.
-            MnetDataModel request = MnetCommandsGenerator.OcOperationControlReq(
+            SessionInfo request = MnetCommandsGenerator.OcOperationControlReq(
                  address, runMode);
             string bytesString = request.RequestCommand;
 
@@ -296,7 +297,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
         public bool SendAirInterlockingDeviceControl(int address, int runMode, out OldDCOnsiteAdjusetmentModel.ReturnKind controlReturn)
         {
             // Reqでターゲットアドレスを生成
-            MnetDataModel request = MnetCommandsGenerator.AirInterlockingDeviceControlReq(
+            SessionInfo request = MnetCommandsGenerator.AirInterlockingDeviceControlReq(
                  address, runMode);
             // The bool only says whether a reply was parsed. What the unit answered, such as
             // Complete or CanNot, is in controlReturn.

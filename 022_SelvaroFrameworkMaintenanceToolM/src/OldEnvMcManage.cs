@@ -1147,7 +1147,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                 if ((interlockChNo >= 1) && (interlockChNo <= 5))
                 {
                     double chUnit = 1;
-                    string denominator = (string)Mnet.tv.gxf();
+                    string denominator = (string)CommunicationEngine.Mnet.tv.gxf();
 
                     // 連動値の分母
                     if ((this._monResultInterlock.ChNo == 1) || (this._monResultInterlock.ChNo == 3))
@@ -1163,12 +1163,12 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                     if ((this._monResultIoTypeList[interlockChNo].MachineTypeCode == 80) || (this._monResultIoTypeList[interlockChNo].MachineTypeCode == 84))
                     {
                         // ｃｈ１・ｃｈ３の場合は、分母は小数第一位
-                        denominator = (string)Mnet.tv.gxe();
+                        denominator = (string)CommunicationEngine.Mnet.tv.gxe();
                     }
                     else
                     {
                         // 上記以外の場合の書式
-                        denominator = (string)Mnet.tv.gxf();
+                        denominator = (string)CommunicationEngine.Mnet.tv.gxf();
                     }
 
                     outModel.Interlock.Value1 = (this._monResultInterlock.Value1 * chUnit).ToString(denominator);
@@ -1203,8 +1203,8 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                     int minute = this._monResultInterlock.Hysteresis1 / 100;
                     int second = this._monResultInterlock.Hysteresis1 % 100;
 
-                    outModel.Interlock.ReserveTime = minute.ToString((string)Mnet.tv.cud()) + Resources.OldEnvMcManage_Interlock_ReservationTimeMinute +
-                        second.ToString((string)Mnet.tv.cud()) + Resources.OldEnvMcManage_Interlock_ReservationTimeSecond;
+                    outModel.Interlock.ReserveTime = minute.ToString((string)CommunicationEngine.Mnet.tv.cud()) + Resources.OldEnvMcManage_Interlock_ReservationTimeMinute +
+                        second.ToString((string)CommunicationEngine.Mnet.tv.cud()) + Resources.OldEnvMcManage_Interlock_ReservationTimeSecond;
                 }
             }
             else
@@ -1318,27 +1318,27 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                         switch (measure.UnitCode)
                         {
                             case eUnitCode.Temperature:
-                                buf.Append((measure.Value / 10.0f).ToString((string)Mnet.tv.gxe()));
+                                buf.Append((measure.Value / 10.0f).ToString((string)CommunicationEngine.Mnet.tv.gxe()));
                                 buf.Append(Resources.OldEnvMcManage_UnitString_Temperature);
                                 break;
 
                             case eUnitCode.Humidity:
-                                buf.Append(measure.Value.ToString((string)Mnet.tv.gxf()));
+                                buf.Append(measure.Value.ToString((string)CommunicationEngine.Mnet.tv.gxf()));
                                 buf.Append(Resources.OldEnvMcManage_UnitString_Humidity);
                                 break;
 
                             case eUnitCode.CO2:
-                                buf.Append(measure.Value.ToString((string)Mnet.tv.gxf()));
+                                buf.Append(measure.Value.ToString((string)CommunicationEngine.Mnet.tv.gxf()));
                                 buf.Append(Resources.OldEnvMcManage_UnitString_CO2);
                                 break;
 
                             case eUnitCode.FanSpeed:
-                                buf.Append((measure.Value / 10.0f).ToString((string)Mnet.tv.gxe()));
+                                buf.Append((measure.Value / 10.0f).ToString((string)CommunicationEngine.Mnet.tv.gxe()));
                                 buf.Append(Resources.OldEnvMcManage_UnitString_WindSpeed);
                                 break;
 
                             case eUnitCode.Analog:
-                                buf.Append(measure.Value.ToString((string)Mnet.tv.gxf()));
+                                buf.Append(measure.Value.ToString((string)CommunicationEngine.Mnet.tv.gxf()));
                                 break;
                         }
                     }
@@ -1347,23 +1347,23 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                         switch (chNo)
                         {
                             case 1:
-                                buf.Append((measure.Value / 10.0f).ToString((string)Mnet.tv.gxe()));
+                                buf.Append((measure.Value / 10.0f).ToString((string)CommunicationEngine.Mnet.tv.gxe()));
                                 buf.Append(Resources.OldEnvMcManage_UnitString_Temperature);
                                 break;
 
                             case 2:
-                                buf.Append(measure.Value.ToString((string)Mnet.tv.gxf()));
+                                buf.Append(measure.Value.ToString((string)CommunicationEngine.Mnet.tv.gxf()));
                                 buf.Append(Resources.OldEnvMcManage_UnitString_Humidity);
                                 break;
 
                             case 3:
-                                buf.Append((measure.Value / 10.0f).ToString((string)Mnet.tv.gxe()));
+                                buf.Append((measure.Value / 10.0f).ToString((string)CommunicationEngine.Mnet.tv.gxe()));
                                 buf.Append(Resources.OldEnvMcManage_UnitString_WindSpeed);
                                 break;
 
                             case 4:
                             case 5:
-                                buf.Append(measure.Value.ToString((string)Mnet.tv.gxf()));
+                                buf.Append(measure.Value.ToString((string)CommunicationEngine.Mnet.tv.gxf()));
                                 break;
                         }
 
