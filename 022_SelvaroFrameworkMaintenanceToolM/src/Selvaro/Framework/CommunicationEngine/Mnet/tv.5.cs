@@ -2,12 +2,11 @@ namespace Selvaro.Framework.CommunicationEngine.Mnet
 {
     internal sealed partial class tv
     {
-        // Named constants CsvReader/CsvWriter read through this class; no tv file declares them.
-        // They are not slices of the table: the code page is Shift-JIS, as the engine's other
-        // text files, and the reader turns CR LF into LF before it splits rows on '\n'.
-        internal const int COMMUNICATION_CODE_PAGE = 932;
-        internal const string COMMUNICATION_CR_LF = "\r\n";
-        internal const string COMMUNICATION_LF = "\n";
+        // Named values CsvReader/CsvWriter read through this class; no tv file declares them, and
+        // their text is not in the checkout, so each fails as the missing accessors do.
+        internal static int COMMUNICATION_CODE_PAGE => int.Parse(NotInTable());
+        internal static string COMMUNICATION_CR_LF => NotInTable();
+        internal static string COMMUNICATION_LF => NotInTable();
 
         // Registry key and value names and patterns ComPorts reads through this class. They are text
         // of the table, which is not in the checkout, so each fails as the missing accessors do.
