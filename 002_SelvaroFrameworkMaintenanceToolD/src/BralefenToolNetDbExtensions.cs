@@ -7,11 +7,12 @@ namespace Selvaro.Framework.MaintenanceTool.Database
     /// <summary>
     /// SQLite has no date type: the database layer keeps dates as text in one fixed form, written
     /// and read back through these methods. The form is not in the checkout; this one sorts as
-    /// text in time order and reads back to the second.
+    /// text in time order, reads back to the second, and is the ISO 8601 form the provider's own
+    /// GetDateTime reads (the open-database readers use that).
     /// </summary>
     internal static class BralefenToolNetDbExtensions
     {
-        private const string DbDateTimeFormat = "yyyy/MM/dd HH:mm:ss";
+        private const string DbDateTimeFormat = "yyyy-MM-dd HH:mm:ss";
 
         internal static string ToBralefenToolDateTimeString(this DateTime dateTime)
         {
