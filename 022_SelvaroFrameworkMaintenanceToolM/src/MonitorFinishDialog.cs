@@ -82,7 +82,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                 // already above the limit only shrinks by one each save.
                 RemoveOldestMtlzFile(dstDir);
 
-                string tmpDirPath = BralefenFile.CreateTemporaryDirectory(MainteToolNetLibraryConst.TEMP_DIR_PATH_FORMAT);
+                string tmpDirPath = BralefenFile.MakeTemporaryDirectory(MainteToolNetLibraryConst.TEMP_DIR_PATH_FORMAT);
 
                 //ログファイルを取得し、一時ディレクトリに保存する
                 foreach (string logFilePath in LogManager.GetCurrentGenerationLogFilePathList())
