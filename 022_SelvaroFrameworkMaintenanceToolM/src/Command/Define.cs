@@ -5,7 +5,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
     /// in MnetCommandsAnalyzer: the formats feed Conversion.Val with hex text, the codes are two
     /// characters compared with one operand (values chosen, distinct where they share a switch).
     /// </summary>
-    internal static class Define
+    internal static partial class Define
     {
         /// <summary>Conversion.Val prefix of hex text</summary>
         public const string MTNET_CHAR = "&H";

@@ -110,7 +110,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Import
             /// <summary>
             /// ファンクション機能識別リザルトデータ
             /// </summary>
-            internal FunctionIdentifyMonResModel FunctionIdentifyMonResData
+            internal MnetCommandsAnalyzer.FunctionIdentifyMonResModel FunctionIdentifyMonResData
             {
                 get
                 {
@@ -121,7 +121,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Import
                         return null;
                     }
 
-                    FunctionIdentifyMonResModel data = null;
+                    MnetCommandsAnalyzer.FunctionIdentifyMonResModel data = null;
                     MnetCommandsAnalyzer.FunctionIdentifyMonRes(this.ModelDataFileRecord.FunctionIdentifyMonitorRes, out data);
                     return data;
                 }
@@ -425,9 +425,9 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Import
                         }
                     }
 
-                    OperationDataFile.ECode eCode = this.OperationDataFile.LoadFile(fileName1, fileSection, ref operationDataInfoList, record.RequestDate);
+                    OperationDataFile.RMIDataFileLoadResult eCode = this.OperationDataFile.LoadFile(fileName1, fileSection, ref operationDataInfoList, record.RequestDate);
 
-                    if (eCode == OperationDataFile.ECode.Success)
+                    if (eCode == OperationDataFile.RMIDataFileLoadResult.OK)
                     {
                         // Only addresses whose data loaded successfully in at least one block are
                         // marked. The unit and monitor tables are written for these alone.
@@ -1402,7 +1402,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Import
                 unitInfo.MonCommGene = 0F;
                 if (!String.IsNullOrEmpty(file.ModelDataFileRecord.FunctionIdentifyMonitorRes))
                 {
-                    FunctionIdentifyMonResModel modelData;
+                    MnetCommandsAnalyzer.FunctionIdentifyMonResModel modelData;
                     MnetCommandsAnalyzer.FunctionIdentifyMonRes(file.ModelDataFileRecord.FunctionIdentifyMonitorRes, out modelData);
                     // MonCommGene becomes 3 only for attribute 0x80 with traffic-reduction
                     // support. Otherwise it stays 0.
