@@ -21,7 +21,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
         public void IndividualMonitorSimple()
         {
             // 接続仕様セット
-            SetConnectInfo(RcvMax._18);
+            SetConnectInfoMonitor(RcvMax._18);
 
             // 完了
             vd.SetSearchCompletedStatus(IndividualMonitorMode.Simple);
@@ -66,7 +66,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             // in the set.
             if (vd.MainteToolNetLibrary.OpeMode.IsG50LanAndHTTPS)
             {
-                SetConnectInfoMonitor(out sic, RcvMax._18);
+                sic = ConnectInfoMonReq(address, RcvMax._18); vd.MainteToolNetLibrary.MonManager.Polling(sic);
                 commandSet.Add(DummyMonReq());
             }
             else

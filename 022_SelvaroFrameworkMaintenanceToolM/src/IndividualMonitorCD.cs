@@ -21,7 +21,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
         public void IndividualMonitorSimple()
         {
             // 接続仕様セット
-            SetConnectInfo(RcvMax._18);
+            SetConnectInfoMonitor(RcvMax._18);
 
             // 完了
             vd.SetSearchCompletedStatus(IndividualMonitorMode.Simple);

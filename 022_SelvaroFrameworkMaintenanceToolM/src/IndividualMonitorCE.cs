@@ -24,7 +24,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             SetCapacity397EF0Monitor(false, true);
 
             // 接続仕様セット
-            SetConnectInfo(RcvMax._18);
+            SetConnectInfoMonitor(RcvMax._18);
 
             // 完了
             vd.SetSearchCompletedStatus(IndividualMonitorMode.Simple);

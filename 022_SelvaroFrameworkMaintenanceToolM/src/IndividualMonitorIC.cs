@@ -177,7 +177,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
         {
             // res keeps its default when the selected branch has no out parameter, so for those
             // models the identification checks below see default flags.
-            var res = new FunctionIdentifyMonResModel();
+            var res = new MnetCommandsAnalyzer.FunctionIdentifyMonResModel();
             if (UnitAttribute.IsKimukoh())
             {
                 IndividualMonitorTypeOne(monitorMode, out res);
@@ -261,12 +261,12 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
         /// </summary>
         /// <param name="monitorMode">監視モード</param>
         /// <param name="res">機種判別/機能判別の内容</param>
-        private void IndividualMonitorTypeOne(IndividualMonitorMode monitorMode, out FunctionIdentifyMonResModel res)
+        private void IndividualMonitorTypeOne(IndividualMonitorMode monitorMode, out MnetCommandsAnalyzer.FunctionIdentifyMonResModel res)
         {
             //--簡易監視
             if (monitorMode == IndividualMonitorMode.Simple)
             {
-                res = new FunctionIdentifyMonResModel();
+                res = new MnetCommandsAnalyzer.FunctionIdentifyMonResModel();
                 // In Simple mode res is returned empty, so the caller's identification flags stay
                 // at their defaults.
                 SimpleMonitorTypeTwo();
@@ -292,7 +292,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             // 個別監視前に運転状態を"不明"にしておく
             var status = UpdateOperationStatus.OperationStatus.Unsupported;
 
-            res = new FunctionIdentifyMonResModel();
+            res = new MnetCommandsAnalyzer.FunctionIdentifyMonResModel();
 
             var address = UnitAttribute.Address;
             // マルチポーリング用の識別子を生成
@@ -606,10 +606,10 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
         /// </summary>
         /// <param name="monitorMode">監視モード</param>
         /// <param name="res">機種判別/機能判別の内容</param>
-        private void IndividualMonitorTypeTwo(IndividualMonitorMode monitorMode, out FunctionIdentifyMonResModel res)
+        private void IndividualMonitorTypeTwo(IndividualMonitorMode monitorMode, out MnetCommandsAnalyzer.FunctionIdentifyMonResModel res)
         {
             // 結果出力部品
-            res = new FunctionIdentifyMonResModel();
+            res = new MnetCommandsAnalyzer.FunctionIdentifyMonResModel();
             //--簡易監視
             if (monitorMode == IndividualMonitorMode.Simple)
             {
@@ -812,10 +812,10 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
         /// </summary>
         /// <param name="monitorMode">監視モード</param>
         /// <param name="res">機種判別/機能判別の内容</param>
-        private void IndividualMonitorTypeOneHalfTwo(IndividualMonitorMode monitorMode, out FunctionIdentifyMonResModel res)
+        private void IndividualMonitorTypeOneHalfTwo(IndividualMonitorMode monitorMode, out MnetCommandsAnalyzer.FunctionIdentifyMonResModel res)
         {
             // 機能判別
-            res = new FunctionIdentifyMonResModel();
+            res = new MnetCommandsAnalyzer.FunctionIdentifyMonResModel();
             //--簡易監視
             if (monitorMode == IndividualMonitorMode.Simple)
             {
