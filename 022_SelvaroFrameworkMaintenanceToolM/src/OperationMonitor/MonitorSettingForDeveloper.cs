@@ -59,7 +59,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.OperationMonitor
 
         private OperationMonitorLibrary.FileName MonitorTableKey(int address)
         {
-            return _mtNetPack.MonDataFile.GetFileName(_mtNetPack.UnitAttributeInfo[address]);
+            return _mtNetPack.MonDataFile.GetMonFileName(_mtNetPack.UnitAttributeInfo[address]);
         }
 
         private int CommandCount(UnitAttribute attr, OperationMonitorLibrary.FileName fileName)
@@ -71,7 +71,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.OperationMonitor
             // 0.
             if ((fileName.master != "") && (fileName.symbol == ""))
             {
-                commands = _mtNetPack.MonDataFile.GetCommands(fileName.master);
+                commands = _mtNetPack.MonDataFile.LoadRxModelSelTable(fileName.master);
                 count = commands.Length;
             }
             else if ((fileName.master != "") && (fileName.symbol != ""))
@@ -79,8 +79,8 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.OperationMonitor
                 string[] dataArray;
                 string[] mainArray = null;
                 int[] symbolKeyArray = null;
-                _mtNetPack.MonDataFile.GetCommands(attr, out mainArray, out symbolKeyArray);
-                MonitorCommandGenerator.CommandUnion(mainArray, symbolKeyArray, out commands, out dataArray);
+                _mtNetPack.MonDataFile.LoadSymbolTable(attr, out mainArray, out symbolKeyArray);
+                MonitorCommandGenerator.yt(mainArray, symbolKeyArray, out commands, out dataArray);
                 count = commands.Length;
             }
 

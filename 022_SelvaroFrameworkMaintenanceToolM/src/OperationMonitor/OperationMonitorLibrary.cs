@@ -616,7 +616,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.OperationMonitor
                 // setter must run before this method.
                 bool canUseLumpMonitor = isSupportEachIdentification(_unitAdrs[i]);
 
-                if (!monitorCommandGenerator.MakeMonitorCommands(_unitAdrs[i], _unitAdrs, _requestID, canUseLumpMonitor, false, out _txCommandAll[i], out _rxCommandAll[i], out _dspTblAll[i]))
+                if (!monitorCommandGenerator.yt(_unitAdrs[i], _unitAdrs, _requestID, canUseLumpMonitor, false, out _txCommandAll[i], out _rxCommandAll[i], out _dspTblAll[i]))
                 {
                     // On failure the arrays are left partly filled and no command sets or offline
                     // tables are built.
@@ -848,7 +848,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.OperationMonitor
             // _unitAdrs.
             for (int i = 0; i < this._unitAdrs.Length; i++)
             {
-                MonitorCommandAnalyzer.UpdateDispTblByRxCmd(e.MonitorData[i].RxCommand, this._rxCommandAll[i], this._mtNetPack.MonDataFile.MonConvTbl, ref this._dspTblAll[i], _mtNetPack.ValueDispType);
+                MonitorCommandAnalyzer.CreateMonDataDsp(e.MonitorData[i].RxCommand, this._rxCommandAll[i], this._mtNetPack.MonDataFile.MonConvTbl, ref this._dspTblAll[i], _mtNetPack.ValueDispType);
             }
 
             // The monitor header rows are written only on the first completed cycle. They must
@@ -1331,7 +1331,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.OperationMonitor
 
                 for (int i = 0; i < this._unitAdrs.Length; i++)
                 {
-                    MonitorCommandAnalyzer.UpdateDispTblByRxCmd(rxCmdAll[i], this._rxCommandAll[i], this._mtNetPack.MonDataFile.MonConvTbl, ref rfDspTblOffline[i], _mtNetPack.ValueDispType);
+                    MonitorCommandAnalyzer.CreateMonDataDsp(rxCmdAll[i], this._rxCommandAll[i], this._mtNetPack.MonDataFile.MonConvTbl, ref rfDspTblOffline[i], _mtNetPack.ValueDispType);
                 }
                 return true;
             }
@@ -1512,7 +1512,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.OperationMonitor
         /// <returns></returns>
         public string GetTableFileName(int adr)
         {
-            MonDataFile.FileName filename = _mtNetPack.MonDataFile.GetTableFileName(_mtNetPack.UnitAttributeInfo[adr]);
+            FileName filename = _mtNetPack.MonDataFile.GetMonFileName(_mtNetPack.UnitAttributeInfo[adr]);
             return filename.master;
         }
 
@@ -1551,7 +1551,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.OperationMonitor
                 }
             }
 
-            if (_mtNetPack.MonDataFile.GetTableFileName(unitAtr, out strFileName) == false)
+            if (_mtNetPack.MonDataFile.IsExistMonFiles(unitAtr, out strFileName) == false)
             {
                 refAtr = unitAtr.AttributeName;
                 refFileName = strFileName;
@@ -1569,7 +1569,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.OperationMonitor
         /// <returns>テーブル</returns>
         public GraphDispTbl[] GetGdpTable(UnitAttribute unitAtr)
         {
-            return _mtNetPack.MonDataFile.GetGdpTable(unitAtr);
+            return _mtNetPack.MonDataFile.LoadGraphDispTable(unitAtr);
         }
 
         /// <summary>
@@ -1578,7 +1578,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.OperationMonitor
         /// <returns>項目名(ディスパッチ名)リスト</returns>
         public string[] GetGraphProhibitTable()
         {
-            return _mtNetPack.MonDataFile.GetGraphProhibitTable();
+            return _mtNetPack.MonDataFile.LoadGraphPrintFormat();
         }
 
         /// <summary>
@@ -1587,7 +1587,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.OperationMonitor
         /// <returns>項目名(ディスパッチ名)リスト</returns>
         public string[] GetSpreadProhibitTable()
         {
-            return _mtNetPack.MonDataFile.GetSpreadProhibitTable();
+            return _mtNetPack.MonDataFile.LoadSpreadPrintFormat();
         }
 
         /// <summary>
@@ -2216,7 +2216,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.OperationMonitor
         {
             // A line count defined in the data file takes precedence. Otherwise the largest
             // classic Y position in the live table is used, and 0 for unknown addresses.
-            int lineCount = _mtNetPack.MonDataFile.GetClassicDispLineCount(_mtNetPack.UnitAttributeInfo[adr]);
+            int lineCount = _mtNetPack.MonDataFile.Get_DispLineCount(_mtNetPack.UnitAttributeInfo[adr]);
             if (lineCount != 0)
             {
                 return lineCount;
@@ -2795,7 +2795,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.OperationMonitor
             }
             ConvTbl convtbl = tbl[dspItem.ItemNo];
 
-            dspItem.DispEnabled = MonitorCommandAnalyzer.IdentificationDspFlag(convtbl.DspFlg, _edition);
+            dspItem.DispEnabled = MonitorCommandAnalyzer.CheckEnabled(convtbl.DspFlg, _edition);
         }
 
         /// <summary>
@@ -2815,7 +2815,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.OperationMonitor
             {
                 // The cache key does not include the edition, so this instance must keep one
                 // edition.
-                m_convBuf[tableName][convTableFileNo] = _mtNetPack.MonDataFile.GetConvTbl(tableName, convTableFileNo, MonitorEdition);
+                m_convBuf[tableName][convTableFileNo] = _mtNetPack.MonDataFile.LoadConvTable(tableName, convTableFileNo, MonitorEdition);
             }
             return m_convBuf[tableName][convTableFileNo];
         }

@@ -121,7 +121,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.OperationMonitor
                 {
                     filteredDdpTbl = new SortedList<int, string>();
                     var attr = MtNetPack.UnitAttributeInfo[adrs[i]];
-                    var master = MtNetPack.MonDataFile.GetFileName(attr).master;
+                    var master = MtNetPack.MonDataFile.GetMonFileName(attr).master;
                     foreach (var item in ddpTbls[i])
                     {
                         // Only names listed under this unit's master-file key are kept, and the
@@ -155,7 +155,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.OperationMonitor
             for (int i = 0; i < monitorDispTbl.GetLength(0); i++)
             {
                 UnitAttribute attr = this.MtNetPack.UnitAttributeInfo[adrs[i]];
-                var master = this.MtNetPack.MonDataFile.GetFileName(attr).master;
+                var master = this.MtNetPack.MonDataFile.GetMonFileName(attr).master;
                 for (int j = 0; j < monitorDispTbl[i].Length; j++)
                 {
                     MonitorDispTbl tbl = monitorDispTbl[i][j];
