@@ -1653,7 +1653,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.OperationMonitor
             }
 
             //トレンドファイルを取得できるか
-            if (!_mtNetPack.MonDataFile.CanGetMdpHst(unitAtr))
+            if (!_mtNetPack.MonDataFile.IsExistConvTables(unitAtr))
             {
                 return false;
             }
@@ -1668,7 +1668,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.OperationMonitor
         /// <returns>クラシックフォームを表示できるかどうか</returns>
         internal bool JudgeClassicDispEnabled(UnitAttribute unitAtr)
         {
-            return _mtNetPack.MonDataFile.IsMasterFileExist(unitAtr);
+            return _mtNetPack.MonDataFile.IsMonitorAvailable(unitAtr);
         }
 
         /// <summary>
