@@ -94,7 +94,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
         /// The data of the cycle before (old) and of this cycle (new), as the monitor table shows
         /// them side by side; a cycle not stored gives a fresh instance, as GetCycleData(int) does.
         /// </summary>
-        private void GetCycleData(int cycle, out T oldData, out T newData)
+        public void GetCycleData(int cycle, out T oldData, out T newData)
         {
             oldData = GetCycleData(cycle - 1);
             newData = GetCycleData(cycle);

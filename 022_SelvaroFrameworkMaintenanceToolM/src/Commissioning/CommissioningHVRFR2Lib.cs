@@ -722,7 +722,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Commissioning
                 this.HsAddresses = new List<int>(hsAddrs);
 
                 this.m_trsDspData = new TrsDispDataMethod(mtLib.ValueDispType);
-                this.m_ptnTbl = mtLib.MonDataFile.GetPatternTbl((Selvaro.Framework.MaintenanceTool.MtNetLibrary.OperationMonitor.OperationMonitorLibrary.Edition)Behavior.IFunctionDriveMonitor.GetOperationalMode());
+                this.m_ptnTbl = mtLib.MonDataFile.LoadPatternTable((Selvaro.Framework.MaintenanceTool.MtNetLibrary.OperationMonitor.OperationMonitorLibrary.Edition)Behavior.IFunctionDriveMonitor.GetOperationalMode());
             }
 
             public void CreateCsvFile()

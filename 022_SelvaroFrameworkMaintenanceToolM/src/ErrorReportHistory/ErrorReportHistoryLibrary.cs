@@ -203,7 +203,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.ErrorReportHistory
             UnitAttribute unitAtr = _mtNetPack.UnitAttributeInfo[adr];
 
             /* 警報コードテーブル取得 */
-            _errCodeTbls = _mtNetPack.MonDataFile.GetErrCodeTbl(unitAtr);
+            _errCodeTbls = _mtNetPack.MonDataFile.LoadErrorCode(unitAtr);
 
             /*--- モニタ ---*/
             if (unitAtr.AttributeCode == 176 || unitAtr.AttributeCode == 177 || unitAtr.AttributeCode == 178)
