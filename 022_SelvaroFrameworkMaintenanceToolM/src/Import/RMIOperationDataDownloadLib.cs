@@ -289,7 +289,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Import
 
             MainteToolNetPackage = mtNetPack;
             IsHddCheck = isHddCheck;
-            _processLog = LogManager.GetLogOutputInstance(LogType.INF);
+            _processLog = LogManager.GetLogOutputInstance(LogType.Process);
 
             // The token handler keeps the client's token current when the library receives a new
             // one; Dispose removes this subscription.
