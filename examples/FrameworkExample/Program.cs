@@ -93,7 +93,7 @@ static class Program
         }
         string reply = ((G50XmlCommandSet)result.CommandSet).GetRespString().Last();
         Console.WriteLine("  SET then GET TempUnit: {0}, reply: {1}", result.EventStatus, reply.Replace("\r", "").Replace("\n", ""));
-        Step("TempUnit in the reply", () => ((XmlSystemData)XmlFactory.CreateXml(typeof(XmlSystemData), reply, null, null)).GetAllValues().TempUnit);
+        if (reply.Length > 0) Step("TempUnit in the reply", () => ((XmlSystemData)XmlFactory.CreateXml(typeof(XmlSystemData), reply, null, null)).GetAllValues().TempUnit);
 
         // The driver G50Factory returns over that manager; its M-NET calls build their XML from hidden tables.
         var g50 = (G50FamilyParam)param;
