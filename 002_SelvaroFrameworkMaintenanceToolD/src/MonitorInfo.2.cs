@@ -11,6 +11,25 @@ namespace Selvaro.Framework.MaintenanceTool.Database
     /// </summary>
     public class MonitorInfoModel
     {
+        /// <summary>
+        /// Monitor kind of the monitor data imported from an RMI file (RMIFileAnalysis stores it in
+        /// MoniType as its number and selects the imported rows by it). The checkout gives no
+        /// number; chosen: 0 (the other kinds are stored as text of the hidden tables).
+        /// </summary>
+        public enum RMIMonitorSetMonitorType
+        {
+            rm = 0,
+        }
+
+        /// <summary>
+        /// Connection state RMIFileAnalysis stores in ConnectStatus as its number for imported
+        /// data (no connection was made). The checkout gives no number; chosen: 0.
+        /// </summary>
+        public enum RMIConnectStatus
+        {
+            UnConnected = 0,
+        }
+
         /// <summary>リクエスト ID</summary>
         public string RequestID;
         /// <summary>モニタ名</summary>

@@ -164,14 +164,14 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
         /// 操作記録として記録するコマンド（書込み系）
         /// </summary>
         public static readonly string[] OperationSendCommands = {
-            Mnet.ON_OFF_SET,
-            Mnet.MODE_SET,
-            Mnet.TEMP_SET,
-            Mnet.NAME_SET,
-            Mnet.BUZZER_SET,
-            Mnet.VD_START_SET,
-            Mnet.VD_STOP_SET,
-            Mnet.IC_VENT_SET
+            tv.ON_OFF_SET,
+            tv.MODE_SET,
+            tv.TEMP_SET,
+            tv.NAME_SET,
+            tv.BUZZER_SET,
+            tv.VD_START_SET,
+            tv.VD_STOP_SET,
+            tv.IC_VENT_SET
         };
 
     }

@@ -95,8 +95,8 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
       string kisyu = myOcUnit.GetKisyuLabel( true );
       if( kisyu == "" )
       {
-        // Falls back to Y() only when the label is exactly empty; a null label is passed through.
-        kisyu = myOcUnit.Y();
+        // Falls back to the monitor display text only when the label is exactly empty; a null label is passed through.
+        kisyu = myOcUnit.GetMonDispChar();
       }
 
       result.MyOcKisyu = kisyu;

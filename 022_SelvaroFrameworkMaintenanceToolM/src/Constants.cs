@@ -19,5 +19,8 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
         public const string UnitTypeNameBu = "BU系";
         public const string UnitTypeNameCa = "CA系";
         public const string UnitTypeNameCc = "CC系";
+        // Operand of the BC SV set that TestToolLibrary.ResetAntiFreezing sends to leave the
+        // anti-freezing mode; the checkout does not give it: chosen as the two-digit hex "00" (off).
+        public const string RESET = "00";
     }
 }

@@ -697,15 +697,15 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 
             string[] dummyData = new string[0];
             string[] dummyRomSubData = new string[0];
-            String[] monitorCommand = monitorCmdGenerator.GenerateMonitorCommand(unitAttr, responseCommands, out dummyData, out dummyRomSubData);
+            String[] monitorCommand = monitorCmdGenerator.yt(unitAttr, responseCommands, out dummyData, out dummyRomSubData);
 
             // When no monitor command comes back, nothing is stored for this unit.
             if (monitorCommand.Length > 0)
             {
-                MonitorDispTbl[] dispTbls = monitorCmdGenerator.GetDispTbl(unitAttr, monitorCommand, dummyData, dummyRomSubData);
+                MonitorDispTbl[] dispTbls = monitorCmdGenerator.yt(unitAttr, monitorCommand, dummyData, dummyRomSubData);
 
                 //dbのMonitorInfoに格納
-                monitorCmdGenerator.StoreMonitorInfoUpdateDB(reportID, unitAttr, dummyData, dummyRomSubData, dispTbls);
+                monitorCmdGenerator.yt(reportID, unitAttr, dummyData, dummyRomSubData, dispTbls);
             }
         }
 

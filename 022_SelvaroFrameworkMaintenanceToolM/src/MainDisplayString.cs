@@ -215,7 +215,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                     tempString = Properties.Resources.PowerStatus_Energized;
                     break;
                 case ePowerStatus.Unknown:
-                    tempString = Mnet.NO_FORMAT;
+                    tempString = tv.NO_FORMAT;
                     break;
             }
             return tempString;

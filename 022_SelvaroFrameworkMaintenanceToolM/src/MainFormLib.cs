@@ -103,7 +103,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                     }
                     else
                     {
-                        tmp[1] = unitAttr.AttributeCode.ToString(Mnet.HEX_FORMAT);
+                        tmp[1] = unitAttr.AttributeCode.ToString(tv.HEX_FORMAT);
                     }
                 }
                 else
@@ -251,9 +251,9 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 
             #endregion
 
-            // The operation columns 8 to 13 are filled only in SecondMode. In other modes they
+            // The operation columns 8 to 13 are filled only in the second mode (offline). In other modes they
             // stay null, while the code columns 14 to 18 are always filled.
-            if (_mtNetPack.OpeMode.OnOffModeInfo == ModeInfo.SecondMode)
+            if (_mtNetPack.OpeMode.OnOffModeInfo == OperateMode.OnOffModeInfomation.OfflineMode)
             {
                 if (unitAttr is IIndoorSeries)
                 {
@@ -285,7 +285,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                     {
                         // Values of 999 and above are treated as no reading, and the column stays
                         // blank.
-                        tmp[10] = info.GetTempAirIntake().ToString(Mnet.F1_FORMAT);
+                        tmp[10] = info.GetTempAirIntake().ToString(tv.F1_FORMAT);
                     }
 
                     //設定温度
@@ -293,7 +293,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                     {
                         // Whether the set temperature can be shown is decided by the unit itself,
                         // not by a sentinel value.
-                        tmp[11] = info.GetTempAirSet().ToString(Mnet.F1_FORMAT);
+                        tmp[11] = info.GetTempAirSet().ToString(tv.F1_FORMAT);
                     }
                 }
 
@@ -318,11 +318,11 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 
             {
                 //属性コード
-                tmp[14] = unitAttr.AttributeCode.ToString(Mnet.HEX_FORMAT);
+                tmp[14] = unitAttr.AttributeCode.ToString(tv.HEX_FORMAT);
                 //機種コード
-                tmp[15] = unitAttr.KisyuCode.ToString(Mnet.HEX_FORMAT);
+                tmp[15] = unitAttr.KisyuCode.ToString(tv.HEX_FORMAT);
                 //場所コード
-                tmp[16] = unitAttr.FactoryPlaceCode.ToString(Mnet.HEX_FORMAT);
+                tmp[16] = unitAttr.FactoryPlaceCode.ToString(tv.HEX_FORMAT);
             }
 
             //M仕様
@@ -336,7 +336,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             if (unitAttr.TypeCode != 999)
             {
                 // 999 marks no type code, and that case is left blank like the other sentinels.
-                tmp[18] = unitAttr.TypeCode.ToString(Mnet.HEX_FORMAT);
+                tmp[18] = unitAttr.TypeCode.ToString(tv.HEX_FORMAT);
             }
 
             return tmp;

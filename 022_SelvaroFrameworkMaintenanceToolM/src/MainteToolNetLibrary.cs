@@ -1132,11 +1132,24 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 
         internal bool GetUnitAttrEx(int address, out int attributeCode, out int kisyuCode, out int factoryPlaceCode) => GetUnitAttribute(address, out attributeCode, out kisyuCode, out factoryPlaceCode);
 
+        // IcOperationStateRestore asks under this name whether a unit answers at an address and
+        // compares the first value with an attribute code; OldMeasMcManage asks the same under the
+        // second name and reads only the result. Both are the attribute request above.
+        internal bool XmlAnalyze(int address, out int attributeCode, out int kisyuCode, out int factoryPlaceCode) => GetUnitAttribute(address, out attributeCode, out kisyuCode, out factoryPlaceCode);
+
+        internal bool GetUnitDetailInformation(int address, out int attributeCode, out int kisyuCode, out int factoryPlaceCode) => GetUnitAttribute(address, out attributeCode, out kisyuCode, out factoryPlaceCode);
+
         /// <summary>Format of the attribute code in a monitor record (two hex digits, as elsewhere in the library).</summary>
         internal const string MONITOR_RECORD_ATTRIBUTE_FORMAT = "X2";
 
         /// <summary>Comment mark of the setting tables read through BralefenFile.GetReadLine (a line with it is skipped).</summary>
         internal const string COMMENT_SIGN_RECORD = "'";
+
+        /// <summary>File name of the AHC I/O setting table in the table folder (AHCIOSettingTable); text of the hidden table.</summary>
+        internal static string CNA_IO_SETTING_TABLE => tv.CNA_IO_SETTING_TABLE;
+
+        /// <summary>Line-break mark AHCIOSettingTable removes from item names; text of the hidden table.</summary>
+        internal static string NL_SIGNAL => tv.NL_SIGNAL;
         #endregion
 
 

@@ -240,7 +240,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             {
                 // Logs the stack trace, then rethrows so the caller still sees the failure. Rows
                 // processed before the exception keep their new values.
-                LogManager.GetLogOutputInstance(LogType.Error).OutputLog(
+                LogManager.GetLogOutputInstance(LogType.Process).OutputLog(
                 String.Format("[{0}] {1}",
                 ex.StackTrace, Logger.ErrorMsg.InternalPgmError));
                 throw;

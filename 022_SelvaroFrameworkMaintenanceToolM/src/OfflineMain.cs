@@ -1140,9 +1140,9 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                             .Append(string.Format(G50Const.CmUnitNameString.XmlKinshi2, this._mnConverterInfo.Model.ToString()))
                             .Append(G50Const.CmUnitNameString.Comma)
                             .Append(string.Format(G50Const.CmUnitNameString.XmlKinshi3, this._mnConverterInfo.ConnectType.ToString()));
-                        // The modem telephone number and tone are written only for ISDN
+                        // The modem telephone number and tone are written only for modem
                         // connections.
-                        if (MNConverterConnect.ISDN == this._mnConverterInfo.ConnectType)
+                        if (MNConverterConnect.modem == this._mnConverterInfo.ConnectType)
                         {
                             result.Append(G50Const.CmUnitNameString.Semicolon)
                                 .Append(string.Format(G50Const.CmUnitNameString.XmlKinshi4, this._mnConverterInfo.ModemTelNo))
@@ -1153,15 +1153,15 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                     case ConnectDeviceType.G50:
                         result.Append(G50Const.CmUnitNameString.Semicolon)
                             .Append(string.Format(G50Const.CmUnitNameString.XmlKinshi3, this._g50Info.G50Connect.ToString()));
-                        // The IP address is written for LAN and PasseLan, and also inside the
-                        // NakasG50 block below. Https gets only the connection type.
+                        // The IP address is written for LAN and VPN, and also inside the
+                        // dial-up block below.
                         if (G50ConnectMode.LAN == this._g50Info.G50Connect ||
-                            G50ConnectMode.PasseLan == this._g50Info.G50Connect)
+                            G50ConnectMode.VPN == this._g50Info.G50Connect)
                         {
                             result.Append(G50Const.CmUnitNameString.Semicolon)
                                 .Append(string.Format(G50Const.CmUnitNameString.XmlKinshi6, this._g50Info.G50IPAddress));
                         }
-                        if (G50ConnectMode.NakasG50 == this._g50Info.G50Connect)
+                        if (G50ConnectMode.DialupNetwork == this._g50Info.G50Connect)
                         {
                             result.Append(G50Const.CmUnitNameString.Semicolon)
                                 .Append(string.Format(G50Const.CmUnitNameString.XmlKinshi7, this._g50Info.DialupEntryName))
@@ -1191,7 +1191,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
         public void GetCurConnectMethodForLegacy(out int curConnectMethod, out bool isCustomerManageMode)
         {
             // These are numeric codes expected by legacy files. Offline is always 4, customer
-            // management mode is 7, and anything unrecognised is 0. LAN and Https both map to 2.
+            // management mode is 7, and anything unrecognised is 0. LAN (HTTPS included) maps to 2.
             int tempConnectMethod = 0;
             // The isCustomerManageMode output is always false, whatever the field holds. Customer
             // management mode is reported only through code 7.
@@ -1207,7 +1207,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                         {
                             tempConnectMethod = 1;
                         }
-                        else if (MNConverterConnect.ISDN == this._mnConverterInfo.ConnectType)
+                        else if (MNConverterConnect.modem == this._mnConverterInfo.ConnectType)
                         {
                             tempConnectMethod = 5;
                         }
@@ -1222,15 +1222,15 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                         {
                             tempConnectMethod = 2;
                         }
-                        else if (G50ConnectMode.NakasG50 == this._g50Info.G50Connect)
+                        else if (G50ConnectMode.DialupNetwork == this._g50Info.G50Connect)
                         {
                             tempConnectMethod = 3;
                         }
-                        else if (G50ConnectMode.PasseLan == this._g50Info.G50Connect)
+                        else if (G50ConnectMode.VPN == this._g50Info.G50Connect)
                         {
                             tempConnectMethod = 6;
                         }
-                        else if (G50ConnectMode.Https == this._g50Info.G50Connect)
+                        else if (G50ConnectMode.LAN == this._g50Info.G50Connect)
                         {
                             tempConnectMethod = 2;
                         }

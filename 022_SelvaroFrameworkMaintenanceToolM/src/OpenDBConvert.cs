@@ -106,7 +106,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             // uncancelled.
             this.OpenDBManager.OperationMonitorData.SetCancel(false);
 
-            ProcessLog = LogManager.GetLogOutputInstance(LogType.UI);
+            ProcessLog = LogManager.GetLogOutputInstance(LogType.Process);
         }
 
         /// <summary>
@@ -138,7 +138,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             List<UnitInfoModel> unitInfoModels = DBManager.UnitInfo.Get(requestID);
             // The unit manager is rebuilt from the database for this request; units from an
             // earlier request are dropped first.
-            MtNetPack.UnitInfoManager.Clear();
+            MtNetPack.UnitInfoManager.CreateAllUnitAttributeAsUnknown();
             foreach (UnitInfoModel unitInfo in unitInfoModels)
             {
                 MtNetPack.UnitInfoManager.CreateUnit((int)unitInfo.UnitAdrs, (int)unitInfo.UnitAttrCode, (int)unitInfo.UnitKisyuCode, (int)unitInfo.LocationCode);

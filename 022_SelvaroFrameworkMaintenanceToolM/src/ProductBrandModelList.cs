@@ -25,9 +25,9 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
         {
             //何もしない時は、カラのリストを返す
             var ret = new ProductBrandModelList();
-            // When no brand display is chosen, the empty list makes every conversion return its
-            // input unchanged.
-            if (type == ValueDisplayTypeModel.ProductBrandDisplayType.None)
+            // For the own brand (the initial choice) the empty list makes every conversion return
+            // its input unchanged.
+            if (type == ValueDisplayTypeModel.ProductBrandDisplayType.MelvirixElectric)
             {
                 return ret;
             }

@@ -94,7 +94,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 
         switch (tone)
         {
-            case MNConverterModemTone.Modem:
+            case MNConverterModemTone.ToneAuto:
                 toneStr = "Modem";
                 break;
             case MNConverterModemTone.Pulse:
@@ -155,8 +155,8 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                     toneStr = Regex.Replace(readStr, @"Customer:(.*),PhoneNo:(.*),Tone:(.*)", @"$3");
 
                     //変換する
-                    MNConverterModemTone tone = MNConverterModemTone.Modem;
-                    // If no enum value matches the stored tone text, tone stays Modem.
+                    MNConverterModemTone tone = MNConverterModemTone.ToneAuto;
+                    // If no enum value matches the stored tone text, tone stays ToneAuto (written as "Modem").
                     foreach ( MNConverterModemTone toneItem in Enum.GetValues( typeof( MNConverterModemTone ) ) )
                     {
                         string toneItemName = ((int)toneItem).ToString();

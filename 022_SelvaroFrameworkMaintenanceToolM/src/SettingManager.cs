@@ -59,6 +59,16 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
         }
 
         /// <summary>
+        /// 詳細モニタ安定化待ち時間(分): how far back EstimateSpurtTemperature looks (0 or less: not
+        /// at all). Default 0, the value TextConvert starts with; the section and key names are text
+        /// of the hidden table, as the other settings here.
+        /// </summary>
+        internal int GetStabilizationWaitTime()
+        {
+            return _iniManager.GetNumber(CEN.tv.STABILIZATION_WAIT_TIME_SECTION, CEN.tv.STABILIZATION_WAIT_TIME_KEY, 0);
+        }
+
+        /// <summary>
         /// Values outside 0-20 seconds fall back to the default of 10.
         /// </summary>
         internal int GetCommTestAbortWaitTime()

@@ -11,6 +11,13 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 {
     public class TrsDispDataMethod
     {
+        // Data lengths of the unit-number and circuit-number items, whose display table numbers
+        // OpenDBConvert keeps. Values as their names read; each has the 0x80 bit that makes
+        // GetDBDispPattern use the item's own table number.
+        public const int DATLEN_128B_UNIT_NO = 128;
+        public const int DATLEN_144B_CIRCUIT_NO = 144;
+        public const int DATLEN_145B_CIRCUIT_NO = 145;
+
         /// <summary>
         /// Every converter takes the raw hex text and may set the flag when more than one status
         /// bit is on. The table below stores only this signature.

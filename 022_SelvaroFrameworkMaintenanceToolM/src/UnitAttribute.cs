@@ -45,6 +45,11 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             /// SF15・16Mkのスリムユニットか判定する
             /// </summary>
             UsePacSf16Mk = 0x2,
+
+            /// <summary>
+            /// The 2184 model code holds the PCB type code (RMIFileAnalysis sets it); next free bit, chosen.
+            /// </summary>
+            ON_2184_KISYU_CODE_IS_PCB = 0x4,
         }
 
         #endregion 列挙型
@@ -4223,6 +4228,25 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
         public bool IsCityMultiOutdoor()
         {
             return IsCityMultiOutdoor(_attributeCode, _kisyuCode);
+        }
+
+        /// <summary>
+        /// Whether the unit is of the outdoor-unit series (OperationMonitorLibrary asks): the
+        /// attributes OC, OS, HB, HS and HU, whose label GetKisyuLabel builds from the outdoor-unit name.
+        /// </summary>
+        public bool IsOutdoorUnitSeries()
+        {
+            switch (_attributeCode)
+            {
+                case 131:
+                case 155:
+                case 167:
+                case 168:
+                case 169:
+                    return true;
+                default:
+                    return false;
+            }
         }
 
         public static bool IsQAHV(int attributeCode, int kisyuCode, int typeCode)

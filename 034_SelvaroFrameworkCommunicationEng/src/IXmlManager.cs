@@ -15,6 +15,17 @@ namespace Selvaro.Framework.CommunicationEngine.G50Xml
         /// 高度化制御
         /// </summary>
         Advanced = 0x0A,
+
+        /// <summary>
+        /// MNET gateway (BM editions; MainteToolNetLibrary.CreateMnet). Value chosen past the last
+        /// function index of the G-50 XML; G50FunctionControl reads it from the Mainte record.
+        /// </summary>
+        MNETGateway = 0x16,
+
+        /// <summary>
+        /// Normal Ether-MNET (other editions; MainteToolNetLibrary.CreateMnet). Value chosen likewise.
+        /// </summary>
+        NormalEtherMnet = 0x17,
     }
 
 

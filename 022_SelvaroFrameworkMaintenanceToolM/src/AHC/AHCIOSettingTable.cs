@@ -270,7 +270,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.AHC
 					{
 						// A null record means the line is skipped, as comment lines marked with
 						// COMMENT_SIGN_RECORD are.
-						string[] recode = BralefenFile.GetReadLine(reader, (int)Column.Count, ',', true,MainteToolNetLibrary.COMMENT_SIGN_RECORD);
+						string[] recode = BralefenFile.GetReadLine(reader.ReadLine(), (int)Column.Count, ',', true,MainteToolNetLibrary.COMMENT_SIGN_RECORD);
 						if (recode != null)
 						{
 							IOSettingModel model = new IOSettingModel();

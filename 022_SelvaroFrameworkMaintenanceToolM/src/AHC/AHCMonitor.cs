@@ -1096,7 +1096,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.AHC
                     // 999は属性なし
                     if (AttributeCode == NoAttributeCode)
                     {
-                        return Resource.GetMessage(MessageCode.AttributeNone);
+                        return MessageLibrary.GetLabel(MessageLibrary.MessageKey.AttributeNone);
                     }
                     foreach (AttributeCodes code in Enum.GetValues(typeof(AttributeCodes)))
                     {
@@ -1187,7 +1187,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.AHC
             /// <param name="attributeName">属性名</param>
             public int GetAttributeCode(string attributeName)
             {
-                if (attributeName == Resource.GetMessage(MessageCode.AttributeNone))
+                if (attributeName == MessageLibrary.GetLabel(MessageLibrary.MessageKey.AttributeNone))
                 {
                     return NoAttributeCode;
                 }
@@ -1525,11 +1525,11 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.AHC
                     }
                     else if (FunctionCode == DefaultAHCCode)
                     {
-                        return Resource.GetMessage(MessageCode.CONST_NOT_USE);
+                        return MessageLibrary.GetLabel(MessageLibrary.MessageKey.CONST_NOT_USE);
                     }
                     else if (FunctionCode == NotExistsAHCCode)
                     {
-                        return Resource.GetMessage(MessageCode.CONST_NOT_FOUND);
+                        return MessageLibrary.GetLabel(MessageLibrary.MessageKey.CONST_NOT_FOUND);
                     }
                     // A code that is not in the table and is neither 253 nor 254 shows as an empty
                     // name.

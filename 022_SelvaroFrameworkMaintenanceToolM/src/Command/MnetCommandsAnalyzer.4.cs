@@ -98,7 +98,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Command
             var bit0 = code5 & 0x01;
             var moniOpe = (bit0 == 1) ?
                 Selvaro.Framework.MaintenanceTool.MtNetLibrary.AHCFX.FXDisplayFormatTable.Model.MoniOpeEnum.Monitor :
-                Selvaro.Framework.MaintenanceTool.MtNetLibrary.AHCFX.FXDisplayFormatTable.Model.MoniOpeEnum.NotMonitor;
+                Selvaro.Framework.MaintenanceTool.MtNetLibrary.AHCFX.FXDisplayFormatTable.Model.MoniOpeEnum.Operation;
 
             //c(下位4ビットの構成)
             //bit0:アナログ/デジタル[0:デジタル 1:アナログ]
@@ -185,17 +185,18 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Command
             var code5 = Convert.ToInt32(command.OP[5], 16);
             var monOpe = (code5 & 0x01) == 1 ?
                 Selvaro.Framework.MaintenanceTool.MtNetLibrary.AHCFX.FXIODataTable.Model.MoniOpeEnum.Monitor :
-                Selvaro.Framework.MaintenanceTool.MtNetLibrary.AHCFX.FXIODataTable.Model.MoniOpeEnum.NotMonitor;
+                Selvaro.Framework.MaintenanceTool.MtNetLibrary.AHCFX.FXIODataTable.Model.MoniOpeEnum.Operation;
 
             var register = Convert.ToInt32(command.OP[6], 16);
             var op8 = Convert.ToInt32(command.OP[8], 16);
 
-            // The lookup uses the Modbus address and OP[8] only. The copy keeps later list appends
+            // The lookup uses the Modbus address (within the row's usable range) and OP[8], the unit
+            // code the set request writes there, only. The copy keeps later list appends
             // out of the shared table.
             ioData = Common.BralefenCommon.DeepCopy(
                     AHCFX.FXIODataTable.TableData.Find(
-                        t => t.ModbusAddress == modbus
-                            && t.OperationCode == op8
+                        t => t.AvailableModbusList.Contains(modbus)
+                            && t.UnitCode == op8
                     ));
             // With no matching row the model is returned at once, without any Modbus, M-NET or
             // register entries. Callers must not expect those lists to be filled.

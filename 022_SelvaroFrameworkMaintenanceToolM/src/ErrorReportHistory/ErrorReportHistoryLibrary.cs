@@ -347,7 +347,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.ErrorReportHistory
         }        
         public bool ClearErrorHistory(ErrorType errType)
         {
-            return _mtNetPack.XmlMng.SetAlarmListCommand(errType);
+            return _mtNetPack.XmlMng.SetAlarmListCommand((G50AlarmListPriorityLevel)errType);
         }
         public void OutputCsv(string filePath, int targetAddress, ErrorReportHistoryModel model)
         {
@@ -803,7 +803,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.ErrorReportHistory
 
                         // Outdoor units take the detail code from field 14 when times are shown;
                         // units that allow detail codes get it again below.
-                        if(unitAtr.TypeCode == (int)UnitAttribute.UnitType.Outdoor)
+                        if(unitAtr.IsOutdoorUnitSeries())
                         {
                             recData.Detail = Convert.ToInt32(ProcessCHData(res, 14, 1), 16).ToString("D02");
                         }
@@ -887,7 +887,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.ErrorReportHistory
                 recData.Datatime = dateTimeOccurred.ToString("G");
 
                 // The entry is added with its priority level, unlike the other monitor paths.
-                errHistModel.AddDispRecord(recData, rec.priorityLevel);
+                errHistModel.AddDispRecord(recData, (ErrorType)rec.priorityLevel);
             }
         }
 

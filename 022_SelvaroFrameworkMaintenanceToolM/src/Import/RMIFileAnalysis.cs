@@ -1017,19 +1017,19 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Import
                 var unitAttr = this.CreateUnitAttribute(unitInfo);
 
                 string[] errMonTblNames, errResMonTblNames;
-                var schedule = monitorCommandGenerator.Schedule(
+                var schedule = monitorCommandGenerator.yt(
                     unitAttr,
                     rmiFile.ModelDataFileRecord.A0Commands.ToArray(),
                     out errMonTblNames,
                     out errResMonTblNames);
 
-                var tableReplacements = monitorCommandGenerator.TableReplacements(
+                var tableReplacements = monitorCommandGenerator.yt(
                     unitAttr,
                     schedule,
                     errMonTblNames,
                     errResMonTblNames);
 
-                monitorCommandGenerator.IsErr_SetMonDispTbl(
+                monitorCommandGenerator.yt(
                     requestID,
                     unitAttr,
                     errMonTblNames,
@@ -1427,7 +1427,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Import
                     if (isSlim)
                     {
                         unitInfo.UnitTypeCode = (short)pcb;
-                        unitInfo.InternalBit |= (int)UnitAttribute.E_INTERNAL_BIT.ON_2184_KISYU_CODE_IS_PCB;
+                        unitInfo.InternalBit |= (int)UnitAttribute.InternalBitKind.ON_2184_KISYU_CODE_IS_PCB;
                     }
                     unitInfo.UnitKisyuCode = unitInfo.UnitTypeCode;
                     unitInfo.UnitTypeCode = 999;
