@@ -20,7 +20,7 @@ namespace Selvaro.Framework.Tests.Command
         private const int ToolAddress = 0x00;
         private const int UnitAddress = 0x05;
 
-        private static string Exchange(string unitTableLine, string requestFrame)
+        internal static string Exchange(string unitTableLine, string requestFrame)
         {
             string table = Path.GetTempFileName();
             File.WriteAllText(table, unitTableLine + "\n");

@@ -1,0 +1,86 @@
+using Selvaro.Framework.CommunicationEngine.Kernel.Mnet;
+using Selvaro.Framework.MaintenanceTool.MtNetLibrary;
+using Selvaro.Framework.MaintenanceTool.MtNetLibrary.Command;
+using Xunit;
+
+namespace Selvaro.Framework.Tests.Command
+{
+    /// <summary>
+    /// 022 Command: for each command family whose analysis reads no hidden string (tv), the request
+    /// MnetCommandsGenerator builds, answered by the stand-in converter, read by MnetCommandsAnalyzer.
+    /// </summary>
+    public class MnetCommandFamilyTests
+    {
+        private const int Unit = 0x21;
+
+        private static string Answer(string request, string unitReply)
+        {
+            var frame = new MnetCommandFrame(CommDirection.Tx, 0x00, Unit, request);
+            string line = MnetCommandFrameTests.Exchange(string.Format("{0:X2} {1} {2}", Unit, request, unitReply), frame.ToString());
+            return new MnetCommandFrame(line).Command.ToCommand();
+        }
+
+        [Fact]
+        public void HumidifierMode()
+        {
+            var req = MnetCommandsGenerator.HumidOpeMonReq(Unit);
+            string reply = Answer(req.RequestCommand, MnetRecieveCommands.HumidifierMonRes + "02");
+            eHumidifierMode mode;
+            Assert.Equal(MnetCommandAnalyzerResult.OK, MnetCommandsAnalyzer.HumidOpeMonRes(reply, out mode));
+            Assert.Equal(eHumidifierMode.WaterShortage, mode);
+        }
+
+        [Fact]
+        public void Damper()
+        {
+            var req = MnetCommandsGenerator.DumperOpeMonReq(Unit);
+            string reply = Answer(req.RequestCommand, MnetRecieveCommands.DamperMonRes + "00");
+            eDamper damper;
+            Assert.Equal(MnetCommandAnalyzerResult.OK, MnetCommandsAnalyzer.DumperOpeMonRes(reply, out damper));
+            Assert.Equal(eDamper.Lossnay, damper);
+        }
+
+        [Fact]
+        public void FanSpeed()
+        {
+            var req = MnetCommandsGenerator.WindValueMonReq(Unit);
+            string reply = Answer(req.RequestCommand, MnetRecieveCommands.WindValueMon + "03");
+            int value;
+            Assert.Equal(MnetCommandAnalyzerResult.OK, MnetCommandsAnalyzer.WindValueMonRes(reply, out value));
+            Assert.Equal(3, value);
+        }
+
+        [Fact]
+        public void ValveOpening()
+        {
+            var req = MnetCommandsGenerator.ValvOpenMonReq(Unit);
+            string reply = Answer(req.RequestCommand, MnetRecieveCommands.ValveOpenMon + "0123000001");
+            int level;
+            eValveFixRelease fix;
+            Assert.Equal(MnetCommandAnalyzerResult.OK, MnetCommandsAnalyzer.ValveOpenMonRes(reply, out level, out fix));
+            Assert.Equal(123, level);
+            Assert.Equal(eValveFixRelease.Fix, fix);
+        }
+
+        [Fact]
+        public void NewMemoryDipSwitch()
+        {
+            var req = MnetCommandsGenerator.NewMemoryDipSWMonReq(Unit);
+            string reply = Answer(req.RequestCommand, MnetRecieveCommands.NewMemoryMon + "00000000000A03");
+            int op6, op7;
+            Assert.Equal(MnetCommandAnalyzerResult.OK, MnetCommandsAnalyzer.NewMemoryDipSWMonRes(reply, out op6, out op7));
+            Assert.Equal(0x0A, op6);
+            Assert.Equal(0x03, op7);
+        }
+
+        [Fact]
+        public void UnitTypeName()
+        {
+            var req = MnetCommandsGenerator.UnitTypeMonReq(Unit);
+            string reply = Answer(req.RequestCommand, MnetRecieveCommands.UnitTypeMonRes + "010203" + "50555859" + "00");
+            string name;
+            MnetCommandsAnalyzer.UnitTypeMonRes(reply, out name);
+            Assert.Equal("PUXY", name);
+        }
+    }
+}
