@@ -3,6 +3,9 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Runtime.Serialization;
+using Selvaro.Framework.MaintenanceTool.MtNetLibrary;
+using Selvaro.Framework.MaintenanceTool.MtNetLibrary.ValteFen;
 using Selvaro.Framework.MaintenanceTool.MtNetLibrary.ValteFen.API;
 using ValteFenServer;
 using Xunit;
@@ -10,17 +13,17 @@ using Xunit;
 namespace Selvaro.Framework.Tests.ValteFen
 {
     /// <summary>
-    /// ValteFenAPI (022 ValteFen/API: the upload service's JSON over HttpWebRequest) against the REST stand-in.
-    /// ValteFenLibrary, which keeps the token and asks for a new login on 401, stays out of the build
-    /// with MainteToolNetLibrary; the tests hand the token on as it does.
+    /// The maintenance-data upload (ValteFenLibrary over ValteFenAPI: JSON over HttpWebRequest) against the
+    /// REST stand-in, pointed at it through the library's Protocol and Host as the tool does. The facade it
+    /// is made with is the object the key-checked constructor would hand back (the upload calls never use it).
     /// </summary>
-    public class ValteFenApiTests : IDisposable
+    public class ValteFenUploadTests : IDisposable
     {
         private readonly string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "imp-valtefen-" + Guid.NewGuid().ToString("N"))).FullName;
         private readonly int port = FreePort();
         private readonly ValteFenStandIn server;
 
-        public ValteFenApiTests()
+        public ValteFenUploadTests()
         {
             File.WriteAllText(Path.Combine(folder, "users.txt"), "tech1\tpw1\tU001\n");
             Directory.CreateDirectory(Path.Combine(folder, "properties", "U001"));
@@ -45,23 +48,28 @@ namespace Selvaro.Framework.Tests.ValteFen
             return p;
         }
 
+        private ValteFenLibrary Library(int toPort)
+        {
+            var lib = new ValteFenLibrary((MainteToolNetLibrary)FormatterServices.GetUninitializedObject(typeof(MainteToolNetLibrary)));
+            lib.Protocol = "http";
+            lib.Host = "127.0.0.1:" + toPort;
+            return lib;
+        }
+
         [Fact]
         public void LoginListAndPostMaintenanceData()
         {
-            var api = new ValteFenAPI("http", "127.0.0.1:" + port);
-            var login = api.Login(new LoginReq { id = "tech1", password = "pw1" });
-            Assert.Equal(HttpStatusCode.OK, login.HttpStatus);
+            var lib = Library(port);
+            var login = lib.Login("tech1", "pw1");
             Assert.Equal(eAPIResult.ResultOK, login.ResponseData.result);
             Assert.Equal("U001", login.ResponseData.userId);
-            api.Service.Token = login.ResponseData.token;
 
-            var properties = api.GetPropertyInfo("U001");
-            var property = Assert.Single(properties.ResponseData.properties);
+            var property = Assert.Single(lib.GetProperties("U001").ResponseData.properties);
             Assert.Equal("P01", property.propertyId);
             Assert.Equal("Building A", property.name);
             Assert.Equal(1, property.equipmentCount);
 
-            var equipment = Assert.Single(api.GetEquipmentInfo("U001", "P01").ResponseData.equipments);
+            var equipment = Assert.Single(lib.GetEquipmentInfo("U001", "P01").ResponseData.equipments);
             Assert.Equal("E01", equipment.equipmentId);
             Assert.Equal("51", equipment.mnetAddress);
 
@@ -70,8 +78,7 @@ namespace Selvaro.Framework.Tests.ValteFen
             var record = new MaintenanceData.Data { datetime = "2026-12-01T09:31:00" };
             record.items.Add(new MaintenanceData.Data.Item { name = "TH1", value = "23.5" });
             data.data.Add(record);
-            var posted = api.PostMaintenanceData(data);
-            Assert.Equal(eAPIResult.ResultOK, posted.ResponseData.result);
+            Assert.Equal(eAPIResult.ResultOK, lib.PostMaintenanceData(data).ResponseData.result);
 
             string stored = File.ReadAllText(Directory.GetFiles(Path.Combine(folder, "histories", "E01")).Single());
             Assert.Contains("\"dateStart\":\"2026-12-01T09:30:00.0000000+09:00\"", stored);
@@ -79,30 +86,34 @@ namespace Selvaro.Framework.Tests.ValteFen
         }
 
         [Fact]
-        public void WithoutTokenTheServerAnswers401AndNoBodyIsRead()
+        public void AnUnauthorizedCallAsksForLoginAndIsRepeated_OrStopsWhenTheLoginIsDeclined()
         {
-            var api = new ValteFenAPI("http", "127.0.0.1:" + port);
-            var res = api.GetPropertyInfo("U001");
-            Assert.Equal(eCommResult.OK, res.CommResult);
-            Assert.Equal(HttpStatusCode.Unauthorized, res.HttpStatus);
-            Assert.Null(res.ResponseData);
+            var lib = Library(port);
+            int asked = 0;
+            lib.OnLoginRequired += () => { asked++; return lib.Login("tech1", "pw1").ResponseData.result == eAPIResult.ResultOK; };
+            Assert.Equal("P01", lib.GetProperties("U001").ResponseData.properties.Single().propertyId);
+            Assert.Equal(1, asked);
+
+            var declined = Library(port);
+            declined.OnLoginRequired += () => false;
+            Assert.Throws<ValteFenLibrary.LoginCancelException>(() => declined.GetProperties("U001"));
         }
 
         [Fact]
-        public void WrongPasswordIsAnAnswerWithAnotherResult()
+        public void ARefusedLoginKeepsNoToken()
         {
-            var login = new ValteFenAPI("http", "127.0.0.1:" + port).Login(new LoginReq { id = "tech1", password = "wrong" });
+            var lib = Library(port);
+            var login = lib.Login("tech1", "wrong");
             Assert.Equal(HttpStatusCode.OK, login.HttpStatus);
             Assert.NotEqual(eAPIResult.ResultOK, login.ResponseData.result);
-            Assert.Null(login.ResponseData.token);
+            lib.OnLoginRequired += () => false;
+            Assert.Throws<ValteFenLibrary.LoginCancelException>(() => lib.GetProperties("U001"));
         }
 
         [Fact]
         public void NoServerIsACommunicationError()
         {
-            var res = new ValteFenAPI("http", "127.0.0.1:" + FreePort()).Login(new LoginReq { id = "tech1", password = "pw1" });
-            Assert.Equal(eCommResult.CommError, res.CommResult);
-            Assert.Null(res.ResponseData);
+            Assert.Throws<ValteFenLibrary.CommunicationErrorException>(() => Library(FreePort()).Login("tech1", "pw1"));
         }
     }
 }
