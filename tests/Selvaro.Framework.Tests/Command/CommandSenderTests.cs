@@ -19,8 +19,7 @@ namespace Selvaro.Framework.Tests.Command
     /// converter stand-in. The facade's constructor is behind its key check (SKManager) and the 023
     /// converter driver reads hidden frame strings (see Mnet/MnetEngineTests), so the test takes the
     /// facade as the gate would have handed it over (not constructed here) with a monitor manager
-    /// whose polling goes over a line link to the stand-in, one frame a line as 022's own frame
-    /// class writes it. The manager's own transmit thread is the engine's part (MtNet tests).
+    /// over a line link to the stand-in, one frame a line as 022's own frame class writes it.
     /// </summary>
     public class CommandSenderTests
     {
@@ -76,27 +75,6 @@ namespace Selvaro.Framework.Tests.Command
             public void ClearRxBuffer(int address, string requestID) { }
         }
 
-        private sealed class LinePollingManager : MonitorManager
-        {
-            private readonly LineLink link;
-
-            public LinePollingManager(LineLink link)
-                : base(link, null, OperateMode.ConnectDeviceType.MnConverter, CultureInfo.InvariantCulture)
-            {
-                this.link = link;
-            }
-
-            public override CommandSet MultiPolling(CommandSet cmds)
-            {
-                foreach (SessionInfo session in cmds.Commands)
-                {
-                    string reply = link.Poll(session.SendAddress, session.RequestCommand, "");
-                    if (reply.Length > 0) session.ResponseCommands.Add(reply);
-                }
-                return cmds;
-            }
-        }
-
         private static void WithSender(string unitTable, Action<CommandSender> job)
         {
             string table = Path.GetTempFileName();
@@ -108,8 +86,16 @@ namespace Selvaro.Framework.Tests.Command
                 using (var client = new TcpClient("127.0.0.1", server.Port))
                 {
                     var lib = (MainteToolNetLibrary)FormatterServices.GetUninitializedObject(typeof(MainteToolNetLibrary));
-                    lib.MonManager = new LinePollingManager(new LineLink(client.GetStream()));
-                    job(new CommandSender(lib));
+                    lib.MonManager = new MonitorManager(new LineLink(client.GetStream()), null, OperateMode.ConnectDeviceType.MnConverter, CultureInfo.InvariantCulture);
+                    lib.MonManager.Start();
+                    try
+                    {
+                        job(new CommandSender(lib));
+                    }
+                    finally
+                    {
+                        lib.MonManager.Close();
+                    }
                 }
             }
             finally
