@@ -75,7 +75,8 @@ namespace Selvaro.Framework.Tests.Command
             public void ClearRxBuffer(int address, string requestID) { }
         }
 
-        private static void WithSender(string unitTable, Action<CommandSender> job)
+        /// <summary>The facade behind its gate, polling the stand-in's units (table lines "address prefix reply").</summary>
+        internal static void WithFacade(string unitTable, Action<MainteToolNetLibrary> job)
         {
             string table = Path.GetTempFileName();
             File.WriteAllText(table, unitTable);
@@ -90,7 +91,7 @@ namespace Selvaro.Framework.Tests.Command
                     lib.MonManager.Start();
                     try
                     {
-                        job(new CommandSender(lib));
+                        job(lib);
                     }
                     finally
                     {
@@ -112,8 +113,9 @@ namespace Selvaro.Framework.Tests.Command
             string table = string.Format("{0:X2} {1} {2}00\n{0:X2} {3} {4}00\n",
                 Unit, MnetSendCommands.DumperOpeMon, MnetRecieveCommands.DamperMonRes, set, MnetRecieveCommands.DamperSetRes);
 
-            WithSender(table, sender =>
+            WithFacade(table, lib =>
             {
+                var sender = new CommandSender(lib);
                 eDamper damper;
                 Assert.Equal(MnetCommandAnalyzerResult.OK, sender.MonitorDamper(Unit, out damper));
                 Assert.Equal(eDamper.Lossnay, damper);
