@@ -4,7 +4,6 @@ using System.Linq;
 using System.Text;
 using System.IO;
 using System.Windows.Forms;
-using Selvaro.Framework.MaintenanceTool.MtNetLibrary.UnitsCommon;
 using System.Runtime.InteropServices;
 using Selvaro.Framework.CommunicationEngine.Mnet;
 using Microsoft.Win32;
