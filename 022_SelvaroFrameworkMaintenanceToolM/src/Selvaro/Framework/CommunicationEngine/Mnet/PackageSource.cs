@@ -51,7 +51,9 @@ namespace Selvaro.Framework.CommunicationEngine.Mnet
             int hdCmCodeInt = int.Parse(reqMnetCommand.HD + reqMnetCommand.CM, System.Globalization.NumberStyles.AllowHexSpecifier);
             hdCmCodeInt += 0x80;
 
-            string resCommand = hdCmCodeInt.ToString("X2") + rcvCommand.Substring(4, rcvCommand.Length - 4);
+            // HD and CM are two hex digits each; the reply code keeps all four (X2 dropped the
+            // leading zero of every code below 0x1000, so no recorded reply matched).
+            string resCommand = hdCmCodeInt.ToString("X4") + rcvCommand.Substring(4, rcvCommand.Length - 4);
 
             System.Text.RegularExpressions.Match match = System.Text.RegularExpressions.Regex.Match(
                     resCommand, string.Format("{0}(?<dataIdentification>\\w*)", MnetRecieveCommands.DataIdentificationMonitorRes), System.Text.RegularExpressions.RegexOptions.IgnoreCase);
