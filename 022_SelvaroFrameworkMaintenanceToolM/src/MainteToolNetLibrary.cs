@@ -79,6 +79,9 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
         /// <summary> 対応機種モデル </summary>
         public ProductBrandModelList ProductBrandModels;
 
+        /// <summary> 環境ファイル(旧形式)管理 </summary>
+        public OldFileManager OldFileManager = new OldFileManager();
+
         /// <summary>運転モード</summary>
         public OperateMode OpeMode;
 

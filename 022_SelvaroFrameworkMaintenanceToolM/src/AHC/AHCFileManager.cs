@@ -77,6 +77,10 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.AHC
         }
         #endregion
 
+        /// <summary>
+        /// メンテナンスツールライブラリ (the host sets it; SelectVersion hands it on)
+        /// </summary>
+        public MainteToolNetLibrary MTNetPack { get; set; }
 
 
         /// <summary>
@@ -92,12 +96,12 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.AHC
             {
                 //1.00-1.25
                 case 1:
-                    return new AHCFileVersion1();
+                    return new AHCFileVersion1() { MTNetPack = this.MTNetPack };
                 //1.32-
                 case 2:
-                    return new AHCFileVersion2();
+                    return new AHCFileVersion2() { MTNetPack = this.MTNetPack };
                 default:
-                    return new AHCFileVersion1();
+                    return new AHCFileVersion1() { MTNetPack = this.MTNetPack };
             }
         }
 
