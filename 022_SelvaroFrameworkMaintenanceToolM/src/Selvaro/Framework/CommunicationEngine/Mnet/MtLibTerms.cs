@@ -55,5 +55,25 @@ namespace Selvaro.Framework.CommunicationEngine.Mnet
         internal const string regexLineHead = "^";
         internal const string regexLineTail = "$";
         internal const string formatUnitKey = "{0:X2}{1:X2}{2:X1}{3:X1}{4:X2}";
+
+        // Registry keys and command line TroubleShootingUtil finds and starts the PDF reader with.
+        // The checkout does not give them: each key takes its member's name as Windows spells such
+        // keys (wow6432Node is the key as it stands under HKEY_CLASSES_ROOT), the reader's program
+        // file is AcroRd32.exe, and a page is opened with the reader's open parameter
+        // ({0} page, {1} file).
+        internal const string wow6432Node = "Wow6432Node";
+        internal const string adobe = "Adobe";
+        internal const string acrobatReader = "Acrobat Reader";
+        internal const string acrobat = "Acrobat";
+        internal const string fildHandlers = "FileHandlers";
+        internal const string acroRdrDOpen = "AcroRdrDOpen";
+        internal const string acroRdrFile = "AcroRdrFile";
+        internal const string shell = "shell";
+        internal const string command = "command";
+        internal const string a10 = "10.0";
+        internal const string installPath = "InstallPath";
+        internal const string mainFileName = "MainFileName";
+        internal const string regPdfLaucherFileName = "AcroRd32.exe";
+        internal const string PDFfilePath = "/A \"page={0}\" \"{1}\"";
     }
 }
