@@ -28,6 +28,9 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
         internal const int DATA_NONE = 999;
         internal const int SPEC_ERR_UP = 999;
         internal const string Unknown = "-";
+        // Address of a drawn part of the refrigerant circuit diagram that is no real unit (RcDiagramLibrary's
+        // fan icon); not given by the checkout: -1, the "special device, no address" RcDispUnitInfoModel.Address names.
+        internal const int RC_ADDRESS = -1;
 
         /// <summary>
         /// Unit names and the offline reply marker the unit classes read. The text table is not in the

@@ -624,6 +624,18 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
         }
 
         /// <summary>
+        /// Shift/mask pattern (high nibble: right shift, low nibble: bit count, as GetDispValue reads it)
+        /// of the itemNo-th (1-based) item packed into one byte of a 4-6 byte-kind pre-error reply
+        /// (PreErrorDataMonitor). The checkout does not give the packing: chosen as 4 = eight 1-bit
+        /// items, 5 = four 2-bit items, 6 = two 4-bit items, from the low bits up.
+        /// </summary>
+        internal static int GetTriggerPattern(int byteNum, int itemNo)
+        {
+            int bits = 1 << (byteNum - 4);
+            return (((itemNo - 1) * bits) << 4) | bits;
+        }
+
+        /// <summary>
         /// 監視情報の味付けを行い値で返す
         /// </summary>
         /// <param name="src_val">監視コマンド値</param>

@@ -125,7 +125,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                 FunctionIdentify = funcInfo;
             }
             // MNCNVの場合はＧ５０の機能識別情報を使用する
-            else if (MtNetPack.UnitAttributeInfo[UnitAddress].CanIdentification(recieveCmd, out funcInfo))
+            else if (MtNetPack.UnitAttributeInfo[UnitAddress].JudgeLumpMonitorResponse(recieveCmd, out funcInfo))
             {
                 FunctionIdentify = funcInfo;
                 analyzeResult = MnetCommandAnalyzerResult.OK;
@@ -914,7 +914,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 
                     if (itemNoL != "0" && itemNoL != "FF" && dspNoL != "0" && dspNoL != "FF")
                     {
-                        if (convTbl[kanSysID, itemNo] != null && MonitorCommandAnalyzer.IsPreErrorDataTarget(convTbl[kanSysID, itemNo].PreErrFlg, Edition))
+                        if (convTbl[kanSysID, itemNo] != null && MonitorCommandAnalyzer.CheckEnabled(convTbl[kanSysID, itemNo].PreErrFlg, Edition))
                         {
                             int number = convTbl[kanSysID, itemNo].Dsp5PosX;
 

@@ -3828,6 +3828,26 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
         }
 
         /// <summary>
+        /// Whether the unit reads its error codes from the G10 error-code file (ErrorReportBulletinHistory).
+        /// Which units those are is not in the checkout: no unit is taken as one, so the standard
+        /// error-code file is used.
+        /// </summary>
+        public bool IsG10()
+        {
+            return false;
+        }
+
+        /// <summary>
+        /// Whether an attribute-128 unit is an AM indoor or AM outdoor air conditioner, whose pre-error
+        /// data is a normal memory dump (PreErrorDataMonitor). Which units those are is not in the
+        /// checkout: no unit is taken as one, so the kisyu, M-spec rules after it decide.
+        /// </summary>
+        public bool IsAmIndoorOrAmOutdoorAc()
+        {
+            return false;
+        }
+
+        /// <summary>
         /// cRFCユニットだったら真を返す（定速の判定が不要）
         /// </summary>
         public bool IsRefrigeratingUnit2()

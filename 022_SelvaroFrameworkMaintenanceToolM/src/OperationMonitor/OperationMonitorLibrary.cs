@@ -239,6 +239,18 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.OperationMonitor
             /// </summary>
             /// <remarks></remarks>
             public string symbol = "";
+
+            // Pre-error data tables PreErrorDataMonitor reads from the table directory: the transmit-frame
+            // and display-table extensions, the fixed table names of the special unit kinds and the
+            // conversion table. The checkout does not give them: chosen as the member names themselves
+            // (extensions ".tx" and ".dsp"), distinct so that no two tables share a file.
+            public const string EFM_EXTTXFILE = ".tx";
+            public const string EFM_EXTDSPFILE = ".dsp";
+            public const string EFM_KIMUKOH = "EFM_KIMUKOH";
+            public const string EFM_DVM_S = "EFM_DVM_S";
+            public const string EFM_MDS = "EFM_MDS";
+            public const string EFM_NORMAL = "EFM_NORMAL";
+            public const string EFM_TABLECNV = "EFM_TABLECNV.csv";
         }
 
         #endregion

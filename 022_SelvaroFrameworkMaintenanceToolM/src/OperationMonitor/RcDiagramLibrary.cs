@@ -173,7 +173,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.OperationMonitor
             if (refOc.AttributeCode == (int)AttributeCodes.CH)
             {
                 // A CH diagram is offered only in G mode, and only when the CH itself has content.
-                return (this.m_mtLib.MtNetMode == eMtNetMode.G) && exists(refOc.Address);
+                return (this.m_mtLib.MtNetMode == MtNetModeKind.G) && exists(refOc.Address);
             }
 
             var adrs = refOc.ConnectInfo.UnitList.ToList();

@@ -5,5 +5,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
     {
         Normal,
         Cloud,
+        // The mode RcDiagramLibrary offers the CH refrigerant circuit diagram in.
+        G,
     }
 }
