@@ -211,8 +211,8 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             {
                 return false;
             }
-            // The fourth operand of the reply is the result field, and only "0" counts as success.
-            if (new MnetCommand(response.ToUpper()).OP[3] != "0")
+            // The third operand of the reply is the result field, and only 0 counts as success.
+            if (new MnetCommand(response.ToUpper()).OP[3] != "00")
             {
                 return false;
             }
