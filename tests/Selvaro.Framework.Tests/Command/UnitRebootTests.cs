@@ -17,7 +17,7 @@ namespace Selvaro.Framework.Tests.Command
             // whole bytes leaves out); unit 1 may reboot, unit 2 may not, unit 3 does not answer.
             string table = string.Format("01 {0} {1}00\n02 {0} {1}01\n", MnetSendCommands.RebootCommandReq, MnetRecieveCommands.RebootCommandRes);
 
-            CommandSenderTests.WithFacade(table, lib =>
+            ConverterLink.WithFacade(table, lib =>
             {
                 var reboot = new UnitRebootLib(lib);
                 reboot.RebootUnit(new[] { 1, 2, 3 });

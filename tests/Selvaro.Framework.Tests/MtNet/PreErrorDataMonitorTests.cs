@@ -12,7 +12,7 @@ namespace Selvaro.Framework.Tests.MtNet
         public void ClearSucceedsOnlyWhenTheUnitReportsResultZero()
         {
             // Unit 05 accepts the clear (OP3 00), unit 06 refuses it (OP3 01), unit 07 is absent.
-            CommandSenderTests.WithFacade("05 0241 02C1010100\n06 0241 02C1010101\n", lib =>
+            ConverterLink.WithFacade("05 0241 02C1010100\n06 0241 02C1010101\n", lib =>
             {
                 var monitor = new PreErrorDataMonitor(lib, 0, true);
                 Assert.True(monitor.SendClearPreErrData(0x05));

@@ -3,9 +3,7 @@ using System.Globalization;
 using System.IO;
 using System.Net.Sockets;
 using System.Runtime.Serialization;
-using System.Text;
 using MnetConverterStub;
-using Selvaro.Framework.CommunicationEngine.Kernel.Mnet;
 using Selvaro.Framework.CommunicationEngine.Mnet;
 using Selvaro.Framework.MaintenanceTool.MtNetLibrary;
 using Selvaro.Framework.MaintenanceTool.MtNetLibrary.Command;
@@ -16,7 +14,7 @@ namespace Selvaro.Framework.Tests.Operations
     // Operations of the root S-Z files that send a command through MonitorManager and read the reply, against
     // the stand-in converter (stubs/MnetConverter). The facade's constructor is behind the secret-key check and
     // the 023 converter driver reads its frame strings from a hidden table, so the facade is the one the check
-    // would have let through, and the driver's part (one frame a line over the link) is done by Link below.
+    // would have let through, and the driver's part (one frame a line over the link) is done by the shared ConverterLink.
     public class ConverterOperationTests : IDisposable
     {
         private const int Unit = 0x33;
@@ -24,47 +22,6 @@ namespace Selvaro.Framework.Tests.Operations
         private readonly MnetConverterServer server;
         private readonly TcpClient client;
         private readonly MainteToolNetLibrary mt;
-
-        private sealed class Link : IMnet
-        {
-            private readonly NetworkStream stream;
-            private readonly StreamReader reader;
-            public Link(NetworkStream s) { stream = s; s.ReadTimeout = 1000; reader = new StreamReader(s, Encoding.ASCII); }
-            public string Poll(int a, string c, string id, bool v)
-            {
-                byte[] line = Encoding.ASCII.GetBytes(new MnetCommandFrame(CommDirection.Tx, 0x00, a, c) + "\r\n");
-                stream.Write(line, 0, line.Length);
-                try { return new MnetCommandFrame(reader.ReadLine()).Command.ToCommand(); }
-                catch (IOException) { return ""; }
-            }
-            public void MultiPoll(int[] a, string[] c, bool[] m, bool[] v, string id, out string[] rx)
-            {
-                rx = new string[c.Length];
-                for (int i = 0; i < c.Length; i++) rx[i] = Poll(a[i], c[i], id, v[i]);
-            }
-            public string Poll(int a, string c, string id) => Poll(a, c, id, false);
-            public void MultiPoll(int[] a, string[] c, bool[] m, string id, out string[] rx) => MultiPoll(a, c, m, new bool[c.Length], id, out rx);
-            public void MultiPoll(int[] a, string[] c, bool[] m, bool[] v, string id, out string[] rx, Selvaro.Framework.CommunicationEngine.Kernel.Mnet.CommOption o) => MultiPoll(a, c, m, v, id, out rx);
-            public int SelfMnetAddress => 0;
-            public string DefaultRequestID { get; set; }
-            public int CurrentCDAddress { get; set; }
-            public string CreateRequestID() => "R1";
-            public void Connect() { }
-            public void InitializeDevice() { }
-            public void Disconnect() { }
-            public void Refresh() { }
-            public bool IsConnect() => true;
-            public void FixSelfMnetAddress(int selfAdr) { }
-            public void SetNotifyRequest(MNConverterRequestHandler handler) { }
-            public void RemoveNotifyRequest(MNConverterRequestHandler handler) { }
-            public void SetTimeoutTime(int address, int timeOut) { }
-            public int Transmit(int a, string c, string id, bool noWait) => throw new NotSupportedException();
-            public int Transmit(int a, string c, string id, bool noWait, bool isVc) => throw new NotSupportedException();
-            public int Receive(int address, out string rxCommand, string requestID) => throw new NotSupportedException();
-            public void SetM3IcAddress(int address, bool isM3IC) { }
-            public void AddResponseSet(int mnetAddress, string targetCommand, string[] responseCommands) { }
-            public void ClearRxBuffer(int address, string requestID) { }
-        }
 
         public ConverterOperationTests()
         {
@@ -77,7 +34,7 @@ namespace Selvaro.Framework.Tests.Operations
             client = new TcpClient("127.0.0.1", server.Port);
             mt = (MainteToolNetLibrary)FormatterServices.GetUninitializedObject(typeof(MainteToolNetLibrary));
             mt.OpeMode = new OperateMode();
-            mt.MonManager = new MonitorManager(new Link(client.GetStream()), null, OperateMode.ConnectDeviceType.MnConverter, CultureInfo.InvariantCulture);
+            mt.MonManager = new MonitorManager(new ConverterLink(client.GetStream()), null, OperateMode.ConnectDeviceType.MnConverter, CultureInfo.InvariantCulture);
             mt.MonManager.Start();
         }
 
