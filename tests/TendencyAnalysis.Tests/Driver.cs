@@ -97,10 +97,10 @@ namespace TendencyAnalysis.Tests
                 if (!process.WaitForExit(waitMs))
                 {
                     process.Kill();
-                    process.WaitForExit();
+                    process.WaitForExit(10000);
                     return null;
                 }
-                process.WaitForExit();
+                process.WaitForExit(10000);
                 lock (output) return output.ToString();
             }
         }
