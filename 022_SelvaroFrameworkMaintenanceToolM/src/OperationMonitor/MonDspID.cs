@@ -21,7 +21,9 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.OperationMonitor
         OC_Te,
         OC_CtlMode,
         OC_LEV1,
-        OC_FS,
         IC_TH1,
+        /// <summary>TestRunSupportLib reads it as the discharge (high) pressure it gives GracLeap; it is the
+        /// 63HS1 item of MonDispIdTable, which no other caller reads. Kept last so it shifts no other value.</summary>
+        OC_FS = OC_63HS1,
     }
 }

@@ -10,7 +10,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.TestRunSupport
     public static class TbDefine
     {
         public const string ALREP = nameof(ALREP) + " {0} {1} {2}";
-        public const string AL_AL = nameof(AL_AL) + " {0} {1} {2} {3} {4}";
+        public const string AL_AL = nameof(AL_AL); // Init also formats it with no values (a heading), so it takes none
         public const string AL_AL_CF = nameof(AL_AL_CF) + " {0}";
         public const string AL_DALFS = nameof(AL_DALFS) + " {0} {1} {2}";
         public const string AL_DTCH = nameof(AL_DTCH);
@@ -24,7 +24,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.TestRunSupport
         public const string AL_GRAC_Α = nameof(AL_GRAC_Α) + " {0}";
         public const string AL_GRAC_Β = nameof(AL_GRAC_Β) + " {0}";
         public const string AL_GRAC_Γ = nameof(AL_GRAC_Γ) + " {0}";
-        public const string AL_HL = nameof(AL_HL) + " {0} {1} {2} {3}";
+        public const string AL_HL = nameof(AL_HL); // Init also formats it with no values (a heading), so it takes none
         public const string AL_HL_ΘAND = nameof(AL_HL_ΘAND) + " {0}";
         public const string AL_HL_ΛAND = nameof(AL_HL_ΛAND) + " {0}";
         public const string AL_ICPH1 = nameof(AL_ICPH1) + " {0} {1} {2} {3} {4} {5} {6}";
