@@ -10,6 +10,7 @@ namespace Selvaro.Framework.Tests.Diagnostics
     /// The IC-LEV fault diagnosis reads its thresholds from ICLEVFaultDiagnosticsParameter.ini beside the
     /// program (the diagnosis itself stays out of the build with MainteToolNetLibrary).
     /// </summary>
+    [Collection("ApplicationPath")]
     public class LevDiagnosisParameterTests
     {
         [Fact]
