@@ -55,6 +55,8 @@ namespace Selvaro.Framework
 		PROBLEM = Comm,
 		Single = Comm,
 		TransactionSignal = Comm,
-		MCL = Comm
+		MCL = Comm,
+		// The maintenance tool's own log (022 EcoCuteOperationDataDownloadLib): the process log, as the RMI download beside it logs.
+		MainteToolLog = Process
 	}
 }

@@ -399,7 +399,16 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Command
                 ThreeBytes = 3,
                 OneBit_Lower = 4,
                 OneBit_Upper = 5,
-                TwoBits = 6
+                TwoBits = 6,
+                // The names EcoCuteOperationDataDownloadLib gives the same six kinds: 1 to 3 are
+                // whole-byte items read at their own offsets, 4 to 6 bit items sharing one byte
+                // (as MonitorCommandAnalyzer.CreateMonitorDisplayTable reads file types 1-6).
+                Int8 = OneByte,
+                UInt8 = TwoBytes,
+                Int32 = ThreeBytes,
+                OR8 = OneBit_Lower,
+                OR16 = OneBit_Upper,
+                OR32 = TwoBits
             }
 
             public DataIdentificationFrameInfoModel()

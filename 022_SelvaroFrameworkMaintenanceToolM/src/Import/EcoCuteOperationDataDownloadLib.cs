@@ -372,7 +372,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Import
             MnetCommandAnalyzerResult analyzerResult = MnetCommandsAnalyzer.DataIdentificationMonitorRes(responseCommand, out dataIdentificationFrameInfo);
             // TableNo is derived from the raw response and the unit attribute. getDispMonitorTable
             // later uses it as the first index into the conversion tables.
-            dataIdentificationFrameInfo.TableNo = MonitorCommandAnalyzer.ConvertUnitTypeToMonitorMapTable(responseCommand, this.TargetUnitAttribute);
+            dataIdentificationFrameInfo.TableNo = MonitorCommandAnalyzer.GetTableFile(responseCommand, this.TargetUnitAttribute);
             // CommandNo is one-based (OPIndex 0 is command 1). It becomes RxPos1 of each display
             // entry built from this frame.
             dataIdentificationFrameInfo.CommandNo = this.OPIndex + 1;
@@ -1031,10 +1031,10 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Import
         {
             List<MonitorDispTbl> monitorDispTblList = new List<MonitorDispTbl>();
 
-            FileName transferOperationMap = this.MainteToolNetPackage.MonDataFile.getTransferOperationMap(this.TargetUnitAttribute);
-            ConvTbl[,] convTbls = this.MainteToolNetPackage.MonDataFile.getConvTbl(this.TargetUnitAttribute, this.Edition);
-            PatternTbl[] ptnTbls = this.MainteToolNetPackage.MonDataFile.getPtnTbl(this.Edition);
-            PatternTbl[] ptnEmTbls = this.MainteToolNetPackage.MonDataFile.getPtnEmTbl(transferOperationMap, this.Edition);
+            FileName transferOperationMap = this.MainteToolNetPackage.MonDataFile.GetMonFileName(this.TargetUnitAttribute);
+            ConvTbl[,] convTbls = this.MainteToolNetPackage.MonDataFile.LoadConvTable(this.TargetUnitAttribute, this.Edition);
+            PatternTbl[] ptnTbls = this.MainteToolNetPackage.MonDataFile.LoadPatternTable(this.Edition);
+            PatternTbl[] ptnEmTbls = this.MainteToolNetPackage.MonDataFile.LoadPatternTable(transferOperationMap, this.Edition);
 
             this.DataIdentificationMonitorList.ForEach(frameInfo =>
             {
@@ -1078,7 +1078,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Import
                             monitorDispTbl1.ClassicDspX = 0;
                             monitorDispTbl1.ClassicDspY = 0;
                             monitorDispTbl1.DispEnabled = true;
-                            monitorDispTbl1.GraphEnabled = MonitorCommandAnalyzer.ConvToGraphEnableFlag(convTbl.DspFlg, this.Edition);
+                            monitorDispTbl1.GraphEnabled = MonitorCommandAnalyzer.CheckEnabled(convTbl.DspFlg, this.Edition);
                             monitorDispTbl1.TextEnabled = false;
                             monitorDispTbl1.ThreshEnabled = convTbl.ThreshFlg;
 
@@ -1119,13 +1119,13 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Import
                             monitorDispTbl2.ClassicDspX = 0;
                             monitorDispTbl2.ClassicDspY = 0;
                             monitorDispTbl2.DispEnabled = true;
-                            monitorDispTbl2.GraphEnabled = MonitorCommandAnalyzer.ConvToGraphEnableFlag(convTbl.DspFlg, this.Edition);
+                            monitorDispTbl2.GraphEnabled = MonitorCommandAnalyzer.CheckEnabled(convTbl.DspFlg, this.Edition);
                             monitorDispTbl2.TextEnabled = false;
                             monitorDispTbl2.ThreshEnabled = convTbl.ThreshFlg;
 
                             if (ptnTbls[itemData.PatternNo] != null)
                             {
-                                monitorDispTbl2.TrsPtn = MonitorCommandAnalyzer.ConvertTransitionPatternForOR((int)frameInfo.DataType, itemIndex + 1);
+                                monitorDispTbl2.TrsPtn = MonitorCommandAnalyzer.CreateTableFileNo((int)frameInfo.DataType, itemIndex + 1);
                                 monitorDispTbl2.DspTblNo = ptnTbls[itemData.PatternNo].DspPtn;
                             }
                             monitorDispTblList.Add(monitorDispTbl2);
@@ -1238,7 +1238,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Import
                             // The analyzer fills values into a copy of the array taken for each
                             // record, and the copy is then written as one row.
                             MonitorDispTbl[] dispTable = this.DispTableList.ToArray();
-                            MonitorCommandAnalyzer.BuildMonitorDisp(monitorCommand, txCommand, this.MainteToolNetPackage.MonDataFile.MonConvTbl, ref dispTable, this.MainteToolNetPackage.ValueDispType);
+                            MonitorCommandAnalyzer.CreateMonDataDsp(monitorCommand, txCommand, this.MainteToolNetPackage.MonDataFile.MonConvTbl, ref dispTable, this.MainteToolNetPackage.ValueDispType);
 
                             this.writeOperationData(sw, dispTable, operationDataDateTimeInfo);
                         }
