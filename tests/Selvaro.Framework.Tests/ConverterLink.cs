@@ -30,6 +30,9 @@ namespace Selvaro.Framework.Tests
             reader = new StreamReader(stream, Encoding.ASCII);
         }
 
+        /// <summary>How long a poll waits for an answer (ms) before taking the unit as silent.</summary>
+        internal int ReadTimeout { set => stream.ReadTimeout = value; }
+
         /// <summary>Runs the job over a link to a stand-in converter serving the unit table (lines "address request reply").</summary>
         internal static void WithLink(string unitTable, Action<ConverterLink> job)
         {
