@@ -26,6 +26,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Properties {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
                     global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("Selvaro.Framework.MaintenanceTool.MtNetLibrary.Properties.Resources", typeof(Resources).Assembly);
+                    temp.IgnoreCase = true; // INPUT and OUTPUT are read through Input and Output (the .resources writer takes one name of each case pair)
                     resourceMan = temp;
                 }
                 return resourceMan;
