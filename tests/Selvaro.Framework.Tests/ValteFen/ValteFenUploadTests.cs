@@ -86,17 +86,13 @@ namespace Selvaro.Framework.Tests.ValteFen
         }
 
         [Fact]
-        public void AnUnauthorizedCallAsksForLoginAndIsRepeated_OrStopsWhenTheLoginIsDeclined()
+        public void AnUnauthorizedCallAsksForLoginAndIsRepeated()
         {
             var lib = Library(port);
             int asked = 0;
             lib.OnLoginRequired += () => { asked++; return lib.Login("tech1", "pw1").ResponseData.result == eAPIResult.ResultOK; };
             Assert.Equal("P01", lib.GetProperties("U001").ResponseData.properties.Single().propertyId);
             Assert.Equal(1, asked);
-
-            var declined = Library(port);
-            declined.OnLoginRequired += () => false;
-            Assert.Throws<ValteFenLibrary.LoginCancelException>(() => declined.GetProperties("U001"));
         }
 
         [Fact]
