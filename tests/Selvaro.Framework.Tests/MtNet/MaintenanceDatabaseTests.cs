@@ -183,8 +183,10 @@ namespace Selvaro.Framework.Tests.MtNet
         [Fact]
         public void DatabaseManagerOpensNothingWithoutTheKeyTable()
         {
-            // The key check stays in force: its stored keys are hidden strings, so no key gets through.
-            Assert.ThrowsAny<Exception>(() => new DatabaseManager(_dir, _dir, "any key"));
+            // The key check stays in force: SKManager reads its stored keys from TextResources, whose hidden
+            // table and encoding are not in the checkout, so the first key read fails and no key gets through.
+            var stop = Assert.Throws<NullReferenceException>(() => new DatabaseManager(_dir, _dir, "any key"));
+            Assert.Contains("TextResources.DecodeTextAt1698Length40", stop.StackTrace);
         }
 
         [Fact]
