@@ -77,10 +77,10 @@ namespace Selvaro.Framework.Tests.Command
         public void UnitTypeName()
         {
             var req = MnetCommandsGenerator.UnitTypeMonReq(Unit);
-            string reply = Answer(req.RequestCommand, MnetRecieveCommands.UnitTypeMonRes + "010203" + "50555859" + "00");
+            string reply = Answer(req.RequestCommand, MnetRecieveCommands.UnitTypeMonRes + "010203" + "5459504541" + "00");
             string name;
             MnetCommandsAnalyzer.UnitTypeMonRes(reply, out name);
-            Assert.Equal("PUXY", name);
+            Assert.Equal("TYPEA", name);
         }
     }
 }

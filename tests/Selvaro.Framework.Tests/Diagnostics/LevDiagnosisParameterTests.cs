@@ -8,7 +8,7 @@ namespace Selvaro.Framework.Tests.Diagnostics
 {
     /// <summary>
     /// The IC-LEV fault diagnosis reads its thresholds from ICLEVFaultDiagnosticsParameter.ini beside the
-    /// program (the diagnosis itself stays out of the build with MainteToolNetLibrary).
+    /// program.
     /// </summary>
     [Collection("ApplicationPath")]
     public class LevDiagnosisParameterTests

@@ -8,8 +8,8 @@ namespace Selvaro.Framework.Tests.Import
 {
     /// <summary>
     /// The per-unit files of a recorded RMI import (unit info, name, sent and received frames: Shift-JIS
-    /// CSV), read by the readers RMIFileAnalysis uses. ImportLibrary itself stays out of the build with
-    /// MainteToolNetLibrary; the model-data and monitor-info readers stop at their hidden encodings.
+    /// CSV), read by the readers RMIFileAnalysis uses; the model-data and monitor-info readers stop at
+    /// their hidden encodings.
     /// </summary>
     public class UnitFileReaderTests : IDisposable
     {
@@ -32,7 +32,7 @@ namespace Selvaro.Framework.Tests.Import
         public void RecordedUnitFilesReadBack()
         {
             string info = Write("info.csv", "\r\n83,A2,01,室外機,0280,1,0512,0100\r\n80,00,00,x,0,0,0,0\r\n");
-            string name = Write("name.csv", "PUHY-P\r\n");
+            string name = Write("name.csv", "TYPEA-P250\r\n");
             string send = Write("send.csv", "0F0051\r\n\r\n0F0052\r\n");
             string recv = Write("recv.csv", "8F0051AA,2,1,7,1,1\r\nbroken,line\r\n8F0052BB,3,2,8,1,2\r\n");
 
@@ -44,7 +44,7 @@ namespace Selvaro.Framework.Tests.Import
 
             UnitNameFile.Record nameRecord;
             Assert.True(new UnitNameFile().LoadFile(name, out nameRecord));
-            Assert.Equal("PUHY-P", nameRecord.Type);
+            Assert.Equal("TYPEA-P250", nameRecord.Type);
 
             var sent = default(System.Collections.Generic.List<UnitSendFile.Record>);
             Assert.True(new UnitSendFile().LoadFile(send, out sent));
