@@ -117,7 +117,9 @@ namespace DataAnalysisSupport.Tests
         public void ErrorMailListShowsTheRecordsInTheirColumns()
         {
             DatabaseManager.CreateInstance("");
-            // The mail query is a hidden string (cs.arz): loading reports it, and the list keeps what it held.
+            // Loading reports a failure and the list keeps what it held: without ErrorMail.sdf in the roaming folder
+            // the connection does not open; once the file exists it stops before the query, at the language
+            // parameter, a hidden string (cs.aia, CultureManager.DBLanguage).
             var mail = new ErrorMailInfo.ErrorMailInfoRecord { ErrorDateTime = new DateTime(2026, 12, 1, 8, 30, 0), FromAddress = "unit@example.org", ErrorUnitAddress = "51", ErrorCode = "1302", Status = "sent" };
             SetPrivate(DatabaseManager.GetInstance(), "ErrorMailInfoList", new List<ErrorMailInfo.ErrorMailInfoRecord> { mail });
             string[] cells = null;
