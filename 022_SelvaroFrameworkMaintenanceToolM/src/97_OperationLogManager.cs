@@ -164,15 +164,32 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
         /// 操作記録として記録するコマンド（書込み系）
         /// </summary>
         public static readonly string[] OperationSendCommands = {
-            tv.ON_OFF_SET,
-            tv.MODE_SET,
-            tv.TEMP_SET,
-            tv.NAME_SET,
-            tv.BUZZER_SET,
-            tv.VD_START_SET,
-            tv.VD_STOP_SET,
-            tv.IC_VENT_SET
+            Mnet.ON_OFF_SET,
+            Mnet.MODE_SET,
+            Mnet.TEMP_SET,
+            Mnet.NAME_SET,
+            Mnet.BUZZER_SET,
+            Mnet.VD_START_SET,
+            Mnet.VD_STOP_SET,
+            Mnet.IC_VENT_SET
         };
+
+        /// <summary>
+        /// The codes OperationSendCommands names: the project's send commands for the same settings
+        /// (MnetSendCommands). It has none for the name, buzzer, VD start/stop and IC ventilation
+        /// settings; those codes are chosen, distinct and after ReqSendCmdCode's last.
+        /// </summary>
+        private static class Mnet
+        {
+            public static readonly string ON_OFF_SET = Command.MnetSendCommands.DriveOpeSet;
+            public static readonly string MODE_SET = Command.MnetSendCommands.DriveModeSet;
+            public static readonly string TEMP_SET = Command.MnetSendCommands.TempSettingSet;
+            public static readonly string NAME_SET = "0262";
+            public static readonly string BUZZER_SET = "0263";
+            public static readonly string VD_START_SET = "0264";
+            public static readonly string VD_STOP_SET = "0265";
+            public static readonly string IC_VENT_SET = "0266";
+        }
 
     }
 }

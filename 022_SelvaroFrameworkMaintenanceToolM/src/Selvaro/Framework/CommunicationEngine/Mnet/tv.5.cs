@@ -82,17 +82,8 @@ namespace Selvaro.Framework.CommunicationEngine.Mnet
         internal static int COMMUNICATION_OC_DST_CHECK_MASK => int.Parse(NotInTable());
         internal static int COMMUNICATION_DATA_OFF => int.Parse(NotInTable());
 
-        // Named send-command prefixes OperationLogManager records as operations, and the number
-        // formats MainFormLib and MainDisplayString show values with (qualified there as Mnet.X);
-        // their text is not in the checkout.
-        internal static string ON_OFF_SET => NotInTable();
-        internal static string MODE_SET => NotInTable();
-        internal static string TEMP_SET => NotInTable();
-        internal static string NAME_SET => NotInTable();
-        internal static string BUZZER_SET => NotInTable();
-        internal static string VD_START_SET => NotInTable();
-        internal static string VD_STOP_SET => NotInTable();
-        internal static string IC_VENT_SET => NotInTable();
+        // Named number formats MainFormLib and MainDisplayString show values with (qualified there
+        // as Mnet.X); their text is not in the checkout.
         internal static string HEX_FORMAT => NotInTable();
         internal static string F1_FORMAT => NotInTable();
         internal static string NO_FORMAT => NotInTable();
