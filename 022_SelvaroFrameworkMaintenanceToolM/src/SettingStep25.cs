@@ -201,14 +201,14 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 					{
 						string strBuf = fcr.ReadLine();
 						// Group 3 is the two-digit function number, group 4 the single
-						// correspondence digit, group 6 the three-character release-level bits,
+						// correspondence digit, group 5 the three-character release-level bits,
 						// and group 2 the function-name text.
 						Match mc = Regex.Match(strBuf, @"(#?[0-1]\s*\+?#?\s+)(#?(\d{2})\s*\+?#?\s+[^+#\[（\(]+[+#\[（\(]+)(\d{1})[+#\]）\)]\s+(#?[0-1]#*\+?[0-1]\+?#*[0-1]\s*\+?)", RegexOptions.IgnoreCase);
 						if (mc.Success)
 						{
 							int number = int.Parse(mc.Groups[3].Value);
 							bool isCorrespond = (int.Parse(mc.Groups[4].Value) == 1);
-							string level = mc.Groups[6].Value;
+							string level = mc.Groups[5].Value;
 							string funcName = mc.Groups[2].Value;
 
 							//機能設定テーブルを作る。"機能値"はいったん初期化する。

@@ -74,5 +74,29 @@ namespace Selvaro.Framework.Tests.Operations
             Assert.True(supported);
             Assert.False(step25.MonUnitFunc(Unit + 1, out supported));
         }
+
+        // Step 25: a row of the FST file (here the default one, for a unit without its own) gives its function with
+        // the release levels the row holds, so at the Advanced level a function marked for it keeps its name and is shown.
+        [Fact]
+        public void FuncSetTableRowKeepsItsReleaseLevel()
+        {
+            string dir = Path.GetFullPath("MonitorData");
+            bool made = !Directory.Exists(dir);
+            Directory.CreateDirectory(Path.Combine(dir, "FuncSet"));
+            using (var writer = new FCWriter(ConstantsManager.FileName.FUNCSET_DEFAULT)) writer.WriteLine("1  12  Auto restart (1)  011");
+            try
+            {
+                SettingStep25Model model = new SettingStep25(mt, FuncReleaseLevel.Advanced).ReadFuncSetTable("Default.FST");
+                FuncSetValueSet row = Assert.Single(model.FuncSetValueList);
+                Assert.Equal(12, row.FunctionNumber);
+                Assert.Equal(FuncReleaseLevel.Advanced | FuncReleaseLevel.Distributer, row.FunctionReleaseLevel);
+                Assert.True(row.IsValidFunction);
+            }
+            finally
+            {
+                File.Delete(ConstantsManager.FileName.FUNCSET_DEFAULT);
+                if (made) Directory.Delete(dir, true);
+            }
+        }
     }
 }
