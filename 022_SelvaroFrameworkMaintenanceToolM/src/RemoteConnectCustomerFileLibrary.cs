@@ -156,10 +156,12 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 
                     //変換する
                     MNConverterModemTone tone = MNConverterModemTone.ToneAuto;
-                    // If no enum value matches the stored tone text, tone stays ToneAuto (written as "Modem").
+                    // The tone is stored as the word CreateSettingFile writes for it; "Deferential" (every
+                    // other tone) reads as the first of those, None. An unknown word stays ToneAuto.
                     foreach ( MNConverterModemTone toneItem in Enum.GetValues( typeof( MNConverterModemTone ) ) )
                     {
-                        string toneItemName = ((int)toneItem).ToString();
+                        string toneItemName = toneItem == MNConverterModemTone.ToneAuto ? "Modem" : toneItem == MNConverterModemTone.Pulse ? "Pulse"
+                            : toneItem == MNConverterModemTone.Tone ? "Tone" : "Deferential";
                         if ( toneStr == toneItemName )
                         {
                             tone = toneItem;

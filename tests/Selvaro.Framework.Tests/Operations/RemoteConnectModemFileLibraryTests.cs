@@ -1,6 +1,7 @@
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using Selvaro.Framework.CommunicationEngine.Kernel.Mnet;
 using Selvaro.Framework.MaintenanceTool.MtNetLibrary;
 using Xunit;
 
@@ -22,6 +23,26 @@ namespace Selvaro.Framework.Tests.Operations
 
             lib.DeleteSettingFile(name);
             Assert.False(lib.ExistsSettingFile(name));
+        }
+
+        // A customer file (name, phone number, tone) reads back as it was written, tone included.
+        [Fact]
+        public void CustomerFileReadsBackWithItsTone()
+        {
+            var lib = new RemoteConnectCustomerFileLibrary();
+            Directory.CreateDirectory(Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "CustomerFile"));
+            string name = "r2test_" + System.Guid.NewGuid().ToString("N") + ".txt";
+
+            lib.CreateSettingFile(name, "Customer " + name, "0312345678", MNConverterModemTone.Pulse);
+            try
+            {
+                var row = lib.GetSettingFileDataModel().SettingFileDataList.Single(r => r[0] == name);
+                Assert.Equal(new[] { name, "Customer " + name, "0312345678", MNConverterModemTone.Pulse.ToString() }, row);
+            }
+            finally
+            {
+                lib.DeleteSettingFile("Customer " + name);
+            }
         }
     }
 }
