@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Selvaro.Framework.Tests.OperationMonitor
 {
-    // The begin-end address rule the AHC and AHC-FX settings are written in.
+    // The begin-end address rule the AHC and AHC-FX settings (and the AHC remote-I/O items) are written in.
     public class AhcAddressRuleTests
     {
         [Fact]
@@ -24,6 +24,11 @@ namespace Selvaro.Framework.Tests.OperationMonitor
             // an address that need not be set matches any well-formed range
             Assert.True(AHCCommon.IsMatchBeginEnd(AHCCommon.NOT_REQUIRED_ADDRESS, "51-100", out begin, out end));
             Assert.False(AHCCommon.IsMatchBeginEnd(1, "", out begin, out end));
+
+            // an AHC remote-I/O item writes its addresses in the same rule and reads them back
+            var io = new AHCRemoteIOSettingTable.RemoteIOTableModel { SettingAddressRange = "1-50", AddressList = new List<int> { 7, 1, 4, 3, 5 } };
+            Assert.Equal("1,3-5,7", io.GetAddressSettingFromList());
+            Assert.Equal(new List<int> { 1, 3, 4, 5, 7 }, io.GetAddressListFromString(io.GetAddressSettingFromList()));
         }
     }
 }
