@@ -151,7 +151,7 @@ namespace Selvaro.Framework.Tests.OperationMonitor
             {
                 diag.SaveToBCAutoDiagResultFile(file, list.ResultList);
                 string[] lines = File.ReadAllLines(file);
-                Assert.Equal(new[] { "BCAutoDiagnosis_ResultFile_Header", "51,52,1,1,IC,-,BCAutoDiagnosis_Result_InterruptedNG", "51,52,2,2,IC,-,BCAutoDiagnosis_Result_InterruptedNG" }, lines);
+                Assert.Equal(new[] { "OC Address,BC/BS Address,Branch No,IC Address,IC Attribute,SC Judgement,Result", "51,52,1,1,IC,-,BCAutoDiagnosis_Result_InterruptedNG", "51,52,2,2,IC,-,BCAutoDiagnosis_Result_InterruptedNG" }, lines);
             }
             finally { File.Delete(file); }
         }
