@@ -1,8 +1,9 @@
 // Stand-in for ComponentOne's C1.Win.C1Chart chart control (not served by any registry), used by
 // 001 DataAnalysisSupport and 033 TendencyAnalysis. It holds the chart groups, series data, axes,
 // labels, legend, header, alarm zones and point styles the callers set, draws XY, bar and pie charts
-// from them with GDI+ (Mono's System.Windows.Forms.DataVisualization is not implemented), maps
-// pixel coordinates back to data indexes and saves an image. Only the members the callers use.
+// from them with GDI+ (Mono's System.Windows.Forms.DataVisualization is not implemented), of each
+// axis the part its scroll bar shows (Scale of the range, placed by Value), maps pixel coordinates
+// back to data indexes and saves an image. Only the members the callers use.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -66,9 +67,12 @@ namespace C1.Win.C1Chart
 
     public class AxisScrollBar
     {
+        private double value, scale = 1d;
+        internal Action Changed;
         public bool Visible;
-        public double Min, Max, Value, Step = 0.1;
-        public double Scale = 1d;
+        public double Min, Max, Step = 0.1;
+        public double Value { get { return value; } set { this.value = value; Changed?.Invoke(); } }
+        public double Scale { get { return scale; } set { scale = value; Changed?.Invoke(); } }
         public int Size = 15;
         public ScrollBarAppearanceEnum Appearance;
         public AxisScrollBarButtonFlags Buttons;
@@ -338,6 +342,7 @@ namespace C1.Win.C1Chart
         {
             Style = new Style();
             ChartArea = new Area();
+            ChartArea.AxisX.ScrollBar.Changed = ChartArea.AxisY.ScrollBar.Changed = ChartArea.AxisY2.ScrollBar.Changed = Invalidate;
             ChartGroups = new ChartGroupsCollection(this);
             ChartLabels = new ChartLabels();
             Legend = new Legend();
@@ -388,6 +393,17 @@ namespace C1.Win.C1Chart
             if (max <= min) max = min + 1;
         }
 
+        // The part of the range the scroll bar shows: Scale of it, placed by Value's relative
+        // position between the bar's Min and Max (Value itself from 0 to 1 when they are unset).
+        private static void Window(AxisScrollBar bar, ref double min, ref double max)
+        {
+            if (bar.Scale <= 0 || bar.Scale >= 1) return;
+            double shown = (max - min) * bar.Scale;
+            double at = bar.Max > bar.Min ? (bar.Value - bar.Min) / (bar.Max - bar.Min) : bar.Value;
+            min += (max - min - shown) * Math.Max(0, Math.Min(1, at));
+            max = min + shown;
+        }
+
         private IEnumerable<double> Values(int group, bool x)
         {
             foreach (ChartDataSeries s in ChartGroups[group].ChartData.SeriesList)
@@ -414,8 +430,10 @@ namespace C1.Win.C1Chart
             {
                 Range(ChartArea.AxisX, XValues(), out xmin, out xmax);
             }
+            Window(ChartArea.AxisX.ScrollBar, ref xmin, ref xmax);
             Range(AxisOf(group), Values(group, false), out ymin, out ymax);
             if (ChartGroups[group].ChartType == Chart2DTypeEnum.Bar) { ymin = Math.Min(ymin, 0); }
+            Window(AxisOf(group).ScrollBar, ref ymin, ref ymax);
             float px = (float)(plot.Left + (x - xmin) / (xmax - xmin) * plot.Width);
             float py = (float)(plot.Bottom - (y - ymin) / (ymax - ymin) * plot.Height);
             return new PointF(px, py);
@@ -445,6 +463,7 @@ namespace C1.Win.C1Chart
             else
             {
                 RenderAxes(g, plot, font);
+                g.SetClip(plot);
                 for (int group = 0; group < 2; group++)
                 {
                     if (ChartGroups[group].ChartType == Chart2DTypeEnum.Bar) RenderBars(g, plot, group);
@@ -452,6 +471,7 @@ namespace C1.Win.C1Chart
                 }
             }
             RenderLabels(g, plot, font);
+            g.ResetClip();
         }
 
         private void RenderAxes(Graphics g, Rectangle plot, Font font)
@@ -470,6 +490,7 @@ namespace C1.Win.C1Chart
             double ymin, ymax;
             Range(ChartArea.AxisY, Values(0, false), out ymin, out ymax);
             if (ChartGroups[0].ChartType == Chart2DTypeEnum.Bar) ymin = Math.Min(ymin, 0);
+            Window(ChartArea.AxisY.ScrollBar, ref ymin, ref ymax);
             for (int i = 0; i <= 5; i++)
             {
                 float y = plot.Bottom - plot.Height * i / 5f;
@@ -481,7 +502,8 @@ namespace C1.Win.C1Chart
                 ChartDataArray names = ChartGroups[0].ChartData.SeriesList[0].X;
                 for (int i = 0; i < names.Length; i++)
                 {
-                    PointF p = DataToPixel(0, plot, i, ymin);
+                    PointF p = DataToPixel(0, plot, i, 0d);
+                    if (p.X < plot.Left || p.X > plot.Right) continue;
                     g.DrawString(Convert.ToString(names[i]), font, Brushes.Black, p.X - 10, plot.Bottom + 3);
                 }
             }
@@ -494,9 +516,7 @@ namespace C1.Win.C1Chart
             ChartData data = ChartGroups[group].ChartData;
             int count = data.SeriesList.Count;
             if (count == 0) return;
-            int points = 0;
-            foreach (ChartDataSeries s in data.SeriesList) points = Math.Max(points, s.Count);
-            float slot = plot.Width / (float)Math.Max(1, points);
+            float slot = DataToPixel(group, plot, 1d, 0d).X - DataToPixel(group, plot, 0d, 0d).X;
             float barWidth = slot * 0.8f / count;
             for (int s = 0; s < count; s++)
             {
@@ -508,7 +528,7 @@ namespace C1.Win.C1Chart
                         if (style.SeriesIndex == s && style.PointIndex == p && style.FillStyle.Color1 != Color.Empty) color = style.FillStyle.Color1;
                     PointF top = DataToPixel(group, plot, p, series.Y.Value(p));
                     PointF zero = DataToPixel(group, plot, p, 0d);
-                    float left = plot.Left + slot * p + slot * 0.1f + barWidth * s;
+                    float left = top.X - slot * 0.4f + barWidth * s;
                     using (Brush brush = new SolidBrush(color))
                         g.FillRectangle(brush, left, Math.Min(top.Y, zero.Y), barWidth, Math.Abs(zero.Y - top.Y));
                 }
