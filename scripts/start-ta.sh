@@ -10,7 +10,8 @@
 #   tests/TendencyAnalysis.Tests/testdb.sql) is turned into one with sqlite3, {SC} and {SHIFT} filled in
 #   with SC<n> and 5*(n-1).
 # TA_EXE names the exe (default: the build output of build/TendencyAnalysis, DevTag honoured).
-# Setting.txt (units and log level) is written beside the exe when it is missing.
+# Setting.txt (units and log level) is the one the build copies beside the exe
+# (033_TendencyAnalysis/res/Setting.txt); an exe named by TA_EXE needs one beside it.
 set -e
 root=$(cd "$(dirname "$0")/.." && pwd)
 lang=${1:-en-US}
@@ -30,7 +31,6 @@ for db in "$@"; do
 done
 
 dir=$(dirname "$exe")
-[ -f "$dir/Setting.txt" ] || printf '@SetTemperature_C\n@SetPressure_KGcm\n@LogLevel_Info\n' > "$dir/Setting.txt"
 
 token=$(printf '%s' "$(date +'%Y/%m/%d %I:%M')" | sha1sum | cut -c1-40)
 export MONO_IOMAP=all
