@@ -155,11 +155,12 @@ namespace TendencyAnalysis.Tests
         }
 
         [Fact]
-        public void DisplayComputesEachUnitDrawsTheBarsSortsAndSavesTheJpeg()
+        public void DisplayComputesEachUnitDrawsTheBarsBesideTheControlsSortsAndSavesTheJpeg()
         {
             Driver.Settings("@SetTemperature_C\n@SetPressure_KGcm\n");
             List<Controller.UnitData> average = null, hours = null, sorted = null;
             int bars = 0;
+            System.Drawing.Rectangle chartBounds = default, controls = default;
             var file = Path.Combine(Path.GetTempPath(), "ta-" + Guid.NewGuid().ToString("N") + ".jpg");
             var seen = Driver.Run(() =>
             {
@@ -169,40 +170,39 @@ namespace TendencyAnalysis.Tests
                 sorted = Display(main, new Controller.FormulaList { list = { Step(Constants.Function.AVE, "Outdoor temperature") } }, sort: true);
                 var chart = Driver.Field<C1.Win.C1Chart.C1Chart>(main, "c1Chart1");
                 bars = chart.ChartGroups[0].ChartData.SeriesList[0].Y.Length;
-                chart.SaveImage(file, System.Drawing.Imaging.ImageFormat.Jpeg);
-            }, f => f is FormProgress);
+                chartBounds = chart.Bounds;
+                controls = Driver.Field<GroupBox>(main, "groupBoxConditionSelect").Bounds;
+                Driver.Call(main, "buttonConditionDisplaySave_Click", null, EventArgs.Empty);
+            }, f => f is FormProgress || (f.GetType().Name == "DialogForm" && Driver.SaveAs(f, file)));
             // Records every 6 hours: 51 reads n % 10, 52 reads 10 + n % 10, 53 reads -5 (n = 1..240).
             Assert.Equal(new[] { "51:4.5", "52:14.5", "53:-5" }, average.Select(u => u.name + ":" + u.valueY.ToString("0.##")));
             // Compressor ON in every other record of 51 and always in 52: records × 21600 s / 3600.
             Assert.Equal(new[] { "51:720", "52:1440", "53:0" }, hours.Select(u => u.name + ":" + u.valueY.ToString("0.##")));
             Assert.Equal(new[] { "52", "51", "53" }, sorted.Select(u => u.name));
             Assert.Equal(3, bars);
-            Assert.True(new FileInfo(file).Length > 0);
+            // The chart takes the right half beside the condition controls; the JPEG is its on-screen size.
+            Assert.True(chartBounds.Left >= controls.Right && chartBounds.Width >= 400 && chartBounds.Height >= 400, chartBounds + " " + controls);
+            using (var jpeg = System.Drawing.Image.FromFile(file)) Assert.Equal(chartBounds.Size, jpeg.Size);
         }
 
         [Fact]
-        public void DisplayByMonthNamesTheTermsAndSavesTheCsvAndTheJpeg()
+        public void DisplayByMonthNamesTheTermsAndSavesTheCsv()
         {
             Driver.Settings("@SetTemperature_C\n@SetPressure_KGcm\n");
             var csv = Path.Combine(Path.GetTempPath(), "ta-" + Guid.NewGuid().ToString("N") + ".csv");
-            var jpeg = Path.Combine(Path.GetTempPath(), "ta-" + Guid.NewGuid().ToString("N") + ".jpg");
             List<Controller.UnitData> months = null;
-            var file = csv;
             Driver.Run(() =>
             {
                 var main = Loaded();
                 Engine(main).SetGroupingCondition(Constants.Series.Series1, new ControllerSettings.GroupingCondition { type = Constants.GroupingType.TermMonth });
                 months = Display(main, new Controller.FormulaList { list = { Step(Constants.Function.GE, "Outdoor temperature", null, -100), Step(Constants.Function.COUNT, "Y1") } });
                 Driver.Call(main, "buttonConditionCsvSave_Click", null, EventArgs.Empty);
-                file = jpeg;
-                Driver.Call(main, "buttonConditionDisplaySave_Click", null, EventArgs.Empty);
-            }, f => f is FormProgress || (f.GetType().Name == "DialogForm" && Driver.SaveAs(f, file)));
+            }, f => f is FormProgress || (f.GetType().Name == "DialogForm" && Driver.SaveAs(f, csv)));
             // Records every 6 hours from 15 Nov to 13 Jan, three units: months numbered, then named.
             Assert.Equal(new[] { "Jan:156", "Nov:192", "Dec:372" }, months.Select(u => u.name + ":" + u.valueY));
             var lines = File.ReadAllLines(csv);
             Assert.StartsWith("Output Date,", lines[0]);
             Assert.Equal(new[] { "Graph Type,Bar", "Series,1", "Name,Value", "Jan,156", "Nov,192", "Dec,372" }, lines.Skip(1).Take(6));
-            Assert.True(new FileInfo(jpeg).Length > 0);
         }
 
         [Fact]
@@ -211,7 +211,7 @@ namespace TendencyAnalysis.Tests
             Driver.Settings("@SetTemperature_C\n@SetPressure_KGcm\n");
             List<List<Controller.UnitData>> scatter = null;
             int points = 0, labels = 0, slices = 0;
-            double zoomed = 0;
+            int drawn = 0, zoomed = 0;
             bool labelsShown = true;
             Constants.GraphType pie = Constants.GraphType.NotDefined;
             Driver.Run(() =>
@@ -227,8 +227,9 @@ namespace TendencyAnalysis.Tests
                 scatter = Driver.Field<List<List<Controller.UnitData>>>(main, "lstUnits");
                 points = chart.ChartGroups[0].ChartData.SeriesList.Count;
                 labels = chart.ChartLabels.LabelsCollection.Count;
+                drawn = Marks(chart);
                 Driver.Call(main, "buttonConditionZoomIn_Click", null, EventArgs.Empty);
-                zoomed = chart.ChartArea.AxisX.ScrollBar.Scale;
+                zoomed = Marks(chart);
                 Driver.Field<CheckBox>(main, "checkBoxConditionLabel").Checked = !Driver.Field<CheckBox>(main, "checkBoxConditionLabel").Checked;
                 labelsShown = chart.ChartLabels.LabelsCollection.Any(l => l.Visible) == Driver.Field<CheckBox>(main, "checkBoxConditionLabel").Checked;
 
@@ -242,10 +243,29 @@ namespace TendencyAnalysis.Tests
                 scatter[1].Select(u => u.name + ":" + u.valueX.ToString("0.##") + ":" + u.valueY.ToString("0.##")));
             Assert.Equal(12, points);                         // one series per point, both series
             Assert.Equal(12, labels);
-            Assert.Equal(0.5, zoomed, 3);
+            // Zoomed in, the chart draws half of each axis from its start: the points (X 20-30 of 0-30) leave it.
+            Assert.True(drawn > 0);
+            Assert.Equal(0, zoomed);
             Assert.True(labelsShown);
             Assert.Equal(Constants.GraphType.Pie, pie);
             Assert.Equal(6, slices);                          // one series per name, a pie per series
+        }
+
+        // Pixels of the series' marks (blue and red points and their names) in the chart as drawn.
+        private static int Marks(Control chart)
+        {
+            using (var bitmap = new System.Drawing.Bitmap(chart.Width, chart.Height))
+            {
+                chart.DrawToBitmap(bitmap, new System.Drawing.Rectangle(0, 0, chart.Width, chart.Height));
+                int count = 0;
+                for (int x = 0; x < bitmap.Width; x++)
+                    for (int y = 0; y < bitmap.Height; y++)
+                    {
+                        var c = bitmap.GetPixel(x, y);
+                        if ((c.R > 200 || c.B > 200) && c.G < 60) count++;
+                    }
+                return count;
+            }
         }
 
         [Fact]
