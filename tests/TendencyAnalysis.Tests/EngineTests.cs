@@ -98,12 +98,12 @@ namespace TendencyAnalysis.Tests
             {
                 new Controller.DBExtractInfo { scIndex = 0, scName = "A", cycleInterval = 60, monUnitInfoList =
                 {
-                    new Controller.MonUnitInfo { address = 51, groupNo = 1, typeName = "PUHY", version = "1.0", subVersion = "a", capacity = 10, refrigerantSystem = "R1" },
-                    new Controller.MonUnitInfo { address = 52, groupNo = 1, typeName = "PUHY", version = "1.1", subVersion = "a", capacity = 12, refrigerantSystem = "R2" },
+                    new Controller.MonUnitInfo { address = 51, groupNo = 1, typeName = "TYPEA-P200", version = "1.0", subVersion = "a", capacity = 10, refrigerantSystem = "R1" },
+                    new Controller.MonUnitInfo { address = 52, groupNo = 1, typeName = "TYPEA-P200", version = "1.1", subVersion = "a", capacity = 12, refrigerantSystem = "R2" },
                 } },
                 new Controller.DBExtractInfo { scIndex = 1, scName = "B", cycleInterval = 60, monUnitInfoList =
                 {
-                    new Controller.MonUnitInfo { address = 51, groupNo = 2, typeName = "PQHY", version = "1.0", subVersion = "b", capacity = 10 },
+                    new Controller.MonUnitInfo { address = 51, groupNo = 2, typeName = "TYPEB-P250", version = "1.0", subVersion = "b", capacity = 10 },
                 } },
             },
         };
@@ -125,7 +125,7 @@ namespace TendencyAnalysis.Tests
             Assert.Equal(new[] { "A-51:3", "A-52:3", "B-51:1" }, Names(G.Unit));
             Assert.Equal(new[] { "A-R1:3", "A-R2:3" }, Names(G.RefrigerantSystem));
             Assert.Equal(new[] { "A-1:6", "B-2:1" }, Names(G.Group));
-            Assert.Equal(new[] { "PUHY:6", "PQHY:1" }, Names(G.TypeName));
+            Assert.Equal(new[] { "TYPEA-P200:6", "TYPEB-P250:1" }, Names(G.TypeName));
             Assert.Equal(new[] { "1.0:4", "1.1:3" }, Names(G.SwVersion));
             Assert.Equal(new[] { "1.0a:3", "1.1a:3", "1.0b:1" }, Names(G.SwSubVersion));
             Assert.Equal(new[] { "10:4", "12:3" }, Names(G.Capacity));

@@ -11,9 +11,9 @@ INSERT INTO I00 VALUES (9, 'System');
 
 -- ConstData: <refrigerant system number in hex>@<attribute code of 'System' as 2 hex digits>
 CREATE TABLE UnitInfo (PhysicalAddr int, AttributeCode smallint, GroupNo smallint, Version nvarchar(10), SubVersion nvarchar(10), TypeAbbreviation nvarchar(20), Capacity smallint, ConstData nvarchar(100));
-INSERT INTO UnitInfo VALUES (51, 1, 1, '1.00', 'A', 'PUHY', 10, '01@09');
-INSERT INTO UnitInfo VALUES (52, 1, 2, '1.10', 'B', 'PUHY', 12, '02@09');
-INSERT INTO UnitInfo VALUES (53, 1, 2, '1.00', 'A', 'PQHY', 10, '0A@09');
+INSERT INTO UnitInfo VALUES (51, 1, 1, '1.00', 'A', 'TYPEA-P200', 10, '01@09');
+INSERT INTO UnitInfo VALUES (52, 1, 2, '1.10', 'B', 'TYPEA-P200', 12, '02@09');
+INSERT INTO UnitInfo VALUES (53, 1, 2, '1.00', 'A', 'TYPEB-P250', 10, '0A@09');
 INSERT INTO UnitInfo VALUES (1, 2, 1, '2.00', 'A', 'PEFY', 4, '01@09');
 
 -- DispPattern: 1100 temperature, 1200 pressure (kg/cm2), 1 the state pattern below.

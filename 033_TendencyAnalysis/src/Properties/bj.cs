@@ -8,8 +8,8 @@ namespace TendencyAnalysis.Properties
 	{
 		/// <summary>
 		/// Each accessor decodes its own byte range of the shared table xh with the encoding held
-		/// in xi, and returns the result as object, so callers must cast it to string. Every call
-		/// decodes again, and nothing is cached here. If offset plus count runs past the end of xh,
+		/// in xi, and returns the result as a string. Every call decodes again, and nothing is
+		/// cached here. If offset plus count runs past the end of xh,
 		/// Encoding.GetString throws ArgumentOutOfRangeException. If xi is not an Encoding, the
 		/// cast throws InvalidCastException.
 		/// </summary>
