@@ -94,7 +94,9 @@ namespace Selvaro.Framework.Tests.Operations
             }
             finally
             {
+                // Under Mono's MONO_IOMAP File.Delete does not map the backslash path the reader opened.
                 File.Delete(ConstantsManager.FileName.FUNCSET_DEFAULT);
+                File.Delete(Path.Combine(dir, "FuncSet", "Default.FST"));
                 if (made) Directory.Delete(dir, true);
             }
         }
