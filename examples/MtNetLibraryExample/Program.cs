@@ -2,7 +2,8 @@
 // The facade's constructor checks the tool's key and refuses every key; the example prints that and goes on
 // behind the gate with the facade object the constructor would have handed back (fields left unset, as the
 // tests do for the classes behind a gate). Then DataStorageManager through 004 against the data logger (004
-// shows its own dialogs: confirm them), MonitorManager over the G-50 driver, and one polled operation chosen
+// shows its own dialogs: confirm them; a monitor is registered, then collected twice: choose "collect", then
+// "stop"), MonitorManager over the G-50 driver, and one polled operation chosen
 // by op=: poll (MonitorManager.Polling), setting (DateTimeSetting.SendSetting) or monitor
 // (DateTimeSetting.MonitorDateTime). The library's transmit thread ends the process at its first poll, so one
 // run shows one of them. Everything stays on 127.0.0.1.
@@ -66,6 +67,29 @@ static class Program
         var manager = (MonitorManager)mtNetPack.GetMonitorManager();
         Step("MonitorManager.Start", () => manager.Start());
         Step("DataStorageManager.SetMonitorSetting", () => storage.SetMonitorSetting(60, new[] { unit }, new MonitorDispTbl[0][]));
+        // SetMonitorSetting stops at the unit model before it reaches 004, so what it hands 004 for one unit and one
+        // monitor command (0102) is registered here with 004's own calls, its monitor input code cast as DataStorageManager casts it.
+        Console.WriteLine("== DataStorageManager: a monitor registered through 004, then collected twice");
+        string requestId = DateTime.Now.ToString("'MT_'yyyyMMdd_HHmmss");
+        var addressIndex = new int[255];
+        addressIndex[unit] = 1;
+        var comNum = new[,] { { 1, 1 } };
+        var com = new[,] { { "1", "0102" } };
+        Step("register " + requestId + " (004 ExecSequence, ExecMonitorInput)", () => new StorageServer.SetSequence().ExecSequence(requestId, ref addressIndex, ref comNum, ref com, 60, 300, "", "", "")
+            ? (object)(DataStorageState)new StorageServer.StartDataCollection().ExecMonitorInput(requestId) : "sequence not uploaded");
+        // Collect twice, as the tool's collect button does: choose "collect" on 004's running-monitor dialog the first
+        // time (the files as they are), "stop" the second (the monitor stops and its files are collected from the logger).
+        Directory.CreateDirectory(Path.Combine(Application.StartupPath, "Data"));
+        Directory.CreateDirectory(Path.Combine(Application.StartupPath, "csv_tmp"));
+        for (int i = 0; i < 2; i++)
+        {
+            Step("DataStorageManager.CollectMonitorData", () =>
+            {
+                var state = DataStorageState.Ok;
+                string[] files = storage.CollectMonitorData(ref state);
+                return state + ", files: " + string.Join(" ", files);
+            });
+        }
 
         // A poll goes to the manager's transmit thread, which calls the driver; what stops there ends the process.
         AppDomain.CurrentDomain.UnhandledException += (s, e) =>

@@ -20,12 +20,16 @@ namespace Selvaro.Framework.CommunicationEngine.Mnet
         Low = 2,
     }
 
-    /// <summary>Result of handing a monitor setting to the data-storage server.</summary>
+    /// <summary>
+    /// Result of handing a monitor setting to the data-storage server: the code 004's
+    /// StorageInitialize.ExecInitialize or StartDataCollection.ExecMonitorInput returns, cast as is
+    /// (3, a cancelled dialog, has no name).
+    /// </summary>
     public enum DataStorageState
     {
-        Ok,
-        Stop,
-        Test,
-        Error,
+        Ok = 0,         // nothing running, or done
+        Stop = 2,       // the running monitor was stopped
+        Test = 4,       // collect chosen while the monitor runs
+        Error = -1,
     }
 }
