@@ -9,9 +9,8 @@ namespace Selvaro.Framework.Tests.MtNet
     /// <summary>
     /// 022 engine: requests the generator builds, sent through MonitorManager's transmit thread to
     /// the stand-in converter (stubs/MnetConverter) and the replies handed back to each request.
-    /// The facade's own way there stops early: its constructor's key check (SKManager), and before
-    /// it, under Mono, OperationLogManager's command list (hidden tv text) when the constructor is
-    /// entered; behind the check the 023 converter driver MNFactory would create reads its frame
+    /// The facade's own way there stops early: its constructor's key check (SKManager) refuses every
+    /// key; behind the check the 023 converter driver MNFactory would create reads its frame
     /// strings (ResourceStrings, a hidden table) in its constructor (see Mnet/MnetEngineTests). So
     /// the driver's part, one frame a line over the link, is done by <see cref="ConverterLink"/>
     /// with 022's own frame class.
