@@ -128,11 +128,17 @@ namespace DataAnalysisSupport.Controls
         {
             //選択されたインデックスが変更されたらコントロールの背景色にもセット
             BackColor = GetColor();      
+            base.OnSelectedIndexChanged(e);
         }
 		
 		protected override void OnDrawItem(DrawItemEventArgs e)
 		{
 			BackColor = Color.White;
+			if (e.Index < 0)
+			{
+				e.DrawBackground();
+				return;
+			}
 
 			// 描画する矩形の色
 			Color drawColor = colors[e.Index].Color;
