@@ -66,8 +66,12 @@ namespace DataAnalysisSupport.Controls.Conditions
             if (dispPatternNo != 0)
             {
                 // Item 2 is rebuilt for the new pattern while passing its current selection back
-                // in. When the pattern is 0, item 2 is left unchanged.
+                // in. When the pattern is 0, item 2 is rebuilt without a pattern.
                 unitItemControl2.InitializeControl(this.UnitItemList, this.unitItemControl2.DispUnitItem, dispPatternNo);
+            }
+            else
+            {
+                unitItemControl2.InitializeControl(this.UnitItemList, this.unitItemControl2.DispUnitItem);
             }
 
             //このタイミングでコントロール再描画
