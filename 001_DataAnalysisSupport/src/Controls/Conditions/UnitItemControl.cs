@@ -204,12 +204,12 @@ namespace DataAnalysisSupport.Controls.Conditions {
         private void _comboAttr_SelectedIndexChanged(object sender, EventArgs e) {
             // Both lists below are cleared first. The address list is rebuilt only when the item
             // text is empty at this point.
+            string address = this.ComboAddr.Text;
             this.ComboAddr.Items.Clear();
             this.ComboItem.Items.Clear();
             if (string.IsNullOrEmpty(this.ComboItem.Text)) {
                 // The address text is saved before rebuilding and reapplied afterwards. With a
                 // DropDownList it is only reselected if it is still among the narrowed addresses.
-                string address = this.ComboAddr.Text;
                 this.UnitItemList.FindAll(delegate(UnitFlexGrid.Record ufgr) {
                     return (ufgr.UnitInfo.Attribute == this.ComboAttr.Text) ? true : false;
                 }).ForEach(delegate(UnitFlexGrid.Record ufgr) {
@@ -293,7 +293,7 @@ namespace DataAnalysisSupport.Controls.Conditions {
                 // If value is null, or does not match the bracketed form, Attribute, Address and
                 // Item all stay null. Only the attribute part may contain a slash.
                 if (value != null) {
-                    Regex regex = new Regex(@"\[([\w-/]+)\]\[([\w-]+)\]\[([\w-]+)\]");
+                    Regex regex = new Regex(@"\[(?<Attr>[\w-/]+)\]\[(?<Addr>[\w-]+)\]\[(?<Item>[\w-]+)\]");
                     Match match = regex.Match(value);
                     if (match.Success) {
                         this.Attribute = match.Groups["Attr"].Value;
