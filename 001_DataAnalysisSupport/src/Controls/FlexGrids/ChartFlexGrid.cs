@@ -321,7 +321,7 @@ namespace DataAnalysisSupport.Controls.FlexGrids
                     var upper2 = this.GetData<double>(i, (int)ColumnIndex.Upper2, double.NaN);
                     var lower2 = this.GetData<double>(i, (int)ColumnIndex.Lower2, double.NaN);
 
-                    if ( upper1 <= lower1 || upper2 <= lower2)
+                    if (!(upper1 > lower1) || !(upper2 > lower2))
                     {
 
                         MessageForm.Show(MessageForm.MessageCode.E108, i);
@@ -453,6 +453,11 @@ namespace DataAnalysisSupport.Controls.FlexGrids
             var cmb = new ComboBox() { DropDownStyle = ComboBoxStyle.DropDownList };
             cmb.SelectedIndexChanged += (sender, e) =>
             {
+                if (cmb.SelectedItem == null || (Auto)cmb.SelectedItem == this.GetData<Auto>(this.Row, (int)ColumnIndex.Auto, Auto.ON))
+                {
+                    return;
+                }
+
                 //Can not edit the column of Upper1·Lower1·Upper2·Lower2 at the time of Auto ON so change color of  Upper1·Lower1·Upper2·Lower2 to Gray
                 string color = (Auto)cmb.SelectedItem == Auto.ON ? Color.Gray.Name : Color.White.Name;
 
