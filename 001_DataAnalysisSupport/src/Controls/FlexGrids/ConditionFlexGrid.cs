@@ -117,6 +117,7 @@ namespace DataAnalysisSupport.Controls.FlexGrids {
 
             // 1行目はカラム名列
             var row = 1;
+            Rows.Count = list.Count + 1;
 
             list.ForEach(record => {
                 this.SetData(row, (int)ColumnIndex.No, record.No);
