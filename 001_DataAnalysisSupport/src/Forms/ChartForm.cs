@@ -614,12 +614,11 @@ namespace DataAnalysisSupport.Forms
             {
                 foreach (AlarmZone alarm in((ChartControl)this.vChartPanel.Controls[index]).ChartArea.PlotArea.AlarmZones)
                 {
-                    // Only the group named アラーム番号 is compared with no, as text, so no must be two
-                    // digits, e.g. "04".
-                    Regex regex = new Regex(@"警報エリア(?<チャート番号>[0-9]{2})_(?<アラーム番号>[0-9]{2})");
+                    // Only the group named アラーム番号 is compared with no, as a number, so "3" matches 03.
+                    Regex regex = new Regex(@"警報エリア(?<アラーム番号>[0-9]{2})_(?<チャート番号>[0-9]{2})");
                     Match match = regex.Match(alarm.Name);
 
-                    if (match.Success && match.Groups["アラーム番号"].ToString() == no)
+                    if (match.Success && int.Parse(match.Groups["アラーム番号"].Value) == int.Parse(no))
                     {
                         alarm.Visible = visible;
                     }
@@ -927,9 +926,9 @@ namespace DataAnalysisSupport.Forms
                 bool alarmValue = false;
 
                 //該当する列データがnullでない場合
-                if (dt.Rows[cntRow].IsNull("警報" + info.No) == false)
+                if (dt.Rows[cntRow].IsNull(string.Format("警報{0:D02}", info.No)) == false)
                 {
-                    alarmValue = (bool)dt.Rows[cntRow]["警報" + info.No];
+                    alarmValue = (bool)dt.Rows[cntRow][string.Format("警報{0:D02}", info.No)];
                 }
 
                 //該当行のデータがアラームならtrue
