@@ -403,7 +403,9 @@ namespace DataAnalysisSupport.Managers
             UnitItemList.Add(new UnitFlexGrid.Record()
             {
                 UnitInfo = unitInfo,
-                LineColor = ColorTranslator.FromHtml(data[(int)SelectedDataTitle.LineColor]),
+                LineColor = Regex.IsMatch(data[(int)SelectedDataTitle.LineColor], "^[0-9a-fA-F]{8}$")
+                    ? Color.FromArgb(Convert.ToInt32(data[(int)SelectedDataTitle.LineColor], 16))
+                    : ColorTranslator.FromHtml(data[(int)SelectedDataTitle.LineColor]),
                 Axis = 1
             });
         }
