@@ -49,6 +49,7 @@ namespace Selvaro.Framework.MaintenanceTool.Database
         public DatabaseManager(string sourceDirectory, string secretKey) : this(sourceDirectory, sourceDirectory, secretKey) { }
         string _baseDirectory = "";
         string _dataDirectory = "";
+        string _prevLoadTime = "";
 
         /// <summary>
         /// コンストラクタ
@@ -275,6 +276,7 @@ namespace Selvaro.Framework.MaintenanceTool.Database
                     LoadDate = tmpStr.Substring(0, 4) + Resources.DateSeparator;
                     LoadDate = LoadDate + tmpStr.Substring(4, 2) + Resources.DateSeparator;
                     LoadDate = LoadDate + tmpStr.Substring(6, 2);
+                    _prevLoadTime = "";
                 }
             }
         }
@@ -294,8 +296,8 @@ namespace Selvaro.Framework.MaintenanceTool.Database
             string LoadTime;
             string tmpLoadTime;
 
-            // LoadTime starts empty on every call, so the previous time used below is always empty
-            // as well.
+            // LoadTime starts empty on every call; the previous time is kept in _prevLoadTime
+            // until the next call-date line.
             LoadTime = "";
             tmpLoadTime = "";
 
@@ -314,12 +316,13 @@ namespace Selvaro.Framework.MaintenanceTool.Database
 
                 string moniTime = scrapInfo.Groups[Resources.MnReceiveTimeGroup].Value;
 
-                tmpLoadTime = LoadTime;
+                tmpLoadTime = _prevLoadTime;
 
                 //区切り文字挿入
                 LoadTime = moniTime.Substring(0, 2) + Resources.TimeSeparator;
                 LoadTime = LoadTime + moniTime.Substring(2, 2) + Resources.TimeSeparator;
                 LoadTime = LoadTime + moniTime.Substring(4, 2);
+                _prevLoadTime = LoadTime;
 
                 TimeSpan moniTimeSpan;
                 TimeSpan loadTimeSpan;
