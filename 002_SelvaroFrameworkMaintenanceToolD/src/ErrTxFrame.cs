@@ -98,9 +98,18 @@ namespace Selvaro.Framework.MaintenanceTool.Database
         {
             // This overload opens and disposes its own connection. Use the other overload to share
             // one connection across several calls.
-            using (DbConnection con = instance.OpenSQLite(JournalMode.Memory))
+            using (var Tx = new TransactionScope())
             {
-                return Set(eFrameModelList, con);
+                // The connection is opened inside the scope so that it enlists in the transaction.
+                using (DbConnection con = instance.OpenSQLite(JournalMode.Memory))
+                {
+                    int result = Set(eFrameModelList, con);
+                    if (result != -1)
+                    {
+                        Tx.Complete();
+                    }
+                    return result;
+                }
             }
         }
 
