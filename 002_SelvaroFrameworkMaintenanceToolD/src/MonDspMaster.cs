@@ -99,10 +99,22 @@ namespace Selvaro.Framework.MaintenanceTool.Database
         public int Set(List<MonDspMasterModel> mMasterModellList)
         {
             // This overload owns its connection for the length of a single Set.
-            using (DbConnection con = instance.OpenSQLite(JournalMode.Memory))
+            // Opened inside the scope so the inserts enlist in the transaction.
+            int ret;
+            using (var Tx = new TransactionScope())
             {
-                return Set(mMasterModellList, con);
+                using (DbConnection con = instance.OpenSQLite(JournalMode.Memory))
+                {
+                    ret = Set(mMasterModellList, con);
+                    if (ret >= 0)
+                    {
+                        Tx.Complete();
+                    }
+                }
             }
+            // The copy Set makes runs before this scope commits, so it is made again now.
+            instance.SetSuccessOnlyIn60(ret >= 0);
+            return ret;
         }
 
         /// <summary>üÍøÉÆèÇ¿îñðÅXæ¾µÜ·D</summary>
