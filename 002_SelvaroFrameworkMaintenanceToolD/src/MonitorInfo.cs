@@ -1799,11 +1799,10 @@ namespace Selvaro.Framework.MaintenanceTool.Database
 						}
 						else if (str == (string)ba.mi())
 						{
-							// The indexes are removed in the order they were found in the original
-							// header. A later index therefore refers to a list already shortened
-							// by earlier removals. The count check only prevents out-of-range
-							// removal.
-							foreach (int item in list2)
+							// The indexes are removed from the highest down, so each still refers
+							// to its position in the original header. The count check only
+							// prevents out-of-range removal.
+							foreach (int item in list2.OrderByDescending((int x) => x))
 							{
 								if (item > -1 && list4.Count > item)
 								{
@@ -1975,6 +1974,7 @@ namespace Selvaro.Framework.MaintenanceTool.Database
 					{
 						list.Add(dbFileName);
 					}
+					val?.Close();
 					val = (SQLiteConnection)this.dbManager.ln(dbFileName, JournalMode.Off);
 					string tableName = TxRxData.GetTableName(requestID, item3.Identity);
 					// Field types are read only from the first store and reused for every later
