@@ -226,7 +226,7 @@ namespace Selvaro.Framework.MaintenanceTool.Database
                     {
                         foreach (var unitModel in unitModellList)
                         {
-                            // Only the four values bound below reach this statement; other model
+                            // Only the five values bound below reach this statement; other model
                             // fields are ignored.
                             var sql = Def.UnitInfo.Sql.UPIS;
 
@@ -235,12 +235,13 @@ namespace Selvaro.Framework.MaintenanceTool.Database
                                                 ,dbManager.CreateParameter(Def.UnitInfo.Columns.UNIT_ADRS, unitModel.UnitAdrs)
                                                 ,dbManager.CreateParameter(Def.UnitInfo.Columns.COMMENT, unitModel.Comment)
                                                 ,dbManager.CreateParameter(Def.UnitInfo.Columns.UPDATED, unitModel.Updated)
+                                                ,dbManager.CreateParameter(Def.UnitInfo.Columns.INCIDENT_STATUS, unitModel.IncidentStatus) //インシデントステータス
                             };
                             count += dbManager.ExecuteNonQuery(sql, param, con);
                         }
 
-                        // The comment and updated time for every listed unit commit together or
-                        // not at all.
+                        // The status, comment and updated time for every listed unit commit together
+                        // or not at all.
                         scope.Complete();
                         isSuccessComplete = true;
                     }
