@@ -295,10 +295,10 @@ namespace Selvaro.Framework.MaintenanceTool.Database
                 {
                     values[i] = null;
                 }
-                else if (values[i] is long)
+                else if (values[i] is long && (long)values[i] >= Int32.MinValue && (long)values[i] <= Int32.MaxValue)
                 {
-                    // SQLite returns integers as long; they are narrowed to int, so values outside
-                    // int range wrap without an error.
+                    // SQLite returns integers as long; they are narrowed to int, and values outside
+                    // int range stay as long.
                     values[i] = (Int32)(Int64)values[i];
                 }
                 else if (values[i] is string && ((string)values[i]).TryParseBralefenToolDateTime(out DateTime dt))
