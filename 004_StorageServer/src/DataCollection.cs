@@ -324,6 +324,8 @@ namespace StorageServer
 
                 // 通信結果XMLのcommentを解析
                 XmlNodeList xnLis = objXmlDoc.SelectNodes("/response/comment/inform_seq");
+                strBeginTime = "";
+                strFinTime = "";
                 // When several inform_seq nodes are present, the last one wins. A missing
                 // attribute makes GetNamedItem return null, and the resulting exception is
                 // reported as a failure.
