@@ -362,12 +362,24 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.G50Xml
                         Console.WriteLine(((HttpWebResponse)webexp.Response).StatusDescription);
                     }
                     Console.WriteLine(webexp.GetType().ToString());
+                    if (status != null && re != null)
+                    {
+                        status.innerException = webexp;
+                        status.errorStr = webexp.Message;
+                        re.Set();
+                    }
                 }
                 catch (Exception exp)
                 {
                     Console.WriteLine("#### Connect----- Exception");
                     Console.WriteLine(exp.Message);
                     Console.WriteLine(exp.GetType().ToString());
+                    if (status != null && re != null)
+                    {
+                        status.innerException = exp;
+                        status.errorStr = exp.Message;
+                        re.Set();
+                    }
                 }
                 finally
                 {
