@@ -23,7 +23,7 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.G50Mail
         private static readonly string SUBJECT_SEPARATOR = StringTable.GetSubjectSeparator();
 
         /// <summary>
-        /// Set to SendWaiting by the constructor, to Sending once SendAsync has been called, and
+        /// Set to SendWaiting by the constructor, to Sending just before SendAsync is called, and
         /// back to SendWaiting in the completion callback.
         /// </summary>
         private State _state = State.None;
@@ -297,20 +297,22 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.G50Mail
                         new AsyncSendCompletedUserState(sendDoc, message);
                 state.Param = param;
 
-                sendEngine.SendAsync(message, state);
-
-                // Only reached if SendAsync did not throw, so a failed start leaves the state at
-                // SendWaiting and returns false.
+                // Set before the send starts so the completion callback's reset is never
+                // overwritten; a failed start puts the state back to SendWaiting and returns false.
                 _state = State.Sending;
+
+                sendEngine.SendAsync(message, state);
             }
             catch (SmtpException)
             {
                 // 送信時失敗
+                _state = State.SendWaiting;
                 ret = false;
             }
             catch (Exception)
             {
                 // 送信時失敗
+                _state = State.SendWaiting;
                 ret = false;
             }
 
@@ -340,9 +342,13 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.G50Mail
                 ex = new G50CommunicationException(e.Error.Message, e.Error);
             }
 
-            // Throws NullReferenceException when nobody has subscribed; in that case the message
-            // is not disposed and the state stays Sending, so later sends return false.
-            _sendCompleted(this, new XmlSendCompletedEventArgs(state.SendDoc, ex, state.Param));
+            // When nobody has subscribed no notification is raised; the message is still
+            // disposed and the state reset.
+            System.EventHandler<XmlSendCompletedEventArgs> handler = _sendCompleted;
+            if (handler != null)
+            {
+                handler(this, new XmlSendCompletedEventArgs(state.SendDoc, ex, state.Param));
+            }
 
             state.Message.Dispose();
 
