@@ -206,6 +206,12 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
                 this._threadStop = true;
                 //スレッドに停止シグナルを送る
                 this._stop.Set();
+                //受信待ちを解除するためクライアントソケットを閉じる
+                if (this._handler != null)
+                {
+                    this._handler.Close();
+                    this._handler = null;
+                }
                 //スレッド終了待ち
                 this._thread.Join();
             }
@@ -439,6 +445,10 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
                 {
                     //スレッド外へ処理を投げる。
                     PrintLog(FrameworkInfo.M016 + ex.Message);
+                    //停止要求でなければ再接続開始
+                    if (!this._threadStop)
+                        this.ReStart();
+                    break;
                 }
             } while (!this._threadStop);
         }
