@@ -281,17 +281,17 @@ namespace Selvaro.Framework.TG_2000.Xml
 			}
 			catch (ArgumentNullException ex)
 			{
-				// The exception objects below are built but never thrown, so the caller gets no
-				// signal that parsing stopped.
-				new G50XmlException(StringDecoder.GetSegment118_28(), ex);
+				// Each failure below is thrown as a G50XmlException, so the caller learns that
+				// parsing stopped.
+				throw new G50XmlException(StringDecoder.GetSegment118_28(), ex);
 			}
 			catch (XmlException ex)
 			{
-				new G50XmlException(StringDecoder.GetSegment158_24(), ex);
+				throw new G50XmlException(StringDecoder.GetSegment158_24(), ex);
 			}
 			catch (Exception ex)
 			{
-				new G50XmlException(StringDecoder.GetSegment98_20(), ex);
+				throw new G50XmlException(StringDecoder.GetSegment98_20(), ex);
 			}
 		}
 
