@@ -484,15 +484,15 @@ namespace Selvaro.Framework.TG_2000.Xml
             }
             catch (ArgumentNullException ae)
             {
-                new G50XmlException((string)ResourceStrings.GetString1420(), ae);
+                throw new G50XmlException((string)ResourceStrings.GetString1420(), ae);
             }
             catch (XmlException xe)
             {
-                new G50XmlException((string)ResourceStrings.GetString882(), xe);
+                throw new G50XmlException((string)ResourceStrings.GetString882(), xe);
             }
             catch (Exception e)
             {
-                new G50XmlException((string)ResourceStrings.GetString570(), e);
+                throw new G50XmlException((string)ResourceStrings.GetString570(), e);
             }
         }
 
