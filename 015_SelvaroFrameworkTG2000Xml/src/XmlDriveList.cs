@@ -58,7 +58,6 @@ namespace Selvaro.Framework.TG_2000.Xml
             new XmlDriveListAttrData(DriveListAttr.SetTempItem, typeof(string), (System.Enum p) => true),
             new XmlDriveListAttrData(DriveListAttr.FilterItem, typeof(string), (System.Enum p) => true),
             new XmlDriveListAttrData(DriveListAttr.CheckWaterItem, typeof(string), IsStaticAttributeEnabled),
-            new XmlDriveListAttrData(DriveListAttr.SetbackControl, typeof(string), IsStaticAttributeEnabled),
             new XmlDriveListAttrData(DriveListAttr.Ventilation, typeof(string), (System.Enum p) => true),
             new XmlDriveListAttrData(DriveListAttr.VentiDrive, typeof(string), IsStaticAttributeEnabled),
             new XmlDriveListAttrData(DriveListAttr.VentiFan, typeof(string), IsStaticAttributeEnabled),
@@ -1149,25 +1148,6 @@ namespace Selvaro.Framework.TG_2000.Xml
             }
 
             // 設定値 
-            dat = this[DriveListAttr.SetbackControl];
-            if (dat != null)
-            {
-                XmlValue temp = dat.value;
-
-                temp.stringVal = value.SetbackControl.ToString();
-
-                if (this.IsAttributeEnabled(DriveListAttr.SetbackControl, ref temp) == true)
-                {
-                    var data = new XmlData();
-
-                    data.atttibuteType = dat.atttibuteType;
-                    data.validAttribute = dat.validAttribute;
-                    data.value = temp;
-
-                    newlist.Add(data);
-                }
-            }
-
             dat = this[DriveListAttr.SetbackControl];
             if (dat != null)
             {
