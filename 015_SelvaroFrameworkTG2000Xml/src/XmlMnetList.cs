@@ -262,17 +262,17 @@ namespace Selvaro.Framework.TG_2000.Xml
             }
             catch (ArgumentNullException ex)
             {
-                // The exception objects are constructed but not thrown. A parse error ends reading
-                // early and keeps the records already added.
-                new G50XmlException(StringTable.XmlErr_Error, ex);
+                // A parse error ends reading early and is reported as a G50XmlException. Records
+                // already added are kept.
+                throw new G50XmlException(StringTable.XmlErr_Error, ex);
             }
             catch (XmlException ex)
             {
-                new G50XmlException(StringTable.XmlErr_ParseError, ex);
+                throw new G50XmlException(StringTable.XmlErr_ParseError, ex);
             }
             catch (Exception ex)
             {
-                new G50XmlException(StringTable.XmlErr_Unexpected, ex);
+                throw new G50XmlException(StringTable.XmlErr_Unexpected, ex);
             }
         }
 
