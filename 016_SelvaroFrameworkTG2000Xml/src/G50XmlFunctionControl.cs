@@ -226,15 +226,15 @@ namespace Selvaro.Framework.TG_2000.Xml
             }
             catch (ArgumentNullException G50Ex)
             {
-                new G50XmlException("XMLテキストが null です", G50Ex);
+                throw new G50XmlException("XMLテキストが null です", G50Ex);
             }
             catch (XmlException G50Ex)
             {
-                new G50XmlException("XMLデータ読み込みに失敗しました", G50Ex);
+                throw new G50XmlException("XMLデータ読み込みに失敗しました", G50Ex);
             }
             catch (Exception G50Ex)
             {
-                new G50XmlException("内部エラー", G50Ex);
+                throw new G50XmlException("内部エラー", G50Ex);
             }
         }
 
