@@ -229,15 +229,15 @@ namespace Selvaro.Framework.TG_2000.Xml
             }
             catch (ArgumentNullException inner)
             {
-                new G50XmlException((string)TextResources.GetNullArgumentMessage(), inner);
+                throw new G50XmlException((string)TextResources.GetNullArgumentMessage(), inner);
             }
             catch (XmlException inner2)
             {
-                new G50XmlException((string)TextResources.GetXmlErrorMessage(), inner2);
+                throw new G50XmlException((string)TextResources.GetXmlErrorMessage(), inner2);
             }
             catch (Exception inner3)
             {
-                new G50XmlException((string)TextResources.GetGeneralErrorMessage(), inner3);
+                throw new G50XmlException((string)TextResources.GetGeneralErrorMessage(), inner3);
             }
         }
 
