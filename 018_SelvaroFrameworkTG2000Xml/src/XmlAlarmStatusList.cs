@@ -197,10 +197,9 @@ namespace Selvaro.Framework.TG_2000.Xml
             {
                 XmlData xmlData = new XmlData();
                 xmlData.atttibuteType = x.attr;
-                // The enable flag is fixed here, once per instance, from the static definition
-                // table; every entry there answers true, so the instance filter is applied later
-                // through IsEnabledAttr and IsAttributeEnabled.
-                xmlData.validAttribute = x.isEnabled(x.attr);
+                // The enable flag is fixed here, once per instance, from the instance filter
+                // through IsEnabledAttr; value filtering is applied later through IsAttributeEnabled.
+                xmlData.validAttribute = IsEnabledAttr(x.attr);
                 xmlData.value.valType = x.type;
                 recvListData.Add(xmlData);
             });
@@ -639,15 +638,15 @@ namespace Selvaro.Framework.TG_2000.Xml
             }
             catch (ArgumentNullException ex)
             {
-                new G50XmlException("受信したXmlは Null です", ex);
+                throw new G50XmlException("受信したXmlは Null です", ex);
             }
             catch (XmlException ex)
             {
-                new G50XmlException("受信したXmlが不正", ex);
+                throw new G50XmlException("受信したXmlが不正", ex);
             }
             catch (Exception ex)
             {
-                new G50XmlException("受信したXmlの解析エラー", ex);
+                throw new G50XmlException("受信したXmlの解析エラー", ex);
             }
         }
 
