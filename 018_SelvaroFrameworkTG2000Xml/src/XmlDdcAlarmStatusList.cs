@@ -224,15 +224,15 @@ namespace Selvaro.Framework.TG_2000.Xml
             }
             catch (ArgumentNullException e)
             {
-                new G50XmlException(StringTable.GetStringAt830(), e);
+                throw new G50XmlException(StringTable.GetStringAt830(), e);
             }
             catch (XmlException e)
             {
-                new G50XmlException(StringTable.GetStringAt804(), e);
+                throw new G50XmlException(StringTable.GetStringAt804(), e);
             }
             catch (Exception e)
             {
-                new G50XmlException(StringTable.GetStringAt0(), e);
+                throw new G50XmlException(StringTable.GetStringAt0(), e);
             }
         }
 
@@ -322,9 +322,9 @@ namespace Selvaro.Framework.TG_2000.Xml
             {
                 XmlData xmlData = new XmlData();
                 xmlData.atttibuteType = attribute.attr;
-                // Each template's enabled flag is fixed here from the table's own rule. Every rule
-                // in the table returns true, so all five attributes start enabled.
-                xmlData.validAttribute = attribute.isEnabled(attribute.attr);
+                // Each template's enabled flag is fixed here from the instance filter; values are
+                // checked later by the value filter.
+                xmlData.validAttribute = IsAttributeEnabled(attribute.attr);
                 xmlData.value.valType = attribute.type;
 
                 _dDcAlarmStatusListList.Add(xmlData);
