@@ -209,9 +209,8 @@ namespace Selvaro.Framework.TG_2000.Xml
       internal XmlMnet(XmlFactory.SCType scType, IsAttributeEnabled isEnabled, IsAttributeValueEnabled isValueEnabled)
          : base(scType, isEnabled, isValueEnabled)
       {
-         // The static isEnabled_ is overwritten by every new instance, so the IsBaseEnabled rows
-         // of attrTable_ use the filter of the most recently built XmlMnet. InitData must run
-         // after this assignment, because it evaluates those rows to fill validAttribute.
+         // The static isEnabled_ is shared by all instances, so InitData stores this instance's
+         // filter in it again before it evaluates the IsBaseEnabled rows to fill validAttribute.
          isEnabled_ = IsEnabled;
          InitData();
       }
@@ -598,17 +597,16 @@ namespace Selvaro.Framework.TG_2000.Xml
          }
          catch (ArgumentNullException e)
          {
-            // The G50XmlException objects built in these handlers are never thrown, so parse
-            // failures end the read without any report to the caller.
-            new G50XmlException(StringTable.GetStringAt830(), e);
+            // Parse failures end the read and are reported to the caller as G50XmlException.
+            throw new G50XmlException(StringTable.GetStringAt830(), e);
          }
          catch (XmlException e)
          {
-            new G50XmlException(StringTable.GetStringAt804(), e);
+            throw new G50XmlException(StringTable.GetStringAt804(), e);
          }
          catch (Exception e)
          {
-            new G50XmlException(StringTable.GetStringAt0(), e);
+            throw new G50XmlException(StringTable.GetStringAt0(), e);
          }
       }
 
@@ -725,10 +723,11 @@ namespace Selvaro.Framework.TG_2000.Xml
       private void InitData()
       {
          // This discards all added or parsed lists and rebuilds the templates with every
-         // useAttribute false. validAttribute is evaluated once here, using the current
-         // isEnabled_.
+         // useAttribute false. validAttribute is evaluated once here, using this instance's
+         // filter, stored in isEnabled_ first.
          xmlDataList_ = new List<List<XmlData>>();
          xmlData_ = new List<XmlData>();
+         isEnabled_ = IsEnabled;
          Array.ForEach(attrTable_, delegate(XmlMnetAttrData attrData)
                                    {
                                       XmlData xmlData = new XmlData();
