@@ -433,17 +433,16 @@ namespace Selvaro.Framework.TG_2000.Xml
             }
             catch (ArgumentNullException ex)
             {
-                // Exceptions are wrapped but neither thrown nor stored, so parse failures are
-                // silent to the caller.
-                G50XmlException e = new G50XmlException(EmbeddedStrings.GetLabelAt44(), ex);
+                // Exceptions are wrapped and thrown, so parse failures reach the caller.
+                throw new G50XmlException(EmbeddedStrings.GetLabelAt44(), ex);
             }
             catch (XmlException ex)
             {
-                G50XmlException e = new G50XmlException(EmbeddedStrings.GetLabelAt20(), ex);
+                throw new G50XmlException(EmbeddedStrings.GetLabelAt20(), ex);
             }
             catch (Exception ex)
             {
-                G50XmlException e = new G50XmlException(EmbeddedStrings.GetLabelAt0(), ex);
+                throw new G50XmlException(EmbeddedStrings.GetLabelAt0(), ex);
             }
         }
 
