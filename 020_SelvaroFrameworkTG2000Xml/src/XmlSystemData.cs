@@ -348,6 +348,8 @@ namespace Selvaro.Framework.TG_2000.Xml
         private List<XmlData> dataList;     //  データ要素を保持してるリストオブジェクト
 
         private static IsAttributeEnabled isEnabled;    //  属性が有効かどうか判定する参照
+
+        private static readonly object isEnabledLock = new object();    //  isEnabled の設定と属性の構築を排他するロック
         /// <summary>
         /// Each attribute has one entry here, and the order becomes the attribute order of the XML
         /// commands. The type picks how the value is parsed and formatted: TrendInterval and the
@@ -448,8 +450,8 @@ namespace Selvaro.Framework.TG_2000.Xml
             : base(scType, isEnabled, isValueEnabled)
         {
             // This must run before Init, because Init calls each entry's isEnabled delegate, and
-            // the IsEnabledAttribute entries read this static field. The field is static, so every
-            // instance consults the predicate of the most recently constructed XmlSystemData.
+            // the IsEnabledAttribute entries read this static field. The field is static, so Init
+            // sets it again from this instance's predicate each time it runs.
             XmlSystemData.isEnabled = base.IsEnabled;
 
             this.Init();
@@ -537,7 +539,7 @@ namespace Selvaro.Framework.TG_2000.Xml
                 // The device writes model names with hyphens, while enum names use underscores.
                 // For example, "AG-150A" becomes "AG_150A". A name with no matching member leaves
                 // Model at Unknown (0), the struct default.
-                String value = xData.value.stringVal.Replace('-', '_');
+                String value = (xData.value.stringVal ?? "").Replace('-', '_');
                 foreach (String val in Enum.GetNames(typeof(Model)))
                 {
                     if (value == val)
@@ -1624,15 +1626,15 @@ namespace Selvaro.Framework.TG_2000.Xml
             }
             catch (ArgumentNullException e)
             {
-                new G50XmlException(MessageResource.ArgumentNullException, e);
+                throw new G50XmlException(MessageResource.ArgumentNullException, e);
             }
             catch (XmlException e)
             {
-                new G50XmlException(MessageResource.XmlException, e);
+                throw new G50XmlException(MessageResource.XmlException, e);
             }
             catch (Exception e)
             {
-                new G50XmlException(MessageResource.Exception, e);
+                throw new G50XmlException(MessageResource.Exception, e);
             }
         }
 
@@ -1724,20 +1726,25 @@ namespace Selvaro.Framework.TG_2000.Xml
 
             XmlData xData;
 
-            // dataList follows the order of attrData. That order, not the order of the mode sets,
-            // decides the attribute order in the Get and Set commands.
-            Array.ForEach(attrData, (XmlSystemDataAttrData d) =>
+            lock (isEnabledLock)
             {
-                xData = new XmlData();
-                xData.atttibuteType = d.attr;
-                xData.useAttribute = false;
-                // validAttribute is fixed here from the predicate in force at this moment.
-                // Changing the predicate later has no effect until Init runs again.
-                xData.validAttribute = d.isEnabled(d.attr);
-                xData.value.valType = d.type;
+                XmlSystemData.isEnabled = base.IsEnabled;
 
-                this.dataList.Add(xData);
-            });
+                // dataList follows the order of attrData. That order, not the order of the mode sets,
+                // decides the attribute order in the Get and Set commands.
+                Array.ForEach(attrData, (XmlSystemDataAttrData d) =>
+                {
+                    xData = new XmlData();
+                    xData.atttibuteType = d.attr;
+                    xData.useAttribute = false;
+                    // validAttribute is fixed here from the predicate in force at this moment.
+                    // Changing the predicate later has no effect until Init runs again.
+                    xData.validAttribute = d.isEnabled(d.attr);
+                    xData.value.valType = d.type;
+
+                    this.dataList.Add(xData);
+                });
+            }
         }
         /// <summary>
         /// Enum毎に定義したセットから属性を取り出す。
