@@ -229,7 +229,8 @@ namespace Selvaro.Framework
 		public static void ChangeLogFile(LogType logType)
 		{
 			// The writer for logType must already have been obtained through GetLogOutputInstance,
-			// otherwise its field is null. None does nothing.
+			// otherwise its field is null. The types that get a dummy while output is off do nothing
+			// then, and so does None.
 			switch (logType)
 			{
 				case LogType.Process:
@@ -239,19 +240,19 @@ namespace Selvaro.Framework
 					_CommLogWriter.ChangeLogFile(_logBaseDirectory + _COMMLOG);
 					return;
 				case LogType.Pop:
-					_PopLogWriter.ChangeLogFile(_logBaseDirectory + _POPLOG);
+					if (_PopLogWriter != null) _PopLogWriter.ChangeLogFile(_logBaseDirectory + _POPLOG);
 					return;
 				case LogType.Smtp:
-					_SmtpLogWriter.ChangeLogFile(_logBaseDirectory + _SMTPLOG);
+					if (_SmtpLogWriter != null) _SmtpLogWriter.ChangeLogFile(_logBaseDirectory + _SMTPLOG);
 					return;
 				case LogType.RecvXml:
-					_RecvXmlLogWriter.ChangeLogFile(_logBaseDirectory + _RECVXMLLOG);
+					if (_RecvXmlLogWriter != null) _RecvXmlLogWriter.ChangeLogFile(_logBaseDirectory + _RECVXMLLOG);
 					return;
 				case LogType.SendXml:
-					_SendXmlLogWriter.ChangeLogFile(_logBaseDirectory + _SENDXMLLOG);
+					if (_SendXmlLogWriter != null) _SendXmlLogWriter.ChangeLogFile(_logBaseDirectory + _SENDXMLLOG);
 					return;
 				case LogType.Xml:
-					_XmlLogWriter.ChangeLogFile(_logBaseDirectory + _XMLLOG);
+					if (_XmlLogWriter != null) _XmlLogWriter.ChangeLogFile(_logBaseDirectory + _XMLLOG);
 					return;
 				case LogType.UnitCtr:
 					_UnitCtrLogWriter.ChangeLogFile(_logBaseDirectory + _UNITCTRLOG);
