@@ -218,10 +218,10 @@ namespace Selvaro.Framework
 		{
 			bool ret = false;
 
-			// Refresh is needed because FileInfo caches Length from the first query. The file must
-			// exist, or reading Length throws.
+			// Refresh is needed because FileInfo caches Length from the first query. Reading Length
+			// of a missing file throws, so a file deleted or moved away counts as not full.
 			_fileInfo.Refresh();
-			if (_fileInfo.Length >= _LOGFILESIZE)
+			if (_fileInfo.Exists && _fileInfo.Length >= _LOGFILESIZE)
 			{
 				ret = true;
 			}
