@@ -37,9 +37,9 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             AttributeCode = Enum.IsDefined(typeof(AttributeCodes), model.AttributeCode) ? (AttributeCodes)model.AttributeCode : AttributeCodes.UNKNOWN;
             AttributeName = model.AttributeName;
             Request = model.Request;
-            // The stored text is split at commas. An empty stored value still yields a list with
-            // one empty entry.
-            Responses = model.Responses.Split(',').ToList();
+            // The stored text is split at semicolons, as SetOperationLogCommand joins it. An
+            // empty stored value still yields a list with one empty entry.
+            Responses = model.Responses.Split(';').ToList();
             Comment = model.Comment;
         }
     }
