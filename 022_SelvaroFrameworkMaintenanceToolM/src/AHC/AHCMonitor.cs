@@ -241,9 +241,8 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.AHC
                 {
                     var sessionInfo = MnetCommandsGenerator.AHCRemoteIODetailSettingMonReq(address, ioNo);
                     var responseCommands = MTNetPack.MonManager.Polling(sessionInfo.RequestCommand, address);
-                    // An empty response stops the loop at once and returns the result of the last
-                    // successful step, which can be true; the list then holds only the items read
-                    // so far and is not sorted.
+                    // An empty response stops the loop at once and returns false; the list then
+                    // holds only the items read so far and is not sorted.
                     if(string.IsNullOrEmpty(responseCommands) == false)
                     {
                         isSuccess = MnetCommandsAnalyzer.AHCRemoteIODetailSettingMon(responseCommands, ioNo, IsFlexible, out var ioDataModel);
@@ -259,7 +258,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.AHC
                     }
                     else
                     {
-                        return isSuccess;
+                        return false;
                     }
                 }
             }
@@ -457,6 +456,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.AHC
                 // ioNo counts only the details actually sent, in sorted order, and together with
                 // count tells the unit where each item falls in the batch.
                 var ioNo = 0;
+                var isAllReplied = true;
                 for (var i = 0; i < ioDataSettingList.Count; i++)
                 {
                     var ioData = ioDataSettingList[i];
@@ -471,8 +471,8 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.AHC
                         }
                         var sessionInfoReq = MnetCommandsGenerator.AHCRemoteIODetailSettingReq(address, ioData, ioNo, count);
                         var responseCommands = MTNetPack.MonManager.Polling(sessionInfoReq.RequestCommand, address);
-                        // An empty response leaves isSuccess unchanged and IsChanged set, but ioNo
-                        // still advances, so the next item keeps its place in the batch.
+                        // An empty response leaves IsChanged set and makes the result false, but
+                        // ioNo still advances, so the next item keeps its place in the batch.
                         if (string.IsNullOrEmpty(responseCommands) == false)
                         {
                             isSuccess = MnetCommandsAnalyzer.AHCRemoteIODetailSettingRes(responseCommands);
@@ -487,9 +487,14 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.AHC
                                 break;
                             }
                         }
+                        else
+                        {
+                            isAllReplied = false;
+                        }
                         ioNo++;
                     }
                 }
+                isSuccess = isSuccess && isAllReplied;
             }
             return isSuccess;
         }
