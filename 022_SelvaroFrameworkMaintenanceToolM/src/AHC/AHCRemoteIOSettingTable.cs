@@ -1099,12 +1099,11 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.AHC
                     }
 
                     int ret = 0;
-                    // The whole SettingIONoRange is parsed as one number, not the current part. So
-                    // a single value only matches when the range string has no separators, and the
-                    // loop always ends after the first part.
-                    if (int.TryParse(this.SettingIONoRange, out ret))
+                    // The current part is parsed as one number, so a single value matches only
+                    // that IONo; other parts are still looked at.
+                    if (int.TryParse(ioNoRange, out ret) && ret == ioNo)
                     {
-                        isAvailable = ret == ioNo;
+                        isAvailable = true;
                         break;
                     }
                 }
@@ -1149,7 +1148,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.AHC
                             }
 
                             // Max以下ならアドレスリストに追加してインクリメントする
-                            if (i <= max && !(returnAddressList.Contains(i)))
+                            if (maxStatus && i <= max && !(returnAddressList.Contains(i)))
                             {
                                 returnAddressList.Add(i);
                                 i++;
@@ -1376,10 +1375,9 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.AHC
                     return false;
                 }
 
-                // Except only finds addresses here that are missing from the other list. Extra
-                // addresses on the other side, duplicates, and order are all ignored, so this
-                // check is one-sided.
-                var listDiff = this.AddressList.Except(other.AddressList);
+                // Except finds addresses on either side that are missing from the other list.
+                // Duplicates and order are ignored.
+                var listDiff = this.AddressList.Except(other.AddressList).Union(other.AddressList.Except(this.AddressList));
                 if (0 < listDiff.Count())
                 {
                     return false;
