@@ -355,16 +355,15 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.AHCFX
             string registerNo = "";
             if (0 < data.RegisterNoList.Count)
             {
-                // The register number is written with FormatD3 here but read back with
-                // Convert.ToInt32(..., 16). The file format therefore depends on how FormatD3 and
-                // the base-16 parse interact.
+                // The register number is written with FormatD3 here and read back as decimal
+                // with int.Parse.
                 registerNo = data.RegisterNoList[0].ToString(Mnet.Value.FormatD3);
             }
 
             string mNetAddress = "";
             if (0 < data.MNetAddressList.Count)
             {
-                // The M-NET address is written with FormatD3 and read back as base 16, in the same
+                // The M-NET address is written with FormatD3 and read back as decimal, in the same
                 // way as the register number.
                 mNetAddress = data.MNetAddressList[0].ToString(Mnet.Value.FormatD3);
             }
@@ -561,12 +560,12 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.AHCFX
             // not required.
             if (fxModel.IsRequiredMNet && !String.IsNullOrEmpty(str[(int)IODataColumn.MNet]))
             {
-                fxModel.MNetAddressList.Add(Convert.ToInt32(str[(int)IODataColumn.MNet], 16));
+                fxModel.MNetAddressList.Add(int.Parse(str[(int)IODataColumn.MNet]));
             }
 
             if (fxModel.IsRequiredRegisterNo && !String.IsNullOrEmpty(str[(int)IODataColumn.RegisterNo]))
             {
-                fxModel.RegisterNoList.Add(Convert.ToInt32(str[(int)IODataColumn.RegisterNo], 16));
+                fxModel.RegisterNoList.Add(int.Parse(str[(int)IODataColumn.RegisterNo]));
             }
 
             string modbusAddress = str[(int)IODataColumn.Modbus];
