@@ -350,7 +350,12 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Command
 
             // StartOP is converted from the 1-based start point in OP[6] to a 0-based index; "01"
             // gives 0.
-            frameInfo.StartOP = int.Parse(res.OP[6]) - 1;
+            int startPoint;
+            if (!int.TryParse(res.OP[6], out startPoint))
+            {
+                return MnetCommandAnalyzerResult.NG_BadAnswer;
+            }
+            frameInfo.StartOP = startPoint - 1;
             // Each item takes two OPs starting at OP[7]; with dataCount 3 it reads OP[7..8],
             // OP[9..10] and OP[11..12].
             for (int i = 0; i < dataCount; i++)
