@@ -408,7 +408,10 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Command
 
             // 制御状態
             // OP1
-            interlock = int.Parse(command.OP[1], NumberStyles.AllowHexSpecifier);
+            if (!int.TryParse(command.OP[1], NumberStyles.AllowHexSpecifier, null, out interlock))
+            {
+                return false;
+            }
 
             // 値が異常なら正常ではない
             if (interlock > 1)
