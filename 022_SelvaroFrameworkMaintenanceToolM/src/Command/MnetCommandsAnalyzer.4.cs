@@ -1018,9 +1018,9 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Command
             }
 
             // 加湿機能選択
-            ventilationUnitFunctionSetting.HasAutoHumidifier = command.OP.GetBit(1, 3) == 1;
+            ventilationUnitFunctionSetting.HasHumidifierFunction = command.OP.GetBit(1, 3) == 1;
             // 自動加湿
-            ventilationUnitFunctionSetting.HasHumidifierFunction = command.OP.GetBit(1, 2) == 1;
+            ventilationUnitFunctionSetting.HasAutoHumidifier = command.OP.GetBit(1, 2) == 1;
             // 風量機能選択 
             ventilationUnitFunctionSetting.HasFanFunction = command.OP.GetBit(2, 7) == 1;
             // ダンパー機能選択 
