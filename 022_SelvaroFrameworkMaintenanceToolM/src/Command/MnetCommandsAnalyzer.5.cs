@@ -699,7 +699,8 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Command
             }
 
             opeTime = new CompTotalTime();
-            // rcvCmdStr must be non-null; ToUpper on null throws here before any check is made.
+            // A null reply means no answer and is reported before the command is parsed.
+            if (rcvCmdStr == null) { return MnetCommandAnalyzerResult.NG_NoAnswer; }
             var command = new MnetCommand(rcvCmdStr.ToUpper());
 
             var isOk = command.CheckResponse(MnetRecieveCommands.DcOperationTimeMon);
