@@ -143,9 +143,9 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Command
                 // 積算開始月日
                 int month = (int)Conversion.Val(cmd.OP[5]);
                 int day = (int)Conversion.Val(cmd.OP[6]);
-                // Year 1 is a placeholder because the reply holds only the start month and day. An
-                // invalid month or day makes the DateTime constructor throw.
-                powerData.Date = new DateTime(1, month, day);
+                // Year 4, a leap year, is a placeholder because the reply holds only the start month
+                // and day. An invalid month or day makes the DateTime constructor throw.
+                powerData.Date = new DateTime(4, month, day);
 
                 // Three option fields are combined by the format string into the integer part of
                 // the total.
