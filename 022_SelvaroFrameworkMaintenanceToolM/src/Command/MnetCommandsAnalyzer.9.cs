@@ -302,12 +302,12 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Command
                 return MonitorCommandResponseCheckKind.NoResponse;
             }
 
-            // NoResponse is returned both for empty text and for a header match, and OK only after
+            // NoResponse is returned both for empty text and for a header mismatch, and OK only after
             // the model has been filled.
             MnetCommand recvCommandClass = new MnetCommand(rcvCmdStr.ToUpper());
 
             // 要求コマンドと、受信コマンドを確認
-            if ((recvCommandClass.HD + recvCommandClass.CM) == MnetRecieveCommands.EcConnectInfo1Mon)
+            if ((recvCommandClass.HD + recvCommandClass.CM) != MnetRecieveCommands.EcConnectInfo1Mon)
             {
                 return MonitorCommandResponseCheckKind.NoResponse;
             }
