@@ -247,7 +247,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Command
                 }
             }
 
-            builder.Append(aiValue.ToString("d2"));
+            builder.Append(aiValue.ToString("x2"));
 
             return new SessionInfo(adr, string.Format("{0}%14{1}000000", MnetSendCommands.AHCKishuSetting, builder.ToString()));
         }
@@ -908,7 +908,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Command
             // パルス値
             int integerValue = (int)Math.Floor(ioClassification.PulseValue);            // 整数部
             sendCmdBuilder.Append(integerValue.ToString("d2"));
-            int decimalValue = (int)(ioClassification.PulseValue * 100) - integerValue * 100;       // 小数部
+            int decimalValue = (int)Math.Round(ioClassification.PulseValue * 100) - integerValue * 100;       // 小数部
             sendCmdBuilder.Append(decimalValue.ToString("d2"));
 
             // 単位
@@ -1987,7 +1987,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Command
             builder.Append("09");
             int num = Math.Min(int.Parse(levLevel.ToString("x4"), System.Globalization.NumberStyles.AllowHexSpecifier), 31129);
             num |= isFixed ? 0x0000 : 0x8000;
-            builder.Append(num.ToString("d4"));
+            builder.Append(num.ToString("x4"));
             return SetICLev(adr, builder.ToString());
         }
 
@@ -4078,7 +4078,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Command
 
             int integerValue = (int)Math.Floor(powerValue);             // 整数部
             sendCmdBuilder.Append(integerValue.ToString("d4"));
-            int decimalValue = (int)(powerValue * 100) - integerValue * 100;        // 小数部
+            int decimalValue = (int)Math.Round(powerValue * 100) - integerValue * 100;        // 小数部
             sendCmdBuilder.Append(decimalValue.ToString("d2"));
 
             // 単位
