@@ -57,9 +57,9 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
       // CRLF is turned into LF first so a stray CR does not remain at the end of each field.
       stringArray = _sr.ReadToEnd().Replace( COMMUNICATION_CR_LF, COMMUNICATION_LF ).Split( '\n' );
 
-      // The last piece after the final newline is dropped. A file without a trailing newline
-      // therefore loses its last line, and "a\nb\n" gives two rows.
-      for( var indexNum = 0; indexNum < stringArray.Length - 1; indexNum++ )
+      // The empty piece after a final newline is dropped, so "a\nb\n" and "a\nb" both give two rows.
+      var lineCount = stringArray[stringArray.Length - 1].Length == 0 ? stringArray.Length - 1 : stringArray.Length;
+      for( var indexNum = 0; indexNum < lineCount; indexNum++ )
       {
         // The split ignores quoting, so a separator inside a quoted field splits that field.
         retList.Add( stringArray[indexNum].Split( _separator ) );
