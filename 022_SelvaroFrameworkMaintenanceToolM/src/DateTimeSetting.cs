@@ -135,8 +135,8 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
       {
         // 指令送信
         string req = MnetCommandsGenerator.SetDateTime( addr, tim + daff ).RequestCommand;
-        // ToUpper throws if Polling returns null.
-        string res = _mtNetPack.MonManager.Polling( req, addr ).ToUpper();
+        // A null reply from Polling is taken as an empty reply.
+        string res = ( _mtNetPack.MonManager.Polling( req, addr ) ?? string.Empty ).ToUpper();
 
         if( !MnetCommandsAnalyzer.DateTimeSetRes( res ) )
         {
