@@ -195,6 +195,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Diagnostics.IC_LEVFault
                 // start; m_resultFiles is null unless diagnosis ran, and it then becomes an empty
                 // list.
                 OnCompleted(this, new OnCompletedEventArgs(m_diagData, m_resultFiles));
+            m_resultFiles = null;
             m_currentProc = null;
             m_diagData = null;
             // The timer is disposed here, so later ticks find m_diagData null and return.
