@@ -1502,7 +1502,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Diagnostics.IC_LEVFault
             // false, and Unknown otherwise.
             if (group_A == null || group_B == null)
             {
-                if (getDiaglockRange((!_OK && !_NG)) == eDiaglock.Failed)
+                if (getDiaglockRange(_OK || _NG) == eDiaglock.Failed)
                 {
                     result_ref = eDiaglock.Failed;
                 }
@@ -1530,7 +1530,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Diagnostics.IC_LEVFault
 
                 // Failed only when all three conditions are false. Any one of them being true
                 // gives OK.
-                result_ref = getDiaglockRange(!(_OK || _NG || diagIsOk));
+                result_ref = getDiaglockRange(_OK || _NG || diagIsOk);
                 // This only marks the log line when OK came from the first set-point check alone.
                 beenSpecialDiag = _OK && !_NG && !diagIsOk;
             }
