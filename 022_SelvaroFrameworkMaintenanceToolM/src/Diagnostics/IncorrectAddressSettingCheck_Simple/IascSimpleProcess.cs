@@ -758,9 +758,9 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Diagnostics.IncorrectAd
                         outputGroupLog(funcName, groupInfo, TestToolLog.IASCs_ErrorResult_ThermoOff);
                         groupInfo.Result = eGroupResult.Aborded;
                         m_iascStatus.ErrorList.Add(new ErrorInfo(ocInfo.Address, ocInfo.Address, groupInfo, eErrorCodes.ThermoError));
-                        // Returning here skips the BC valve release at the end, so closed valves
-                        // stay fixed after an abort in cooling mode.
-                        return;
+                        // Leaving the loop here still runs the BC valve release at the end, so
+                        // closed valves are released after an abort in cooling mode.
+                        break;
                     }
 
                     // Samples taken before the waiting time has passed are not used for the
