@@ -75,7 +75,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Download
             info.CreateRequestID();
 
             //収集情報を呼び出し側から渡された各種情報で上書き保存
-            info.Save(SystemInfo.MakeDefaultMonitorName(dt), "", "", "", "",
+            info.Save(monitorName, "", "", "", "",
                 string.Format(tv.ewf(), param.AppVersion, param.AppDispVersion),
                 param.OSVersion, param.AppOperateMode, targetAddresses);
 
