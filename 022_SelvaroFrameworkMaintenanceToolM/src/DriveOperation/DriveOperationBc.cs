@@ -420,7 +420,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.DriveOperation
             // SVすべてリリース
             DriveOperationBcSvModel releseSv = new DriveOperationBcSvModel();
             // All flags are UnFix with the send flag UnFix, so the ABC block becomes the full mask
-            // and every SV is released. The filter of 0 sends no M bits.
+            // and every SV is released. The filter of 0x1f sends every M bit as well.
             releseSv.ToAddress = bcUnit.Address;
             for (int i = 0; i < releseSv.svABCFlag.Length; i++)
             {
@@ -431,7 +431,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.DriveOperation
                 releseSv.svMFlag[i] = DriveOperationBcSvModel.Flag.UnFix;
             }
             releseSv.svSendFlag = DriveOperationBcSvModel.Flag.UnFix;
-            this.SendSv(releseSv, 0);
+            this.SendSv(releseSv, 0x1f);
 
             // LEVすべてリリース
             for (int i = 0; i < bcUnit.LevValues.Length; i++)
