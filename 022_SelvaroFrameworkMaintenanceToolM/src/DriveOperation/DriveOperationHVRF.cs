@@ -425,8 +425,8 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.DriveOperation
         /// <returns> True：設定成功 False：設定失敗 </returns>
         public bool SendSettingLev(int addr, int levNo, LEVSettingModel sendData)
         {
-            // Only this overload records the fixed level, so valves set through the other
-            // overloads are not released by ReleaseFixedLev.
+            // Only the single-valve LEV overloads record the fixed level, so valves set through
+            // the other overloads are not released by ReleaseFixedLev.
             var ret = SendCommand(addr, levNo, sendData.Level, sendData.IsFixed);
             if (ret)
             {
@@ -446,8 +446,8 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.DriveOperation
         /// <returns> True：設定成功 False：設定失敗 </returns>
         public bool SendSettingLev(int addr, eValveNo levNo, LEVSettingModel sendData)
         {
-            // This overload does not update the fixed-level record.
-            return SendCommand(addr, (int)levNo, sendData.Level, sendData.IsFixed);
+            // Goes through the int overload so the fixed-level record is updated as well.
+            return SendSettingLev(addr, (int)levNo, sendData);
         }
         #endregion [LEV__LEVEL__SET]
 
