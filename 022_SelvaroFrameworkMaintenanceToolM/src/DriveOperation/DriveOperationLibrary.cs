@@ -1693,6 +1693,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.DriveOperation
                 {
                     return false;
                 }
+                modeTemp[2] = DriveOperationDisplayModel.InvalidModeTempValue;
             }
             modeTemp[3] = DriveOperationDisplayModel.InvalidModeTempValue;
             modeTemp[4] = DriveOperationDisplayModel.InvalidModeTempValue;
@@ -2497,14 +2498,14 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.DriveOperation
                     int lev = p.Value;
 
                     StringBuilder commandBuilder = new StringBuilder();
-                    // This command carries the valve number in hex, followed by the full hex code.
-                    // It is built independently of the format used in SendLevSetting.
-                    commandBuilder.Append(String.Format("{0:X}", i));
+                    // This command carries the valve number in hex, followed by the hex code.
+                    // It follows the format used in SendLevSetting.
+                    commandBuilder.Append(String.Format(CultureInfo.CurrentCulture, "0{0:X}", i));
                     // Rebuilds the same "6" + level code as SendLevSetting, taking at most four
                     // digits of the stored level, and always sets the release bit.
                     int mylevcode = int.Parse(Microsoft.VisualBasic.Conversion.Val("6" + Microsoft.VisualBasic.Strings.Right(lev.ToString(), 4)).ToString(CultureInfo.CurrentCulture));
                     mylevcode |= 0x8000;
-                    commandBuilder.Append(mylevcode.ToString("X"));
+                    commandBuilder.Append(Microsoft.VisualBasic.Strings.Right(mylevcode.ToString("X"), 4));
 
                     CommandSet commands = new CommandSet();
                     commands.Add(MnetCommandsGenerator.SetICLev(adr, commandBuilder.ToString()));
