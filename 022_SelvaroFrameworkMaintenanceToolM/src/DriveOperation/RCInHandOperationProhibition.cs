@@ -83,7 +83,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.DriveOperation
         /// <summary>
         /// 状態遷移テーブル
         /// </summary>
-        private static RCInHandOperationProhibitionProc[,] _RCInHandOperationProhibitionTable;
+        private RCInHandOperationProhibitionProc[,] _RCInHandOperationProhibitionTable;
 
         public event ProgressChangedEventHandler OnProgressChanged;
 
@@ -247,7 +247,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.DriveOperation
         {
             this.MainteToolNetPackage = mtNetPack;
             this._processLog = LogManager.GetLogOutputInstance(LogType.Process);
-            //プロセステーブルのスタティック初期化。
+            //プロセステーブルの初期化。
             InitializeRCInHandOperationProhibition();
 
             //コンストラクタで、イベントキュー、終了フラグ、状態管理等を生成
