@@ -166,9 +166,9 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                         sb4.Append(record.Result).Append(delimiter); //種類
                         sb4.Append(record.SerialNo).Append(delimiter); //シリアル番号
                         sb4.Append(record.Address).Append(delimiter); //アドレス
-                        // The error description is not exported, even though the header includes a
-                        // contents column.
-                        sb4.Append(record.ErrorCode); //エラーコード
+                        // The error description fills the contents column of the header.
+                        sb4.Append(record.ErrorCode).Append(delimiter); //エラーコード
+                        sb4.Append(record.ErrorContents); //内容
                         writer.WriteLine(sb4.ToString());
                     }
                 }
