@@ -298,9 +298,8 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.ErrorReportHistory
                     }
                     errHistModel.AddDispRecord(recData);
 
-                    // ProgressChanged is raised here without a null check, so a caller must
-                    // subscribe before this method runs.
-                    ProgressChanged(Math.Min(100, (int)(((j + 1) / (double)count) * 100)));
+                    // ProgressChanged is raised here only when a caller has subscribed.
+                    ProgressChanged?.Invoke(Math.Min(100, (int)(((j + 1) / (double)count) * 100)));
                 }
                 else
                 {
@@ -631,7 +630,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.ErrorReportHistory
                     errHistModel.AddDispRecord(recData);
 
                     /*--- 処理状況(1/2)表示 ---*/
-                    ProgressChanged(Math.Min(
+                    ProgressChanged?.Invoke(Math.Min(
                         100, (int)((j + 1) / (double)errHistModel.ErrorHistoryCount * 100 / (errHistModel.CanDateTimeMon ? 2 : 1))));
 
                     /*--- エラー履歴取得 ---*/
@@ -665,7 +664,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.ErrorReportHistory
                             }
 
                             /*--- 処理状況(2/2)表示 ---*/
-                            ProgressChanged(Math.Min(
+                            ProgressChanged?.Invoke(Math.Min(
                                 100, 50 + ((50 / targetCount) * (j + 1))));
                         }
                     }
@@ -814,7 +813,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.ErrorReportHistory
                     }
                     errHistModel.AddDispRecord(recData);
 
-                    ProgressChanged(Math.Min(100, (int)(((j + 1) / (double)count) * 100)));
+                    ProgressChanged?.Invoke(Math.Min(100, (int)(((j + 1) / (double)count) * 100)));
                 }
                 else
                 {
