@@ -66,8 +66,9 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 		private void MonitorInfo_ProgressChanged(int progressPercentage, object userState)
 		{
 			ProgressChangedEventArgs e = new ProgressChangedEventArgs(progressPercentage, userState);
-			// This throws if nothing has subscribed to ProgressChanged.
-			ProgressChanged(this, e);
+			// Nothing is raised if nothing has subscribed to ProgressChanged.
+			OnExportProgressChanged handler = ProgressChanged;
+			if (handler != null) handler(this, e);
 		}
 
 		public ExportDispModel GetDispData()
