@@ -110,9 +110,8 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
         /// <returns></returns>
         public FuFunctionModel LoadFuFuncMonTable(string fileName)
         {
-            // The file name is joined to the current directory with no separator, so it only
-            // resolves if CurrentDirectory ends with one.
-            string fileNameWithPath = System.Environment.CurrentDirectory + fileName;
+            // The file name is joined to the current directory with a path separator.
+            string fileNameWithPath = Path.Combine(System.Environment.CurrentDirectory, fileName);
 
             if (!System.IO.File.Exists(fileNameWithPath))
             {
