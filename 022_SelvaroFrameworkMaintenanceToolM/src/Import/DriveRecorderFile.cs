@@ -252,7 +252,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Import
                         StringBuilder builder = new StringBuilder( );
                         for( int i = 0; i < mtCommand.Bc; i++ )
                         {
-                            builder.Append( data[startIndex + 3 + i].ToString( "X" ) );
+                            builder.Append( data[startIndex + 3 + i].ToString( "X2" ) );
                         }
                         mtCommand.Command = builder.ToString( ).ToUpper( );
                     }
