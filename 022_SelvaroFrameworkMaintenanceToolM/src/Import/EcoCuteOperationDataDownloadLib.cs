@@ -66,7 +66,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Import
         private OperationDataMonitorInfoModel OperationDataMonitorInfo { get; set; }
         private List<OperationDataMonitorInfoModel> OperationDataMonitorInfoList { get; set; }
 
-        private static EcoCuteOperationDataDownloadProc[,] _EcoCuteOperationDataDownloadTable;
+        private EcoCuteOperationDataDownloadProc[,] _EcoCuteOperationDataDownloadTable;
 
 
         public EcoCuteOperationDataDownloadLib(MainteToolNetLibrary mtNetPack, Edition edition, CultureInfo mainThreadCulture, string bralefenVersion = "")
@@ -508,8 +508,8 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Import
         /// <summary>
         /// Rows are states in EcoCuteOperationDataDownloadState order, and columns are events in
         /// EcoCuteOperationDataDownloadEvent order. Every cell must name a handler, with idle for
-        /// events that mean nothing in that state. The table is static, so each constructor call
-        /// rebuilds it.
+        /// events that mean nothing in that state. Each instance has its own table, built by its
+        /// constructor.
         /// </summary>
         private void setEcoCuteOperationDataDownloadTable()
         {
