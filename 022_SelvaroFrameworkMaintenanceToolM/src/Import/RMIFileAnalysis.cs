@@ -442,9 +442,9 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Import
                 {
                     operationDataInfoList.Sort(OperationDataInfo.SortDateTime);
 
-                    // ret holds only the last block's result. Each false result already deleted
+                    // ret stays false once any block fails. Each false result already deleted
                     // all TxRx rows for this request ID.
-                    ret = this.SetTxRxData(
+                    bool blockRet = this.SetTxRxData(
                         record,
                         rmiFileList,
                         operationDataInfoList,
@@ -452,6 +452,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Import
                         ref endTime,
                         ref moniRecordNo,
                         ref sendCount);
+                    ret = ret && blockRet;
 
                     // キャンセルされていたら処理を抜ける
                     if (this.IsCancel)
@@ -1037,8 +1038,12 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Import
                     tableReplacements);
 
                 // FunctionIdentifyMonResData returns null when the model record has no function
-                // identify response, so that unit would throw here.
+                // identify response, and that unit then keeps its LumpMonitorEnabled value.
                 var data = rmiFile.FunctionIdentifyMonResData;
+                if (data == null)
+                {
+                    continue;
+                }
                 unitInfo.LumpMonitorEnabled = UnitAttribute.GetLumpMonitorEnabled(
                     data.CanLumpMonitor,
                     data.CanIdentificationIndividualResponse);
@@ -1084,7 +1089,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Import
             ref int moniRecordNo,
             ref int sendCount)
         {
-            bool ret = false;
+            bool ret = operationDataInfoList.Count == 0;
 
             // sendCount counts operation records, not frames. Records that produce no frame are
             // still counted.
@@ -1138,10 +1143,10 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Import
                             // Rebuilds a send frame from a receive frame: the first four hex
                             // digits are the response code, and the request code is 0x80 lower.
                             // For example, a receive frame starting "0185" gives 0x185 - 0x80 =
-                            // 0x105, written "105" with X3, followed by the two digits at index 4.
+                            // 0x105, written "0105" with X4, followed by the two digits at index 4.
                             int comm = int.Parse(recvData.ReceiveFrame.Substring(0, 4), NumberStyles.AllowHexSpecifier) - 0x80;
 
-                            var sendFrame = comm.ToString("X3") + recvData.ReceiveFrame.Substring(4, 2);
+                            var sendFrame = comm.ToString("X4") + recvData.ReceiveFrame.Substring(4, 2);
                             if (sendRecordList.FindIndex(p => p.SendFrame == sendFrame) == -1)
                             {
                                 sendRecordList.Add(new UnitSendFile.Record { SendFrame = sendFrame });
@@ -1219,7 +1224,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Import
                 // Rows are written in batches whenever more than 5000 are buffered, and always on
                 // the last record. The buffer is cleared in finally, so a failed write does not
                 // carry its rows into the next call. If the list is empty, Set is never called and
-                // ret stays false.
+                // ret stays true.
                 if (5000 < txRxDataList.Count || operationDataInfoList.Count == pos + 1)
                 {
                     try
@@ -1461,10 +1466,10 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Import
         {
             // Reverses the conversion used when send frames are built from receive frames: the
             // request code plus 0x80 is the response code that the receive table is keyed on. For
-            // example, "1052..." gives 0x105 + 0x80 = 0x185, formatted "185" and followed by the
+            // example, "0105..." gives 0x105 + 0x80 = 0x185, formatted "0185" and followed by the
             // rest from index 4.
             int command = int.Parse(resvCommand.Substring(0, 4), NumberStyles.AllowHexSpecifier) + 0x80;
-            resvCommand = command.ToString("X3") + resvCommand.Substring(4, resvCommand.Length - 4);
+            resvCommand = command.ToString("X4") + resvCommand.Substring(4, resvCommand.Length - 4);
 
             //送信命令のデータ部を初期化する
             byte[] cmonData = new byte[14];
