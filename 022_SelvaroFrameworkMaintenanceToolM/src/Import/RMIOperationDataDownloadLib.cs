@@ -162,7 +162,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Import
         /// <summary>
         /// 状態遷移表
         /// </summary>
-        protected static RMIOperationDataDownloadProc[,] _rmiOperationDataDownloadTable;
+        protected RMIOperationDataDownloadProc[,] _rmiOperationDataDownloadTable;
 
         /// <summary>
         /// マスターデータ展開ライブラリ
@@ -1414,7 +1414,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Import
             Match DateMatch = Regex.Match(fileMatch.Groups["NameField"].Value, @"(?<NameField>bralefen(?<YearField>\d{4})(?<MonthField>\d{2})(?<DayField>\d{2})(?<HourField>\d{2})(?<MinutesField>\d{2})(?<SecondField>\d{2})_\d+_unit.ezp)", RegexOptions.IgnoreCase);
             if (DateMatch.Success)
             {
-                fileDate = DateTime.ParseExact(DateMatch.Groups["NameField"].Value, "yyMMdd", CultureInfo.InvariantCulture);
+                DateTime.TryParseExact(DateMatch.Groups["YearField"].Value + DateMatch.Groups["MonthField"].Value + DateMatch.Groups["DayField"].Value, "yyyyMMdd", CultureInfo.InvariantCulture, DateTimeStyles.None, out fileDate);
             }
 
             return new FileInformation()
