@@ -162,6 +162,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                     string code;
                     MnetCommandsAnalyzer.TypeMonICRes(
                         versionInfo.ResponseCommands[0], vd.KisyuCode, out modelKubun, out kisyuID, out code, out modelKisyu, out mSpec, out unitType);
+                    capacity = isUseTypeMon ? modelKisyu : capacity;
                     return;
                 }
             }
