@@ -149,7 +149,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             }
             else
             {
-                ((IOperationStatus)_mtUnitAttr).SetPreErrorDataNum(0);
+                (_mtUnitAttr as IOperationStatus)?.SetPreErrorDataNum(0);
             }
             _mtUnitAttr.MonitorUnitIdentificationInfo(funcIdentifyMonResModel.HasUnitIdentificationFunction);
             //個別
