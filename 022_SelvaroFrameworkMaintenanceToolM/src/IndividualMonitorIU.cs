@@ -69,7 +69,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                     string kisyuLabel;
                     MnetCommandsAnalyzer.TypeMonRes(resCommandSet[0].ResponseCommands[0], _unitAtr.AttributeCode, out kisyuCode, out softwareVersion, out subSoftwareVersion, out capacity, out typeCode, out kisyuLabel);
                     //ユニット情報が格納された返答を解析し、 パラメタに代入
-                    this._unitAtr.SetUnitInformation(999, typeCode, softwareVersion, subSoftwareVersion, "", kisyuLabel);
+                    this._unitAtr.SetUnitInformation(kisyuCode, typeCode, softwareVersion, subSoftwareVersion, "", kisyuLabel);
                 }
 
                 if (this._unitAtr is IOperationStatus && resCommandSet[1].ResponseCommands.Count > 0)
