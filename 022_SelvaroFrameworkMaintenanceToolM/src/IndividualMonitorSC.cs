@@ -58,7 +58,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 				// Version text is scaled by 100, padded to four digits, then right-filled with
 				// zeros to six, e.g. "1.23" gives 123, "0123", then "012300". Conversion.Val
 				// returns 0 for non-numeric text, giving "000000".
-				string selfBranchVersion = ((int)(Conversion.Val(_unitAtr.MainteToolNetLibrary.G50SystemData.Version) * 100.0)).ToString("D4").PadRight(6, '0');
+				string selfBranchVersion = ((int)Math.Round(Conversion.Val(_unitAtr.MainteToolNetLibrary.G50SystemData.Version) * 100.0)).ToString("D4").PadRight(6, '0');
 				if (unitAtrSC.IsModel_CMSRMDJ(selfBranchModel))
 				{
 					// Codes are set only for the recognised branch model; any other model leaves
