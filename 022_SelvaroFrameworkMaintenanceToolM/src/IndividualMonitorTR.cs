@@ -153,7 +153,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             // ユニット型式
             string modelName = unitAtr.MainteToolNetLibrary.G50SystemData.Model;
             // ユニットバージョン
-            int version = (int)(Conversion.Val(unitAtr.MainteToolNetLibrary.G50SystemData.Version) * 100);
+            int version = (int)Math.Round(Conversion.Val(unitAtr.MainteToolNetLibrary.G50SystemData.Version) * 100);
             // The formatted number is padded on the right with zeros to six characters, so a
             // shorter result gains trailing zeros.
             string versionStr = version.ToString(Consts.MachineInfoFormat).PadRight(6, '0');
