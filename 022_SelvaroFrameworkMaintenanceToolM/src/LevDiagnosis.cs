@@ -458,13 +458,13 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 
     /// <summary>
     /// A unit passes the close check only if all three conditions hold; see CloseLock_General.
-    /// Th2Min is taken from the non-aborted units of group A, and falls back to 0 when none are
-    /// left.
+    /// Th2Min is taken from the non-aborted units of the group being checked, and falls back to 0
+    /// when none are left.
     /// </summary>
     private void SetCloseLock(ref Dictionary<int, LevDiagInfo> diagInfoList, Dictionary<int, MonitorDispTbl[]> monDataDict)
     {
       double ocMoni1 = Conversion.Val(GetMonData(TextInfo.MON_ITEM_NAME_OC_DISPLAY_MONITOR1, _ocAddr, monDataDict));
-      double? th2Min = GetTh2Min(monDataDict);
+      double? th2Min = GetTh2Min(diagInfoList, monDataDict);
       if (!th2Min.HasValue)
       {
         th2Min = 0;
@@ -770,7 +770,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
         {
           dispTbls[addr].LevDiagResult = TextInfo.LD_COND_OK;
         }
-        else if (info.OpenLock_1_General && !info.OpenLock_2_General)
+        else if (!info.IsAbort && info.OpenLock_1_General && !info.OpenLock_2_General)
         {
           dispTbls[addr].LevDiagResult = TextInfo.LD_RESULT_REVERSE;
         }
@@ -803,11 +803,11 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
       return string.Format(TextInfo.LD_REST_TIME, leftTime / 60, leftTime % 60);
     }
 
-    private double? GetTh2Min(Dictionary<int, MonitorDispTbl[]> monDataDict)
+    private double? GetTh2Min(Dictionary<int, LevDiagInfo> diagInfoList, Dictionary<int, MonitorDispTbl[]> monDataDict)
     {
       double? th2Min = null;
 
-      foreach (KeyValuePair<int, LevDiagInfo> pair in _grpADiagInfo)
+      foreach (KeyValuePair<int, LevDiagInfo> pair in diagInfoList)
       {
         int addr = pair.Key;
         LevDiagInfo info = pair.Value;
