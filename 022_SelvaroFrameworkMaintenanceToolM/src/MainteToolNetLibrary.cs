@@ -776,14 +776,24 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             {
                 string recv;
                 int result = ANS_WAITING;
-                // Unlike GetUnitAttribute, a negative Receive result is not checked here; whatever
-                // recv holds is parsed and true is returned.
+                // As in GetUnitAttribute, a negative Receive result counts as failure; otherwise
+                // recv is parsed and true is returned.
                 do
                 {
                     result = this.MonManager.Receive(this.CurrentCDAddress, out recv);
                 } while (result == ANS_WAITING);
-                MnetCommandsAnalyzer.UnitAtrVDMonRes(recv, out attribute, out kisyu, out factory);
-                retValue = true;
+                if (result < 0)
+                {
+                    attribute = 999;
+                    kisyu = 999;
+                    factory = 999;
+                    retValue = false;
+                }
+                else
+                {
+                    MnetCommandsAnalyzer.UnitAtrVDMonRes(recv, out attribute, out kisyu, out factory);
+                    retValue = true;
+                }
             }
             else
             {
