@@ -202,7 +202,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             {
                 //MC環境設定モニタ命令
                 ChSettingModel mc = new ChSettingModel();
-                string sendCommand = MnetCommandsGenerator.EnvMcMeasurementRangeMonReq(address, 1).RequestCommand;
+                string sendCommand = MnetCommandsGenerator.EnvMcMeasurementRangeMonReq(address, i).RequestCommand;
 
                 if (MnetCommandsAnalyzer.EnvMcMeasurementRangeMonRes(_mtNetPack.MonManager.Polling(sendCommand, address), i, _mtNetPack.ValueDispType.TempDispType, ref mc))
                 {
