@@ -711,7 +711,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             // 現在時刻
             if (aTbl == 0x4A)
             {
-                dispStr = GetDispStrICMode(trnPtn, str, monConvTbl);
+                dispStr = GetDispStrICMode(aTbl, str, monConvTbl);
             }
             else
             {
@@ -750,7 +750,11 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             {
                 // Table numbers are 1-based, and the value is read as a decimal index into that
                 // table's entries.
-                destStr = monConvTbl[aTbl - 1][(int)Conversion.Val(monVal)];
+                int idx = (int)Conversion.Val(monVal);
+                if (idx >= 0 && idx < monConvTbl[aTbl - 1].Length)
+                {
+                    destStr = monConvTbl[aTbl - 1][idx];
+                }
             }
             return destStr;
         }
@@ -1094,7 +1098,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                     if (readFrame >= 1 && readFrame <= rxData.GetLength(0) &&
                         readPoint >= 0 && readPoint < rxData.GetLength(1))
                     {
-                        str = rxData[readFrame - 1, j];
+                        str = rxData[readFrame - 1, readPoint];
                     }
 
                     if (str != null && str.Length > 0)
@@ -1204,8 +1208,8 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             else if (aPreErrorTable.ConversionTbl == true)
             {
                 // 「省エネ２１」項目対応
-                if (ExternalMonitorMap.ContainsKey(aPreErrorTable.DispPtrn) == true &&
-                    ExternalMonitorMap[aPreErrorTable.DispPtrn].ContainsKey(tmp) == true)
+                if (ExternalMonitorMap.ContainsKey(aPreErrorTable.DispPtrn - 1) == true &&
+                    ExternalMonitorMap[aPreErrorTable.DispPtrn - 1].ContainsKey(tmp) == true)
                 {
                     // DispPtrnは文言一覧の指定方法はパターンテーブルを共用しているため１～の連番で記述してあるのでarrayにするには-1する
                     dispString = ExternalMonitorMap[aPreErrorTable.DispPtrn - 1][tmp];
