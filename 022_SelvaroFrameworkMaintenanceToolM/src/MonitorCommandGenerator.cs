@@ -1222,9 +1222,9 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                 if (found && convTableHigh[currentTableNo, currentItemNo] != null)
                 {
                     var convTable = convTableHigh[currentTableNo, currentItemNo];
-                    // On this high-table path, ConvTableFileNo is set from the item number, and
+                    // On this high-table path, ConvTableFileNo is set from the table number, and
                     // ItemNo itself is left unchanged.
-                    currentFile.ConvTableFileNo = currentItemNo;
+                    currentFile.ConvTableFileNo = currentTableNo;
                     currentFile.ItemName = convTable.Name;
                     currentFile.GridNo = convTable.Dsp1PosY;
                     currentFile.Row = 1;
