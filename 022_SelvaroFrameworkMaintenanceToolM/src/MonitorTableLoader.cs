@@ -1614,7 +1614,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                   items.Add(item);
                   // Columns are added as rows get wider, so the table is as wide as its widest row
                   // and shorter rows leave trailing columns null.
-                  if(items.Count > dt.Columns.Count - 1) {
+                  if(items.Count > dt.Columns.Count) {
                     dt.Columns.Add();
                   }
                 }
