@@ -1003,7 +1003,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                 {
                     // 変換
                     int unitCodeMask = 0xFF;
-                    if (((chNo == 4) && (ioTypeList[chNo].MachineTypeCode == 0x99)) || ((chNo == 5)))
+                    if (((chNo == 4) && (ioTypeList[10].MachineTypeCode == 0x99)) || ((chNo == 5)))
                     {
                         unitCodeMask = 0x0F;
                     }
