@@ -102,9 +102,10 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             //変数を初期化する
             this.MonitorInfo = this.DBManager.MonitorInfo.Get(this.RequestID);
 
-            // Clears any cancel left on the shared manager from an earlier run, so this run starts
+            // Clears any cancel left on the shared managers from an earlier run, so this run starts
             // uncancelled.
             this.OpenDBManager.OperationMonitorData.SetCancel(false);
+            this.DBManager.TxRxData.SetCancel(false);
 
             ProcessLog = LogManager.GetLogOutputInstance(LogType.Process);
         }
@@ -741,6 +742,12 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                     if (DateTime.Compare(endDateTime, endTime) > 0)
                     {
                         endDateTime = endTime;
+                    }
+
+                    //集計終了時刻が読み込み開始時刻より前の場合：格納対象なし
+                    if (DateTime.Compare(endDateTime, monDateTime) < 0)
+                    {
+                        break;
                     }
 
                     //格納対象データの読み込み
