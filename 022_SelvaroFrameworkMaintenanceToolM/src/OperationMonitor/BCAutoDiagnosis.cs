@@ -114,7 +114,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.OperationMonitor {
         /// <summary>
         /// 処理テーブル[現在の状態,発生したイベント]
         /// </summary>
-        private static BCAutoDiagProc[,] _bcAutoDiagProcTable;
+        private BCAutoDiagProc[,] _bcAutoDiagProcTable;
 
         private System.Timers.Timer _10minTimer;
         private System.Timers.Timer _15minTimer;
@@ -163,7 +163,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.OperationMonitor {
             // The series list is fixed here. If it is empty, CanBCAutoDiagnotics returns false and
             // the diagnosis has nothing to act on.
             _seriesList = SelectBCDiagTargetUnits(monitorTargetUnitList);
-            // This rebuilds the shared static table with delegates bound to this instance.
+            // This builds this instance's table with delegates bound to this instance.
             InitBCAutoDiagProcTable();
             _bcAutoDiagEventQueue = new Queue<BCAutoDiagEvent>();
             _isDriveOperated = false;
@@ -1782,9 +1782,8 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.OperationMonitor {
             // Each row is one state and each column one event, with the handler at [state, event].
             // Row order must match the integer values of the state enum and column order those of
             // the event enum, because the worker indexes the table with those casts. Every row
-            // needs exactly nine handlers. The table is static, but its delegates are bound to the
-            // instance that built it, so constructing another instance rebinds the table for all
-            // of them.
+            // needs exactly nine handlers. Each instance holds its own table, with delegates bound
+            // to that instance.
             _bcAutoDiagProcTable = new BCAutoDiagProc[,] {
                 // 初期状態
                 { new BCAutoDiagProc(EventNone), new BCAutoDiagProc(StartProc), new BCAutoDiagProc(ErrProc), new BCAutoDiagProc(EventNone), new BCAutoDiagProc(EventNone), new BCAutoDiagProc(EventNone), new BCAutoDiagProc(EventNone), new BCAutoDiagProc(EventNone), new BCAutoDiagProc(EventNone) },
