@@ -90,9 +90,8 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.OperationMonitor
                 var fsActMode = dspTbl.First(a => a.ItemNo == 12);
                 var fsActOnOff = dspTbl.First(a => a.ItemNo == 11);
 
-                // The string overload takes gas first but receives inlet first, so the inlet and
-                // gas values trade places on the way in.
-                return Calc(fsInletEntry.ItemValue, fsLiquidEntry.ItemValue, fsGasEntry.ItemValue, fsActMode.ItemValue, fsActOnOff.ItemValue, out result);
+                // The string overload takes gas first, then liquid, then inlet.
+                return Calc(fsGasEntry.ItemValue, fsLiquidEntry.ItemValue, fsInletEntry.ItemValue, fsActMode.ItemValue, fsActOnOff.ItemValue, out result);
             }
             catch { }
 
