@@ -44,7 +44,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.OperationMonitor
                 vm[i].MonitorTableName = MonitorTableKey(address);
                 // CanLumpMonitorList is indexed by unit address, not by list position, so it must
                 // be at least as long as the largest address plus one.
-                vm[i].CanLumpMonitor = result.CanLumpMonitorList[address];
+                vm[i].CanLumpMonitor = result.CanLumpMonitorList != null && result.CanLumpMonitorList[address];
                 vm[i].CommandCountFromTable = CommandCount(_mtNetPack.UnitAttributeInfo[address], vm[i].MonitorTableName);
             }
 
