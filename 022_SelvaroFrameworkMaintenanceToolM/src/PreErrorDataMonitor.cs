@@ -569,6 +569,10 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                 // 機能識別が使用できない
                 retWriteTable = SetPreErrorTxFrameTableFromFile(UnitAddress);
                 retDispTable = SetPreErrorDispTable(UnitAddress);
+                if (retWriteTable == null || retDispTable == null)
+                {
+                    return false;
+                }
 
                 // チェックリスト履歴データ警告数を設定
                 if (unitInfo is IOperationStatus) { (unitInfo as IOperationStatus).SetPreErrorDataNum(retWriteTable.TxFrameCnt); }
@@ -1126,11 +1130,10 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             {
                 for (int k = 0; k < retTable.TxFrameCnt; k++)
                 {
-                    // The frame suffix is the first two digits of the 1-based data number padded
-                    // to three digits. Example: k + 1 = 7 gives "007" and the suffix "00"; k + 1 =
-                    // 12 gives "012" and "01". Frames that share the same tens digit therefore get
-                    // the same suffix.
-                    retTable.TxFrame[j, k] = retTable.TxCommand + retTable.StartAddr[j] + (k + 1).ToString("d3").Substring(0, 2);
+                    // The frame suffix is the last two digits of the 1-based data number padded
+                    // to three digits. Example: k + 1 = 7 gives "007" and the suffix "07"; k + 1 =
+                    // 12 gives "012" and "12".
+                    retTable.TxFrame[j, k] = retTable.TxCommand + retTable.StartAddr[j] + (k + 1).ToString("d3").Substring(1, 2);
                 }
             }
         }
