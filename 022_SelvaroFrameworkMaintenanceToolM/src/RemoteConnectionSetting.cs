@@ -55,12 +55,17 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
           // OnDialResultNotice.
           if (timeOut > 0)
           {
-              ret = _mtNetPack.ModemIF.ModemDial(telNo, tone, delegate(object para) { _dialupConnectWaitEvents.Set(); });
+              bool dialResult = false;
+              ret = _mtNetPack.ModemIF.ModemDial(telNo, tone, delegate(object para) { dialResult = (para is bool) && (bool)para; _dialupConnectWaitEvents.Set(); });
               var waitEvents = new ManualResetEvent[] { _dialupConnectWaitEvents };
               // On timeout the result is false, whatever ModemDial returned.
               if (WaitHandle.WaitAny(waitEvents, timeOut) == (int)WaitHandle.WaitTimeout)
               {
                   ret = false;
+              }
+              else
+              {
+                  ret = ret && dialResult;
               }
           }
           else
