@@ -209,9 +209,8 @@ namespace Selvaro.Framework.CommunicationEngine.Mnet
         {
             int ret = -1;
             var cmdList = new CommandSet();
-            // The request ID argument of this overload is never passed on; the queued set always
-            // carries an empty ID.
-            cmdList.RequestID = "";
+            // The queued set carries the request ID passed to this overload.
+            cmdList.RequestID = requestID;
             cmdList.Add(new SessionInfo(address, cmd, false, isVirtualCommand));
 
             if (isAckNoWait)
