@@ -111,11 +111,12 @@ namespace Selvaro.Framework.CommunicationEngine.Mnet
             this.PushTxBufferQue(bufferInfo, TxPriority.Normal);
 
             // ブロックが解除されるlockブロックの外でイベントセットしておく
-            if (this._txBuffSetEvent != null)
+            ManualResetEvent setEvent = this._txBuffSetEvent;
+            if (setEvent != null)
             {
                 // The event exists only while the loop is waiting on an empty buffer; if it is
                 // null the request is still queued and will be seen within one wait cycle.
-                this._txBuffSetEvent.Set();
+                setEvent.Set();
             }
         }
 
@@ -273,7 +274,7 @@ namespace Selvaro.Framework.CommunicationEngine.Mnet
                                         }
                                         continue;
                                     }
-                                    iStart++;
+                                    iStart = j + 1;
                                     break;
                                 }
                                 // idx walks adrList in step with i, so adrList[idx] is always this
