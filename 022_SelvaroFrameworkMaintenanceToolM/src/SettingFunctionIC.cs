@@ -42,9 +42,9 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 
             CEN.SessionInfo session = Command.MnetCommandsGenerator.UnitAtrMonReq(addr);
             Command.MnetCommand retData = new Command.MnetCommand(_mtNetPack.MonManager.Polling(session.RequestCommand, addr));
-            // This check allows OP[7] when only 7 items exist (indexes 0-6). Bit 0x10 of that byte
+            // This check requires at least 8 items so that OP[7] exists. Bit 0x10 of that byte
             // means the unit can be set.
-            if (retData.OP.Count >= 7)
+            if (retData.OP.Count >= 8)
             {
                 if ((((int)Microsoft.VisualBasic.Conversion.Val(CEN.tv.cue() + retData.OP[7])) & 0x10) > 0)
                 {
