@@ -149,13 +149,18 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             //接続情報をたどるようの配列
             Queue<Units> tmpUnits = new Queue<Units>();
             tmpUnits.Enqueue(topUnit);
+            List<Units> walked = new List<Units>();
 
-            // Breadth-first walk from the resolved top unit. Each handler enqueues a unit only if
-            // it is in neither mapping nor the queue, so every unit is visited at most once and
-            // the loop ends.
+            // Breadth-first walk from the resolved top unit. Units already walked are skipped,
+            // so every unit is expanded at most once and the loop ends.
             do
             {
                 Units item = tmpUnits.Dequeue();
+                if (walked.Contains(item))
+                {
+                    continue;
+                }
+                walked.Add(item);
                 // Every address reached through ConnectInfo must have an entry in
                 // UnitAttributeInfo, or the indexer fails.
                 UnitAttribute unitInfo = _mtNetPackage._unitInfoManager.UnitAttributeInfo[item.Address];
