@@ -459,6 +459,12 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
         public void OutputRecord(DateTime time, int cycleNo, MonitorDispTbl[][] dspTbl, SortedList<int, string>[] ddpTables,
             TxRxDataOutFormat format, StreamWriter stw)
         {
+            OutputRecord(null, time, cycleNo, dspTbl, ddpTables, format, stw);
+        }
+
+        private void OutputRecord(int[] adrs, DateTime time, int cycleNo, MonitorDispTbl[][] dspTbl, SortedList<int, string>[] ddpTables,
+            TxRxDataOutFormat format, StreamWriter stw)
+        {
             // 値を書き込む
             string delimiter = format == TxRxDataOutFormat.Tsv ? "\t" : ",";
             StringBuilder valueStb = new StringBuilder();
@@ -491,6 +497,10 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                         valueStb.Append(mdt.ItemValue).Append(delimiter);
                     }
                 }
+                if (adrs != null && IsBrinobexDev && MtNetPack.UnitAttributeInfo[adrs[i]].AttributeCode == 128)
+                {
+                    valueStb.Append((string)Settings.mlv()).Append(delimiter);
+                }
             }
 
             stw.WriteLine(valueStb.ToString());
@@ -515,7 +525,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             OutputHeader(adrs, dspTbl, ddpTables, format, stw);
 
             // レコード書き込み
-            OutputRecord(time, cycleNo, dspTbl, ddpTables, format, stw);
+            OutputRecord(adrs, time, cycleNo, dspTbl, ddpTables, format, stw);
         }
 
         /// <summary>
@@ -1279,10 +1289,10 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                     List<TextConvertDataModel> dataList2 = new List<TextConvertDataModel>();
 
                     // startTime is reused as the moving day cursor. On each pass the window runs
-                    // from the old cursor to one day after it, so the caller's startTime is not
-                    // kept.
+                    // from the old cursor to one day after it, or to endTime if that is earlier,
+                    // so the caller's startTime is not kept.
                     DateTime tmpEndTime = startTime;
-                    startTime = tmpEndTime.AddDays(1);
+                    startTime = tmpEndTime.AddDays(1) < endTime ? tmpEndTime.AddDays(1) : endTime;
                     List<TxRxDataModel> rxtxList = MtNetPack.DBManager.TxRxData.Get(RequestID, tmpEndTime, startTime, adrs);
 
                     // なかったら経過時間を出力し続ける
