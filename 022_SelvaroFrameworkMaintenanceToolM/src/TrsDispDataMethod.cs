@@ -884,9 +884,14 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             {
                 return "";
             }
-            // int.Parse throws if the numeric formatter returns an empty string for non-digit
-            // input.
-            int offset = int.Parse(SprintfString(value, 0, false, 0)) - 800;
+            // The numeric formatter returns an empty string for non-digit input, which is shown
+            // blank.
+            int offset;
+            if (!int.TryParse(SprintfString(value, 0, false, 0), out offset))
+            {
+                return "";
+            }
+            offset -= 800;
             if (offset == 0)
             {
                 return MnetConst.DISPLAYTYPE_FLAG_OFF;
