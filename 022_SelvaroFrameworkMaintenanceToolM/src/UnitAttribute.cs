@@ -522,7 +522,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                 var attr = new MnetCommand(UnitAttrRes);
                 // OP[7] is parsed with the tv.cue() prefix by Conversion.Val, and bit 0x10 of that
                 // value enables function-setting backup.
-                if (attr.OP.Count >= 7 && ((int) Conversion.Val((string) tv.cue() + attr.OP[7]) & 0x10) != 0)
+                if (attr.OP.Count >= 8 && ((int) Conversion.Val((string) tv.cue() + attr.OP[7]) & 0x10) != 0)
                 {
                     _canFunctionSettingBackUp = true;
                 }
@@ -1440,9 +1440,9 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                 var DispSSxxType = Strings.Space(36);
                 DispSStxxName = (string) tv.gmf();
                 // InStr is 1-based and returns 0 when the text is not found. In that case Left
-                // returns empty, Mid(_unitType, 0) is passed, and the capacity goes first.
+                // returns empty, Mid starts at 1, and the capacity goes first.
                 var idx = Strings.InStr(_unitType, (string) tv.cui(), Microsoft.VisualBasic.CompareMethod.Text);
-                DispSSxxType = ReplaceAt(DispSSxxType, 25, 13, Strings.Left(_unitType, idx) + Strings.Left(operatingStatus.ToString(), 4) + Strings.Mid(_unitType, idx));
+                DispSSxxType = ReplaceAt(DispSSxxType, 25, 13, Strings.Left(_unitType, idx) + Strings.Left(operatingStatus.ToString(), 4) + Strings.Mid(_unitType, Math.Max(idx, 1)));
                 DispSSxxType = ReplaceAt(DispSSxxType, 2, 4, DispSStxxName);
                 DispSSxxType = ReplaceAt(DispSSxxType, 6, 9, Properties.Resources.UnitAttribute_001 + _address.ToString((string) tv.czz()));
                 DispSSxxType = ReplaceAt(DispSSxxType, 16, 9, (string) tv.gmc() + Conversion.Val(Strings.Left(_softwareVersion, 2)) + Dsp2Hankaku() + MidByBytes(_softwareVersion, 3, 2));
