@@ -251,8 +251,13 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.UnitController
       }
       catch (Exception ex)
       {
-        // On error the status is not set to Stopped, so Start returns immediately until Initialize
-        // or a later stop path changes it.
+        // On error the worker unsubscribes if Stop has not already done so and is marked Stopped,
+        // so it can be started again.
+        if (Status == ThreadStatus.Working)
+        {
+          _mtNetPack.RemoveNotifyRequest(new MNConverterRequestHandler(OnConverterRequest));
+        }
+        Status = ThreadStatus.Stopped;
         InvokeOnError(new UnitControlNotifyErrorEventArg { Detail = ex });
         return;
       }
