@@ -32,8 +32,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.UnitController
     public void Load(string filePath)
     {
       _confilePath = filePath;
-      // The one-argument overload alone records the path, so relative DLL paths in Analysis
-      // resolve only after loading through it.
+      // Both overloads record the path, so relative DLL paths in Analysis resolve against it.
       Load(filePath, Encoding.GetEncoding(tv.czy()));
     }
 
@@ -44,10 +43,11 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.UnitController
     /// <param name="encode">エンコード形式</param>
     public void Load(string filePath, Encoding encode)
     {
+      _confilePath = filePath;
       using (var reader = new StreamReader(filePath, encode))
       {
-        // Splits only on the platform newline, so a file with other line endings stays as one row.
-        FileRows = reader.ReadToEnd().Split(new[] { Environment.NewLine }, StringSplitOptions.None);
+        // Splits on CRLF, CR or LF, so any common line ending yields one row per line.
+        FileRows = reader.ReadToEnd().Split(new[] { "\r\n", "\r", "\n" }, StringSplitOptions.None);
       }
     }
 
