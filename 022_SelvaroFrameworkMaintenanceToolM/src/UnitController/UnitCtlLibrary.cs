@@ -351,9 +351,8 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.UnitController
             {
                 dsp.Add(new UnitCtrDspMasterModel(
                     (stValueInfo)Marshal.PtrToStructure(p, typeof(stValueInfo))));
-                // Entries are assumed to be contiguous and of size stValueInfo. ToInt32 truncates
-                // addresses that do not fit in 32 bits.
-                p = new IntPtr(p.ToInt32() + Marshal.SizeOf(typeof(stValueInfo)));
+                // Entries are assumed to be contiguous and of size stValueInfo.
+                p = new IntPtr(p.ToInt64() + Marshal.SizeOf(typeof(stValueInfo)));
             }
         }
 
