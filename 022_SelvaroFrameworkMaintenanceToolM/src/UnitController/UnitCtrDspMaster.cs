@@ -84,13 +84,18 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.UnitController
             {
                 try
                 {
-                    // Data still holds the address string after freeing, so a second Dispose would
-                    // free the same pointer again.
+                    // The address string in Data is reset after freeing, so a second Dispose does
+                    // not free the same pointer again.
                     Marshal.FreeHGlobal(p);
                 }
                 catch (Exception)
                 {
                 }
+            }
+            foreach (var r in this.Where(t => t.IsNeedFreeMemory))
+            {
+                r.Data = "0";
+                r.IsNeedFreeMemory = false;
             }
         }
 
@@ -388,10 +393,8 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.UnitController
                 for (int i = 0; i < requests.Count; i++)
                 {
                     var id = BitConverter.ToUInt16(buf2, i * 2);
-                    // IDs are assigned to frames by index in the combined list, so this lines up
-                    // with requests only while the requests come before the responses in that
-                    // list.
-                    frames[i].RequestID = id.ToString();
+                    // IDs are assigned to the request frames by index.
+                    requests[i].RequestID = id.ToString();
                 }
             }
         }
