@@ -142,6 +142,8 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.UnitController
             // One byte more than the length handed to the callback, leaving room for a terminator
             // after a full 256-byte result.
             var dispBuf = Marshal.AllocHGlobal(257);
+            Marshal.WriteByte(dispBuf, 0, 0);
+            Marshal.WriteByte(dispBuf, 256, 0);
             ushort bufLen = 256;
             to_str(dispBuf, bufLen, srcData, (ushort)_orgData.Length);
             var disp = Marshal.PtrToStringAnsi(dispBuf);
@@ -323,7 +325,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.UnitController
                             }
                             break;
                         case eCtrValueSigniture.VSIGN_FLOAT:
-                            _orgData = BitConverter.GetBytes(Convert.ToSingle(val));
+                            _orgData = BitConverter.GetBytes(Convert.ToSingle(val, CultureInfo.InvariantCulture));
                             break;
                         case eCtrValueSigniture.VSIGN_STRING:
                             _orgData = Encoding.ASCII.GetBytes(val);
