@@ -149,13 +149,17 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
         }
 
         /// <summary>
-        /// A unit is also indexed in the interface lists it implements. Nothing is ever added to
-        /// the branch-controller list, so its lookups return null. When a replacement does not
+        /// A unit is also indexed in the interface lists it implements, including the
+        /// branch-controller list. When a replacement does not
         /// implement an interface, the older entry stays in that list.
         /// </summary>
         private void AddUnitAttribute(UnitAttribute unitAttribute)
         {
             _unitInfoList.Add(unitAttribute);
+            if (unitAttribute is IBranchController)
+            {
+                _iBranchControllerList.Add((IBranchController)unitAttribute);
+            }
             if (unitAttribute is IIndoorSeries)
             {
                 _iIndoorSeriesList.Add((IIndoorSeries)unitAttribute);
