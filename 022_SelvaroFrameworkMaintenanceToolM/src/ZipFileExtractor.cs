@@ -106,7 +106,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                         item.Delete();
                     }
                     // Zipファイルから展開されたディレクトリのうち空っぽのディレクトリを削除する
-                    foreach (var item in dstDirInfo.GetDirectories().Where((x) => !x.GetFiles().Any()))
+                    foreach (var item in dstDirInfo.GetDirectories().Where((x) => !x.GetFiles("*", SearchOption.AllDirectories).Any()))
                     {
                         item.Delete(true);
                     }
