@@ -238,6 +238,11 @@ namespace MnetConnection
         /// <returns>受信データを管理する配列</returns>
         private IEnumerable<string> SplitReceiveData(IEnumerable<byte> receiveByte)
         {
+            if (string.IsNullOrEmpty(this.Delimiter))
+            {
+                return new[] { this.ToAsciiString(receiveByte.ToArray()) };
+            }
+
             // Empty pieces are dropped, so consecutive delimiters or a trailing delimiter produce
             // no blank lines.
             return this.ToAsciiString(receiveByte.ToArray()).Split(
