@@ -614,12 +614,11 @@ namespace MnetConnection
         }
 
         /// <summary>
-        /// The option and virtual flags are not passed on; this overload always sends non-virtual
-        /// commands.
+        /// The option is not passed on; the virtual flags are used as given.
         /// </summary>
         public void MultiPoll(int[] txAddresses, string[] txCommands, bool[] isMultiFrameResponses, bool[] isVirtualCommands, string requestID, out string[] rxCommands, CommOption option)
         {
-            this.MultiPoll(txAddresses, txCommands, isMultiFrameResponses, requestID, out rxCommands);
+            this.MultiPoll(txAddresses, txCommands, isMultiFrameResponses, isVirtualCommands, requestID, out rxCommands);
         }
 
         public void MultiPoll(int[] txAddresses, string[] txCommands, bool[] isMultiFrameResponses, bool[] isVirtualCommands, string requestID, out string[] rxCommands)
