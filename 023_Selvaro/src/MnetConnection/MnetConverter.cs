@@ -71,7 +71,7 @@ namespace MnetConnection
         private string lastResponse;
 
         /// <summary> 応答受信を待ち受けるための ManualResetEvent </summary>
-        private static ManualResetEvent responseEvent = null;
+        private ManualResetEvent responseEvent = null;
 
         /// <summary> IFボードタイプコンバータフラグ(true:IFボードタイプコンバータ接続) </summary>
         private bool isConvertIFBoard;
@@ -276,6 +276,7 @@ namespace MnetConnection
 
             //オブジェクトを再生成。
             responseEvent = new ManualResetEvent(false);
+            lastResponse = null;
             // The confirm reply decides the outcome: lastResponse must contain okResponse, or
             // initialization fails.
             SendToSerial(confirmCommand + MNConverterCommon.FrameTerminator);
@@ -283,8 +284,8 @@ namespace MnetConnection
             responseArray = new[] { responseEvent };
             WaitHandle.WaitAny(responseArray, 2000);
 
-            // lastResponse is never cleared, so if no reply arrives within 2 s the value left from
-            // an earlier reply is what gets checked here.
+            // lastResponse is cleared before the confirm command, so if no reply arrives within 2 s
+            // an empty string is what gets checked here.
             string string1 = lastResponse ?? string.Empty;
             isConvertIFBoard = false;
             if (string1.IndexOf(okResponse) != -1)
