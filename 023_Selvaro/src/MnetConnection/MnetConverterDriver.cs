@@ -416,15 +416,14 @@ namespace MnetConnection
         if (!this.SendAndWaitResponse(this.MNCONV_BATTERY_REQUEST, out receiveCommand, 3000, 3))
           return false;
         this.convertIFBoardFlag = false;
-        // The flag is set only when the reply differs at its start from the expected battery
-        // response and yet equals it as a whole. The two conditions contradict each other, so the
-        // flag stays false here.
+        // The flag is set only when the reply equals the expected battery response. A reply
+        // that does not start with it is logged, and the flag stays false.
         if (receiveCommand.IndexOf(this.MNCONV_BATTERY_RESPONSE) != 0)
         {
           this.Logger.OutputLog(string.Format((string) ResourceStrings.DecodeText700Len66(), (object) MethodBase.GetCurrentMethod().Name));
-          if (receiveCommand == this.MNCONV_BATTERY_RESPONSE)
-            this.convertIFBoardFlag = true;
         }
+        else if (receiveCommand == this.MNCONV_BATTERY_RESPONSE)
+          this.convertIFBoardFlag = true;
       }
       else
       {
@@ -447,9 +446,9 @@ namespace MnetConnection
         if (receiveCommand.IndexOf(this.MNCONV_BATTERY_RESPONSE) != 0)
         {
           this.Logger.OutputLog(string.Format((string) ResourceStrings.DecodeText700Len66(), (object) MethodBase.GetCurrentMethod().Name));
-          if (receiveCommand == this.MNCONV_BATTERY_RESPONSE)
-            this.convertIFBoardFlag = true;
         }
+        else if (receiveCommand == this.MNCONV_BATTERY_RESPONSE)
+          this.convertIFBoardFlag = true;
       }
       // The self address is claimed last, because SetSelfAddress depends on cnvMnMode set by
       // MonMode above.
@@ -574,8 +573,8 @@ namespace MnetConnection
                 else if (str1.StartsWith((string) ResourceStrings.DecodeText1538Len4()) && this.IsReqMyAdr)
                 {
                   // Substring(4, 2) throws when str1 is shorter than 6 characters. The exception
-                  // is swallowed by the catch below and IsReqMyAdr then stays true, so ordinary
-                  // messages keep being suppressed.
+                  // is caught below, which clears IsReqMyAdr so that ordinary messages are
+                  // forwarded again.
                   string s = str1.Substring(4, 2);
                   if (s == "")
                   {
@@ -599,6 +598,7 @@ namespace MnetConnection
               }
               catch
               {
+                this.IsReqMyAdr = false;
               }
             }
           }
@@ -1296,6 +1296,8 @@ namespace MnetConnection
       {
         thread.Abort();
         thread.Join(5000);
+        lock (MnetConverterDriver.mnConverterClassLock)
+          this.waitEvent = (ManualResetEvent) null;
       }
       if (!flag)
         waiter.reportResult = ErrorReportResult.MonitoringHasnotFinished;
