@@ -13,8 +13,8 @@ namespace MnetConnection
     /// <summary>
     /// Wraps one SerialPort and has two receive modes. FT_DataReceived reads line by line, then
     /// either raises OnCommPortReceived or, while dialing, signals a waiting AT command.
-    /// Wait_DataReceived collects lines until a terminator line arrives. The list overload of
-    /// SendATCommand swaps between the two for the length of one command.
+    /// Wait_DataReceived collects lines until a terminator line arrives. SendATCommand swaps
+    /// between the two for the length of one command, except while dialing.
     /// </summary>
     internal class ModemConverterPort : ISerial, IDisposable
     {
@@ -249,6 +249,7 @@ namespace MnetConnection
                 // 受信処理を元に戻す　Reverted the receive process
                 serialPort_.DataReceived -= new SerialDataReceivedEventHandler(Wait_DataReceived);
                 serialPort_.DataReceived += new SerialDataReceivedEventHandler(FT_DataReceived);
+                serialPort_.NewLine = delimiter_;
                 ErrReceivedEvent_ = new ManualResetEvent(true);
             }
 
@@ -265,11 +266,17 @@ namespace MnetConnection
         /// <returns>通信の成功（true）</returns>
         public bool SendATCommand(string sendCommand, out string[] retCommand, int timeout)
         {
-            // This overload keeps FT_DataReceived attached. While IsModemDialing_ is true, it
+            // While IsModemDialing_ is true, this overload keeps FT_DataReceived attached and
             // returns true with an empty array right after sending, and the reply lines stay in
             // strRecvCommand_ for the dial thread to scan.
             ErrReceivedEvent_ = new ManualResetEvent(false);
             serialPort_.NewLine = strCrLfline_;
+            bool waitReply = (IsModemDialing_ == false);
+            if (waitReply)
+            {
+                serialPort_.DataReceived -= new SerialDataReceivedEventHandler(FT_DataReceived);
+                serialPort_.DataReceived += new SerialDataReceivedEventHandler(Wait_DataReceived);
+            }
 
             bool res;
 
@@ -327,6 +334,11 @@ namespace MnetConnection
                     // While dialing, NewLine stays CR/LF. The dial thread's finally block puts the
                     // delimiter back.
                     serialPort_.NewLine = delimiter_;
+                }
+                if (waitReply)
+                {
+                    serialPort_.DataReceived -= new SerialDataReceivedEventHandler(Wait_DataReceived);
+                    serialPort_.DataReceived += new SerialDataReceivedEventHandler(FT_DataReceived);
                 }
                 ErrReceivedEvent_ = new ManualResetEvent(true);
             }
@@ -758,8 +770,9 @@ namespace MnetConnection
         /// <returns></returns>
         private void Wait_DataReceived(object sender, SerialDataReceivedEventArgs e)
         {
-            // Only a line that starts with one of the two terminator prefixes, or a read exception
-            // or timeout, ends this loop. An empty buffer just keeps polling every 50 ms.
+            // Only a line that starts with one of the two terminator prefixes, a read exception
+            // or timeout, or the end of the waiting AT command ends this loop. An empty buffer
+            // just keeps polling every 50 ms.
             // readString starts empty, so at least one pass always runs.
             List<string> tmpRecvCommand = new List<string>();    // 受信格納変数 Receive storage variable
             string readString = "";     // 受信格納文字列 Receive storage string
@@ -803,7 +816,7 @@ namespace MnetConnection
                     }
                 }
             }
-            while(!(readString.StartsWith((string)ResourceStrings.DecodeText808Len4()) || (readString.StartsWith((string)ResourceStrings.DecodeText2380Len10()))));
+            while(!(readString.StartsWith((string)ResourceStrings.DecodeText808Len4()) || (readString.StartsWith((string)ResourceStrings.DecodeText2380Len10()))) && !ErrReceivedEvent_.WaitOne(0));
 
             // The list instance is replaced rather than appended to, so the waiting AT command
             // sees only this reply.
