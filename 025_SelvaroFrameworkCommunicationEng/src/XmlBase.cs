@@ -36,9 +36,11 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
 			{
 				System.Type thisType = this.GetType();
 				Type[] types = new Type[] { typeof( XmlDocument ) };
-				// Reports support only when a subclass overrides CreateGetCommand non-abstractly;
-				// GetMethod returns null if no public method of that signature exists.
-				return !thisType.GetMethod( "CreateGetCommand", types ).IsAbstract;
+				// Reports support only when a subclass overrides CreateGetCommand non-abstractly.
+				// The lookup includes non-public instance methods, since CreateGetCommand is protected.
+				return !thisType.GetMethod( "CreateGetCommand",
+					BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic,
+					null, types, null ).IsAbstract;
 			}
 		}
 
