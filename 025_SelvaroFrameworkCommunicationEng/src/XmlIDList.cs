@@ -190,13 +190,13 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family {
                 }
             }
             catch (System.ArgumentNullException e) {
-                new MnetXmlException(XML_LOAD_ERROR, e);
+                throw new MnetXmlException(XML_LOAD_ERROR, e);
             }
             catch (XmlException e) {
-                new MnetXmlException(XML_LOAD_XML_ERROR, e);
+                throw new MnetXmlException(XML_LOAD_XML_ERROR, e);
             }
             catch (System.Exception e) {
-                new MnetXmlException(XML_LOAD_OTHER_ERROR, e);
+                throw new MnetXmlException(XML_LOAD_OTHER_ERROR, e);
             }
         }
         ///<summary>
