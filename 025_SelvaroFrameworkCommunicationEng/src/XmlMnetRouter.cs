@@ -227,11 +227,11 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
                 foreach (var record in list.mnetCommandRedors)
                 {
                     var values = new MnetCommandRecordValue();
-                    if (list.daData.validAttribute)
+                    if (list.daData != null && list.daData.validAttribute)
                     {
                         values.DA = list.daData.value.int32Val;
                     }
-                    if (list.commandIntervalData.validAttribute)
+                    if (list.commandIntervalData != null && list.commandIntervalData.validAttribute)
                     {
                         values.CommandInterval = list.commandIntervalData.value.int32Val;
                     }
@@ -389,15 +389,15 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
             }
             catch (ArgumentNullException ane)
             {
-                new MnetXmlException(TextResource.XML_PARSE_ARGUMENT_NULL_EXCEPTION, ane);
+                throw new MnetXmlException(TextResource.XML_PARSE_ARGUMENT_NULL_EXCEPTION, ane);
             }
             catch (XmlException xe)
             {
-                new MnetXmlException(TextResource.XML_PARSE_XML_EXCEPTION, xe);
+                throw new MnetXmlException(TextResource.XML_PARSE_XML_EXCEPTION, xe);
             }
             catch (Exception e)
             {
-                new MnetXmlException(TextResource.XML_PARSE_EXCEPTION, e);
+                throw new MnetXmlException(TextResource.XML_PARSE_EXCEPTION, e);
             }
         }
 
@@ -491,14 +491,14 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
             // merge into one element.
             var daValue = 0;
             var daElement = doc.CreateElement(COMMAND_LIST_ELEMENT);
-            if (da.validAttribute)
+            if (da != null && da.validAttribute)
             {
                 var daAttribute = doc.CreateAttribute(da.atttibuteType.ToString());
                 daAttribute.Value = da.value.int32Val.ToString();
                 daElement.Attributes.Append(daAttribute);
                 daValue = da.value.int32Val;
             }
-            if (commandInterval.validAttribute)
+            if (commandInterval != null && commandInterval.validAttribute)
             {
                 var daAttribute = doc.CreateAttribute(commandInterval.atttibuteType.ToString());
                 daAttribute.Value = commandInterval.value.int32Val.ToString();
