@@ -33,6 +33,11 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
         private static IsAttributeEnabled enabled;
 
         /// <summary>
+        /// enabled の設定とタグ属性構築を排他するためのロック
+        /// </summary>
+        private static readonly object enabledLock = new object();
+
+        /// <summary>
         /// 対象機種において属性が有効かどうか判断して返します
         /// </summary>
         /// <param name="attr">対象attribute</param>
@@ -138,9 +143,8 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
         {
             // The static delegate must be set before AddTagAttribute runs, because the entries in
             // xmlSystemDataAttrDataList call isEnabled while the list is built. The field is
-            // static, so it is shared by every instance. The delegate from the most recently
-            // constructed instance decides validity for all later rebuilds, including SetMode
-            // calls on older instances.
+            // static, so it is shared by every instance. Each rebuild stores its own instance's
+            // delegate again under a lock, so validity follows the instance being rebuilt.
             enabled = base.IsEnabled;
             // タグ属性を追加
             AddTagAttribute();
@@ -333,7 +337,7 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
         public void SetMode(SystemDataMode mode)
         {
             // Rebuilding the list throws away any values and flags parsed from an earlier
-            // response. It also re-evaluates validAttribute with the current static delegate.
+            // response. It also re-evaluates validAttribute with this instance's delegate.
             // Every flag starts false, and then only the mode's group is switched on.
             AddTagAttribute();
             SystemDataAttr[] attrs = GetAttribute(mode);
@@ -434,7 +438,7 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
             if (data != null && data.useAttribute)
             {
                 // 取得XMLを加工(列挙子名にはハイフンが使えないため)
-                string work = data.value.stringVal.Replace('-', '_');
+                string work = (data.value.stringVal ?? "").Replace('-', '_');
 
                 // Comparing against the declared names first means an unknown model string, or a
                 // numeric string that Enum.Parse would otherwise accept, never reaches Parse. In
@@ -780,7 +784,7 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
                 {
                     // The default of TrendInterval is 0, which names no member, so a failed parse
                     // leaves an undefined value rather than OneMinute.
-                    value.TrendInterval = (TrendInterval)Enum.Parse(typeof(TrendInterval), data.value.stringVal);
+                    value.TrendInterval = (TrendInterval)Enum.Parse(typeof(TrendInterval), data.value.int32Val.ToString());
                 }
                 catch (ArgumentException error)
                 {
@@ -2045,15 +2049,15 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
             }
             catch (ArgumentNullException e)
             {
-                new MnetXmlException("応答XML解析失敗(ArgumentNullException)", e);
+                throw new MnetXmlException("応答XML解析失敗(ArgumentNullException)", e);
             }
             catch (XmlException e)
             {
-                new MnetXmlException("応答XML解析失敗(XmlException)", e);
+                throw new MnetXmlException("応答XML解析失敗(XmlException)", e);
             }
             catch (Exception e)
             {
-                new MnetXmlException("応答XML解析失敗(XmlException)", e);
+                throw new MnetXmlException("応答XML解析失敗(XmlException)", e);
             }
         }
 
@@ -2065,25 +2069,30 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
             // XMLタグ属性の初期化
             xmlDataList = new List<XmlData>();
 
-            // 定義配列昇順のlistにする
-            Array.ForEach( xmlSystemDataAttrDataList, xmlSystemDataAttrData => 
+            lock (enabledLock)
             {
-                // XMLタグ属性を作る
-                XmlData xmlData = new XmlData();
-                xmlData.atttibuteType = xmlSystemDataAttrData.attr;
-                // New entries start off, so nothing is requested or sent until SetMode, or a
-                // parsed response, switches them on.
-                xmlData.useAttribute = false;
+                enabled = base.IsEnabled;
 
-                // 属性が有効かどうか
-                xmlData.validAttribute = xmlSystemDataAttrData.isEnabled(xmlSystemDataAttrData.attr);
+                // 定義配列昇順のlistにする
+                Array.ForEach( xmlSystemDataAttrDataList, xmlSystemDataAttrData => 
+                {
+                    // XMLタグ属性を作る
+                    XmlData xmlData = new XmlData();
+                    xmlData.atttibuteType = xmlSystemDataAttrData.attr;
+                    // New entries start off, so nothing is requested or sent until SetMode, or a
+                    // parsed response, switches them on.
+                    xmlData.useAttribute = false;
 
-                // 値の初期化 Typeを設定しておく
-                xmlData.value.valType = xmlSystemDataAttrData.type;
+                    // 属性が有効かどうか
+                    xmlData.validAttribute = xmlSystemDataAttrData.isEnabled(xmlSystemDataAttrData.attr);
 
-                // 属性のListに追加
-                xmlDataList.Add(xmlData);
-            } );
+                    // 値の初期化 Typeを設定しておく
+                    xmlData.value.valType = xmlSystemDataAttrData.type;
+
+                    // 属性のListに追加
+                    xmlDataList.Add(xmlData);
+                } );
+            }
         }
 
         /// <summary>
