@@ -554,7 +554,7 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
                 // The commands are joined with commas, so {"A","B"} is stored as "A,B" and splits
                 // back into the same two items. A name that itself contains a comma would come
                 // back as two names.
-                xmlValue.stringVal = string.Join(",", value.ResponseCommands);
+                xmlValue.stringVal = value.ResponseCommands == null ? null : string.Join(",", value.ResponseCommands);
                 if (IsAttributeValueEnabled(UnitInfoListAttr.ResponseCommands, ref xmlValue))
                 {
                     attrData.value.stringVal = xmlValue.stringVal;
@@ -830,15 +830,15 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
             }
             catch (ArgumentNullException ex)
             {
-                new MnetXmlException(Properties.Resource.error_XmlArgumentNull, ex);
+                throw new MnetXmlException(Properties.Resource.error_XmlArgumentNull, ex);
             }
             catch (XmlException ex)
             {
-                new MnetXmlException(Properties.Resource.error_XmlParse, ex);
+                throw new MnetXmlException(Properties.Resource.error_XmlParse, ex);
             }
             catch (Exception ex)
             {
-                new MnetXmlException(Properties.Resource.error_XmlUnexpected, ex);
+                throw new MnetXmlException(Properties.Resource.error_XmlUnexpected, ex);
             }
         }
 
