@@ -485,9 +485,13 @@ public class MainteFtpClient
 					receiveFileHandler(this, new ReceiveFtpFileEventArgs(false, string.Empty));
 				}
 			}
-			catch
+			catch (Exception exception)
 			{
-				throw;
+				this.logOutput.OutputLog(exception.Message);
+				if (receiveFileHandler != null)
+				{
+					receiveFileHandler(this, new ReceiveFtpFileEventArgs(false, string.Empty));
+				}
 			}
 		}
 
@@ -532,9 +536,13 @@ public class MainteFtpClient
 					}
 				}
 			}
-			catch
+			catch (Exception exception)
 			{
-				throw;
+				this.logOutput.OutputLog(exception.Message);
+				if (receiveFileHandler != null)
+				{
+					receiveFileHandler(this, new ReceiveFtpFileEventArgs(false, string.Empty));
+				}
 			}
 		}
 
