@@ -194,7 +194,8 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Network.Protocol.Http
 				}
 			} catch (System.Exception) {
 				// Only WebException is turned into an event. Any other exception goes to the
-				// caller here, or to the thread-pool thread inside the callbacks.
+				// caller here, or to the thread-pool thread inside the callbacks other than the
+				// file download's.
 				throw;
 			}
 		}
@@ -499,8 +500,11 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Network.Protocol.Http
 				if (OnReceivedFile != null) {
 					OnReceivedFile(this, new ReceiveHttpFileEventArgs(false, errorXml));
 				}
-			} catch (System.Exception) {
-				throw;
+			} catch (System.Exception ex) {
+				Logger.OutputLog(ex.Message);
+				if (OnReceivedFile != null) {
+					OnReceivedFile(this, new ReceiveHttpFileEventArgs(false, EmbeddedTextTable.GetTextAt90Len2()));
+				}
 			}
 		}
 
@@ -515,8 +519,8 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Network.Protocol.Http
 
 			System.IO.Stream recvStream = myHttpStatus.Stream;
 			try {
-				// IOException and other non-WebException errors from EndRead are rethrown on the
-				// callback thread, and no OnReceivedFile failure event is raised.
+				// Errors from EndRead or from writing the file are reported through
+				// OnReceivedFile with Result false.
 				int recvLength = recvStream.EndRead(ar);
 				
 				if (recvLength > 0) {
@@ -544,8 +548,13 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Network.Protocol.Http
 					recvStream.Close();
 					myMemoryStream.Close();
 				}
-			} catch (System.Exception) {
-				throw;
+			} catch (System.Exception ex) {
+				Logger.OutputLog(ex.Message);
+				recvStream.Close();
+				myMemoryStream.Close();
+				if (OnReceivedFile != null) {
+					OnReceivedFile(this, new ReceiveHttpFileEventArgs(false, EmbeddedTextTable.GetTextAt90Len2()));
+				}
 			}
 		}
 		#endregion
