@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data.Common;
 using System.Data.SQLite;
+using System.Globalization;
 using System.IO;
 using System.Text;
 using System.Text.RegularExpressions;
@@ -1033,7 +1034,7 @@ namespace Selvaro.Framework.MaintenanceTool.Database
             }
 
             // 作成SQLが既にある場合はSQLは作成しない
-            if (dbSetModel.SQLList.Find(rec => rec.SQL.StartsWith(Constants.OpenDB.S07.cbSystemInfo.SQL_01)) != null)
+            if (dbSetModel.SQLList.Find(rec => rec.SQL.StartsWith(Constants.OpenDB.S06.CbDevMon.SQL_01)) != null)
             {
                 return false;
             }
@@ -1065,8 +1066,9 @@ namespace Selvaro.Framework.MaintenanceTool.Database
                 // Each address gets its own table, named by putting the address into
                 // TABLE_NAME_ADDRRESS.
                 string tableName = string.Format(Constants.OpenDB.S06.CbDevMon.TABLE_NAME_ADDRRESS, omdmi.Address);
-                // The flag is shared by every address. Once it turns off, later addresses in this
-                // call are not checked and get no create statement.
+                // The flag is set again for every address, so each address whose table is missing
+                // gets a create statement.
+                isTrans = true;
                 SetMonitorDataSQLString(requestID, dbFileName, tableName, omdmi, ref isTrans, ref dbSetList);
             }
         }
@@ -1286,8 +1288,8 @@ namespace Selvaro.Framework.MaintenanceTool.Database
             // 新規SQL情報があればテーブル作成をする
             if (isTrans)
             {
-                // Only the first address whose table is missing gets a create statement. The flag
-                // then stays off until GetDBSetModel adds a new file entry.
+                // A create statement is queued when this address's table is missing and none is
+                // queued yet. The caller sets the flag again for the next address.
                 if (!CreateMonitorDateTableInfo(dbFileName, tableName, omdm, ref dbSetModel))
                 {
                     isTrans = false;
@@ -1614,9 +1616,9 @@ namespace Selvaro.Framework.MaintenanceTool.Database
             {
                 if (omdm.Item[cnt].ItemValue.HasValue)
                 {
-                    // The float is turned into text with the current culture. A culture that
-                    // writes a decimal comma changes the SQL text.
-                    results.AppendLine(string.Format(format, omdm.Item[cnt].ItemValue, omdm.Item[cnt].No));
+                    // The float is turned into text with the invariant culture, so the decimal
+                    // separator is always a point in the SQL text.
+                    results.AppendLine(string.Format(CultureInfo.InvariantCulture, format, omdm.Item[cnt].ItemValue, omdm.Item[cnt].No));
                 }
                 else
                 {
