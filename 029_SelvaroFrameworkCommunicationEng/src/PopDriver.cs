@@ -133,13 +133,13 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Network.Protocol.Pop
 			this.bodyStr = m.Groups["BODY"].Value;
 
 			// 本文情報の解釈
-			m = new Regex("^Content-Type: multipart/.+; boundary=\"(?<KEYWORD>.+)\"\r\n",RegexOptions.IgnoreCase)
+			m = new Regex("^Content-Type: multipart/.+; boundary=\"(?<KEYWORD>.+)\"\r?$",RegexOptions.IgnoreCase | RegexOptions.Multiline)
 				.Match(headerStr);
 			if (m.Groups["KEYWORD"].Value != "") {
-				string multipartKeyword = m.Groups["KEYWORD"].Value;
+				string multipartKeyword = Regex.Escape(m.Groups["KEYWORD"].Value);
 
 				// boundaryキーワードで本文を分割
-				m = new Regex("--" + multipartKeyword + @"\r\n(?<M>.+?)\r\n--" + multipartKeyword + "--",RegexOptions.Singleline)
+				m = new Regex("--" + multipartKeyword + @"\r\n(?:(?<M>.+?)\r\n--" + multipartKeyword + @"\r\n)*(?<M>.+?)\r\n--" + multipartKeyword + "--",RegexOptions.Singleline)
 					.Match(bodyStr);
 
 				// ヘッダ情報に基づいてマルチパート情報を生成
@@ -617,6 +617,10 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Network.Protocol.Pop
 				// 終端行まで読み込む
 				while (true) {
 					cRes = this.recieveRequest();
+					if (cRes == null || this.sr == null) {
+						closeConnection();
+						return false;
+					}
 					if (cRes == ".") {
 						break;
 					}
@@ -794,6 +798,10 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Network.Protocol.Pop
 				// 終端行まで一覧を読み込む
 				while (true) {
 					cRes = this.recieveRequest();
+					if (cRes == null || this.sr == null) {
+						this.closeConnection();
+						return false;
+					}
 					if (cRes == ".") {
 						break;
 					}
@@ -893,6 +901,10 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Network.Protocol.Pop
 						StringBuilder sb = new StringBuilder();
 						while (true) {
 							cRes = this.recieveRequest();
+							if (cRes == null || this.sr == null) {
+								this.closeConnection();
+								return false;
+							}
 							if (cRes == ".") {
 								break;
 							}
