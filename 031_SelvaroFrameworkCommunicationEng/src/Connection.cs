@@ -222,16 +222,16 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Network.Ras
             /// <summary>
             /// Left at zero and must not be written.
             /// </summary>
-            public int reserved;
-            public int reserved2;
+            public IntPtr reserved;
+            public IntPtr reserved2;
         }
 
         private string entryName;
         private string userID;
         private string password;
         /// <summary>
-        /// IntPtr.Zero means no handle is known yet. It is reset to zero only after a successful
-        /// hang-up.
+        /// IntPtr.Zero means no handle is known yet. It is reset to zero after a successful
+        /// hang-up, or when the status check finds that the connection no longer exists.
         /// </summary>
         private IntPtr hRasConn;
         /// <summary>
@@ -369,6 +369,13 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Network.Ras
 
                 if (retValue != 0)
                 {
+                    // The cached handle may belong to a connection that has since ended.
+                    if (GetConnectionHandle(entryName) == IntPtr.Zero)
+                    {
+                        hRasConn = IntPtr.Zero;
+                        return;
+                    }
+
                     throw new RasException("RasHangUp", retValue);
                 }
 
@@ -403,6 +410,13 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Network.Ras
 
                 if (retValue != 0)
                 {
+                    // The cached handle may belong to a connection that has since ended.
+                    if (GetConnectionHandle(entryName) == IntPtr.Zero)
+                    {
+                        hRasConn = IntPtr.Zero;
+                        return RasConnectionState.Disconnected;
+                    }
+
                     throw new RasException("RasGetConnectStatus", retValue);
                 }
 
@@ -461,6 +475,11 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Network.Ras
 
             if (retValue != 0)
             {
+                if (rasDialHandle != IntPtr.Zero)
+                {
+                    RasHangUp(rasDialHandle);
+                }
+
                 throw new RasException("RasDial", retValue);
             }
 
