@@ -212,6 +212,7 @@ namespace RefrigerantCircuitDiagramLibrary
 			// 探すファイル名
 			Dictionary<string, string> searchedFilenameDictionary = targetIDs
 				.Where(x => !string.IsNullOrEmpty(x))
+				.Distinct()
 				.ToDictionary(x => x, x => x);
 
 			// 返り値
