@@ -405,6 +405,8 @@ namespace RefrigerantCircuitDiagramLibrary.Components
 
         private class proc_Move : procBase
         {
+            private Vector m_totalVector;
+
             public override Cursor Cursor { get { return Cursors.SizeAll; } }
 
             public proc_Move(ComponentAdorner adorner)
@@ -418,6 +420,7 @@ namespace RefrigerantCircuitDiagramLibrary.Components
             protected override void moveFunc(MouseEventArgs e)
             {
                 var vector = calc_diffVector(m_canvasMousePosRuled, m_lastCanvasMousePos);
+                m_totalVector += vector;
                 m_obj.ParentCanvas.MoveOffset(vector);
             }
 
@@ -427,7 +430,7 @@ namespace RefrigerantCircuitDiagramLibrary.Components
             /// </summary>
             protected override void pushUndo(IEnumerable<ComponentBase> objs)
             {
-                var moveVector = calc_diffVector(m_canvasMousePosRuled, m_firstCanvasMousePos);
+                var moveVector = m_totalVector;
                 if (moveVector.Length != 0)
                 {
                     UndoManager.Push(UndoCommandBatch.Create(objs, c =>
