@@ -122,10 +122,11 @@ namespace RefrigerantCircuitDiagramLibrary.Components
 			}
 
 			// A hidden part that can be edited stays on the canvas at half opacity so it can still
-			// be selected. Visibility is left as it was.
+			// be selected.
 			if (CanEdit)
 			{
 				Opacity = 0.5;
+				Visibility = Visibility.Visible;
 				return;
 			}
 
@@ -411,9 +412,9 @@ namespace RefrigerantCircuitDiagramLibrary.Components
 		{
 			if (isEditmode)
 			{
-				// A new adorner is created on every switch to true. procAdornerLayer does not add
+				// The adorner is created once and reused. procAdornerLayer does not add
 				// it again if it is already in the layer.
-				m_arrangeAdorner = new ComponentAdorner(this);
+				if (m_arrangeAdorner == null) m_arrangeAdorner = new ComponentAdorner(this);
 				addAdorner(m_arrangeAdorner);
 			}
 			else
