@@ -196,10 +196,10 @@ namespace RefrigerantCircuitDiagramLibrary.Components
             // Min Max も範囲としては入力可能
             System.Collections.Generic.List<double> values = new System.Collections.Generic.List<double>();
             // Both ends are included when they fall on a step, e.g. 0, 10, 2 gives 0, 2, 4, 6, 8,
-            // 10. Floating-point steps can add up so that max is skipped, and a step of zero or
+            // 10. Steps are added in decimal so fractional steps do not drift, and a step of zero or
             // less never ends the loop.
-            for (double v = min; v <= max; v += step)
-                values.Add(v);
+            for (decimal v = (decimal)min; v <= (decimal)max; v += (decimal)step)
+                values.Add((double)v);
 
             m_values = values;
         }
