@@ -38,7 +38,7 @@ namespace RefrigerantCircuitDiagramLibrary.Components
             // The edit adorner exists only while editing is allowed, so IsEditMode and
             // OnPreviewKeyDown2 check it for null.
             if (canEdit)
-                EditAdorner = new acFreePipeEditAdorner(this);
+                EditAdorner = EditAdorner ?? new acFreePipeEditAdorner(this);
             else
                 EditAdorner = null;
         }
@@ -67,8 +67,8 @@ namespace RefrigerantCircuitDiagramLibrary.Components
 
         public override void CencelEdit()
         {
-            // EditAdorner is null when editing is disabled, and this line then throws.
-            if (EditAdorner.IsVisible)
+            // EditAdorner is null when editing is disabled, and the cancel is then ignored.
+            if (EditAdorner != null && EditAdorner.IsVisible)
                 EditAdorner.EndEdit();
         }
 
