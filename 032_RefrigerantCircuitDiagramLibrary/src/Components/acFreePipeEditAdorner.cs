@@ -415,10 +415,11 @@ namespace RefrigerantCircuitDiagramLibrary.Components
                 if (!r.Contains(panelPt)) return false;
 
                 //長さチェック
+                if (!m_freePipe.Points.Any()) return true;
                 Vector v = m_freePipe.Points.Last() - pt;
                 // A new point must be at least 7.5 away from the last point on at least one axis,
-                // so zero-length or tiny segments are rejected. This calls Last(), so the pipe
-                // must already contain a point.
+                // so zero-length or tiny segments are rejected. This calls Last(), so it runs only
+                // when the pipe already contains a point.
                 return (Math.Abs(v.X) >= 7.5 || Math.Abs(v.Y) >= 7.5);
             }
 
