@@ -357,7 +357,7 @@ namespace RefrigerantCircuitDiagramLibrary
 		{
 			// Pipes are sorted from the lowest to the highest global Y (descending Y) and given to
 			// every binder as the reference set.
-			var bsicPoints = bindBsConnectors.Concat(bindIcConnectors).Select(_ => _.Pipe).OrderByDescending(_ => toGlobalPoint(_.GetParentCanvas(), _.Location).Y).OfType<acPipeBase>().ToArray();
+			var bsicPoints = bindBsConnectors.Concat(bindIcConnectors).Select(_ => _.Pipe).Where(_ => _ != null).OrderByDescending(_ => toGlobalPoint(_.GetParentCanvas(), _.Location).Y).OfType<acPipeBase>().ToArray();
 			var connectorAddedPipes = bsPipes.Concat(bcPipes).OrderBy(_ => _.Key.Pt.Y).ThenBy(_ => toGlobalPoint(_.Value.GetParentCanvas(), _.Value.Location).Y).ToList();
 			// bcPipes whose key point is at or above bcPoint are taken out, so only the pipes
 			// below the BC point are chained into the binder sequence.
@@ -970,11 +970,11 @@ namespace RefrigerantCircuitDiagramLibrary
 			var xLeft = canvas.Width - getx(canvas, idxLeft, div);
 			var width = canvas.Width - getx(canvas, idxRight, div) - xLeft;
 
-			var min = fromGlobalPoint(rightPoints.First().Pipe.GetParentCanvas(), new Point(0, rightPoints.Min(_ => _.Pt.Y))).Y;
+			var min = fromGlobalPoint(canvas, new Point(0, rightPoints.Min(_ => _.Pt.Y))).Y;
 			acConnectPoint connectorLeft;
 			acConnectPoint connectorRight;
 
-			return addCenterPipe(canvas, xLeft, min, width, leftPoints, idLeft, idRight, out connectorLeft, out connectorRight);
+			return addCenterPipe(canvas, xLeft, min, width, leftPoints, idLeft, idRight, out leftConnector, out rightConnector);
 		}
 
 		// 中央に配管追加しているもの
