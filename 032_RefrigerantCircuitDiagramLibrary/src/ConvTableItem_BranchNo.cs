@@ -108,6 +108,14 @@ namespace RefrigerantCircuitDiagramLibrary
                         // since the result is branchNo + 19.
                         wkTblItemNo += (wkTblItemNo <= 8) ? 6 : -8 + 27;
                     }
+                    else if (id.SpecialItem == eSpCondItems.BC_Main_IcBranchNo
+                     || id.SpecialItem == eSpCondItems.FMBC_Main_IcBranchNo
+                     || id.SpecialItem == eSpCondItems.HBHS_Main_IcBranchNo
+                     || id.SpecialItem == eSpCondItems.HBHS_VB3_1
+                     || id.SpecialItem == eSpCondItems.HBHS_TH31_1)
+                    {
+                        // The offset branch number above is used as the item number as is.
+                    }
                     else
                     {
                         return null; //本来は存在しないはず
