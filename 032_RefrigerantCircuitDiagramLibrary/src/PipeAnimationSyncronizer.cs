@@ -13,8 +13,9 @@ namespace RefrigerantCircuitDiagramLibrary
     public class PipeAnimationSyncronizer
     {
         IEnumerable<IEnumerable<acPipeBase>> pipes = new IEnumerable<acPipeBase>[] { };
-        Queue<syncData> data = new Queue<syncData>();
+        ConcurrentQueue<syncData> data = new ConcurrentQueue<syncData>();
         BackgroundWorker worker;
+        readonly object workerLock = new object();
 
         class syncData
         {
@@ -29,13 +30,16 @@ namespace RefrigerantCircuitDiagramLibrary
 
         public void SynchronizeAnimation(IEnumerable<IPipeAnimation> iPipeAnimations, Dispatcher dispatcher)
         {
-            data.Enqueue(new syncData(iPipeAnimations, dispatcher));
-
-            if (worker == null)
+            lock (workerLock)
             {
-                worker = new BackgroundWorker();
-                worker.DoWork += synchronizeAnimation;
-                worker.RunWorkerAsync();
+                data.Enqueue(new syncData(iPipeAnimations, dispatcher));
+
+                if (worker == null)
+                {
+                    worker = new BackgroundWorker();
+                    worker.DoWork += synchronizeAnimation;
+                    worker.RunWorkerAsync();
+                }
             }
         }
 
@@ -51,10 +55,19 @@ namespace RefrigerantCircuitDiagramLibrary
             {
                 while (true)
                 {
-                    if (!data.Any())
-                        break;
+                    lock (workerLock)
+                    {
+                        if (!data.Any())
+                        {
+                            if (worker == sender)
+                                worker = null;
+                            break;
+                        }
+                    }
 
-                    var sync = data.Dequeue();
+                    syncData sync;
+                    if (!data.TryDequeue(out sync))
+                        continue;
 
 
                     // Only the newest queued request is handled; older ones are dropped without
@@ -87,8 +100,12 @@ namespace RefrigerantCircuitDiagramLibrary
             {
                 acPipeBase.ResumePipeAnimation();
                 // Clearing the worker lets the next SynchronizeAnimation call start a fresh
-                // background pass once this loop has drained the queue.
-                worker = null;
+                // background pass once this loop has ended.
+                lock (workerLock)
+                {
+                    if (worker == sender)
+                        worker = null;
+                }
             }
             return;
         }
