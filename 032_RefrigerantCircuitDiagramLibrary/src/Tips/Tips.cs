@@ -177,13 +177,12 @@ namespace RefrigerantCircuitDiagramLibrary.Tips {
 		private TipsConvInfo findTipsConvInfo(Visual v, Point pos, bool isClick) {
 			DependencyObject parent = (v as UIElement).InputHitTest(pos) as DependencyObject;
 			while(parent != null) {
-				// Moves to the parent before testing, so the element hit directly is never asked
-				// for tooltip data, only its ancestors.
-				parent = VisualTreeHelper.GetParent(parent);
+				// Tests the element hit directly first, then each of its ancestors in turn.
 				// ITips_Convｲﾝﾀｰﾌｪｲｽを実装しているか
 				if(parent is ITips_Conv && (parent as ITips_Conv).GetConvInfo(v, pos, out TipsConvInfo convInfo) && this.HasTips(convInfo)) {
 					return convInfo;
 				}
+				parent = VisualTreeHelper.GetParent(parent);
 			}
 			return null;
 		}
@@ -323,7 +322,7 @@ namespace RefrigerantCircuitDiagramLibrary.Tips {
 			TipsTable retTable = null;
 			var serializer = new System.Xml.Serialization.XmlSerializer(typeof(TipsTable));
 
-			using(var stream = System.IO.File.Open(filePath, System.IO.FileMode.Open)) {
+			using(var stream = System.IO.File.Open(filePath, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite)) {
 				retTable = serializer.Deserialize(stream) as TipsTable;
 			}
 
