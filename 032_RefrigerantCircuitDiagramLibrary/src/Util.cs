@@ -135,7 +135,7 @@ namespace RefrigerantCircuitDiagramLibrary
             var bs = bcAddresses.OrderBy(s => s).ToArray();
             var l = bs.Where(a => a <= icAddress+50);
             if (l.Any()) { return l.Last(); }
-            return bs.FirstOrDefault();
+            return bs.Length > 0 ? bs[0] : (int?)null;
         }
 
         /// <summary>
