@@ -36,7 +36,7 @@ namespace RefrigerantCircuitDiagramLibrary
             using(var fs = File.OpenRead(filepath))
             using(var r = new StreamReader(fs))
             {
-                var m = System.Text.RegularExpressions.Regex.Match(r.ReadToEnd(), @"<!--(\S+?)-->", System.Text.RegularExpressions.RegexOptions.Singleline);
+                var m = System.Text.RegularExpressions.Regex.Match(r.ReadToEnd(), @"<!--(.*?)-->", System.Text.RegularExpressions.RegexOptions.Singleline);
                 if (m.Success)
                 {
                     header = m.Groups[1].Value;
@@ -188,6 +188,11 @@ namespace RefrigerantCircuitDiagramLibrary
                 var props = t.GetProperties(BindingFlags.Instance | BindingFlags.Public);
                 foreach (var attr in element.Attributes().ToList())
                 {
+                    //名前空間付きの属性や添付プロパティは対象外
+                    if (attr.IsNamespaceDeclaration || attr.Name.Namespace != XNamespace.None || attr.Name.LocalName.Contains("."))
+                    {
+                        continue;
+                    }
                     var prop = props.FirstOrDefault(a => a.Name == attr.Name);
                     if (prop == null || !prop.CanWrite)
                     {
