@@ -380,11 +380,8 @@ namespace RefrigerantCircuitDiagramLibrary
             foreach (var c in m_copiedComponents)
             {
                 var cP = c.Location;
-                if (minP.X > cP.X
-                 && minP.Y > cP.Y)
-                {
-                    minP = cP;
-                }
+                minP.X = Math.Min(minP.X, cP.X);
+                minP.Y = Math.Min(minP.Y, cP.Y);
             }
 
             UndoManager.DoAndPush(
