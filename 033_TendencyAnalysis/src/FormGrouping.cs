@@ -931,7 +931,7 @@ namespace TendencyAnalysis
             // Set when two assigned rows share the same name. Rows whose count label shows the
             // none text are ignored, so unused rows may keep equal, for example empty, names.
             Boolean displayBlockPoresent = false;
-            if(this.radioButtonBlock.Checked)
+            if(this.radioButtonUnit.Checked && this.radioButtonBlock.Checked)
             {
                 // 表示ブロック名の重複チェック
                 for (int index = 0; index < this.textBoxBlockNameArray.Count() - 1; index++)
@@ -981,10 +981,11 @@ namespace TendencyAnalysis
 
                 }
             }
-            else if (this.radioButtonYear.Checked
+            else if (this.radioButtonPeriod.Checked
+                && (this.radioButtonYear.Checked
                 || this.radioButtonMonth.Checked
                 || this.radioButtonDate.Checked
-                || this.radioButtonWeekday.Checked)
+                || this.radioButtonWeekday.Checked))
             {
                 // 表示期間名の重複チェック
                 for (int index = 0; index < this.textBoxPeriodNameArray.Count() - 1; index++)
