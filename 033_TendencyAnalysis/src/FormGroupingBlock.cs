@@ -161,7 +161,7 @@ namespace TendencyAnalysis
         // Only indexes below the box array length are read, so extra list entries are left
         // untouched. The box at an index can still be null when addressList was shorter than
         // blockList.
-        if (i < methodCheckBox.Count())
+        if (i < methodCheckBox.Count() && methodCheckBox[i] != null)
         {
           if (methodCheckBox[i].Checked)
           {
