@@ -131,7 +131,7 @@ namespace TendencyAnalysis
             for (int i = 0; i < structureAssignList.Count; i++)
             {
                 //割り当て外の場合
-                if (structureAssignList[i] != -2 && j < checkBtn.Count())
+                if (structureAssignList[i] != -2 && j < checkBtn.Count() && checkBtn[j] != null)
                 {
 
                     //対象がチェックされた場合
