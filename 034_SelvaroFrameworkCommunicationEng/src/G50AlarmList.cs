@@ -65,11 +65,10 @@ namespace Selvaro.Framework.CommunicationEngine.G50Xml
 				var xmlCommandSet = new G50XmlCommandSet(Xml_CommManager_CommandSetCompleted, false);
 				xmlCommandSet.AddXmlString(requestXmlString);
 
-				// The handle is created after the send. If the callback fires first, it hits the
-				// previous handle or a null one.
-				SendXml(xmlCommandSet);
-
+				// The handle is created before the send, so the callback always signals this level's handle.
 				_g50ResponseXml = new ManualResetEvent(false);
+
+				SendXml(xmlCommandSet);
 				var handles = new ManualResetEvent[]
 				{
 					_g50ResponseXml
@@ -141,7 +140,10 @@ namespace Selvaro.Framework.CommunicationEngine.G50Xml
 			}
 
 			// 訊號 Xml WaitHandle
-			_g50ResponseXml.Set();
+			if (_g50ResponseXml != null)
+			{
+				_g50ResponseXml.Set();
+			}
 		}
 
 		/// <summary>
