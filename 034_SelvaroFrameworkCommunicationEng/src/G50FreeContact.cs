@@ -21,7 +21,7 @@ namespace Selvaro.Framework.CommunicationEngine.G50Xml
 		/// <summary>
 		/// 送受信応答用イベントオブジェクト
 		/// </summary>
-		private static ManualResetEvent responseEvent;
+		private ManualResetEvent responseEvent;
 		/// <summary>
 		/// 受信処理スレッド
 		/// </summary>
@@ -57,16 +57,15 @@ namespace Selvaro.Framework.CommunicationEngine.G50Xml
 			string requestXml = xmlIO.GetRequestXml();
 			var xmlCommandSet = new G50XmlCommandSet(this.OnMonitorReceived, false);
 			xmlCommandSet.AddXmlString(requestXml);
+			// The event is replaced on each call and belongs to this instance; it is created
+			// before the send so that a reply arriving during the send sets it.
+			this.responseEvent = new ManualResetEvent(false);
 			// StartSendThread joins the send thread, so the send has been handed off before the
-			// event is created below.
+			// wait below.
 			this.StartSendThread(xmlCommandSet);
-			// The event is replaced on each call and is static, so it is shared by all instances
-			// of this class; a reply that arrives before this line would call Set on the previous
-			// event, and the wait below would then run to its full timeout.
-			G50FreeContact.responseEvent = new ManualResetEvent(false);
 
 			int res = 0;
-			ManualResetEvent[] evs = { G50FreeContact.responseEvent };
+			ManualResetEvent[] evs = { this.responseEvent };
 			// Waits up to 60000 ms, matching ReceiveTimeout; WaitAny returns 0 when signalled,
 			// WaitHandle.WaitTimeout otherwise.
 			res = WaitHandle.WaitAny(evs, 60000);
@@ -132,7 +131,7 @@ namespace Selvaro.Framework.CommunicationEngine.G50Xml
 				// command.
 				this.responseXml = respString;
 			}
-			G50FreeContact.responseEvent.Set();
+			this.responseEvent.Set();
 		}
 
 		/// <summary>
@@ -184,11 +183,11 @@ namespace Selvaro.Framework.CommunicationEngine.G50Xml
 			string requestXml = xmlIO.SetRequestXml();
 			var xmlCommandSet = new G50XmlCommandSet(this.OnSettingReceived, false);
 			xmlCommandSet.AddXmlString(requestXml);
+			this.responseEvent = new ManualResetEvent(false);
 			this.StartSendThread(xmlCommandSet);
-			G50FreeContact.responseEvent = new ManualResetEvent(false);
 
 			int res = 0;
-			ManualResetEvent[] evs = { G50FreeContact.responseEvent };
+			ManualResetEvent[] evs = { this.responseEvent };
 			res = WaitHandle.WaitAny(evs, 60000);
 
 			// データを正常に受け取れたか
@@ -212,7 +211,7 @@ namespace Selvaro.Framework.CommunicationEngine.G50Xml
 			{
 				this.responseXml = respString;
 			}
-			G50FreeContact.responseEvent.Set();
+			this.responseEvent.Set();
 		}
 
 		/// <summary>
