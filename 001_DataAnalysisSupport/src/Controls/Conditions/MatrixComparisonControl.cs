@@ -63,8 +63,8 @@ namespace DataAnalysisSupport.Controls.Conditions
         /// </summary>
         private void comparisonControl_ChangeComboBox(Object sender, EventArgs e)
         {
-            // Only a left item with a display pattern rebuilds the right side, keeping its current
-            // item. With pattern number 0, the right side is left as it was.
+            // The right side is rebuilt, keeping its current item: for the left item's display
+            // pattern, or without a pattern when the pattern number is 0.
             LogManager.Trace("");
             
             // 左側のユニット情報に表示パターンが指定されているかチェックします（指定されていない場合は0が返ります）
@@ -76,6 +76,10 @@ namespace DataAnalysisSupport.Controls.Conditions
                 // 比較値のユニットコンボボックス変更前に選択された項目で初期化を行います
                 // ※比較値の表示パターン変更でStatusが変化するため
                 unitItemControlRight.InitializeControl(UnitItemList, unitItemControlRight.DispUnitItem, dispPatternNo);
+            }
+            else
+            {
+                unitItemControlRight.InitializeControl(UnitItemList, unitItemControlRight.DispUnitItem);
             }
 
             // 表示を横幅含めて更新
