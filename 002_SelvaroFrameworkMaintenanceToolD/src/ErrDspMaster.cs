@@ -71,9 +71,16 @@ namespace Selvaro.Framework.MaintenanceTool.Database
 
         public int Set(List<ErrDspMasterModel> models)
         {
+            // The connection is opened inside the scope so that the inserts enlist in it.
+            using (var tx = new TransactionScope())
             using (DbConnection con = instance.CreateConnection())
             {
-                return Set(models, con);
+                int count = Set(models, con);
+                if (count != -1)
+                {
+                    tx.Complete();
+                }
+                return count;
             }
         }
 

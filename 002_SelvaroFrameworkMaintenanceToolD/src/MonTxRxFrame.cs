@@ -110,12 +110,25 @@ namespace Selvaro.Framework.MaintenanceTool.Database
         /// <remarks>送受信フレームのテーブルの情報を更新する</remarks>
         public int Set(List<MonTxRxFrameModel> mFrameModellList)
         {
-            // Opens a connection just for this call and disposes it after the save, whether or not
-            // it succeeded.
-            using (DbConnection con = this._dbAccessManager.CreateConnection(JournalMode.Memory))
+            // Opens a connection just for this call, inside the scope so the writes enlist in the
+            // transaction, and disposes it after the save, whether or not it succeeded.
+            int rt;
+            using (TransactionScope tran = new TransactionScope())
             {
-                return Set(mFrameModellList, con);
+                using (DbConnection con = this._dbAccessManager.CreateConnection(JournalMode.Memory))
+                {
+                    rt = Set(mFrameModellList, con);
+                    if (rt != -1)
+                    {
+                        tran.Complete();
+                    }
+                }
             }
+
+            // The copy Set makes runs before this scope commits, so it is made again now.
+            this._dbAccessManager.ExecuteTransaction(rt != -1);
+
+            return rt;
         }
 
         /// <summary>
