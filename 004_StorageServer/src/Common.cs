@@ -650,6 +650,8 @@ namespace StorageServer
                 {
                     return (false);
                 }
+                strBukkenName = "";
+                strComment = "";
                 foreach (XmlNode node in xmlDoc.SelectNodes("/response/comment/inform_csv"))
                 {
                     // With several inform_csv elements, the last one wins. A missing alias or
