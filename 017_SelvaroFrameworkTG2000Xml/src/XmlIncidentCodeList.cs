@@ -358,16 +358,16 @@ namespace Selvaro.Framework.TG_2000.Xml
             }
             catch (ArgumentNullException ae)
             {
-                G50XmlException exp = new G50XmlException((string)TextResources.GetNullArgumentMessage(), ae);
+                throw new G50XmlException((string)TextResources.GetNullArgumentMessage(), ae);
             }
             catch (XmlException xe)
             {
                 // XMLフォーマットにエラーがある
-                G50XmlException exp = new G50XmlException((string)TextResources.GetXmlErrorMessage(), xe);
+                throw new G50XmlException((string)TextResources.GetXmlErrorMessage(), xe);
             }
             catch (Exception e)
             {
-                G50XmlException exp = new G50XmlException((string)TextResources.GetGeneralErrorMessage(), e);
+                throw new G50XmlException((string)TextResources.GetGeneralErrorMessage(), e);
             }
         }
 

@@ -404,8 +404,8 @@ namespace Selvaro.Framework.TG_2000.Xml
                                     if (data.value.valType == typeof(Int32))
                                     {
                                         // Int32.Parse throws on bad text. The attributes after the
-                                        // failing one are then left unread, and no error reaches
-                                        // the caller.
+                                        // failing one are then left unread, and the error reaches
+                                        // the caller as a G50XmlException.
                                         data.value.int32Val = Int32.Parse(value);
                                     }
                                     else if (data.value.valType == typeof(double))
@@ -428,16 +428,16 @@ namespace Selvaro.Framework.TG_2000.Xml
             }
             catch (ArgumentNullException ae)
             {
-                G50XmlException exp = new G50XmlException((string)TextResources.GetNullArgumentMessage(), ae);
+                throw new G50XmlException((string)TextResources.GetNullArgumentMessage(), ae);
             }
             catch (XmlException xe)
             {
                 // XMLフォーマットにエラーがある
-                G50XmlException exp = new G50XmlException((string)TextResources.GetXmlErrorMessage(), xe);
+                throw new G50XmlException((string)TextResources.GetXmlErrorMessage(), xe);
             }
             catch (Exception e)
             {
-                G50XmlException exp = new G50XmlException((string)TextResources.GetGeneralErrorMessage(), e);
+                throw new G50XmlException((string)TextResources.GetGeneralErrorMessage(), e);
             }
         }
         

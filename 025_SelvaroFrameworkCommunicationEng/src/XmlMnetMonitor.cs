@@ -599,15 +599,15 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
             }
             catch (ArgumentNullException e)
             {
-                new MnetXmlException((string)EncodedStrings.GetArgumentNullMessage(), e);
+                throw new MnetXmlException((string)EncodedStrings.GetArgumentNullMessage(), e);
             }
             catch (XmlException e)
             {
-                new MnetXmlException((string)EncodedStrings.GetInvalidXmlMessage(), e);
+                throw new MnetXmlException((string)EncodedStrings.GetInvalidXmlMessage(), e);
             }
             catch (Exception e)
             {
-                new MnetXmlException((string)EncodedStrings.GetParseErrorMessage(), e);
+                throw new MnetXmlException((string)EncodedStrings.GetParseErrorMessage(), e);
             }
         }
         #endregion
