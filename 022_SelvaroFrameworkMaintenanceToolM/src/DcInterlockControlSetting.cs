@@ -283,12 +283,12 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
         public bool IsEnvMcConfigured(int address)
         {
             string requestCmd;
-            // The channel number goes into the analyzer, while the request always asks for index
-            // 1; the first channel whose category is not None returns true.
+            // The channel number goes into both the request and the analyzer; the first channel
+            // whose category is not None returns true.
             for (int no = 1; no <= MAX_CH_NUMBER; no++)
             {
                 ChSettingModel channelInfo = new ChSettingModel();
-                requestCmd = MnetCommandsGenerator.EnvMcMeasurementRangeMonReq(address, 1).RequestCommand;
+                requestCmd = MnetCommandsGenerator.EnvMcMeasurementRangeMonReq(address, no).RequestCommand;
                 if (MnetCommandsAnalyzer.EnvMcMeasurementRangeMonRes(_mtNetPack.MonManager.Polling(requestCmd, address), no, _mtNetPack.ValueDispType.TempDispType, ref channelInfo))
                 {
                     if (channelInfo.Category != EnvMcMeasurementCategory.None) return true;
