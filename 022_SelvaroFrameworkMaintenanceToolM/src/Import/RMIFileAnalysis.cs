@@ -229,6 +229,8 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Import
 
             this.MonitorInfoFile = new MonitorInfoFile();
             this.OperationDataFile = new OperationDataFile();
+            // The TxRx data manager is shared: clear any cancel left by an earlier import.
+            this.MtNetPackage.DBManager.TxRxData.SetCancel(false);
         }
         #endregion
 
