@@ -57,13 +57,14 @@ namespace Selvaro.Framework.CommunicationEngine.G50Xml
 			var xmlCommandSet = new G50XmlCommandSet(Xml_CommManager_CommandSetCompleted, false);
 			xmlCommandSet.AddXmlString(requestXmlString);
 			
+			// Created before the send, so a response that arrives very quickly still sets this
+			// call's handle.
+			_g50ResponseXml = new ManualResetEvent(false);
+
 			// Unlike G50AlarmList, sending goes through a joined worker thread so the culture is
 			// set there, not on the caller.
 			ExecSendXmlThread(xmlCommandSet);
 
-			// Created after the send, so a response that arrives very quickly can be missed and
-			// the call waits the full timeout.
-			_g50ResponseXml = new ManualResetEvent(false);
 			var handles = new ManualResetEvent[]
 				{
 					_g50ResponseXml
@@ -115,9 +116,9 @@ namespace Selvaro.Framework.CommunicationEngine.G50Xml
 			var xmlCommandSet = new G50XmlCommandSet(Xml_CommManager_CommandSetCompleted, false);
 			xmlCommandSet.AddXmlString(requestXmlString);
 
+			_g50ResponseXml = new ManualResetEvent(false);
 			ExecSendXmlThread(xmlCommandSet);
 
-			_g50ResponseXml = new ManualResetEvent(false);
 			var handles = new ManualResetEvent[]
 				{
 					_g50ResponseXml

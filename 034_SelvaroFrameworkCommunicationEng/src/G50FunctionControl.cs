@@ -56,11 +56,11 @@ namespace Selvaro.Framework.CommunicationEngine.G50Xml
 			// 挿入
 			commandSet.AddXmlString(requestXml);
 
-			this.StartSendThread(commandSet);
-
-			// Created after the send has returned; the static event is shared across instances, so
-			// concurrent calls can signal each other's wait.
+			// Created before the send, so a quick reply sets it; the static event is shared across
+			// instances, so concurrent calls can signal each other's wait.
 			G50FunctionControl.responseEvent = new ManualResetEvent(false);
+
+			this.StartSendThread(commandSet);
 
 			int res = WaitHandle.WaitAny(new ManualResetEvent[] { G50FunctionControl.responseEvent }, G50FunctionControl.receiveTimeout);
 

@@ -64,9 +64,9 @@ namespace Selvaro.Framework.CommunicationEngine.G50Xml
 
 			commandSet.AddXmlString(requestXml);
 
-			this.StartSendThread(commandSet);
-
 			G50Mnet.responseEvent = new ManualResetEvent(false);
+
+			this.StartSendThread(commandSet);
 
 			int res = WaitHandle.WaitAny(new ManualResetEvent[] { responseEvent }, receiveTimeout);
 
@@ -137,9 +137,9 @@ namespace Selvaro.Framework.CommunicationEngine.G50Xml
 
 			commandSet.AddXmlString(requestXml);
 
-			this.StartSendThread(commandSet);
-
 			G50Mnet.responseEvent = new ManualResetEvent(false);
+
+			this.StartSendThread(commandSet);
 
 			int res = WaitHandle.WaitAny(new ManualResetEvent[] { G50Mnet.responseEvent }, G50Mnet.receiveTimeout);
 

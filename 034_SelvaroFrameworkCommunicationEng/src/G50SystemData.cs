@@ -70,9 +70,9 @@ namespace Selvaro.Framework.CommunicationEngine.G50Xml
 			// Unlike the other classes, the request is logged before sending.
 			XmlManager.logOutput.OutputLog("[送信データ]" + requestXml + "[送信データ]");
 
-			this.StartSendThread(commandSet);
-
 			G50SystemData.responseEvent = new ManualResetEvent(false);
+
+			this.StartSendThread(commandSet);
 
 			int res = WaitHandle.WaitAny(new ManualResetEvent[] { responseEvent }, receiveTimeout);
 
