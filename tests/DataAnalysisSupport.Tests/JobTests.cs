@@ -55,6 +55,35 @@ namespace DataAnalysisSupport.Tests
             Assert.Contains("cs.ail", stop.InnerException.Message);
         }
 
+        static UnitFlexGrid.Record Item(string attribute, string address, string item) =>
+            new UnitFlexGrid.Record { UnitInfo = new MonitorUnitInfo.UnitInfoRecord { Attribute = attribute, Address = address, Item = item } };
+
+        [Fact]
+        public void ConditionItemShowsTheStoredItemAndKeepsTheAddressWhenTheAttributeChanges()
+        {
+            var items = new List<UnitFlexGrid.Record>
+            {
+                Item("OC", "51", "Operation"), Item("OC", "52", "Pressure"), Item("IC", "52", "Pressure"), Item("IC", "53", "Operation"),
+            };
+            string[] stored = null, changed = null;
+            Driver.Run(() =>
+            {
+                using (var host = new Form())
+                {
+                    var control = new UnitItemControl();
+                    host.Controls.Add(control);
+                    host.Show();
+                    // A condition is stored as [attribute][address][item] and shown again in the three lists.
+                    control.InitializeControl(items, "[IC][52][Pressure]");
+                    stored = new[] { control.Attribute, control.Address, control.Item };
+                    control.Attribute = "OC";
+                    changed = new[] { control.Attribute, control.Address };
+                }
+            });
+            Assert.Equal(new[] { "IC", "52", "Pressure" }, stored);
+            Assert.Equal(new[] { "OC", "52" }, changed);
+        }
+
         [Fact]
         public void ChartWindowOpensWithItsZoomBarAndStopsBeforeLoading()
         {
