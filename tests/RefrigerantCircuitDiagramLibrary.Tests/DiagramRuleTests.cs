@@ -10,7 +10,7 @@ namespace RefrigerantCircuitDiagramLibrary.Tests
     /// <summary>
     /// The rules the diagram jobs rest on that load under Mono without WPF and need no hidden text:
     /// interlock AND/OR conditions, conversion-table rows merged and read by branch number, the tips
-    /// table read from its XML, and the GIF blocks the export writes.
+    /// table read from its XML, the comment header of a diagram file, and the GIF blocks the export writes.
     /// </summary>
     public class DiagramRuleTests
     {
@@ -53,10 +53,11 @@ namespace RefrigerantCircuitDiagramLibrary.Tests
             Assert.Equal(b2.ID, merged.CreateNameToIDDictionary(i => i.Label_Jp)["jp-d"]);
 
             // The unit's branch-number reading: 0 stands for branch 16; no reading, no branch.
-            Func<string, int?> branch = v => ConvTableItem_BranchNo.getBranchNo(Unit(new OperationDataDictionary
+            Func<string, OperationDataContainer> unitOfBranch = v => Unit(new OperationDataDictionary
             {
                 [ConvTableItemID.MakeID_BranchNo("")] = new OperationData(ConvTableItemID.MakeID_BranchNo(""), "", v, v, true)
-            }));
+            });
+            Func<string, int?> branch = v => ConvTableItem_BranchNo.getBranchNo(unitOfBranch(v));
             Assert.Equal(3, branch("3"));
             Assert.Equal(16, branch("0"));
             Assert.Null(branch("x"));
@@ -68,6 +69,13 @@ namespace RefrigerantCircuitDiagramLibrary.Tests
             Assert.Equal(64, rule.GetOperationDataID(new ConvTableItemID_SpecialCondition(eSpCondItems.BCBS_SVb_1), 16).ItemNo);
             Assert.Equal(65, rule.GetOperationDataID(new ConvTableItemID_SpecialCondition(eSpCondItems.BCBS_SVc), 1).ItemNo);
             Assert.Null(rule.GetOperationDataID(new ConvTableItemID_SpecialCondition(eSpCondItems.BCBS_SVa), 17));
+
+            // VB3 and TH31 of the connected unit are read at item branch+1 of their own table, from the unit's
+            // branch-number reading; branch 16 has no such item.
+            var vb3 = new ConvTableItemID_SpecialCondition(eSpCondItems.HBHS_VB3_1);
+            Assert.Equal(new ConvTableItemID(vb3.Attribute, vb3.TableNo, 4), rule.GetOperationDataID(vb3, unitOfBranch("3")));
+            Assert.Equal(16, rule.GetOperationDataID(new ConvTableItemID_SpecialCondition(eSpCondItems.HBHS_TH31_1), unitOfBranch("15")).ItemNo);
+            Assert.Null(rule.GetOperationDataID(vb3, unitOfBranch("0")));
         }
 
         [Fact]
@@ -86,6 +94,24 @@ namespace RefrigerantCircuitDiagramLibrary.Tests
                 Assert.Equal("LEV1", table[10].Label_en);
                 Assert.Null(table[3]);
                 Assert.Null(TipsTable.Load(file + ".none"));
+
+                // The table is still read while another program holds the file open for writing.
+                using (new FileStream(file, FileMode.Open, FileAccess.ReadWrite, FileShare.ReadWrite))
+                    Assert.Equal("LEV1", TipsTable.Load(file)[10].Label_en);
+            }
+            finally { File.Delete(file); }
+        }
+
+        [Fact]
+        public void DiagramCommentIsReadBackFromTheFileHeader()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "rcd-diagram-" + Guid.NewGuid().ToString("N") + ".xaml");
+            // The file as a diagram save writes it: the comment line, then the XAML.
+            File.WriteAllText(file, "<!--Building A 2F outdoor units-->" + Environment.NewLine
+                + "<rcCanvas xmlns=\"http://schemas.microsoft.com/winfx/2006/xaml/presentation\" Version=\"1\" />");
+            try
+            {
+                Assert.Equal("Building A 2F outdoor units", Xaml.LoadHeader(file));
             }
             finally { File.Delete(file); }
         }
