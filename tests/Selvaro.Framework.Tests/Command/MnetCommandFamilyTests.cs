@@ -1,5 +1,9 @@
+using System;
+using System.Collections.Generic;
 using Selvaro.Framework.CommunicationEngine.Kernel.Mnet;
 using Selvaro.Framework.MaintenanceTool.MtNetLibrary;
+using Selvaro.Framework.MaintenanceTool.MtNetLibrary.AHC;
+using Selvaro.Framework.MaintenanceTool.MtNetLibrary.DriveOperation;
 using Selvaro.Framework.MaintenanceTool.MtNetLibrary.Command;
 using Xunit;
 
@@ -81,6 +85,42 @@ namespace Selvaro.Framework.Tests.Command
             string name;
             MnetCommandsAnalyzer.UnitTypeMonRes(reply, out name);
             Assert.Equal("TYPEA", name);
+        }
+
+        [Fact]
+        public void VentilationUnitFunctions()
+        {
+            var req = MnetCommandsGenerator.VentilationUnitFunctionMonReq(Unit);
+            // OP1: humidifier function selected, no automatic humidifying; OP2: fan function, three steps
+            string reply = Answer(req.RequestCommand, MnetRecieveCommands.VentilationUnitFunctionMonRes + "08" + "82");
+            VentilationUnitFunctionModel functions;
+            Assert.Equal(MnetCommandAnalyzerResult.OK, MnetCommandsAnalyzer.VentilationUnitFunctionMonRes(reply, out functions));
+            Assert.True(functions.HasHumidifierFunction);
+            Assert.False(functions.HasAutoHumidifier);
+            Assert.True(functions.HasFanFunction);
+        }
+
+        [Fact]
+        public void SettingFrames_CarryFlagsInHex_AndHundredthsAsEntered()
+        {
+            // AI on ports 1, 3, 7 and 8 is the byte C5, which the model-setting monitor reads back as the same ports
+            var ai = new List<bool> { true, false, true, false, false, false, true, true };
+            Assert.Equal(MnetSendCommands.AHCKishuSetting + "%140009c5000000",
+                MnetCommandsGenerator.AHCKishuSettingReq(Unit, AHCMonitor.UseExpandModule.None, ai).RequestCommand);
+            string reply = Answer(MnetCommandsGenerator.AHCKishiSettingMonReq(Unit).RequestCommand, MnetRecieveCommands.AHCKishiSettingMon + "00" + "02" + "C5");
+            AHCMonitor.UseExpandModule module;
+            AHCMonitor.AHCKisyu kisyu;
+            List<bool> read;
+            bool flexible;
+            Assert.True(MnetCommandsAnalyzer.AHCKishiSettingMonRes(reply, out module, out kisyu, out read, out flexible));
+            Assert.Equal(ai, read);
+
+            // LEV 1 at level 100, not fixed: the release flag 0x8000 with the level, four hex digits
+            Assert.Equal(MnetSendCommands.IcLevSet + "01098064", MnetCommandsGenerator.SetICLev(Unit, 1, 100, false).RequestCommand);
+
+            // 1.15 kWh from 1 April: integer part 0001, hundredths 15
+            Assert.Equal(MnetSendCommands.OldMeasMcPhotocalorieSet + "S01" + "09" + "0401" + "01" + "0001" + "15" + "22",
+                MnetCommandsGenerator.SetOldMeasMcPhotocalorie(Unit, 1, new DateTime(2024, 4, 1), PowerTimeClassification.Old7MorningTimeAmount, 1.15, ConnectDeviceModel.PulseUnit.kWhAll).RequestCommand);
         }
     }
 }

@@ -1,4 +1,6 @@
 using System;
+using System.Globalization;
+using System.Threading;
 using Selvaro.Framework.MaintenanceTool.MtNetLibrary.UnitController;
 using Xunit;
 
@@ -22,6 +24,30 @@ namespace Selvaro.Framework.Tests.Command
             value.OriginalData = BitConverter.GetBytes((ushort)1234);
 
             Assert.Equal(shown, value.DispData);
+        }
+
+        // A float is shown with '.' and taken back the same way whatever the culture (the unit
+        // thread copies each config value's text into the input set).
+        [Fact]
+        public void FloatValue_CopiedAsText_KeepsItsValueUnderACommaDecimalCulture()
+        {
+            var culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                var config = new UnitCtrDspMasterModel(new stValueInfo { size = 4, sig = eCtrValueSigniture.VSIGN_FLOAT, magnification = eCtrMagnification.VMAGNI_x1 });
+                config.OriginalData = BitConverter.GetBytes(1.5f);
+                var input = new UnitCtrDspMasterModel(new stValueInfo { size = 4, sig = eCtrValueSigniture.VSIGN_FLOAT, magnification = eCtrMagnification.VMAGNI_x1 });
+
+                input.Data = config.Data;
+
+                Assert.Equal("1.5", config.Data);
+                Assert.Equal(1.5f, BitConverter.ToSingle(input.OriginalData, 0));
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
         }
 
         [Fact]
