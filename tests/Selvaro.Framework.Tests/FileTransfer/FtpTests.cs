@@ -83,6 +83,11 @@ namespace Selvaro.Framework.Tests.FileTransfer
             ReceiveFtpFileListEventArgs list = Wait<ReceiveFtpFileListEventArgs>(h => { refused.OnReceiveFileList += (s, e) => h(e); refused.GetFileList("log"); });
             Assert.False(list.Result);
             Assert.Null(list.FileList);
+
+            MainteFtpClient noFolder = Client();
+            noFolder.LocalDirectory = Path.Combine(local, "missing");
+            ReceiveFtpFileEventArgs unwritable = Wait<ReceiveFtpFileEventArgs>(h => { noFolder.OnReceiveFile += (s, e) => h(e); noFolder.GetFile("log", "a.csv"); });
+            Assert.False(unwritable.Result);
         }
 
         [Fact]

@@ -53,6 +53,23 @@ namespace Selvaro.Framework.Tests.Mail
         }
 
         [Fact]
+        public void MultipartMailIsSplitIntoItsParts()
+        {
+            File.WriteAllText(Path.Combine(folder, "3.eml"), "From: g50@example.test\r\nSubject: parts\r\nMIME-Version: 1.0\r\n" +
+                "Content-Type: multipart/mixed; boundary=\"=_a+b.c\"\r\n\r\n" +
+                "--=_a+b.c\r\nContent-Type: text/plain\r\n\r\none\r\n" +
+                "--=_a+b.c\r\nContent-Type: text/xml\r\n\r\n<a>2</a>\r\n--=_a+b.c--\r\n");
+            var driver = new PopDriver();
+            Assert.Equal(3, driver.Login("127.0.0.1", server.Port, "user", "secret"));
+
+            string mail;
+            Assert.True(driver.GetMessage(3, out mail));
+            PopMailMultipart[] parts = new PopMailBody(mail).Multiparts;
+            Assert.Equal(new[] { "one", "<a>2</a>" }, Array.ConvertAll(parts, p => p.Body.Text));
+            Assert.True(driver.Logout());
+        }
+
+        [Fact]
         public void WrongPasswordAndNoServerThrow()
         {
             var driver = new PopDriver();

@@ -4,6 +4,7 @@ using System.Net.Sockets;
 using System.Reflection;
 using System.Text;
 using System.Threading;
+using System.Threading.Tasks;
 using Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family;
 using Xunit;
 
@@ -112,6 +113,24 @@ namespace Selvaro.Framework.Tests.Mail
                 "Subject: 1\r\n\r\n<Mnet/>\r\n.\r\n", "QUIT\r\n");
             Assert.StartsWith("250", accepted.Trim().Split('\n')[5]);
             Assert.Equal(1, count);
+        }
+
+        [Fact]
+        public void StopReturnsWhileAControllerIsConnected()
+        {
+            bool stopped;
+            TcpClient client = null;
+            for (int attempt = 0; client == null; attempt++)
+            {
+                try { client = new TcpClient("127.0.0.1", port); }
+                catch (SocketException) when (attempt < 50) { Thread.Sleep(100); }
+            }
+            using (client)
+            {
+                Assert.StartsWith("220", ReadReply(client.GetStream()));
+                stopped = Task.Run(() => mail.Stop()).Wait(5000);
+            }
+            Assert.True(stopped, "Stop did not return while the client stayed connected");
         }
     }
 }

@@ -56,6 +56,21 @@ namespace Selvaro.Framework.Tests.Ras
         }
 
         [Fact]
+        public void LineHungUpElsewhereReadsDisconnectedAndDialsAgain()
+        {
+            var connection = new Connection("Office", "user", "pw");
+            Connection.RasConnectionState state;
+            Assert.True(connection.DialUp(out state));
+            new Connection("Office", "user", "pw").HangUp(0);
+
+            Assert.Equal(Connection.RasConnectionState.Disconnected, connection.GetStatus());
+            Assert.True(connection.DialUp(out state));
+            Assert.Equal(Connection.RasConnectionState.Connected, state);
+            new Connection("Office", "user", "pw").HangUp(0);
+            connection.HangUp(0);
+        }
+
+        [Fact]
         public void AsyncDialReportsStatesToCallback()
         {
             var states = new List<Connection.RasConnectionState>();
@@ -76,6 +91,12 @@ namespace Selvaro.Framework.Tests.Ras
             Connection.RasConnectionState state;
             var noAnswer = Assert.Throws<RasException>(() => new Connection("NoAnswer", "user", "pw").DialUp(out state));
             Assert.Equal("RasDial:678-There was no answer.", noAnswer.Message);
+
+            // Each failed dial releases its port, so dialing again keeps failing the same way.
+            for (int i = 0; i < 20; i++)
+            {
+                Assert.Equal(noAnswer.Message, Assert.Throws<RasException>(() => new Connection("NoAnswer", "user", "pw").DialUp(out state)).Message);
+            }
 
             var unknown = Assert.Throws<RasException>(() => new Connection("Nowhere", "user", "pw").DialUp(out state));
             Assert.StartsWith("RasGetEntryDialParams:623-", unknown.Message);
