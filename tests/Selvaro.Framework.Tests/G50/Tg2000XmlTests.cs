@@ -77,6 +77,38 @@ namespace Selvaro.Framework.Tests.G50
         }
 
         [Fact]
+        public void SetModeKeepsTheFilterOfItsOwnMessageWhenAnotherWasBuiltSince()
+        {
+            var all = (XmlSystemData)XmlFactory.CreateXml(typeof(XmlSystemData), null, null);
+            XmlFactory.CreateXml(typeof(XmlSystemData), attr => !SystemDataAttr.TrendInterval.Equals(attr), null);
+            all.SetMode(XmlSystemData.SystemDataMode.MctMeasureTrend);
+
+            XmlDocument doc = Load(all.GetRequestXml());
+
+            Assert.True(((XmlElement)doc.SelectSingleNode("/MELSEC/data/SystemData")).HasAttribute("TrendInterval"));
+        }
+
+        [Fact]
+        public void SystemInfoValuesCanBeReadBeforeAReplyFillsThem()
+        {
+            var xml = (XmlSystemData)XmlFactory.CreateXml(typeof(XmlSystemData), null, null);
+            xml.SetMode(XmlSystemData.SystemDataMode.SystemInfo);
+
+            XmlSystemData.SystemDataValue value = xml.GetAllValues();
+
+            Assert.Null(value.Name);
+        }
+
+        [Fact]
+        public void ASystemDataReplyThatDoesNotParseIsReportedAsAnError()
+        {
+            const string reply = "<?xml version=\"1.0\" encoding=\"UTF-8\"?><MELSEC><use>GET</use><data>" +
+                "<SystemData Name=\"Building A\" MnetAdrs=\"none\" /></data></MELSEC>";
+
+            Assert.Throws<G50XmlException>(() => XmlFactory.CreateXml(typeof(XmlSystemData), reply, null, null));
+        }
+
+        [Fact]
         public void IncidentCodeListSetRequestListsEachCode()
         {
             var xml = (XmlIncidentCodeList)XmlFactory.CreateXml(typeof(XmlIncidentCodeList), null, null);
