@@ -28,7 +28,7 @@ namespace Selvaro.Framework.Tests.Import
             "21 022529D601 02A529D60101120501010202\n" +        // one frame, type 1, two items from OP5
             "21 0240 02C0000000FFFFFFFFFFFFFFFFFFFFFFFF\n";     // records 0 and 1: every field NG
 
-        private static EcoCuteOperationDataDownloadResultModel Run(MainteToolNetLibrary lib, out int licenseRequests, out EcoCuteOperationDataDownloadProgressModel.ProgressKind lastStatus)
+        private static EcoCuteOperationDataDownloadResultModel Run(MainteToolNetLibrary lib, out int licenseRequests, out EcoCuteOperationDataDownloadProgressModel.ProgressKind lastStatus, bool anotherJobMade = false)
         {
             // The unit list as UnitInfoManager holds it (its constructor reads hidden strings): one placeholder an address.
             var units = (UnitInfoManager)FormatterServices.GetUninitializedObject(typeof(UnitInfoManager));
@@ -44,6 +44,8 @@ namespace Selvaro.Framework.Tests.Import
             typeof(MainteToolNetLibrary).GetField("_unitInfoManager", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(lib, units);
 
             var job = new EcoCuteOperationDataDownloadLib(lib, OperationMonitorLibrary.Edition.DomesticNormal, CultureInfo.InvariantCulture);
+            // a download object made meanwhile, as a second screen would, is left unused
+            if (anotherJobMade) new EcoCuteOperationDataDownloadLib(lib, OperationMonitorLibrary.Edition.DomesticNormal, CultureInfo.InvariantCulture);
             int requests = 0;
             job.OnSetLicenseRequested += (s, e) => { requests++; job.SetLicense(); };
             var last = EcoCuteOperationDataDownloadProgressModel.ProgressKind.Starting;
@@ -74,6 +76,17 @@ namespace Selvaro.Framework.Tests.Import
             ConverterLink.WithFacade(Table("10"), lib => result = Run(lib, out licenseRequests, out lastStatus));
             Assert.Equal(EcoCuteOperationDataDownloadResultModel.ResultKind.InvalidModel, result.Result);
             Assert.Equal(0, licenseRequests);
+        }
+
+        [Fact]
+        public void DownloadRunsToItsEndWhenAnotherDownloadObjectWasMade()
+        {
+            EcoCuteOperationDataDownloadResultModel result = null;
+            int licenseRequests = 0;
+            var lastStatus = EcoCuteOperationDataDownloadProgressModel.ProgressKind.Starting;
+            ConverterLink.WithFacade(Table("18"), lib => result = Run(lib, out licenseRequests, out lastStatus, true));
+            Assert.Equal(EcoCuteOperationDataDownloadResultModel.ResultKind.NoOperationData, result.Result);
+            Assert.Equal(1, licenseRequests);
         }
     }
 }

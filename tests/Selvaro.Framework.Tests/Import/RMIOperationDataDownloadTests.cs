@@ -63,6 +63,44 @@ namespace Selvaro.Framework.Tests.Import
             }
         }
 
+        private sealed class StartStep : RMIOperationDataDownloadLib
+        {
+            public StartStep(MainteToolNetLibrary lib) : base(lib) { }
+
+            public RMIOperationDataDownloadLib StartedBy;
+
+            protected override void s01e01_Starting_Start()
+            {
+                StartedBy = this;
+                IsFinish = true;
+            }
+
+            public FileInformation Listed(string line) => getFileInformation(line);
+        }
+
+        [Fact]
+        public void EachDownloadRunsItsOwnSteps()
+        {
+            var first = new StartStep(Facade());
+            var second = new StartStep(Facade());
+            first.Start();
+            var run = System.Threading.Tasks.Task.Run(() => first.RMIOperationDataDownloadMain());
+            Assert.True(run.Wait(TimeSpan.FromSeconds(10)));
+            Assert.Same(first, first.StartedBy);
+            Assert.Null(second.StartedBy);
+        }
+
+        [Fact]
+        public void ListedUnitFileCarriesTheDateOfItsName()
+        {
+            var job = new StartStep(Facade());
+            FileInformation file = job.Listed("2026-11-16 01:02:03 1234 bralefen20261115093000_1_unit.ezp");
+            Assert.Equal("bralefen20261115093000_1_unit.ezp", file.Name);
+            Assert.Equal(1234, file.Size);
+            Assert.Equal(new DateTime(2026, 11, 15), file.Date);
+            Assert.Equal(DateTime.MinValue, job.Listed("2026-11-16 01:02:03 10 other.csv").Date);
+        }
+
         [Fact]
         public void ControllerBelowTheRmiVersionIsRefused()
         {

@@ -65,5 +65,15 @@ namespace Selvaro.Framework.Tests.Import
             Assert.True(new UnitInfoFile().LoadFile(Write("short.csv", "83,A2\r\n"), out record));
             Assert.Null(record);
         }
+
+        [Fact]
+        public void DriveRecorderRecordsSplitIntoTwoDigitsABytePerSource()
+        {
+            // source 1 to 2: 4 bytes 02 A5 0B 0C, one 0xFF pad; source 3 to 0: 3 bytes 01 85 00
+            byte[] data = { 0x01, 0x02, 0x04, 0x02, 0xA5, 0x0B, 0x0C, 0xFF, 0x03, 0x00, 0x03, 0x01, 0x85, 0x00 };
+            var commands = DriveRecorderFile.MTFile.SplitCommands(data);
+            Assert.Equal(new[] { "02A50B0C" }, commands[1].ToArray());
+            Assert.Equal(new[] { "018500" }, commands[3].ToArray());
+        }
     }
 }
