@@ -73,6 +73,48 @@ namespace Selvaro.Framework.Tests.MtNet
         }
 
         [Fact]
+        public void IncidentStatusUpdateStoresTheStatusWithTheComment()
+        {
+            var units = new UnitInfo(_da);
+            units.Create(new List<UnitInfoModel> { Unit(1, 128) });
+
+            var changed = Unit(1, 128);
+            changed.Comment = "checked";
+            changed.IncidentStatus = "2";
+            Assert.Equal(1, units.UpdateIncidentStatus(new List<UnitInfoModel> { changed }));
+
+            var got = units.Get("R1").Single();
+            Assert.Equal("2", got.IncidentStatus);
+            Assert.Equal(changed.Comment, got.Comment);
+        }
+
+        [Fact]
+        public void MastersAndFramesKeepNoRowOfAListThatFailsPartWay()
+        {
+            var masters = new MonDspMaster(_da);
+            var frames = new MonTxRxFrame(_da);
+            var errFrames = new ErrTxFrame(_da);
+            var errMasters = new ErrDspMaster(_da);
+            var at = new DateTime(2024, 3, 4, 5, 6, 7);
+
+            // The second model of each list has no second software version, so its save fails after
+            // the first row went in.
+            Assert.Equal(-1, masters.Set(new List<MonDspMasterModel> { new MonDspMasterModel { UnitKey = "K", SWVer1 = "1.10", SWVer2 = "2", ItemNo = 1, Name = "a", Updated = at },
+                                                                       new MonDspMasterModel { UnitKey = "K", SWVer1 = "1.10", ItemNo = 2, Name = "b", Updated = at } }));
+            Assert.Equal(-1, frames.Set(new List<MonTxRxFrameModel> { new MonTxRxFrameModel { UnitKey = "K", SWVer1 = "1.10", SWVer2 = "2", No = 1, TxFrame = "tx", RxFrame = "rx", Updated = at },
+                                                                      new MonTxRxFrameModel { UnitKey = "K", SWVer1 = "1.10", No = 2, TxFrame = "tx", RxFrame = "rx", Updated = at } }));
+            Assert.Equal(-1, errFrames.Set(new List<ErrTxFrameModel> { new ErrTxFrameModel { UnitKey = "K", SWVer1 = "1.10", SWVer2 = "2", TxFrameNo = 1, TxCommand = "c", StartAddr = "0", TxFrame = "f", Updated = at },
+                                                                       new ErrTxFrameModel { UnitKey = "K", SWVer1 = "1.10", TxFrameNo = 2, TxCommand = "c", StartAddr = "0", TxFrame = "f", Updated = at } }));
+            Assert.Equal(-1, errMasters.Set(new List<ErrDspMasterModel> { new ErrDspMasterModel { UnitKey = "K", SWVer1 = "1.10", SWVer2 = "2", ItemNo = 3, Name = "e", Updated = at },
+                                                                          new ErrDspMasterModel { UnitKey = "K", SWVer1 = "1.10", ItemNo = 4, Name = "f", Updated = at } }));
+
+            Assert.Empty(masters.Get("K", "1.10", "2"));
+            Assert.Empty(frames.Get("K", "1.10", "2"));
+            Assert.Empty(errFrames.Get("K", "1.10", "2"));
+            Assert.Empty(errMasters.Get("K", "1.10", "2"));
+        }
+
+        [Fact]
         public void MastersAndFramesKeepRowsPerUnitKeyAndDeleteByVersionPrefix()
         {
             var masters = new MonDspMaster(_da);
@@ -118,6 +160,23 @@ namespace Selvaro.Framework.Tests.MtNet
 
             log.ReCreate();
             Assert.Empty(log.Get(null));
+        }
+
+        [Fact]
+        public void OperationLogOfACommandWithTwoResponsesReadsBackBoth()
+        {
+            // the database manager as its key check hands it on, holding this operation log
+            var db = (DatabaseManager)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(DatabaseManager));
+            db.OperationLog = new OperationLog(_da);
+            var manager = new Selvaro.Framework.MaintenanceTool.MtNetLibrary.OperationLogManager(db, new[] { "0130" }, null);
+
+            // the unit's constructor reads a hidden string, so the unit is taken without it
+            var unit = (Selvaro.Framework.MaintenanceTool.MtNetLibrary.UnitAttributeIC)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(Selvaro.Framework.MaintenanceTool.MtNetLibrary.UnitAttributeIC));
+            manager.SetOperationLogCommand(unit, "0130AA", new List<string> { "0131AA", "0131BB" });
+
+            var entry = manager.GetOperationLog().Single();
+            Assert.Equal("0130AA", entry.Request);
+            Assert.Equal(new List<string> { "0131AA", "0131BB" }, entry.Responses);
         }
 
         [Fact]

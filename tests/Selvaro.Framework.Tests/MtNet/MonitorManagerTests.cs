@@ -1,4 +1,6 @@
+using System;
 using System.Globalization;
+using Selvaro.Framework.CommunicationEngine.Kernel.Mnet;
 using Selvaro.Framework.CommunicationEngine.Mnet;
 using Selvaro.Framework.MaintenanceTool.MtNetLibrary;
 using Selvaro.Framework.MaintenanceTool.MtNetLibrary.Command;
@@ -47,6 +49,62 @@ namespace Selvaro.Framework.Tests.MtNet
                 Assert.False(manager.Polling(MnetCommandsGenerator.UnitAtrMonReq(Unit + 1)));
                 manager.Close();
             });
+        }
+
+        [Fact]
+        public void MultiPolling_AfterAMultiFrameReplyAndASilentUnit_LaterRequestsStillGetTheirReplies()
+        {
+            // What the driver's MultiPoll hands back for three requests: the two frames of the
+            // multi-frame reply, an empty entry for the unit that did not answer, then the third
+            // request's reply.
+            var link = new RecordedMultiPoll("7FB501", "7FB502", "", "0192AA");
+            var manager = new MonitorManager(link, null,
+                OperateMode.ConnectDeviceType.MnConverter, CultureInfo.InvariantCulture);
+            manager.Start();
+
+            var set = new CommandSet { new SessionInfo(Unit, "7F35", true), new SessionInfo(Unit + 1, "0111", false), new SessionInfo(Unit, "0112", false) };
+            CommandSet got = manager.MultiPolling(set);
+            manager.Close();
+
+            Assert.Equal(new[] { "7FB501", "7FB502" }, got[0].ResponseCommands);
+            Assert.Empty(got[1].ResponseCommands);
+            Assert.Equal(new[] { "0192AA" }, got[2].ResponseCommands);
+        }
+
+        /// <summary>The driver's part for one MultiPoll: the reply entries recorded for it.</summary>
+        private sealed class RecordedMultiPoll : IMnet
+        {
+            private readonly string[] replies;
+
+            public RecordedMultiPoll(params string[] replies)
+            {
+                this.replies = replies;
+            }
+
+            public void MultiPoll(int[] a, string[] c, bool[] m, bool[] v, string id, out string[] rx) => rx = replies;
+            public void MultiPoll(int[] a, string[] c, bool[] m, string id, out string[] rx) => rx = replies;
+            public void MultiPoll(int[] a, string[] c, bool[] m, bool[] v, string id, out string[] rx, Selvaro.Framework.CommunicationEngine.Kernel.Mnet.CommOption option) => rx = replies;
+            public string Poll(int txAddress, string txCommand, string requestID, bool isVirtualCommand) => "";
+            public string Poll(int txAddress, string txCommand, string requestID) => "";
+            public int SelfMnetAddress => 0;
+            public string DefaultRequestID { get; set; }
+            public int CurrentCDAddress { get; set; }
+            public string CreateRequestID() => "R1";
+            public void Connect() { }
+            public void InitializeDevice() { }
+            public void Disconnect() { }
+            public void Refresh() { }
+            public bool IsConnect() => true;
+            public void FixSelfMnetAddress(int selfAdr) { }
+            public void SetNotifyRequest(MNConverterRequestHandler handler) { }
+            public void RemoveNotifyRequest(MNConverterRequestHandler handler) { }
+            public void SetTimeoutTime(int address, int timeOut) { }
+            public int Transmit(int a, string c, string id, bool noWait) => throw new NotSupportedException();
+            public int Transmit(int a, string c, string id, bool noWait, bool isVc) => throw new NotSupportedException();
+            public int Receive(int address, out string rxCommand, string requestID) => throw new NotSupportedException();
+            public void SetM3IcAddress(int address, bool isM3IC) { }
+            public void AddResponseSet(int mnetAddress, string targetCommand, string[] responseCommands) { }
+            public void ClearRxBuffer(int address, string requestID) { }
         }
     }
 }
