@@ -30,5 +30,25 @@ namespace Selvaro.Framework.Tests.OperationMonitor
             Assert.Equal("1,3-5,7", io.GetAddressSettingFromList());
             Assert.Equal(new List<int> { 1, 3, 4, 5, 7 }, io.GetAddressListFromString(io.GetAddressSettingFromList()));
         }
+
+        [Fact]
+        public void RemoteIoItem_TakesEachListedIoNo_AndOnlyTheAddressesItOffers()
+        {
+            var contents = new AHCRemoteIOSettingTable.ContentsModel(AHCRemoteIOSettingTable.PropertyKind.None, 0, "");
+            var io = new AHCRemoteIOSettingTable.RemoteIOTableModel { SettingIONoRange = "101|105|110", SettingAddressRange = "1-50", AddressList = new List<int> { 1, 2 }, Contents = contents };
+
+            // I/O numbers listed one by one are each accepted; others are not
+            Assert.True(io.IsUseAvailableIONo(105));
+            Assert.True(io.IsUseAvailableIONo(110));
+            Assert.False(io.IsUseAvailableIONo(103));
+
+            // a range typed past the last address offered ends at that address
+            Assert.Equal(new List<int> { 48, 49, 50 }, io.GetAddressListFromString("48-60"));
+
+            // the same item with one more address is a changed item
+            var more = new AHCRemoteIOSettingTable.RemoteIOTableModel { SettingIONoRange = "101|105|110", SettingAddressRange = "1-50", AddressList = new List<int> { 1, 2, 3 }, Contents = contents };
+            Assert.False(io.Equals(more));
+            Assert.True(io.Equals(new AHCRemoteIOSettingTable.RemoteIOTableModel { SettingIONoRange = "101|105|110", SettingAddressRange = "1-50", AddressList = new List<int> { 2, 1 }, Contents = contents }));
+        }
     }
 }

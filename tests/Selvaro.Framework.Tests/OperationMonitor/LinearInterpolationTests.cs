@@ -20,6 +20,17 @@ namespace Selvaro.Framework.Tests.OperationMonitor
         }
 
         [Fact]
+        public void GracLeapCellsKeepTheSpeedRatioOfTheirModel()
+        {
+            var leap = new GracLeap();
+            // HNB84, discharge 8, suction 6.5: 81 at speed 15, 347 at 60, 720 at 120
+            Assert.Equal(347, leap.Calc(eCompressorModel.HNB84, 60, 6.5, 8), 6);
+            Assert.Equal(533.5, leap.Calc(eCompressorModel.HNB84, 90, 6.5, 8), 6);
+            // HNB83, discharge 32, suction 5: 85 at speed 15, 294 at 50
+            Assert.Equal(85, leap.Calc(eCompressorModel.HNB83, 15, 5, 32), 6);
+        }
+
+        [Fact]
         public void LerpOutOfRangeGivesDefaultsOrExtrapolates()
         {
             var tbl = new LerpConvertTable { LabelX = new double[] { 0, 10 }, LabelY = new double[0], Value = new double[,] { { 0, 100 } } };

@@ -51,10 +51,12 @@ namespace Selvaro.Framework.Tests.Operations
             Assert.Equal("68.0", Show("0205", 0xE6, VT.TempDisplayType.Fahrenheit).Trim());
         }
 
-        // Offsets around 800 are signed, minutes become hours and minutes, unknown patterns show nothing.
+        // Offsets around 800 are signed (a code that is not decimal shows nothing), minutes become hours and
+        // minutes, unknown patterns show nothing.
         [Theory]
         [InlineData("805", 71, "+5")]
         [InlineData("700", 71, "-100")]
+        [InlineData("FFFF", 71, "")]
         [InlineData("90", 62, "1:30")]
         [InlineData("12", 79, "")]
         public void OtherRules(string raw, int pattern, string shown)
