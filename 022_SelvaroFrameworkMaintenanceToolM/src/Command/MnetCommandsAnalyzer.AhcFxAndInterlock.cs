@@ -261,13 +261,13 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Command
                     // The 4-digit format reads the 90% value from OP[5]–OP[6] and the 10% value
                     // from OP[10]–OP[11]. The 10-digit format reads the wider spans OP[2]–OP[6]
                     // and OP[7]–OP[11].
-                    upper = atb(command, 5, 6, displayFormat.IsSigned);//aaaa被監視90%入力値
-                    lower = atb(command, 10, 11, displayFormat.IsSigned);//cccc被監視10%入力値
+                    upper = ConvertHexOpsToValue(command, 5, 6, displayFormat.IsSigned);//aaaa被監視90%入力値
+                    lower = ConvertHexOpsToValue(command, 10, 11, displayFormat.IsSigned);//cccc被監視10%入力値
                     break;
                 //アナログ単位(XXXX.XXXXXX)
                 case 10:
-                    upper = atb(command, 2, 6, displayFormat.IsSigned);//aaaaaaaaaa被監視90%入力値
-                    lower = atb(command, 7, 11, displayFormat.IsSigned);//cccccccccc被監視10%入力値
+                    upper = ConvertHexOpsToValue(command, 2, 6, displayFormat.IsSigned);//aaaaaaaaaa被監視90%入力値
+                    lower = ConvertHexOpsToValue(command, 7, 11, displayFormat.IsSigned);//cccccccccc被監視10%入力値
                     break;
                 default:
                     return true;

@@ -55,7 +55,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Command
         /// Operands OP[from]..OP[to] joined as one hex number; signed values are two's complement over
         /// that width. The caller scales the result by its display format.
         /// </summary>
-        private static double atb(MnetCommand command, int from, int to, bool isSigned)
+        private static double ConvertHexOpsToValue(MnetCommand command, int from, int to, bool isSigned)
         {
             string hex = string.Concat(Enumerable.Range(from, to - from + 1).Select(i => command.OP[i]));
             long value = long.Parse(hex, NumberStyles.AllowHexSpecifier);
