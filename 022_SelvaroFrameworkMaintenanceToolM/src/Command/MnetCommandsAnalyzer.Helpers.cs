@@ -14,7 +14,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Command
     internal static partial class MnetCommandsAnalyzer
     {
         /// <summary>Conversion.Val prefix of hex text</summary>
-        private const string COMMAND_2 = "&H";
+        private const string COMMAND_2 = Define.MTNET_CHAR;
 
         /// <summary>OP1 of the outdoor unit's maintenance-command reply (the "11" MaintenanceCommand01Req sends)</summary>
         private const string OC_MON_OP1 = "11";
@@ -82,11 +82,11 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Command
         /// </summary>
         private static bool ReadTypeInf(string rcvCommand, out int typeCode, out string swVer, out string subSwVer, out int capacity, out int mSpec)
         {
-            typeCode = 999;
+            typeCode = Consts.CodeInit;
             swVer = "";
             subSwVer = "";
-            capacity = 999;
-            mSpec = 999;
+            capacity = Consts.CodeInit;
+            mSpec = Consts.CodeInit;
             if (string.IsNullOrEmpty(rcvCommand) || !rcvCommand.StartsWith(MnetRecieveCommands.TypeMonRes))
             {
                 return false;

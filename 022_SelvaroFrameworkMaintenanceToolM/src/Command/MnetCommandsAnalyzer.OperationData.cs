@@ -1130,7 +1130,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Command
             try
             {
                 // HumidifierMode is enum.
-                humidifierMode = (eHumidifierMode)ParseEnum<eHumidifierMode>(cmd.OP[1], System.Globalization.NumberStyles.AllowHexSpecifier);
+                humidifierMode = ParseEnum<eHumidifierMode>(cmd.OP[1], System.Globalization.NumberStyles.AllowHexSpecifier);
             }
             catch
             {
