@@ -523,7 +523,7 @@ public static bool AHCRemoteIOChangeSettingRes(string rcvCommand)
 }
 #endregion
 
-#region 80:Response AHCRemoteIODetailSetting_0781 bug2456
+#region 80:Response AHCRemoteIODetailSetting_0781
 //#781 '--- スレーブ機器RemoteIO入出力詳細設定 1/2(0x0781) //OC,EC,OS設定
 //AHCRemoteIODetailSetting	Response	R > I/O	22	E0 FD 23 0781 0000060000131F0005 	E0 FE 22 0781 0000 000000 偶数&hFF	偶数&hFF	ACK
 /// <summary>
@@ -1682,7 +1682,7 @@ public static bool RebootCommandRes(string rcvCommand, out bool canReboot)
 
 #endregion
 
-#region 116:Response OldBcLevControlRes Bug2202
+#region 116:Response OldBcLevControlRes
 /// <summary>
 /// ルーバ・ランプ等設定（BCプレートファンレベル設定ACKの受信処理
 /// </summary>
@@ -1761,7 +1761,7 @@ public static MnetCommandAnalyzerResult CompFrequencyStatusSetRes(string rcvComm
 }
 #endregion
 
-#region 119:ルーバ・ランプ等設定 (OCｺﾝﾌﾟﾚｯｻ周波数設定ACKの受信処理) bug2601
+#region 119:ルーバ・ランプ等設定 (OCｺﾝﾌﾟﾚｯｻ周波数設定ACKの受信処理)
 /// <summary>
 /// (ルーバ・ランプ等設定 (OCｺﾝﾌﾟﾚｯｻ周波数設定ACKの受信処理)
 /// </summary>
@@ -1787,7 +1787,7 @@ public static MnetCommandAnalyzerResult OcLevSetRes(string rcvCommand)
 }
 #endregion
 
-#region 120:ルーバ・ランプ等設定 (ICファンレベル設定ACKの受信処理) bug2601
+#region 120:ルーバ・ランプ等設定 (ICファンレベル設定ACKの受信処理)
 /// <summary>
 /// ルーバ・ランプ等設定 (ICファンレベル設定ACKの受信処理)
 /// </summary>
