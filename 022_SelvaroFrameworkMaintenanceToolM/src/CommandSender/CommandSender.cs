@@ -55,8 +55,8 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.CommandSender
         {
             var driveOpe = new DriveOperation.DriveOperationLibrary(MtNetLibrary);
             driveOpe.SendTempSetting(address, temp);
-            // This always returns true, whatever SendTempSetting reports. SetTemperatureNew passes
-            // the analyzer result back instead.
+            // This always returns true: SendTempSetting sends without reading a reply.
+            // SetTemperatureNew passes the analyzer result back instead.
             return true;
         }
 
