@@ -641,8 +641,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             model.SupportComment = null;
             if (MtNetPack.IsPasswordMode)
             {
-                // The stored password is the decrypted value, not the encrypted one.
-                model.LoginPassword = LoginPasswordManager.Decrypt(MtNetPack.LoginPassword);
+                model.LoginPassword = MtNetPack.LoginPassword;
             }
             else
             {

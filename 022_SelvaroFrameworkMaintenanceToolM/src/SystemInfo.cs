@@ -130,11 +130,11 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             info.OSLocalizeInfo = nullString; //OSローカライズ情報
             info.ConnectStatus = connectInfo; //接続情報
             info.SupportComment = nullString; //サポートFrame名称コメント
-            // The password is stored decrypted, and only in password mode; otherwise the column is
-            // null.
+            // The password is stored as handed over (encrypted), and only in password mode; otherwise
+            // the column is null.
             if (_mtNetPack.IsPasswordMode)
             {
-                info.LoginPassword = LoginPasswordManager.Decrypt(_mtNetPack.LoginPassword); //ログインパスワード
+                info.LoginPassword = _mtNetPack.LoginPassword; //ログインパスワード
             }
             else
             {

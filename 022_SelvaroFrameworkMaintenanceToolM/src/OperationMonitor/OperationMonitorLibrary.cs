@@ -2463,7 +2463,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.OperationMonitor
             m.SupportComment = null;
             if (this._mtNetPack.IsPasswordMode)
             {
-                m.LoginPassword = LoginPasswordManager.Decrypt(this._mtNetPack.LoginPassword);
+                m.LoginPassword = this._mtNetPack.LoginPassword;
             }
             else
             {
@@ -2637,7 +2637,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.OperationMonitor
             m.SupportComment = null;
             if (this._mtNetPack.IsPasswordMode)
             {
-                m.LoginPassword = LoginPasswordManager.Decrypt(this._mtNetPack.LoginPassword);
+                m.LoginPassword = this._mtNetPack.LoginPassword;
             }
             else
             {
