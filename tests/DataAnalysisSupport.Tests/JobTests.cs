@@ -55,6 +55,27 @@ namespace DataAnalysisSupport.Tests
             Assert.Contains("cs.ail", stop.InnerException.Message);
         }
 
+        [Fact]
+        public void AlarmConditionCellButtonOpensTheConditionDialog()
+        {
+            Exception stop = null;
+            Driver.Run(() =>
+            {
+                using (var host = new Form())
+                {
+                    var grid = new AlarmFlexGrid();
+                    host.Controls.Add(grid);
+                    host.Show();
+                    // A click on the button at the right end of the first condition cell.
+                    var cell = grid.GetCellRect(1, 1);
+                    stop = Record.Exception(() => typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance)
+                        .Invoke(grid, new object[] { new MouseEventArgs(MouseButtons.Left, 1, cell.Right - 5, cell.Top + 5, 0) }));
+                }
+            });
+            // The condition dialog is laid out through StringTable: it stops at a hidden string.
+            Assert.IsType<HiddenStringException>(stop?.InnerException);
+        }
+
         static UnitFlexGrid.Record Item(string attribute, string address, string item) =>
             new UnitFlexGrid.Record { UnitInfo = new MonitorUnitInfo.UnitInfoRecord { Attribute = attribute, Address = address, Item = item } };
 

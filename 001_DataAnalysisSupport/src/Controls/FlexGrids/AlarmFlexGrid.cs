@@ -60,7 +60,7 @@ namespace DataAnalysisSupport.Controls.FlexGrids
             // Colors
             this.Styles.Add(AlarmFlexGrid.ColumnType.Name);
             this.Styles[AlarmFlexGrid.ColumnType.Name].DataType = typeof(string);
-            this.Styles[AlarmFlexGrid.ColumnType.Name].ComboList = "Zone_A_HH|Zone_A_H|Zone_A_L|Zone_A_LL";
+            this.Styles[AlarmFlexGrid.ColumnType.Name].ComboList = "...";
 
             this.Cols[(int)ColumnIndex.Condition].Style = this.Styles[AlarmFlexGrid.ColumnType.Name];
 
@@ -117,9 +117,8 @@ namespace DataAnalysisSupport.Controls.FlexGrids
                         bool isSucceed = this.PathItemCheck(condition.Value1, out column);
                         if(isSucceed == false)
                         {
-                            // dataInfo is overwritten by each operand in turn, so the returned
-                            // value reflects the last operand that needed handling, not the worst
-                            // one.
+                            // Invalid is kept once set, so a later operand that is renumbered
+                            // does not hide a failed one.
                             dataInfo = DataInfo.Invalid;
                             // Failed rows are painted with the red style added above; every row
                             // was first reset to white so marks from an earlier check do not
@@ -128,7 +127,7 @@ namespace DataAnalysisSupport.Controls.FlexGrids
                         }
                         else
                         {
-                            dataInfo = DataInfo.AutoNumbering;
+                            dataInfo = (dataInfo == DataInfo.Invalid) ? DataInfo.Invalid : DataInfo.AutoNumbering;
                             condition.Value1 = column;
                             this.SetData(rowCount, (int)ColumnIndex.Condition, record.GetFormula());
                         }
@@ -155,7 +154,7 @@ namespace DataAnalysisSupport.Controls.FlexGrids
                             }
                             else
                             {
-                                dataInfo = DataInfo.AutoNumbering;
+                                dataInfo = (dataInfo == DataInfo.Invalid) ? DataInfo.Invalid : DataInfo.AutoNumbering;
                                 condition.Value2 = column;
                                 this.SetData(rowCount, (int)ColumnIndex.Condition, record.GetFormula());
                             }
