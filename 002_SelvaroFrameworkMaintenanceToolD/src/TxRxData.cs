@@ -115,7 +115,7 @@ namespace Selvaro.Framework.MaintenanceTool.Database
             List<MonDspMasterModel> clone = this.Clone(address, models, true);
             // Settings and logs always live in file 000 (index 0), not in a day file. The internal
             // Set returns -1 on any exception, which is reported as false here.
-            return (1 != this.Set(requestId, 0, MonDspMaster.TableName, (con) => { return this.monDspMaster.Set(clone, con); }));
+            return (-1 != this.Set(requestId, 0, MonDspMaster.TableName, (con) => { return this.monDspMaster.Set(clone, con); }));
         }
 
         /// <summary>操作ログを一塊にしたものをインポートします。
@@ -126,7 +126,7 @@ namespace Selvaro.Framework.MaintenanceTool.Database
         {
             // The operation log table is recreated before insert, so an import replaces the whole
             // log rather than appending.
-            return (1 != this.Set(requestId, 0, AbsDatabase<OperationLogModel>.TableName, (con) => { this.operationLog.ReCreate(con); return this.operationLog.Insert(models, con); }));
+            return (-1 != this.Set(requestId, 0, AbsDatabase<OperationLogModel>.TableName, (con) => { this.operationLog.ReCreate(con); return this.operationLog.Insert(models, con); }));
         }
 
         /// <summary>リモートモニタ[送受信フレーム]、を一塊にしたものをインポートします。
@@ -137,7 +137,7 @@ namespace Selvaro.Framework.MaintenanceTool.Database
         public bool SetMonTxRxFrame(string requestId, int address, List<MonTxRxFrameModel> models)
         {
             List<MonTxRxFrameModel> clone = this.Clone(address, models, true);
-            return (1 != this.Set(requestId, 0, MonTxRxFrame.TableName, (con) => { return this.monTxRxFrame.Set(clone, con); }));
+            return (-1 != this.Set(requestId, 0, MonTxRxFrame.TableName, (con) => { return this.monTxRxFrame.Set(clone, con); }));
         }
 
         /// <summary>プレエラー[データ表示]、を一塊にしたものをインポートします。
@@ -148,7 +148,7 @@ namespace Selvaro.Framework.MaintenanceTool.Database
         public bool SetErrDspMaster(string requestId, int address, List<ErrDspMasterModel> models)
         {
             List<ErrDspMasterModel> clone = this.Clone(address, models, true);
-            return (1 != this.Set(requestId, 0, ErrDspMaster.TableName, (con) => { return this.errDspMaster.Set(clone, con); }));
+            return (-1 != this.Set(requestId, 0, ErrDspMaster.TableName, (con) => { return this.errDspMaster.Set(clone, con); }));
         }
 
         /// <summary>プレエラー[送信フレーム]、を一塊にしたものをインポートします。
@@ -159,7 +159,7 @@ namespace Selvaro.Framework.MaintenanceTool.Database
         public bool SetErrTxFrame(string requestId, int address, List<ErrTxFrameModel> models)
         {
             List<ErrTxFrameModel> clone = this.Clone(address, models, true);
-            return (1 != this.Set(requestId, 0, ErrTxFrame.TableName, (con) => { return this.errTxFrame.Set(clone, con); }));
+            return (-1 != this.Set(requestId, 0, ErrTxFrame.TableName, (con) => { return this.errTxFrame.Set(clone, con); }));
         }
 
         /// <summary>受信

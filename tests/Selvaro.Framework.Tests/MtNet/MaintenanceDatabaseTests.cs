@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data.SQLite;
 using System.IO;
+using System.Reflection;
 using Selvaro.Framework.MaintenanceTool.Database;
 using Xunit;
 using MtResources = Selvaro.Framework.MaintenanceTool.MtNetLibrary.Properties.Resources;
@@ -178,6 +179,19 @@ namespace Selvaro.Framework.Tests.MtNet
             Assert.Equal(at, got[1].MonitorDate);
             Assert.Equal(2, counts.Delete("S1"));
             Assert.Empty(counts.Get("S1"));
+        }
+
+        [Fact]
+        public void LumpImportReportsOneStoredRowAsSuccessAndAFailedSetAsFailure()
+        {
+            // DatabaseManager makes TxRxData over its accessors; here over the one made above.
+            var txrx = (TxRxData)Activator.CreateInstance(typeof(TxRxData), BindingFlags.NonPublic | BindingFlags.Instance, null, new object[] { _da, _da }, null);
+            // the request's file 000 exists (a new one needs the day table's SQL, not in the checkout)
+            SQLiteConnection.CreateFile(Path.Combine(_dir, "R1-000.dat"));
+
+            Assert.True(txrx.SetOperationLog("R1", new DataBaseModelList<OperationLogModel> { new OperationLogModel { Date = new DateTime(2024, 1, 1), Code = 1, Request = "0130AA", Responses = "" } }));
+            // a row without its software version fails inside the set and stores nothing
+            Assert.False(txrx.SetErrDspMaster("R1", 1, new List<ErrDspMasterModel> { new ErrDspMasterModel { UnitKey = "k" } }));
         }
 
         [Fact]
