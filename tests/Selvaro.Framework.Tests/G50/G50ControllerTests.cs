@@ -191,6 +191,27 @@ namespace Selvaro.Framework.Tests.G50
             Assert.Equal(0, data.MnetAdrs);
         }
 
+        [Fact]
+        public void G50DriverMultiPollWithoutOptionOnANewRouterStopsOnlyAtTheRouterElementNames()
+        {
+            var param = new G50FamilyParam
+            {
+                G50Connect = G50ConnectMode.LAN,
+                G50IPAddress = "127.0.0.1",
+                PortNo = controller.Port,
+                UseHTTPS = true,
+                XmlCommManager = CreateCommManager(controller.Port)
+            };
+            var driver = new G50FamilyDriver(param.G50Connect, ref param);
+            string[] rx;
+
+            // A multi-frame command through the overload without an option; the router request's
+            // element names are a hidden table not in the checkout, so the job stops there.
+            Exception ex = Record.Exception(() => driver.MultiPoll(new[] { 1 }, new[] { "0102" }, new[] { true }, "1", out rx));
+
+            Assert.Equal("XmlMnetRouter", ex.TargetSite.DeclaringType.Name);
+        }
+
         /// <summary>
         /// The key check stays in force; its stored keys are in a hidden table, so it refuses
         /// every key by failing there.

@@ -388,6 +388,7 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
 
             if (_g50FamilyParam.CanRecvXmlResponce)
             {
+                RequestThreadEvent = new ManualResetEvent(false);
                 this.InnerTransmit(new int[] { txAddress }, new string[] { txCommand }, requestID, out sendCommandSet);
 
                 this._logOutputControl.OutputLog(string.Format("MnetRouter[đt[mF]{0}:{1}:{2}]", txAddress.ToString(), txCommand, StringTable.ReadStringAt2862Len16()));
@@ -395,7 +396,6 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
                 Thread.Sleep(10);
                 //XXg󂯎Ó𔻕ʂIuWFNg
                 // G50eiscGACҋ@Ȃirx\LVPXԂăxbeb񕜑҂
-                RequestThreadEvent = new ManualResetEvent(false);
                 ManualResetEvent[] rset = { RequestThreadEvent };
                 // 258 below is WaitHandle.WaitTimeout. Sleep first gives the asynchronous send a
                 // moment before the wait starts.
@@ -420,11 +420,11 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
             }
             else
             {
+                TransmitThreadEvent = new ManualResetEvent(false);
                 InnerTransmitMonitor(new int[] { txAddress }, new string[] { txCommand }, requestID, out sendCommandSet);
 
                 //XXg󂯎Ó𔻕ʂIuWFNg
                 // G50eiscGACҋ@Ȃirx\LVPXԂăxbeb񕜑҂
-                TransmitThreadEvent = new ManualResetEvent(false);
                 ManualResetEvent[] rset = { TransmitThreadEvent };
                 int result = WaitHandle.WaitAny(rset, 60000);
 
@@ -619,12 +619,12 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
 
             if (_g50FamilyParam.CanRecvXmlResponce)
             {
+                RequestThreadEvent = new ManualResetEvent(false);
                 InnerTransmit(new int[] { txAddress }, new string[] { txCommand }, requestID, out sendCommandSet);
 
                 Thread.Sleep(10);
                 //XXg󂯎Ó𔻕ʂIuWFNg
                 // G50eiscGACҋ@Ȃirx\LVPXԂăxbeb񕜑҂
-                RequestThreadEvent = new ManualResetEvent(false);
                 ManualResetEvent[] rset = { RequestThreadEvent };
                 int result = WaitHandle.WaitAny(rset, 60000);
 
@@ -654,11 +654,11 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
             }
             else
             {
+                TransmitThreadEvent = new ManualResetEvent(false);
                 InnerTransmitMonitor(new int[] { txAddress }, new string[] { txCommand }, requestID, out sendCommandSet);
 
                 //XXg󂯎Ó𔻕ʂIuWFNg
                 // G50eiscGACҋ@Ȃirx\LVPXԂăxbeb񕜑҂
-                TransmitThreadEvent = new ManualResetEvent(false);
                 ManualResetEvent[] rset = { TransmitThreadEvent };
                 int result = WaitHandle.WaitAny(rset, 60000);
 
@@ -766,17 +766,17 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
                         throw new InvalidOperationException();
                     }
 
+                    RequestThreadEvent = new ManualResetEvent(false);
                     InnerTransmit(txAddresses, txCommands, isMultiFrameResponses, requestID, option, out sendCommandSet);
 
-                    RequestThreadEvent = new ManualResetEvent(false);
                     ManualResetEvent[] rset = { RequestThreadEvent };
                     result = WaitHandle.WaitAny(rset, 60000);
                 }
                 else
                 {
+                    TransmitThreadEvent = new ManualResetEvent(false);
                     InnerTransmitMonitor(txAddresses, txCommands, requestID, out sendCommandSet);
                     
-                    TransmitThreadEvent = new ManualResetEvent(false);
                     ManualResetEvent[] rset = { TransmitThreadEvent };
                     result = WaitHandle.WaitAny(rset, 60000);
                 }
@@ -831,6 +831,7 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
             {
                 if (_g50FamilyParam.CanRecvXmlResponce)
                 {
+                    RequestThreadEvent = new ManualResetEvent(false);
                     this.InnerTransmit(txAddresses, txCommands, requestID, out sendCommandSet);
 
                     Thread.Sleep(10);
@@ -840,7 +841,6 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
                     {
                         this._logOutputControl.OutputLog(string.Format("MnetRouter[đt[pmFmF]{0}:{1}:{2}]", txAddresses[loopCnt].ToString(), txCommands[loopCnt], StringTable.ReadStringAt2218Len18()));
                     }
-                    RequestThreadEvent = new ManualResetEvent(false);
                     ManualResetEvent[] rset = { RequestThreadEvent };
                     int result = WaitHandle.WaitAny(rset, 60000);
 
@@ -880,9 +880,9 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
                 }
                 else
                 {
+                    TransmitThreadEvent = new ManualResetEvent(false);
                     InnerTransmitMonitor(txAddresses, txCommands, requestID, out sendCommandSet);
                     
-                    TransmitThreadEvent = new ManualResetEvent(false);
                     ManualResetEvent[] rset = { TransmitThreadEvent };
                     int result = WaitHandle.WaitAny(rset, 60000);
 
@@ -1044,13 +1044,13 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
         {
             int cacheNo = this._mnetRcvBuffer.GetCacheNo(requestID);
             XmlMnetRouter xmlM = (XmlMnetRouter)XmlFactory.CreateXml(XmlType.MnetRouter, null, null);
+            // The overloads without an option reserve as many records as the command generators
+            // do by default (RcvMax._18).
+            int rsvNum = (option != null) ? option.NewMnetRouterRsvNum : (int)MaintenanceTool.MtNetLibrary.Command.MnetCommandsGenerator.RcvMax._18;
 
             for (int loopCnt = 0; loopCnt < txCommands.Length; loopCnt++)
             {
-                // option is dereferenced here, so the multi-frame path needs a non-null
-                // CommOption; the overloads that pass null reach this path whenever any frame is
-                // multi-frame and CanSendNewMnetRouter is set.
-                for (int j = 0; j < option.NewMnetRouterRsvNum; j++)
+                for (int j = 0; j < rsvNum; j++)
                 {
                     var record = new XmlMnetRouter.MnetCommandRecordValue();
                     // Only the first of the reserved records carries the command; the empty ones
@@ -1061,7 +1061,7 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
                     record.CommandInterval = 400;
                     // The timeout grows with the reserved record count: 3 records give ceil(0.6) =
                     // 1, 6 give ceil(1.2) = 2.
-                    record.TimeOut = (int)Math.Ceiling(0.2 * option.NewMnetRouterRsvNum);
+                    record.TimeOut = (int)Math.Ceiling(0.2 * rsvNum);
                     xmlM.AddCommandList(ref record);
                 }
             }
