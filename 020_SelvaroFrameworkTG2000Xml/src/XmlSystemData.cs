@@ -1806,8 +1806,11 @@ namespace Selvaro.Framework.TG_2000.Xml
             Array.ForEach(attrs, (SystemDataAttr at) =>
             {
                 targetData = this[at];
-                // this[at] returns null for an attribute that is not valid.
-                targetData.useAttribute = true;
+                // this[at] returns null for an attribute that is not valid; it stays unused.
+                if (targetData != null)
+                {
+                    targetData.useAttribute = true;
+                }
             });
         }
         /// <summary>

@@ -2238,7 +2238,10 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
             Array.ForEach(attrs, attr =>
             {
                 XmlData targetData = this[attr];
-                targetData.useAttribute = true;
+                if (targetData != null)
+                {
+                    targetData.useAttribute = true;
+                }
             });
         }
 

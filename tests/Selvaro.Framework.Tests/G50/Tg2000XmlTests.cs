@@ -89,6 +89,18 @@ namespace Selvaro.Framework.Tests.G50
         }
 
         [Fact]
+        public void SetModeLeavesOutAModeAttributeTheCallerDisables()
+        {
+            var xml = (XmlSystemData)XmlFactory.CreateXml(typeof(XmlSystemData), attr => !SystemDataAttr.TrendInterval.Equals(attr), null);
+            xml.SetMode(XmlSystemData.SystemDataMode.MctMeasureTrend);
+
+            var systemData = (XmlElement)Load(xml.GetRequestXml()).SelectSingleNode("/MELSEC/data/SystemData");
+
+            Assert.True(systemData.HasAttribute("DecimalPoint"));
+            Assert.False(systemData.HasAttribute("TrendInterval"));
+        }
+
+        [Fact]
         public void SystemInfoValuesCanBeReadBeforeAReplyFillsThem()
         {
             var xml = (XmlSystemData)XmlFactory.CreateXml(typeof(XmlSystemData), null, null);
