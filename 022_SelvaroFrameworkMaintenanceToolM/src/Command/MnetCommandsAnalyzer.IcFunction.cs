@@ -317,7 +317,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Command
             if (command.OP[1] == MnetCodes.HexYes)
             {
                 //NO.5をチェック
-                int no5Ver = (int)Microsoft.VisualBasic.Conversion.Val(string.Format("&B{0}", command.OP[3]));
+                int no5Ver = (int)Microsoft.VisualBasic.Conversion.Val(string.Format("&H{0}", command.OP[3]));
                 // NO.5 values 3 to 254 are enough on their own. Values 2 and 255 defer to NO.6,
                 // and every other value gives false.
                 if (no5Ver >= 3 && no5Ver <= 254)
@@ -327,7 +327,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Command
                 else if (no5Ver == 2 || no5Ver == 255)
                 {
                     //NO.6をチェック
-                    int no6Ver = (int)Microsoft.VisualBasic.Conversion.Val(string.Format("&B{0}", command.OP[4]));
+                    int no6Ver = (int)Microsoft.VisualBasic.Conversion.Val(string.Format("&H{0}", command.OP[4]));
                     // Only NO.6 values 3, 4 and 5 enable monitoring when NO.5 is 2 or 255.
                     if (no6Ver == 3 || no6Ver == 4 || no6Ver == 5)
                     {
@@ -668,9 +668,9 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Command
         /// <param name="icFunction">受け取った室内機機能をセットするクラス。</param>
         private static void ICFunctionMonRes_Byte1(MnetCommand command, ref ICFunctionMonitorModel icFunction)
         {
-            // Val treats the OP text as a binary literal ("&B"). The masks below test bits of the
+            // Val reads the OP text as a hex literal ("&H"). The masks below test bits of the
             // value obtained this way.
-            var bits = (int)Microsoft.VisualBasic.Conversion.Val(string.Format("&B{0}", command.OP[1]));
+            var bits = (int)Microsoft.VisualBasic.Conversion.Val(string.Format("&H{0}", command.OP[1]));
 
             //ヒートポンプ機かの判定
             icFunction.HeatType = ICFunctionMonitorModel.ICFunctionHeatType.CoolOnly;
@@ -688,7 +688,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Command
         /// <param name="icFunction">受け取った室内機機能をセットするクラス。</param>
         private static void ICFunctionMonRes_Byte2(MnetCommand command, ref ICFunctionMonitorModel icFunction)
         {
-            var bits = (int)Microsoft.VisualBasic.Conversion.Val(string.Format("&B{0}", command.OP[1]));
+            var bits = (int)Microsoft.VisualBasic.Conversion.Val(string.Format("&H{0}", command.OP[1]));
 
             //自動運転対応可否判定
             icFunction.HasAutoMode = false;
@@ -742,7 +742,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Command
         private static void ICFunctionMonRes_Byte4(MnetCommand command, ref ICFunctionMonitorModel icFunction)
         {
             // 1: 昇降気流ルーバ対応可能 0: 昇降気流ルーバ対応不可
-            var bits = (int)Microsoft.VisualBasic.Conversion.Val(string.Format("&B{0}", command.OP[1]));
+            var bits = (int)Microsoft.VisualBasic.Conversion.Val(string.Format("&H{0}", command.OP[1]));
             icFunction.HasLouver = false;
             // Bit 5 (value 32) of OP[1] flags louver support.
             if (32 == (bits & 32))
@@ -758,7 +758,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Command
         /// <param name="icFunction">受け取った室内機機能をセットするクラス。</param>
         private static void ICFunctionMonRes_Byte5VaneType(MnetCommand command, ref ICFunctionMonitorModel icFunction)
         {
-            var bits = (int)Microsoft.VisualBasic.Conversion.Val(string.Format("&B{0}", command.OP[1]));
+            var bits = (int)Microsoft.VisualBasic.Conversion.Val(string.Format("&H{0}", command.OP[1]));
 
             // Bits 6 and 7 form a two-bit vane code. Code 2 is not listed and maps to Undefined.
             switch ((bits >> 6) & 3)
@@ -786,7 +786,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Command
         private static void ICFunctionMonRes_Byte6(MnetCommand command, ref ICFunctionMonitorModel icFunction)
         {
             // 1: 換気連動対応可
-            var bits = (int)Microsoft.VisualBasic.Conversion.Val(string.Format("&B{0}", command.OP[2]));
+            var bits = (int)Microsoft.VisualBasic.Conversion.Val(string.Format("&H{0}", command.OP[2]));
             icFunction.HasVentilationConnect = false;
             // Bit 0 of OP[2] flags ventilation interlock.
             if (1 == (bits & 1))
@@ -803,11 +803,10 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Command
         private static void ICFunctionMonRes_Byte7(MnetCommand command, ref ICFunctionMonitorModel icFunction)
         {
             // 1:リモコン温度センサにて運転制御
-            var bits = (int)Microsoft.VisualBasic.Conversion.Val(string.Format("&B{0}", command.OP[2]));
+            var bits = (int)Microsoft.VisualBasic.Conversion.Val(string.Format("&H{0}", command.OP[2]));
             icFunction.SensorPosition = ICFunctionMonitorModel.ICFunctionSensorPosition.OnBody;
-            // Bit 0 of OP[2] is read here too, so SensorPosition always follows the same bit as
-            // HasVentilationConnect.
-            if (1 == (bits & 1))
+            // Bit 1 (value 2) of OP[2] flags the remote controller sensor.
+            if (2 == (bits & 2))
             {
                 icFunction.SensorPosition = ICFunctionMonitorModel.ICFunctionSensorPosition.OnRemote;
             }
@@ -822,7 +821,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Command
         {
             // 設定温度範囲（冷房）
             //   0: 19～30℃　1: 19～33℃
-            var bits = (int)Microsoft.VisualBasic.Conversion.Val(string.Format("&B{0}", command.OP[2]));
+            var bits = (int)Microsoft.VisualBasic.Conversion.Val(string.Format("&H{0}", command.OP[2]));
             icFunction.CoolTempRange1 = ICFunctionMonitorModel.ICFunctionCoolTempRange.Normal;
             // Bit 3 (value 8) set selects the 19 to 33 degree cooling range.
             if (8 == (bits & 8))
@@ -840,7 +839,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Command
         {
             // 設定温度範囲（冷房）
             //   0: 19～33℃　1: 5～33℃
-            var bits = (int)Microsoft.VisualBasic.Conversion.Val(string.Format("&B{0}", command.OP[2]));
+            var bits = (int)Microsoft.VisualBasic.Conversion.Val(string.Format("&H{0}", command.OP[2]));
             icFunction.CoolTempRange2 = ICFunctionMonitorModel.ICFunctionCoolTempRange.Normal;
             // Bit 5 (value 32) set selects the 5 to 33 degree cooling range.
             if (32 == (bits & 32))
@@ -856,7 +855,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Command
         /// <param name="icFunction">受け取った室内機機能をセットするクラス。</param>
         private static void ICFunctionMonRes_Byte10(MnetCommand command, ref ICFunctionMonitorModel icFunction)
         {
-            var bits = (int)Microsoft.VisualBasic.Conversion.Val(string.Format("&B{0}", command.OP[2]));
+            var bits = (int)Microsoft.VisualBasic.Conversion.Val(string.Format("&H{0}", command.OP[2]));
 
             //再熱除湿運転対応可否判定
             icFunction.HasDryMode = false;
@@ -874,7 +873,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Command
         /// <param name="icFunction">受け取った室内機機能をセットするクラス。</param>
         private static void ICFunctionMonRes_Byte11(MnetCommand command, ref ICFunctionMonitorModel icFunction)
         {
-            var bits = (int)Microsoft.VisualBasic.Conversion.Val(string.Format("&B{0}", command.OP[5]));
+            var bits = (int)Microsoft.VisualBasic.Conversion.Val(string.Format("&H{0}", command.OP[5]));
             icFunction.HasCoolMode = false;
             if (1 == (bits & 1))
             {
@@ -889,7 +888,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Command
         /// <param name="icFunction">受け取った室内機機能をセットするクラス。</param>
         private static void ICFunctionMonRes_Byte12(MnetCommand command, ref ICFunctionMonitorModel icFunction)
         {
-            var bits = (int)Microsoft.VisualBasic.Conversion.Val(string.Format("&B{0}", command.OP[3]));
+            var bits = (int)Microsoft.VisualBasic.Conversion.Val(string.Format("&H{0}", command.OP[3]));
             icFunction.CanSetTempHalfStep = false;
             // Bit 4 (value 16) of OP[3] allows half-step temperature setting.
             if (16 == (bits & 16))
@@ -925,7 +924,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Command
         /// <param name="icFunction">受け取った室内機機能をセットするクラス。</param>
         private static void ICFunctionMonRes_Byte13(MnetCommand command, ref ICFunctionMonitorModel icFunction)
         {
-            var bits = (int)Microsoft.VisualBasic.Conversion.Val(string.Format("&B{0}", command.OP[4]));
+            var bits = (int)Microsoft.VisualBasic.Conversion.Val(string.Format("&H{0}", command.OP[4]));
             icFunction.HasAuto2Mode = false;
             // Bit 6 (value 64) of OP[4] flags the second auto mode.
             if (64 == (bits & 64))

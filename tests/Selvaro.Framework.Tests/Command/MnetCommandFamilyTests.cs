@@ -101,6 +101,20 @@ namespace Selvaro.Framework.Tests.Command
         }
 
         [Fact]
+        public void IndoorUnitFunctions()
+        {
+            var req = MnetCommandsGenerator.ICFunctionMonReq(Unit);
+            // OP1 0x21: heat pump with louver; OP2 0x01: ventilation interlock, sensor on the body
+            string reply = Answer(req.RequestCommand, MnetRecieveCommands.ICFunctionMon + "21" + "01");
+            ICFunctionMonitorModel functions;
+            Assert.Equal(MnetCommandAnalyzerResult.OK, MnetCommandsAnalyzer.ICFunctionMonRes(reply, out functions));
+            Assert.Equal(ICFunctionMonitorModel.ICFunctionHeatType.HeatPump, functions.HeatType);
+            Assert.True(functions.HasLouver);
+            Assert.True(functions.HasVentilationConnect);
+            Assert.Equal(ICFunctionMonitorModel.ICFunctionSensorPosition.OnBody, functions.SensorPosition);
+        }
+
+        [Fact]
         public void SettingFrames_CarryFlagsInHex_AndHundredthsAsEntered()
         {
             // AI on ports 1, 3, 7 and 8 is the byte C5, which the model-setting monitor reads back as the same ports
