@@ -66,7 +66,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Command
               for (int i = 0; i < 10; i++)
               {
                 var bitSts = decimalNumber >> i & 1;
-                dipSwitchValue[3, i] |= bitSts == 1;
+                dipSwitchValue[3, i] = bitSts == 1;
               }
               // 4：ａ１３用Ｓｗ
               decimalNumber = int.Parse(Conversion.Val(COMMAND_2 + Strings.Mid(rcvCommand, 29, 4)).ToString());
@@ -94,7 +94,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Command
               for (int i = 0; i < 10; i++)
               {
                 var bitSts = decimalNumber >> i & 1;
-                dipSwitchValue[5, i] |= bitSts == 1;
+                dipSwitchValue[3, i] = bitSts == 1;
               }
               // 4：ａ１３用Ｓｗ
               decimalNumber = int.Parse(Conversion.Val(COMMAND_2 + Strings.Mid(rcvCommand, 29, 4)).ToString());

@@ -43,5 +43,16 @@ namespace Selvaro.Framework.Tests.OperationMonitor
                 manager.Close();
             });
         }
+
+        [Fact]
+        public void GroupABoardA11uSwitchesGoToTheirRow_AndARereadClearsThem()
+        {
+            // a11u switches 0x0005 at characters 23-26; a second reply has them all off
+            var values = new bool[(int)SwitchKind.Count, MonitorDipSwitchModel.KnobMax];
+            MnetCommandsAnalyzer.DipSwitch2MonRes("0000000000" + "000000000000" + "0005" + "00" + "0000", BoardKind.MAIN10, ref values);
+            Assert.True(values[3, 0] && !values[3, 1] && values[3, 2]);
+            MnetCommandsAnalyzer.DipSwitch2MonRes("0000000000" + "000000000000" + "0000" + "00" + "0000", BoardKind.MAIN10, ref values);
+            Assert.False(values[3, 0] || values[3, 2]);
+        }
     }
 }
