@@ -111,12 +111,15 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 
                 // メンテナンスツールID+カスタマ番号を含んだ文字列を取得する
                 int meaninglessCharExistIndex = _mailList[mailNo].Body.Text.IndexOf((string)tv.gzo()) + 11;
-                if (meaninglessCharExistIndex > 0)
+                // IndexOf gives -1 when the marker is missing, so anything up to 10 means not found.
+                if (meaninglessCharExistIndex > 10)
                 {
                     int charCount = _mailList[mailNo].Body.Text.IndexOf((string)tv.dji(), meaninglessCharExistIndex);
-                    // If the delimiter is not found after the start, charCount is -1 and the
-                    // length goes negative, so Substring throws.
-                    monitorName = _mailList[mailNo].Body.Text.Substring(meaninglessCharExistIndex, charCount - meaninglessCharExistIndex);
+                    // Without the delimiter after the start the name stays empty.
+                    if (charCount >= 0)
+                    {
+                        monitorName = _mailList[mailNo].Body.Text.Substring(meaninglessCharExistIndex, charCount - meaninglessCharExistIndex);
+                    }
                 }
 
                 //監視名称を更新する
