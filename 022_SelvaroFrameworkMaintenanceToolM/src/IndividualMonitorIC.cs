@@ -596,8 +596,8 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             }
             UnitAttribute.SetConnectInfo(connectInfo);
 
-            // This layout always uses the local model label as the type name and raises completion
-            // itself, so the caller raises a second completion event.
+            // This layout always uses the local model label as the type name and marks the unit
+            // searched itself; the caller then sets the same status again.
             UnitAttribute.SetUnitTypeName(UnitAttribute.GetKisyuLabel(false));
             UnitAttribute.SetSearchCompletedStatus(monitorMode);
         }
