@@ -77,12 +77,10 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                     lStrTmp = Properties.Resources.MainteAppliCommon_ModeName_0x21;
                     break;
                 case 0x2C://冷暖同時
-                    // This case reuses an existing resource string instead of its own entry, so
-                    // changing that resource also changes this display.
-                    lStrTmp = Properties.Resources.MainteAppliCommon_ModeName_0x20;
+                    lStrTmp = Properties.Resources.MainteAppliCommon_ModeName_0x2C;
                     break;
                 case 0x2D://冷房(暖房)
-                    lStrTmp = Properties.Resources.MainteAppliCommon_ModeName_0x20;
+                    lStrTmp = Properties.Resources.MainteAppliCommon_ModeName_0x2D;
                     break;
                 case 0x2E://霜取(冷房)
                     lStrTmp = Properties.Resources.MainteAppliCommon_ModeName_0x2E;
@@ -104,15 +102,13 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
                     break;
 
                 case 0x60://冷暖任意
-                    // This case reuses the 0x02 resource, so editing that text affects this mode
-                    // as well.
-                    lStrTmp = Properties.Resources.MainteAppliCommon_ModeName_0x02;
+                    lStrTmp = Properties.Resources.MainteAppliCommon_ModeName_0x60;
                     break;
                 case 0x61://省エネ自動
-                    lStrTmp = Properties.Resources.MainteAppliCommon_ModeName_0x02;
+                    lStrTmp = Properties.Resources.MainteAppliCommon_ModeName_0x61;
                     break;
                 case 0x62://給気
-                    lStrTmp = Properties.Resources.MainteAppliCommon_ModeName_0x20;
+                    lStrTmp = Properties.Resources.MainteAppliCommon_ModeName_0x62;
                     break;
 
                 case 0x82://保温

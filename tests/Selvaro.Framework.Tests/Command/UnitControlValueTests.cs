@@ -1,7 +1,9 @@
 using System;
 using System.Globalization;
 using System.Threading;
+using Selvaro.Framework.MaintenanceTool.MtNetLibrary;
 using Selvaro.Framework.MaintenanceTool.MtNetLibrary.UnitController;
+using R = Selvaro.Framework.MaintenanceTool.MtNetLibrary.Properties.Resources;
 using Xunit;
 
 namespace Selvaro.Framework.Tests.Command
@@ -48,6 +50,14 @@ namespace Selvaro.Framework.Tests.Command
             {
                 Thread.CurrentThread.CurrentCulture = culture;
             }
+        }
+
+        // A unit's mode code is shown with its own label on the main screen.
+        [Fact]
+        public void ModeCode_IsShownWithItsOwnLabel()
+        {
+            Assert.Equal(R.MainteAppliCommon_ModeName_0x2D, MainDisplayString.ToString(0x2D));
+            Assert.Equal(R.MainteAppliCommon_ModeName_0x60, MainDisplayString.ToString(0x60));
         }
 
         [Fact]
