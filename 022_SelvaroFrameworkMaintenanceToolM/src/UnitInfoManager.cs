@@ -151,7 +151,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
         /// <summary>
         /// A unit is also indexed in the interface lists it implements, including the
         /// branch-controller list. When a replacement does not
-        /// implement an interface, the older entry stays in that list.
+        /// implement an interface, the older entry at its address is removed from that list.
         /// </summary>
         private void AddUnitAttribute(UnitAttribute unitAttribute)
         {
@@ -160,13 +160,25 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             {
                 _iBranchControllerList.Add((IBranchController)unitAttribute);
             }
+            else
+            {
+                _iBranchControllerList.Remove(unitAttribute.Address);
+            }
             if (unitAttribute is IIndoorSeries)
             {
                 _iIndoorSeriesList.Add((IIndoorSeries)unitAttribute);
             }
+            else
+            {
+                _iIndoorSeriesList.Remove(unitAttribute.Address);
+            }
             if (unitAttribute is IOperationStatus)
             {
                 _iOpeStatusList.Add((IOperationStatus)unitAttribute);
+            }
+            else
+            {
+                _iOpeStatusList.Remove(unitAttribute.Address);
             }
         }
 
@@ -286,6 +298,15 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             _iOpeStatus.Insert(pos, iOpeStatus);
         }
 
+        internal void Remove(int adr)
+        {
+            if (_indexes.Contains(adr))
+            {
+                _iOpeStatus.RemoveAt(_indexes.IndexOf(adr));
+                _indexes.Remove(adr);
+            }
+        }
+
         internal IOperationStatus[] GetAll()
         {
             return _iOpeStatus.ToArray();
@@ -333,6 +354,15 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             _iIndoorSeries.Insert(pos, iIndoorSeries);
         }
 
+        internal void Remove(int adr)
+        {
+            if (_indexes.Contains(adr))
+            {
+                _iIndoorSeries.RemoveAt(_indexes.IndexOf(adr));
+                _indexes.Remove(adr);
+            }
+        }
+
         internal IIndoorSeries[] GetAll()
         {
             return _iIndoorSeries.ToArray();
@@ -378,6 +408,15 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             int pos = _indexes.FindLastIndex(x => x < adr) + 1;
             _indexes.Insert(pos, adr);
             _iBranchController.Insert(pos, iBranchController);
+        }
+
+        internal void Remove(int adr)
+        {
+            if (_indexes.Contains(adr))
+            {
+                _iBranchController.RemoveAt(_indexes.IndexOf(adr));
+                _indexes.Remove(adr);
+            }
         }
 
         internal IBranchController[] GetAll()

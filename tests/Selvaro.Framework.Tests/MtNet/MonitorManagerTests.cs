@@ -1,5 +1,7 @@
 using System;
 using System.Globalization;
+using System.Reflection;
+using System.Runtime.Serialization;
 using Selvaro.Framework.CommunicationEngine.Kernel.Mnet;
 using Selvaro.Framework.CommunicationEngine.Mnet;
 using Selvaro.Framework.MaintenanceTool.MtNetLibrary;
@@ -69,6 +71,29 @@ namespace Selvaro.Framework.Tests.MtNet
             Assert.Equal(new[] { "7FB501", "7FB502" }, got[0].ResponseCommands);
             Assert.Empty(got[1].ResponseCommands);
             Assert.Equal(new[] { "0192AA" }, got[2].ResponseCommands);
+        }
+
+        [Fact]
+        public void UnitInfoManager_APlaceholderAtAnAddress_DropsTheOldUnitFromTheInterfaceLists()
+        {
+            // The manager's and a unit's constructors read hidden strings: both built bare.
+            var manager = (UnitInfoManager)FormatterServices.GetUninitializedObject(typeof(UnitInfoManager));
+            var lists = new (string, object)[] { ("_unitInfoList", new UnitInfoList()), ("_iOpeStatusList", new IOperationStatusList()),
+                ("_iIndoorSeriesList", new IIndoorSeriesList()), ("_iBranchControllerList", new IBranchControllerList()) };
+            foreach (var (name, list) in lists)
+                typeof(UnitInfoManager).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(manager, list);
+            MethodInfo add = typeof(UnitInfoManager).GetMethod("AddUnitAttribute", BindingFlags.NonPublic | BindingFlags.Instance);
+            var ic = (UnitAttribute)FormatterServices.GetUninitializedObject(typeof(UnitAttributeIC));
+            ic.SetUnitAttributeCode(Unit, 0, 0, 0);
+            add.Invoke(manager, new object[] { ic });
+            Assert.Same(ic, manager.GetIOperationStatus(Unit));
+
+            // What InitializeUnit adds at the address: the NONE placeholder.
+            var none = (UnitAttribute)FormatterServices.GetUninitializedObject(typeof(UnitAttributeNONE));
+            none.SetUnitAttributeCode(Unit, 999, 999, 999);
+            add.Invoke(manager, new object[] { none });
+            Assert.Null(manager.GetIOperationStatus(Unit));
+            Assert.Null(manager.GetIIndoorSeries(Unit));
         }
 
         /// <summary>The driver's part for one MultiPoll: the reply entries recorded for it.</summary>
