@@ -14,7 +14,8 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.MNDriver
     public class MNFactory : IMnetFactory
     {
         /// <summary>
-        /// The constructor is private, so instances can only be created from inside this class.
+        /// The constructor is private: CommunicationEngineKernel creates the factory by reflection
+        /// (Activator.CreateInstance with nonPublic true), as it does the other factories.
         /// </summary>
         private MNFactory() { }
         /// <summary>
