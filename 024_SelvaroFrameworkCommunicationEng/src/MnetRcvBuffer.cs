@@ -133,10 +133,10 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet
 				value.TxDateTime = DateTime.Now;
 			}
 
-			int cacheNo = GetCacheNo(value.RequestID);
-
 			lock (lockObj)
 			{
+				int cacheNo = GetCacheNo(value.RequestID);
+
 				// バッファに情報入力
 				int unitAddress = value.Address;
 				// The ID is written under the lock together with the enqueue, so a reader never

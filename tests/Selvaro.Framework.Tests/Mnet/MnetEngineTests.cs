@@ -1,4 +1,5 @@
 using System;
+using System.Threading;
 using MnetConnection;
 using Selvaro.Framework.CommunicationEngine.Kernel.Mnet;
 using Selvaro.Framework.CommunicationEngine.Kernel.Mnet.DataStorageDriver;
@@ -66,6 +67,28 @@ namespace Selvaro.Framework.Tests.Mnet
 
             Assert.True(driver.IsConnect());
             AssertStoppedAtTable(Record.Exception(() => driver.Poll(1, "0102", "1")), "TextResources");
+        }
+
+        [Fact]
+        public void RcvBuffer_TwoRequestsStoredAtOnce_EachKeepsItsOwnSlot()
+        {
+            for (int trial = 0; trial < 200; trial++)
+            {
+                var buffer = new MnetRcvBuffer();
+                var start = new Barrier(2);
+                var other = new Thread(() => { start.SignalAndWait(); buffer.SetRcvBuffer(new MnetRcvBufferElement { Address = 1, RequestID = "B", RcvFrame = "B" }); });
+                other.Start();
+                start.SignalAndWait();
+                buffer.SetRcvBuffer(new MnetRcvBufferElement { Address = 1, RequestID = "A", RcvFrame = "A" });
+                other.Join();
+
+                foreach (string id in new[] { "A", "B" })
+                {
+                    var rx = new MnetRcvBufferElement { RequestID = id };
+                    buffer.GetRcvBuffer(1, ref rx);
+                    Assert.Equal(id, rx.RcvFrame);
+                }
+            }
         }
     }
 }
