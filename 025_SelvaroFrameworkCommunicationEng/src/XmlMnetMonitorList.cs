@@ -9,7 +9,7 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
 	/// </summary>
 	internal sealed class XmlMnetMonitorList : List<XmlBase>, IXmlType
 	{
-		readonly private static string HeadName;
+		readonly private static string HeadName = (string)EncodedStrings.GetMonitorTag();
 
 		#region コンストラクタ
 		internal XmlMnetMonitorList()

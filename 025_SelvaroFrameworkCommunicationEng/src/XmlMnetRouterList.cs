@@ -9,7 +9,7 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
 	/// </summary>
 	internal sealed class XmlMnetRouterList : List<XmlBase>, IXmlType
 	{
-		readonly private static string HeadName;
+		readonly private static string HeadName = TextResource.XML_ELM_ROUTER;
 
 		#region コンストラクタ
 		internal XmlMnetRouterList()
