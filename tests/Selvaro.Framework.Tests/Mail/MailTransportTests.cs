@@ -4,6 +4,7 @@ using System.Reflection;
 using MailServer;
 using Selvaro.Framework.CommunicationEngine;
 using Selvaro.Framework.CommunicationEngine.Kernel.G50Mail;
+using Selvaro.Framework.CommunicationEngine.Kernel.Network.Protocol.Pop;
 using Xunit;
 
 namespace Selvaro.Framework.Tests.Mail
@@ -46,6 +47,18 @@ namespace Selvaro.Framework.Tests.Mail
             var pop = (Pop)factory.CreateXmlRecv();
             pop.Port = pop3Server.Port;
             Assert.Equal(2, pop.GetMailCount());
+        }
+
+        [Fact]
+        public void PopReceivesEveryMailOffline()
+        {
+            File.WriteAllText(Path.Combine(folder, "1.eml"), "Subject: a\r\n\r\n<a/>\r\n");
+            File.WriteAllText(Path.Combine(folder, "2.eml"), "Subject: b\r\n\r\n<b/>\r\n");
+            var pop = (Pop)factory.CreateXmlRecv();
+            pop.Port = pop3Server.Port;
+            string[] mails;
+            Assert.Equal(2, pop.ReceiveOffline(0, out mails));
+            Assert.Equal(new[] { "<b/>\r\n", "<a/>\r\n" }, Array.ConvertAll(mails, m => new PopMailBody(m).Text));
         }
 
         [Fact]
