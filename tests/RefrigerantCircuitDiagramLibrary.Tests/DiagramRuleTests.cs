@@ -103,6 +103,18 @@ namespace RefrigerantCircuitDiagramLibrary.Tests
         }
 
         [Fact]
+        public void TipsTableWithoutItemsLoadsAsAnEmptyTable()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "rcd-tips-" + Guid.NewGuid().ToString("N") + ".xml");
+            File.WriteAllText(file, "<ConvTable></ConvTable>");
+            try
+            {
+                Assert.Null(TipsTable.Load(file)[16]);
+            }
+            finally { File.Delete(file); }
+        }
+
+        [Fact]
         public void DiagramCommentIsReadBackFromTheFileHeader()
         {
             string file = Path.Combine(Path.GetTempPath(), "rcd-diagram-" + Guid.NewGuid().ToString("N") + ".xaml");

@@ -69,7 +69,7 @@ namespace RefrigerantCircuitDiagramLibrary.Components
 
         /// <summary>フォーマット文字列</summary>
         public static readonly DependencyProperty TextFormatProperty =
-            DependencyProperty.Register("TextFormat", typeof(string), typeof(acOpeDataLabel));
+            DependencyProperty.Register("TextFormat", typeof(string), typeof(acOpeDataLabel), new FrameworkPropertyMetadata(""));
 
         /// <summary>acOpeDataLabelクラスの初期化メソッド</summary>
         static acOpeDataLabel()
@@ -195,8 +195,7 @@ namespace RefrigerantCircuitDiagramLibrary.Components
             this.m_items = new List<convItem>();
             string patString = (string)ek.ajc();
 
-            // A null TextFormat makes Regex.Matches throw; an empty one yields no items and the
-            // label stays unchanged.
+            // TextFormat defaults to empty, which yields no items, and the label stays unchanged.
             foreach (Match m in Regex.Matches(this.TextFormat, patString).OfType<Match>())
             {
                 var kind = (m.Groups[1].Value.ToUpper() == (string)ek.ait() ? eItemKind.Name : eItemKind.Value);
@@ -553,14 +552,15 @@ namespace RefrigerantCircuitDiagramLibrary.Components
 
                 try
                 {
-                    // A name that is not in eLabelID is skipped, but its placeholder is still
-                    // numbered by Regex.Replace, so later placeholder indexes shift against the
-                    // values list.
                     eLabelID id = (eLabelID)Enum.Parse(typeof(eLabelID), m.Groups[2].Value);
                     this.m_labelItems.Add(new labelItem(kind, id));
                 }
                 catch
                 {
+                    // A name that is not in eLabelID still takes its place, as an ID getLabelAndData
+                    // leaves blank, because Regex.Replace numbers its placeholder too and the values
+                    // must stay in step with the placeholder indexes.
+                    this.m_labelItems.Add(new labelItem(kind, (eLabelID)(-1)));
                 }
             }
 

@@ -329,8 +329,8 @@ namespace RefrigerantCircuitDiagramLibrary.Tips {
 			// 検索しやすいように、構造体データを Dictionary へ移しかえる
 			if(retTable != null) {
 				retTable.m_itemTable = new Dictionary<int, item>();
-				// An XML file with no Item elements leaves Items null, and this loop then throws.
-				foreach(var tableItem in retTable.Items) {
+				// An XML file with no Item elements leaves Items null; it loads as a table without items.
+				foreach(var tableItem in retTable.Items ?? new item[0]) {
 					// Item numbers are read as hexadecimal, so "10" is item 16; a "0x" prefix
 					// fails to parse and that item is dropped, and a later duplicate number
 					// replaces an earlier one.
