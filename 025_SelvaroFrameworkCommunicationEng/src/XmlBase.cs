@@ -388,12 +388,12 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
 		/// <summary>
 		/// 属性が有効かどうかのデリゲートのポインタです。
 		/// </summary>
-		protected static IsAttributeEnabled isAttributeEnabled;
+		protected IsAttributeEnabled isAttributeEnabled;
 
 		/// <summary>
 		/// 属性の値が有効かどうかのデリゲートのポインタです。
 		/// </summary>
-		protected static IsAttributeValueEnabled isAttributeValueEnabled;
+		protected IsAttributeValueEnabled isAttributeValueEnabled;
 
 		/// <summary>
 		/// 属性が有効かどうかのデリゲートのプロパティです。
@@ -418,8 +418,8 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
 		/// </summary>
 		internal XmlBase()
 		{
-			// The default lets every attribute and value through, and it replaces whatever was set
-			// before for all instances.
+			// The default lets every attribute and value through until the factory sets this
+			// instance's delegates.
 			isAttributeEnabled = delegate( Enum type ) { return true; };
 			isAttributeValueEnabled = delegate( Enum type, ref XmlValue value ) { return true; };
 

@@ -28,6 +28,11 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
         private List<XmlData> dataStore;
         private List<SendCommandRecord> sendCommandRecord;
         private bool needValue;
+        /// <summary>
+        /// The delegate IsBaseAttributeEnabled reads while SetupDataStore builds the table; each
+        /// build first stores the delegate of the instance being built.
+        /// </summary>
+        private static new IsAttributeEnabled isAttributeEnabled;
         #endregion
 
         #region コンストラクタ
@@ -71,6 +76,7 @@ namespace Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family
         public void SetMode(Command mode)
         {
             // 内部データ初期化
+            isAttributeEnabled = IsEnabled;
             SetupDataStore();
 
             // モードにより、使用するXMLのアトリビュートを決めます。

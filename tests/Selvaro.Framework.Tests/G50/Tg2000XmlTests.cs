@@ -1,6 +1,7 @@
 using System.Xml;
 using Selvaro.Framework.TG_2000.Xml;
 using Xunit;
+using G50Family = Selvaro.Framework.CommunicationEngine.Kernel.Mnet.G50Family;
 
 namespace Selvaro.Framework.Tests.G50
 {
@@ -86,6 +87,17 @@ namespace Selvaro.Framework.Tests.G50
             XmlDocument doc = Load(all.GetRequestXml());
 
             Assert.True(((XmlElement)doc.SelectSingleNode("/MELSEC/data/SystemData")).HasAttribute("TrendInterval"));
+        }
+
+        [Fact]
+        public void G50FamilySetModeKeepsTheFilterOfItsOwnMessageWhenAnotherWasBuiltSince()
+        {
+            var own = (G50Family.XmlSystemData)G50Family.XmlFactory.CreateXml(G50Family.XmlType.SystemData,
+                attr => !G50Family.SystemDataAttr.TempUnit.Equals(attr), null);
+            G50Family.XmlFactory.CreateXml(G50Family.XmlType.SystemData, null, null);
+            own.SetMode(G50Family.XmlSystemData.SystemDataMode.TempUnit);
+
+            Assert.DoesNotContain("TempUnit", own.GetRequestXml());
         }
 
         [Fact]
