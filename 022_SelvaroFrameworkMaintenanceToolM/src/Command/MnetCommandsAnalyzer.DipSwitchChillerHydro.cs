@@ -362,7 +362,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Command
             MnetCommand recvCommandClass = new MnetCommand(rcvCmdStr.ToUpper());
 
             // 要求コマンドと、受信コマンドを確認
-            if ((recvCommandClass.HD + recvCommandClass.CM) == MnetRecieveCommands.EcConnectInfo1Mon)
+            if ((recvCommandClass.HD + recvCommandClass.CM) != MnetRecieveCommands.EcConnectInfo2Mon)
             {
                 return MonitorCommandResponseCheckKind.NoResponse;
             }
@@ -412,7 +412,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Command
             MnetCommand recvCommandClass = new MnetCommand(rcvCmdStr.ToUpper());
 
             // 要求コマンドと、受信コマンドを確認
-            if ((recvCommandClass.HD + recvCommandClass.CM) == recieveCommands[index])
+            if ((recvCommandClass.HD + recvCommandClass.CM) != recieveCommands[index])
             {
                 return MonitorCommandResponseCheckKind.NoResponse;
             }

@@ -162,6 +162,8 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.Command
         public const string DriveOpeSetRes = "01A3";
         /// <summary>reply to MnetSendCommands.EcConnectInfo1Mon (request code + 0x80)</summary>
         public const string EcConnectInfo1Mon = "02B3";
+        /// <summary>reply to MnetSendCommands.EcConnectInfo2Mon (request code + 0x80)</summary>
+        public const string EcConnectInfo2Mon = "02B4";
         /// <summary>reply to MnetSendCommands.EnvMcCh1LowerAlarmLevelSettingMon (request code + 0x80)</summary>
         public const string EnvMcCh1LowerAlarmLevelSettingMon = "01F0";
         /// <summary>reply to MnetSendCommands.EnvMcCh1LowerAlarmLevelSettingSet (request code + 0x80)</summary>

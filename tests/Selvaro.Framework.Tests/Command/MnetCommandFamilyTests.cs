@@ -115,6 +115,23 @@ namespace Selvaro.Framework.Tests.Command
         }
 
         [Fact]
+        public void EcConnectionInfo_EachAnalyzerReadsOnlyItsOwnReply()
+        {
+            var info = new ConnectionInfoEcModel();
+            // higher controller 1 answers with its own reply: OP3-OP6 are its address
+            string joui = Answer(MnetCommandsGenerator.JouiMonReq(Unit, 0).RequestCommand, MnetRecieveCommands.Joui1Mon + "0000C0A8000A000000010001");
+            Assert.Equal(MnetCommandsAnalyzer.MonitorCommandResponseCheckKind.OK, MnetCommandsAnalyzer.JouiMonRes(joui, 0, ref info));
+            Assert.Equal("192.168.0.10", info.EcConnectInfo[0].IPAddress);
+
+            // that reply given to the info-2 analyzer is no version or DB number; the info-2 reply is
+            Assert.Equal(MnetCommandsAnalyzer.MonitorCommandResponseCheckKind.NoResponse, MnetCommandsAnalyzer.EcConnectInfo2MonRes(joui, ref info));
+            Assert.Null(info.DBNo);
+            string info2 = Answer(MnetCommandsGenerator.EcConnectInfo2MonReq(Unit).RequestCommand, MnetRecieveCommands.EcConnectInfo2Mon + "00000102030A");
+            Assert.Equal(MnetCommandsAnalyzer.MonitorCommandResponseCheckKind.OK, MnetCommandsAnalyzer.EcConnectInfo2MonRes(info2, ref info));
+            Assert.NotNull(info.DBNo);
+        }
+
+        [Fact]
         public void SettingFrames_CarryFlagsInHex_AndHundredthsAsEntered()
         {
             // AI on ports 1, 3, 7 and 8 is the byte C5, which the model-setting monitor reads back as the same ports
