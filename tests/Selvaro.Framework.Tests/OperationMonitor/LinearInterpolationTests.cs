@@ -28,6 +28,8 @@ namespace Selvaro.Framework.Tests.OperationMonitor
             Assert.Equal(533.5, leap.Calc(eCompressorModel.HNB84, 90, 6.5, 8), 6);
             // HNB83, discharge 32, suction 5: 85 at speed 15, 294 at 50
             Assert.Equal(85, leap.Calc(eCompressorModel.HNB83, 15, 5, 32), 6);
+            // HNS68, discharge 26, suction 11: 154.1 at speed 15, 653.6 at 60, 1507.9 at 140
+            Assert.Equal(653.6, leap.Calc(eCompressorModel.HNS68, 60, 11, 26), 6);
         }
 
         [Fact]
