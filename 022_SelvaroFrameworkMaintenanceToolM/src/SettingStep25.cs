@@ -149,7 +149,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
 
 						if (mc.Success)
 						{
-							string key = mc.Groups[1].Value;
+							string key = Regex.Replace(mc.Groups[1].Value, @"\s+", "_");
 							string value = mc.Groups[5].Value;
 
 							//インデクステーブルを作成

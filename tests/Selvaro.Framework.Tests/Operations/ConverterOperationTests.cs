@@ -100,5 +100,29 @@ namespace Selvaro.Framework.Tests.Operations
                 if (made) Directory.Delete(dir, true);
             }
         }
+
+        // Step 25: the index file names a unit's FST file by its codes, separated by spaces (the unit is built without its
+        // constructor, which reads a hidden text).
+        [Fact]
+        public void FuncSetFileNameIsFoundInTheIndex()
+        {
+            string dir = Path.GetFullPath("MonitorData");
+            bool made = !Directory.Exists(dir);
+            Directory.CreateDirectory(Path.Combine(dir, "FuncSet"));
+            using (var writer = new FCWriter(ConstantsManager.FileName.FUNCSET_INDEX)) writer.WriteLine("04 10 01  02 33 B001.FST");
+            try
+            {
+                var unit = (UnitAttribute)FormatterServices.GetUninitializedObject(typeof(UnitAttributeIC));
+                unit.SetUnitAttributeCode(Unit, 4, 10, 1);
+                unit.SetUnitInformation(33, 2, "");
+                Assert.Equal("B001.FST", new SettingStep25(mt, FuncReleaseLevel.Advanced).GetFuncSetFileName(unit));
+            }
+            finally
+            {
+                File.Delete(ConstantsManager.FileName.FUNCSET_INDEX);
+                File.Delete(Path.Combine(dir, "FuncSet", "FuncSetIndex.dat"));
+                if (made) Directory.Delete(dir, true);
+            }
+        }
     }
 }
