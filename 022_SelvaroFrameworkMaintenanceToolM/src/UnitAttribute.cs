@@ -3980,6 +3980,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
             // 一斉監視対象の場合
             if (!string.IsNullOrEmpty(removeFrontMonRes) && removeFrontMonRes.StartsWith((string) tv.cxl()))
             {
+                retInfoByLumpCommand.CanLumpMonitor = true;
                 return true;
             }
 
