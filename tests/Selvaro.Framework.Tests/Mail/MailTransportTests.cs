@@ -5,6 +5,7 @@ using MailServer;
 using Selvaro.Framework.CommunicationEngine;
 using Selvaro.Framework.CommunicationEngine.Kernel.G50Mail;
 using Selvaro.Framework.CommunicationEngine.Kernel.Network.Protocol.Pop;
+using Selvaro.Framework.MaintenanceTool.MtNetLibrary;
 using Xunit;
 
 namespace Selvaro.Framework.Tests.Mail
@@ -59,6 +60,21 @@ namespace Selvaro.Framework.Tests.Mail
             string[] mails;
             Assert.Equal(2, pop.ReceiveOffline(0, out mails));
             Assert.Equal(new[] { "<b/>\r\n", "<a/>\r\n" }, Array.ConvertAll(mails, m => new PopMailBody(m).Text));
+        }
+
+        [Fact]
+        public void G50MailCheckCollectsAndDeletesSendReplyMails()
+        {
+            File.WriteAllText(Path.Combine(folder, "1.eml"), "Subject: Re: ToOms\r\n\r\n<a/>\r\n");
+            File.WriteAllText(Path.Combine(folder, "2.eml"), "Subject: other\r\n\r\n<b/>\r\n");
+            var check = new G50MailCheck();
+            // GetMail logs in on the fixed POP3 port 110, so the driver it holds logs in to the stand-in here
+            var driver = (PopDriver)typeof(G50MailCheck).GetField("_g50mailPop", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(check);
+            Assert.Equal(2, driver.Login("127.0.0.1", pop3Server.Port, "pc", "secret"));
+            PopMail reply = Assert.Single(check.GetG50Mail(true, 2));
+            Assert.Equal(PopMail.PopMailType.Error, reply.MailType);
+            Assert.True(driver.Logout());
+            Assert.Equal(new[] { "2.eml" }, Array.ConvertAll(Directory.GetFiles(folder), Path.GetFileName));
         }
 
         [Fact]
