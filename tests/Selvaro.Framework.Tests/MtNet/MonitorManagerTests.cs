@@ -74,6 +74,21 @@ namespace Selvaro.Framework.Tests.MtNet
         }
 
         [Fact]
+        public void MonitorCycle_WithOnlyBulkUnits_CountsThePerUnitPassAsCompleted()
+        {
+            // The monitor loop stops at its log lines (DAVSystemBase, hidden strings), so the
+            // per-unit pass runs alone, with no per-unit units as a bulk-only setup leaves it.
+            var ui = CultureInfo.CurrentUICulture;
+            var thread = new MonitorManagerMonitorThread(null, new RecordedMultiPoll(), null,
+                OperateMode.ConnectDeviceType.MnConverter, CultureInfo.CurrentCulture, null);
+            System.Threading.Thread.CurrentThread.CurrentUICulture = ui;
+
+            typeof(MonitorManagerMonitorThread).GetMethod("MonitorMan", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(thread, null);
+
+            Assert.True((bool)typeof(MonitorManagerMonitorThread).GetField("_isMonitorAllCompleted", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(thread));
+        }
+
+        [Fact]
         public void UnitInfoManager_APlaceholderAtAnAddress_DropsTheOldUnitFromTheInterfaceLists()
         {
             // The manager's and a unit's constructors read hidden strings: both built bare.

@@ -765,9 +765,9 @@ namespace Selvaro.Framework.CommunicationEngine.Mnet
             Int32 tTxIntervalMilliSeconds = 0;           // 送信間隔
             Int32 tRxIntervalMilliSeconds = 0;           // 受信間隔
 
-            // With no per-unit units, _isMonitorAllCompleted is left at its previous value. It
-            // starts as false, so a setup with only bulk units always fails the completion check
-            // in StartLocalMonitor.
+            // With no per-unit units there is nothing to wait for, so the pass counts as completed.
+            this._isMonitorAllCompleted = true;
+
             if (this._monitorCommandSet.Count > 0) {
                 this._isMonitorAllCompleted = false;
 
