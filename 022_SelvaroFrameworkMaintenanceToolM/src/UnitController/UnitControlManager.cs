@@ -59,6 +59,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.UnitController
         /// </summary>
         private readonly Dictionary<int, UnitManageInfo> _manageInfos = new Dictionary<int, UnitManageInfo>();
         private readonly ILogOutput _log;
+        private readonly MainteToolNetLibrary _lib;
 
         private UnitControlCommunicationThread _unitControlCommunicationThread;
 
@@ -82,6 +83,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.UnitController
         {
             _unitControlCommunicationThread = UnitControlCommunicationThread.GetInstance();
             _unitControlCommunicationThread.Initialize(lib);
+            _lib = lib;
 
             _log = LogManager.GetLogOutputInstance(LogType.UnitCtr);
         }
@@ -113,9 +115,11 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.UnitController
                 throw new ThreadStateException(tv.gaj());
             }
 
-            // Threads from a previous load are removed without being disposed or unregistered from
-            // the communication thread.
+            // Threads from a previous load are disposed, and the communication thread is
+            // initialised again so that it drops their registrations.
+            Close();
             _manageInfos.Clear();
+            _unitControlCommunicationThread.Initialize(_lib);
 
             foreach (var param in configInfo.Params)
             {
