@@ -263,8 +263,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.UnitController
             }
             catch (Exception ex)
             {
-                // Any exception ends the loop. Status stays Working, and MainCompleted does not
-                // mark it Stopped unless a stop was requested.
+                // Any exception ends the loop; MainCompleted then marks the thread Stopped.
                 InvokeOnError(new UnitControlNotifyErrorEventArg { Detail = ex });
             }
 
@@ -294,14 +293,14 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.UnitController
         #region Private EventHandler
 
         /// <summary>
-        /// Runs when the worker ends. It only completes the stop when Stop was requested, not after
-        /// an error exit.
+        /// Runs when the worker ends, which always leaves the thread Stopped. It only raises
+        /// OnCompleted when Stop was requested, not after an error exit.
         /// </summary>
         private void MainCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
+            Status = ThreadStatus.Stopped;
             if (_isStopRequest)
             {
-                Status = ThreadStatus.Stopped;
                 InvokeOnCompleted();
             }
         }
