@@ -307,7 +307,11 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.UnitController
 
         private void WriteInInputValue(UnitCtrDspMasterModel val)
         {
-            _inVals.SetVal(val.Name, val.Data, false);
+            // A config value without data (not in the settings) leaves the input value empty.
+            if (val.Data != "")
+            {
+                _inVals.SetVal(val.Name, val.Data, false);
+            }
         }
 
         #endregion

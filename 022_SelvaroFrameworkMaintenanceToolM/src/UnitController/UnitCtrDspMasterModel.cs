@@ -270,10 +270,12 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.UnitController
                 return str;
             }
             // Parses text into bytes using the same signature and size rules as the getter. If
-            // parsing throws, the buffer keeps its pre-sized zeroed content.
+            // parsing throws (text that is not a number or out of range), the previous bytes are
+            // kept and the exception reaches the caller.
             set
             {
                 var val = value;
+                var previous = _orgData;
 
                 // A size of 0 still allocates one byte, so the single-byte cases can index [0].
                 _orgData = new byte[_size > 1 ? _size : 1];
@@ -337,7 +339,8 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary.UnitController
                 }
                 catch (Exception)
                 {
-                    // nop
+                    _orgData = previous;
+                    throw;
                 }
                 // The size is updated to the actual byte count. A string value of a different
                 // length therefore changes Size, and the getter's length check keeps passing.

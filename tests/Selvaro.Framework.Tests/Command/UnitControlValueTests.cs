@@ -60,6 +60,18 @@ namespace Selvaro.Framework.Tests.Command
             Assert.Equal(R.MainteAppliCommon_ModeName_0x60, MainDisplayString.ToString(0x60));
         }
 
+        // Text entered for a value that is not a number or out of its range is refused, and the
+        // value keeps what it held instead of turning into zeros.
+        [Fact]
+        public void TextThatDoesNotFit_IsRefused_AndTheValueKept()
+        {
+            var value = new UnitCtrDspMasterModel(new stValueInfo { size = 2, sig = eCtrValueSigniture.VSIGN_UNSIGNED, magnification = eCtrMagnification.VMAGNI_x1 });
+            value.Data = "1234";
+
+            Assert.ThrowsAny<Exception>(() => value.Data = "abc");
+            Assert.Equal("1234", value.Data);
+        }
+
         [Fact]
         public void DataOfAnotherSize_ShowsNothing()
         {
