@@ -92,10 +92,9 @@ namespace Selvaro.Framework.MaintenanceTool.Database
 
         private static string RemoveFilterString(int address, string unitKey)
         {
-            // Strips a bracket part that starts with the address followed by a comma,
-            // case-insensitively. The pattern is greedy, so everything up to the last ']' is
-            // removed.
-            return Regex.Replace(unitKey, string.Format(@"\[{0},.*\]", address), string.Empty, RegexOptions.IgnoreCase);
+            // Takes the key back out of MakeFilterString's form "TXRX[key,]-address" for this
+            // address, case-insensitively; a key in any other form is returned unchanged.
+            return Regex.Replace(unitKey, string.Format(@"^TXRX\[(.*),\]-{0}$", address), "$1", RegexOptions.IgnoreCase);
         }
 
         public void SetCancel(bool isCancel)

@@ -195,6 +195,17 @@ namespace Selvaro.Framework.Tests.MtNet
         }
 
         [Fact]
+        public void LumpSettingsReadBackUnderTheCallersOwnUnitKey()
+        {
+            var txrx = (TxRxData)Activator.CreateInstance(typeof(TxRxData), BindingFlags.NonPublic | BindingFlags.Instance, null, new object[] { _da, _da }, null);
+            SQLiteConnection.CreateFile(Path.Combine(_dir, "R1-000.dat"));
+
+            Assert.True(txrx.SetErrDspMaster("R1", 3, new List<ErrDspMasterModel> { new ErrDspMasterModel { UnitKey = "0102301A", SWVer1 = "1", SWVer2 = "2", Name = "Tc" } }));
+            var read = txrx.GetErrDspMaster("R1", 3, "0102301A", "1", "2");
+            Assert.Equal("0102301A", Assert.Single(read).UnitKey);
+        }
+
+        [Fact]
         public void DatabaseManagerOpensNothingWithoutTheKeyTable()
         {
             // The key check stays in force: SKManager reads its stored keys from TextResources, whose hidden
