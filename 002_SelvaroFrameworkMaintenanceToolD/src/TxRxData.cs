@@ -1373,28 +1373,34 @@ namespace Selvaro.Framework.MaintenanceTool.Database
             foreach (string file in files)
             {
                 string nameTxt = Path.GetFileNameWithoutExtension(file);
-                // The copy's name and its table name become "requestID-ocAddress-NNN". The request
-                // id is used as a regex pattern, so any regex characters in it change the match.
-                string edited = Regex.Replace(nameTxt, requestID, string.Format(@"{0}-{1}", requestID, ocAddress), RegexOptions.IgnoreCase);
+                // The copy belongs to the system request "requestID_ocAddress" (022 gives the
+                // system's monitor and unit records that id), so the copy's name becomes
+                // "requestID_ocAddress-NNN"; with '_' the next system's GetFiles does not pick it
+                // up. The request id is used as a regex pattern, so any regex characters in it
+                // change the match.
+                string edited = Regex.Replace(nameTxt, requestID, string.Format(@"{0}_{1}", requestID, ocAddress), RegexOptions.IgnoreCase);
                 string absoluteEditedFile = Path.Combine(DBAccessManager.SourceDirectory, edited + @".dat");
 
                 try
                 {
+                    // The copy's table takes the system request id in GetTableName's form, from
+                    // the file's index NNN.
+                    int identity = int.Parse(nameTxt.Substring(nameTxt.Length - 3));
+                    string editedTable = GetTableName(string.Format(@"{0}_{1}", requestID, ocAddress), identity);
                     // File.Copy without overwrite throws when the target already exists, so a
                     // second extraction for the same address fails until the earlier copies are
                     // removed.
                     File.Copy(file, absoluteEditedFile);
-                    // The table must be renamed to match the new file name before this runs,
-                    // because the UPDATE and the DELETE after it address the table by the new
-                    // name.
-                    CopyOrMoveRecord(absoluteEditedFile, nameTxt, edited);
+                    // Renames the table to the new name, which the UPDATE and the DELETE after it
+                    // address.
+                    CopyOrMoveRecord(absoluteEditedFile, GetTableName(requestID, identity), editedTable);
                     List<int> addressList = new List<int>();
                     // Address 0, the system address and its connected units are kept; every other
                     // unit's rows are removed.
                     addressList.Add(0);
                     addressList.Add(ocAddress);
                     addressList.AddRange(connectAddressList);
-                    DeleteNotExistraRecord(absoluteEditedFile, edited, addressList.ToArray());
+                    DeleteNotExistraRecord(absoluteEditedFile, editedTable, addressList.ToArray());
                 }
                 catch (Exception ex)
                 {
@@ -1408,7 +1414,11 @@ namespace Selvaro.Framework.MaintenanceTool.Database
         /// </summary>
         private void CopyOrMoveRecord(string absoluteEditedFile, string origianlName, string newName)
         {
-            StringBuilder sql = new StringBuilder(@"UPDATE")
+            StringBuilder sql = new StringBuilder(@"ALTER TABLE")
+                .AppendLine(@"[" + origianlName + "]")
+                .AppendLine(@"RENAME TO")
+                .AppendLine(@"[" + newName + "];")
+                .AppendLine(@"UPDATE")
                 .AppendLine(@"[" + newName + "]")
                 .AppendLine(@"SET")
                 .AppendLine(@"[HD+CMOP] = REPLACE([HD+CMOP], '" + origianlName + "', '" + newName + "')");
