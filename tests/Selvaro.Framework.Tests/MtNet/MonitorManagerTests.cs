@@ -2,6 +2,7 @@ using System;
 using System.Globalization;
 using System.Reflection;
 using System.Runtime.Serialization;
+using System.Threading.Tasks;
 using Selvaro.Framework.CommunicationEngine.Kernel.Mnet;
 using Selvaro.Framework.CommunicationEngine.Mnet;
 using Selvaro.Framework.MaintenanceTool.MtNetLibrary;
@@ -74,14 +75,14 @@ namespace Selvaro.Framework.Tests.MtNet
         }
 
         [Fact]
-        public void MonitorCycle_WithOnlyBulkUnits_CountsThePerUnitPassAsCompleted()
+        public async Task MonitorCycle_WithOnlyBulkUnits_CountsThePerUnitPassAsCompleted()
         {
             // The monitor loop stops at its log lines (DAVSystemBase, hidden strings), so the
             // per-unit pass runs alone, with no per-unit units as a bulk-only setup leaves it.
-            var ui = CultureInfo.CurrentUICulture;
-            var thread = new MonitorManagerMonitorThread(null, new RecordedMultiPoll(), null,
-                OperateMode.ConnectDeviceType.MnConverter, CultureInfo.CurrentCulture, null);
-            System.Threading.Thread.CurrentThread.CurrentUICulture = ui;
+            // The thread is built off the test's synchronization context: its AsyncOperation is
+            // never completed, and xunit waits for every operation started in its context.
+            var thread = await Task.Run(() => new MonitorManagerMonitorThread(null, new RecordedMultiPoll(), null,
+                OperateMode.ConnectDeviceType.MnConverter, CultureInfo.CurrentCulture, null));
 
             typeof(MonitorManagerMonitorThread).GetMethod("MonitorMan", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(thread, null);
 
