@@ -610,6 +610,8 @@ namespace Selvaro.Framework.CommunicationEngine.Mnet
                 // before the timeout, the read below finds this empty set instead of the previous
                 // unit's reply.
                 _rcvCommandList= new CommandSet(new SessionInfo());
+                // Made before the request is queued, so a quick reply sets it.
+                this._rcvWaitEvents = new ManualResetEvent(false);
 
                 this._txThreadObject.PushTxBufferQue(new TxBufferInfo(tTxCmds, new SendOrPostCallback(this.ReceiverThreadCallBack), TxFunctionKind.Polling), TxPriority.High);
 
@@ -617,7 +619,6 @@ namespace Selvaro.Framework.CommunicationEngine.Mnet
                     mcs.TxDateTime[i] = this._txDateTime;
                 }
 
-                this._rcvWaitEvents = new ManualResetEvent(false);
                 // The wait result is ignored. A timeout is handled the same way as a reply and
                 // falls through to the parse below.
                 EventWaitHandle.WaitAny(new WaitHandle[] { this._rcvWaitEvents }, MON_MNC_LUMPMON_TIMEOUT_TIME);
