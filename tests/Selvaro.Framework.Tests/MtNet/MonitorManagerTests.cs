@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Reflection;
 using System.Runtime.Serialization;
@@ -87,6 +88,28 @@ namespace Selvaro.Framework.Tests.MtNet
             typeof(MonitorManagerMonitorThread).GetMethod("MonitorMan", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(thread, null);
 
             Assert.True((bool)typeof(MonitorManagerMonitorThread).GetField("_isMonitorAllCompleted", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(thread));
+        }
+
+        [Fact]
+        public async Task LumpMonitor_AValidReplyWhoseHexHolds255_FillsItsSlotAndCompletesTheUnit()
+        {
+            // Data bytes 12 55: the hex text holds the digits "255", no 0xFF character.
+            string reply = MnetRecieveCommands.ModeMonRes + "1255";
+            var link = new RecordedMultiPoll(reply);
+            var tx = new MonitorManagerTxThread(link, CultureInfo.CurrentCulture);
+            var thread = await Task.Run(() => new MonitorManagerMonitorThread(tx, link, null,
+                OperateMode.ConnectDeviceType.MnConverter, CultureInfo.CurrentCulture, null));
+            var mcs = new MonitorCommandSet { Address = Unit, TxCommand = new[] { MnetSendCommands.ModeMon }, RxCommandPlace = new[] { MnetRecieveCommands.ModeMonRes } };
+            const BindingFlags Field = BindingFlags.NonPublic | BindingFlags.Instance;
+            ((List<MonitorCommandSet>)typeof(MonitorManagerMonitorThread).GetField("_lumpMonitorCommandSet", Field).GetValue(thread)).Add(mcs);
+            typeof(MonitorManagerMonitorThread).GetField("_lastMonitorCycleStartTime", Field).SetValue(thread, MnetCommon.GetTickTime());
+
+            tx.StartTxThread();
+            typeof(MonitorManagerMonitorThread).GetMethod("LumpMonitorManager", Field).Invoke(thread, null);
+            tx.FinishTxThread();
+
+            Assert.Equal(new[] { reply }, mcs.RxCommand);
+            Assert.True(mcs.IsMonitorCompleted);
         }
 
         [Fact]

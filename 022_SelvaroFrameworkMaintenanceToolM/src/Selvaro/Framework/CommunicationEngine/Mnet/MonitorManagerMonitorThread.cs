@@ -636,8 +636,8 @@ namespace Selvaro.Framework.CommunicationEngine.Mnet
                 // 一括で受信したデータ一覧を作成
                 if ((tCmds.Commands[0].SendAddress == mcs.Address) && tCmds.Commands[0].HasResponse()) {
                     for (Int32 i = 0; i < tCmds.Commands[0].ResponseCommands.Count; i++) {
-                        // Any response containing the text of byte value 255 is skipped.
-                        if (tCmds.Commands[0].ResponseCommands[i].IndexOf(((Byte)0xFF).ToString()) == -1) {
+                        // Any response containing the character 0xFF is skipped.
+                        if (tCmds.Commands[0].ResponseCommands[i].IndexOf(((Char)0xFF).ToString()) == -1) {
                             tRxCommands.Add(tCmds.Commands[0].ResponseCommands[i]);
                         }
                     }
