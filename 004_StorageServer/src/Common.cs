@@ -174,10 +174,12 @@ namespace StorageServer
             WebClient webClient = new WebClient();
             string strInitConf = "";
             string strConf = Application.StartupPath + Common.INIFILE;
-            Stream stream = webClient.OpenRead(strConf);
-            StreamReader reader = new StreamReader(stream, System.Text.Encoding.GetEncoding(Common.SJIS));
+            Stream stream = null;
+            StreamReader reader = null;
             try
             {
+                stream = webClient.OpenRead(strConf);
+                reader = new StreamReader(stream, System.Text.Encoding.GetEncoding(Common.SJIS));
                 strInitConf = reader.ReadToEnd();
                 // 空白文字チェック
                 if (strInitConf == "")
@@ -226,7 +228,10 @@ namespace StorageServer
             catch (Exception ex)
             {
                 System.Windows.Forms.MessageBox.Show(Resources.Common_ReadInitSetting_Err + ex.Message, Resources.ErrTitle, MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                reader.Close();
+                if (reader != null)
+                {
+                    reader.Close();
+                }
                 webClient.Dispose();
                 return (false);
             }

@@ -59,6 +59,19 @@ namespace StorageServer.Tests
         }
 
         [Fact]
+        public void A_missing_ini_is_reported_by_the_ini_reader_and_the_job_gives_its_error_code()
+        {
+            using (var host = new Host())
+            {
+                File.Delete(Host.Ini);
+                int result = host.Run(() => new StorageInitialize().ExecInitialize(false), ("MessageBox", Host.Ok));
+
+                Assert.Equal(-1, result);
+                Assert.Contains("StorageServer.iniの読み込みに失敗しました。", Assert.Single(host.Boxes));
+            }
+        }
+
+        [Fact]
         public void A_frame_over_the_maximum_length_is_not_sent()
         {
             using (var host = new Host())
