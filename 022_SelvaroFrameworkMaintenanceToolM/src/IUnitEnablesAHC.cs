@@ -15,7 +15,7 @@ namespace Selvaro.Framework.MaintenanceTool.MtNetLibrary
         /// <summary>
         /// 通信アドレス等の変更
         /// </summary>
-        public override bool CanConnectInfo()
+        public override bool CanChangeConnectInfo()
         {
             return true;
         }

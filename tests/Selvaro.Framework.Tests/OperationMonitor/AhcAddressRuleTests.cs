@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using System.Runtime.Serialization;
+using Selvaro.Framework.MaintenanceTool.MtNetLibrary;
 using Selvaro.Framework.MaintenanceTool.MtNetLibrary.AHC;
 using Selvaro.Framework.MaintenanceTool.MtNetLibrary.AHCFX;
 using Xunit;
@@ -49,6 +51,15 @@ namespace Selvaro.Framework.Tests.OperationMonitor
             var more = new AHCRemoteIOSettingTable.RemoteIOTableModel { SettingIONoRange = "101|105|110", SettingAddressRange = "1-50", AddressList = new List<int> { 1, 2, 3 }, Contents = contents };
             Assert.False(io.Equals(more));
             Assert.True(io.Equals(new AHCRemoteIOSettingTable.RemoteIOTableModel { SettingIONoRange = "101|105|110", SettingAddressRange = "1-50", AddressList = new List<int> { 2, 1 }, Contents = contents }));
+        }
+
+        [Fact]
+        public void AhcUnit_AllowsChangingItsConnectInfo()
+        {
+            // UnitAttribute's constructor reads hidden strings (tv), so the unit is left uninitialized
+            var unit = (UnitAttribute)FormatterServices.GetUninitializedObject(typeof(UnitAttributeAHC));
+            IUnitEnables enables = new IUnitEnablesAHC(unit);
+            Assert.True(enables.CanChangeConnectInfo());
         }
     }
 }
