@@ -407,8 +407,8 @@ namespace Selvaro.Framework.MaintenanceTool.Database
 
             RecordInfoModel model = GetId(requestID, recordNo);
             retModels = this.GetSingle(model.Id, requestID, recordNo);
-            // When no exact match is found in the located file, the same number is looked up again
-            // in that table. Forward and reverse differ only in the row order used.
+            // When no exact match is found in the located file, the nearest record number in that
+            // table is returned instead: the next lower one if foward, else the next higher one.
             if (retModels.Count == 0)
             {
                 if (foward)
@@ -463,8 +463,7 @@ namespace Selvaro.Framework.MaintenanceTool.Database
                     isExistHidden = identities.Count != 1;
                 }
 
-                // GetRange filters MoniRecordNo by the file index itself, so rows are returned
-                // only where those two numbers match.
+                // GetRange returns every record of the file nowId.
                 retModels.AddRange(GetRange(nowId, requestID));
                 curID = nowId;
             }
@@ -843,9 +842,8 @@ namespace Selvaro.Framework.MaintenanceTool.Database
         public int GetMaxRecordNumber(string requestID, DateTime fromTime, DateTime toTime)
         {
             int findRecordNomber = -1;
-            // Despite the name, the file is also chosen from fromTime, so the maximum is taken
-            // from the first day's file only.
-            int endIdentities = GetIdentify(requestID, fromTime);
+            // The file is chosen from toTime, so the maximum is taken from the last day's file.
+            int endIdentities = GetIdentify(requestID, toTime);
 
             if (!IsUsableFile(requestID, endIdentities))
             {
@@ -2024,7 +2022,7 @@ namespace Selvaro.Framework.MaintenanceTool.Database
                 .AppendLine(@"FROM")
                 .AppendLine(@"" + tableName + "")
                 .AppendLine(@"WHERE")
-                .AppendLine(@" [MoniRecordNo] = @No")
+                .AppendLine(@" [MoniRecordNo] < @No")
                 .AppendLine(@"ORDER BY")
                 .AppendLine(@" [No] DESC");
 
@@ -2087,7 +2085,7 @@ namespace Selvaro.Framework.MaintenanceTool.Database
                 .AppendLine(@"FROM")
                 .AppendLine(@"" + tableName + "")
                 .AppendLine(@"WHERE")
-                .AppendLine(@" [MoniRecordNo] = @No");
+                .AppendLine(@" [MoniRecordNo] > @No");
 
             DbParameter[] parameters =
             {
@@ -2144,9 +2142,7 @@ namespace Selvaro.Framework.MaintenanceTool.Database
                 .AppendLine(@" [Updated],")
                 .AppendLine(@" [Comment] ")
                 .AppendLine(@"FROM")
-                .AppendLine(@"" + GetTableName(requestID, identities) + "")
-                .AppendLine(@"WHERE")
-                .AppendLine(@" [MoniRecordNo] = " + identities + "");
+                .AppendLine(@"" + GetTableName(requestID, identities) + "");
 
             using (DbConnection conn = this.DBAccessManager.Connect(GetAbsoluteFilePath(requestID, identities), JournalMode.Memory))
             {

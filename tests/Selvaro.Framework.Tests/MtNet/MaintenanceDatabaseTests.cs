@@ -229,6 +229,60 @@ namespace Selvaro.Framework.Tests.MtNet
             Assert.Single(txrx.GetRecordsByAddress("R1", 60));
         }
 
+        // a request's day file with its day table (its SQL is not in the checkout), for TxRxData.Set to fill
+        private void DayFile(string requestId, int id)
+        {
+            using (var conn = new SQLiteConnection("Data Source=" + Path.Combine(_dir, requestId + "-" + id.ToString("D3") + ".dat")))
+            {
+                conn.Open();
+                using (var cmd = new SQLiteCommand("CREATE TABLE [" + TxRxData.GetTableName(requestId, id) + "] ([No] INTEGER PRIMARY KEY, [MoniRecordNo] INTEGER, [TxDateTime] TEXT, [RxDateTime] TEXT, [SelfAdrs] INTEGER, [UnitAdrs] INTEGER, [HD+CMOP] TEXT, [XML] TEXT, [TxOrRx] INTEGER, [Updated] TEXT, [Comment] TEXT)", conn))
+                    cmd.ExecuteNonQuery();
+            }
+        }
+
+        private static TxRxDataModel Record(int no, DateTime at, byte unit) => new TxRxDataModel { MoniRecordNo = no, TxDateTime = at, RxDateTime = at, UnitAdrs = unit, HDCMOP = "0130", XML = "", Comment = "" };
+
+        [Fact]
+        public void MissingRecordNumberGivesTheNearestRecordBeforeOrAfterIt()
+        {
+            var txrx = (TxRxData)Activator.CreateInstance(typeof(TxRxData), BindingFlags.NonPublic | BindingFlags.Instance, null, new object[] { _da, _da }, null);
+            DayFile("R1", 0);
+            var at = new DateTime(2024, 1, 1, 10, 0, 0);
+            txrx.Set("R1", new List<TxRxDataModel> { Record(2, at, 51), Record(4, at, 51), Record(4, at, 52), Record(6, at, 51), Record(8, at, 51) }, at);
+
+            // record 5 is missing: 022's offline view (foward) steps back to 4, the open-DB converter on to 6
+            Assert.Equal(new[] { 4, 4 }, txrx.Get("R1", 5, true).ConvertAll(m => m.MoniRecordNo));
+            Assert.Equal(new[] { 6 }, txrx.Get("R1", 5, false).ConvertAll(m => m.MoniRecordNo));
+        }
+
+        [Fact]
+        public void MaxRecordNumberOverARangeOfTwoDaysIsTheSecondDays()
+        {
+            var txrx = (TxRxData)Activator.CreateInstance(typeof(TxRxData), BindingFlags.NonPublic | BindingFlags.Instance, null, new object[] { _da, _da }, null);
+            var start = new DateTime(2024, 1, 1, 0, 0, 0);
+            Exec("CREATE TABLE TxRxMaster (RequestId TEXT, StartTime TEXT); INSERT INTO TxRxMaster VALUES ('R1', '2024-01-01 00:00:00')");
+            DayFile("R1", 0);
+            DayFile("R1", 1);
+            txrx.Set("R1", new List<TxRxDataModel> { Record(1, start.AddHours(10), 51), Record(2, start.AddHours(11), 51), Record(3, start.AddHours(34), 51), Record(4, start.AddHours(35), 51) }, start);
+
+            Assert.Equal(4, txrx.GetMaxRecordNumber("R1", start, start.AddHours(47)));
+        }
+
+        [Fact]
+        public void PagingToTheNextFileReturnsAllOfItsRecords()
+        {
+            var txrx = (TxRxData)Activator.CreateInstance(typeof(TxRxData), BindingFlags.NonPublic | BindingFlags.Instance, null, new object[] { _da, _da }, null);
+            var start = new DateTime(2024, 1, 1, 0, 0, 0);
+            DayFile("R1", 0);
+            DayFile("R1", 1);
+            txrx.Set("R1", new List<TxRxDataModel> { Record(1, start.AddHours(10), 51), Record(2, start.AddHours(34), 51), Record(2, start.AddHours(34), 52), Record(3, start.AddHours(35), 51) }, start);
+
+            int? cur = 0;
+            bool hidden = false;
+            Assert.Equal(new[] { 2, 2, 3 }, txrx.Get("R1", ref cur, ref hidden, true, false).ConvertAll(m => m.MoniRecordNo));
+            Assert.Equal(1, cur);
+        }
+
         [Fact]
         public void DatabaseManagerOpensNothingWithoutTheKeyTable()
         {
