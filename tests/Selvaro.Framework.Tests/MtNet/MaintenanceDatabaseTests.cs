@@ -205,30 +205,6 @@ namespace Selvaro.Framework.Tests.MtNet
             Assert.Equal("0102301A", Assert.Single(read).UnitKey);
         }
 
-        [Fact]
-        public void SystemExtractionCopiesTheRequestUnderTheSystemIdKeepingOnlyItsUnits()
-        {
-            var txrx = (TxRxData)Activator.CreateInstance(typeof(TxRxData), BindingFlags.NonPublic | BindingFlags.Instance, null, new object[] { _da, _da }, null);
-            // file 000 of request R1 with its day table (its SQL is not in the checkout): rows of units 51, 52 and 60
-            using (var conn = new SQLiteConnection("Data Source=" + Path.Combine(_dir, "R1-000.dat")))
-            {
-                conn.Open();
-                using (var cmd = new SQLiteCommand("CREATE TABLE [R1_000] ([No] INTEGER PRIMARY KEY, [MoniRecordNo] INTEGER, [TxDateTime] TEXT, [RxDateTime] TEXT, [SelfAdrs] INTEGER, [UnitAdrs] INTEGER, [HD+CMOP] TEXT, [XML] TEXT, [TxOrRx] INTEGER, [Updated] TEXT, [Comment] TEXT);" +
-                    "INSERT INTO [R1_000] ([MoniRecordNo], [TxDateTime], [RxDateTime], [SelfAdrs], [UnitAdrs], [HD+CMOP], [XML], [TxOrRx], [Updated], [Comment]) VALUES " +
-                    "(1, '2024/01/01 00:00:00', '2024/01/01 00:00:01', 0, 51, '0130', '', 0, '2024/01/01 00:00:01', ''), " +
-                    "(1, '2024/01/01 00:00:00', '2024/01/01 00:00:01', 0, 52, '0130', '', 0, '2024/01/01 00:00:01', ''), " +
-                    "(1, '2024/01/01 00:00:00', '2024/01/01 00:00:01', 0, 60, '0130', '', 0, '2024/01/01 00:00:01', '')", conn))
-                    cmd.ExecuteNonQuery();
-            }
-
-            // outdoor unit 51 with indoor unit 52, as 022's MakeSystemData does for the system it names "R1_51"
-            txrx.ExtractSystemMonitorData("R1", 51, new[] { 52 });
-
-            Assert.Single(txrx.GetRecordsByAddress("R1_51", 52));
-            Assert.Empty(txrx.GetRecordsByAddress("R1_51", 60));
-            Assert.Single(txrx.GetRecordsByAddress("R1", 60));
-        }
-
         // a request's day file with its day table (its SQL is not in the checkout), for TxRxData.Set to fill
         private void DayFile(string requestId, int id)
         {
@@ -241,6 +217,23 @@ namespace Selvaro.Framework.Tests.MtNet
         }
 
         private static TxRxDataModel Record(int no, DateTime at, byte unit) => new TxRxDataModel { MoniRecordNo = no, TxDateTime = at, RxDateTime = at, UnitAdrs = unit, HDCMOP = "0130", XML = "", Comment = "" };
+
+        [Fact]
+        public void SystemExtractionCopiesTheRequestUnderTheSystemIdKeepingOnlyItsUnits()
+        {
+            var txrx = (TxRxData)Activator.CreateInstance(typeof(TxRxData), BindingFlags.NonPublic | BindingFlags.Instance, null, new object[] { _da, _da }, null);
+            // file 000 of request R1: rows of units 51, 52 and 60
+            DayFile("R1", 0);
+            var at = new DateTime(2024, 1, 1, 0, 0, 0);
+            txrx.Set("R1", new List<TxRxDataModel> { Record(1, at, 51), Record(1, at, 52), Record(1, at, 60) }, at);
+
+            // outdoor unit 51 with indoor unit 52, as 022's MakeSystemData does for the system it names "R1_51"
+            txrx.ExtractSystemMonitorData("R1", 51, new[] { 52 });
+
+            Assert.Single(txrx.GetRecordsByAddress("R1_51", 52));
+            Assert.Empty(txrx.GetRecordsByAddress("R1_51", 60));
+            Assert.Single(txrx.GetRecordsByAddress("R1", 60));
+        }
 
         [Fact]
         public void MissingRecordNumberGivesTheNearestRecordBeforeOrAfterIt()
